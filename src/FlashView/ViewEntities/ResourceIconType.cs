@@ -1,0 +1,58 @@
+using System.ComponentModel;
+
+namespace FlashView.ViewEntities
+{
+    /// <summary>
+    /// Набор иконок ресурсов, должен всегда соотвествовать резолвам
+    /// </summary>
+    internal enum ResourceIconType
+    {
+        /// <summary>Сон</summary>
+        [Description("sleep")] Sleep,
+
+        /// <summary>Энергия</summary>
+        [Description("bath")] Energy,
+
+        /// <summary>Префикторий</summary>
+        [Description("broom")] Stars,
+
+        /// <summary>Кристалл</summary>
+        [Description("crystal")] Crystal,
+
+        /// <summary>Разбитый кристалл</summary>
+        [Description("broken")] BrokenCrystal,
+
+        /// <summary>Хлеб</summary>
+        [Description("bread")] Bread,
+
+        /// <summary>Гриб</summary>
+        [Description("shroom")] Mushroom,
+
+        /// <summary>Руда</summary>
+        [Description("ore")] Ore,
+
+        /// <summary>Смола</summary>
+        [Description("gum")] Gum,
+
+        /// <summary>Дерево</summary>
+        [Description("wood")] Wood,
+
+        /// <summary>Шелк</summary>
+        [Description("silk")] Silk,
+
+        /// <summary>Серебро</summary>
+        [Description("silver")] Silver,
+
+        /// <summary>Золото</summary>
+        [Description("gold")] Gold,
+
+        /// <summary>Опыт</summary>
+        [Description("exp")] Expirience,
+
+        /// <summary>Лорд</summary>
+        [Description("lord")] Fame,
+
+        /// <summary>Большой опыт</summary>
+        [Description("heroExp")] HeroBigExpirience
+    }
+}
