@@ -1,0 +1,157 @@
+// Stand-in of the Unity player: starts the client's first scene, runs frames in real time and takes
+// the user's input as lines on standard input.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+	public static class Program
+	{
+		private const float FrameSeconds = 1f / 30f;
+		private const float QuitGraceSeconds = 30f;
+
+		public static int Main(string[] args)
+		{
+			Application.dataPath = Path.Combine(FindRoot(), "src");
+			Application.SetLevels(Scenes.Names);
+			EngineLoop.SceneBuilder = Scenes.Build;
+			Application.LoadLevel(Scenes.Names[0]);
+			Frame();
+
+			BlockingCollection<string> lines = new BlockingCollection<string>();
+			Thread reader = new Thread(() =>
+			{
+				string line;
+				while ((line = Console.In.ReadLine()) != null)
+				{
+					lines.Add(line);
+				}
+				lines.Add("quit");
+			});
+			reader.IsBackground = true;
+			reader.Start();
+
+			while (!EngineLoop.HasQuit)
+			{
+				string line;
+				if (!lines.TryTake(out line))
+				{
+					Frame();
+					continue;
+				}
+				if (Run(line.Trim()))
+				{
+					break;
+				}
+			}
+			Console.Out.Flush();
+			return 0;
+		}
+
+		/// <summary>Runs one input line; true when the program is to end.</summary>
+		private static bool Run(string line)
+		{
+			if (line.Length == 0 || line.StartsWith("#"))
+			{
+				return false;
+			}
+			string command = line.Split(' ')[0];
+			string rest = line.Substring(command.Length).Trim();
+			switch (command)
+			{
+				case "wait":
+					RunFor(float.Parse(rest, CultureInfo.InvariantCulture));
+					return false;
+				case "show":
+					Show();
+					return false;
+				case "key":
+					Input.TapKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+					Frame();
+					Frame();
+					return false;
+				case "gui":
+					GUI.Click(rest);
+					Frame();
+					return false;
+				case "click3d":
+					if (!EngineLoop.ClickObject(rest))
+					{
+						Console.WriteLine("[player] no scene object named " + rest);
+					}
+					Frame();
+					return false;
+				case "click":
+				case "rclick":
+				case "type":
+					Console.WriteLine("[player] no Flash display to take '" + command + "' yet");
+					return false;
+				case "quit":
+					return Quit();
+				default:
+					Console.WriteLine("[player] unknown input: " + line);
+					return false;
+			}
+		}
+
+		/// <summary>The window's close button; the client may cancel it and quit later by itself.</summary>
+		private static bool Quit()
+		{
+			EngineLoop.CloseWindow();
+			if (!EngineLoop.HasQuit)
+			{
+				Console.WriteLine("[player] the client cancelled the quit");
+				RunFor(QuitGraceSeconds);
+			}
+			return true;
+		}
+
+		private static void Show()
+		{
+			Console.WriteLine("[screen] scene " + Application.loadedLevelName);
+			foreach (string line in GUI.LastFrame)
+			{
+				Console.WriteLine("[gui] " + line);
+			}
+		}
+
+		private static void RunFor(float seconds)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (watch.Elapsed.TotalSeconds < seconds && !EngineLoop.HasQuit)
+			{
+				Frame();
+			}
+		}
+
+		private static readonly Stopwatch _clock = Stopwatch.StartNew();
+
+		/// <summary>One frame as long as the real time since the last one, at about 30 frames a second.</summary>
+		private static void Frame()
+		{
+			double started = _clock.Elapsed.TotalSeconds;
+			Thread.Sleep(TimeSpan.FromSeconds(FrameSeconds));
+			EngineLoop.RunFrame((float)(_clock.Elapsed.TotalSeconds - started));
+		}
+
+		private static string FindRoot()
+		{
+			foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+			{
+				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+				{
+					if (File.Exists(Path.Combine(dir.FullName, "src", "Castle.csproj")))
+					{
+						return dir.FullName;
+					}
+				}
+			}
+			return Directory.GetCurrentDirectory();
+		}
+	}
+}
