@@ -1,0 +1,18 @@
+using System;
+
+namespace CydeRa.Log
+{
+    /// <summary>
+    /// Message levels, from the least to the most severe; a listener's filter is a set of them.
+    /// </summary>
+    [Flags]
+    public enum Level
+    {
+        Debug = 1,
+        Info = 2,
+        Warning = 4,
+        Error = 8,
+        Assert = 16,
+        DataAssert = 32
+    }
+}
