@@ -45,7 +45,7 @@ namespace Player
 		{
 			GameObject camera = Make("Camera", "MainCamera", "CameraModeSwitcher");
 			camera.AddComponent<Camera>();
-			Make("uScriptBase", "uScriptBase");
+			Make("uScriptBase", "uScriptBase").AddComponent<uScript_MasterComponent>();
 		}
 
 		/// <summary>An object with a tag and the named components, in that order.</summary>

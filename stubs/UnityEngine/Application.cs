@@ -468,11 +468,11 @@ namespace UnityEngine
 				GameObject holder = new GameObject(name, true);
 				return holder.AddComponent(type);
 			}
-			if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null)
+			if (type.IsAbstract || (type.GetConstructor(Type.EmptyTypes) == null && type != typeof(Material)))
 			{
 				return null;
 			}
-			Object placeholder = (Object)Activator.CreateInstance(type);
+			Object placeholder = type == typeof(Material) ? new Material((Shader)null) : (Object)Activator.CreateInstance(type);
 			placeholder.name = name;
 			return placeholder;
 		}

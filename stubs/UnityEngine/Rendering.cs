@@ -339,6 +339,13 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The older name of fieldOfView.</summary>
+		public float fov
+		{
+			get { return fieldOfView; }
+			set { fieldOfView = value; }
+		}
+
 		public Rect pixelRect
 		{
 			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
