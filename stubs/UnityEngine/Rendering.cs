@@ -357,6 +357,25 @@ namespace UnityEngine
 		public float aspect { get { return pixelHeight == 0f ? 1f : pixelWidth / pixelHeight; } set { } }
 
 		public void Render() { }
+		public void RenderWithShader(Shader shader, string replacementTag) { }
+
+		/// <summary>Takes the other camera's settings and place.</summary>
+		public void CopyFrom(Camera other)
+		{
+			fieldOfView = other.fieldOfView;
+			nearClipPlane = other.nearClipPlane;
+			farClipPlane = other.farClipPlane;
+			orthographic = other.orthographic;
+			orthographicSize = other.orthographicSize;
+			depth = other.depth;
+			cullingMask = other.cullingMask;
+			clearFlags = other.clearFlags;
+			backgroundColor = other.backgroundColor;
+			targetTexture = other.targetTexture;
+			rect = other.rect;
+			transform.position = other.transform.position;
+			transform.rotation = other.transform.rotation;
+		}
 
 		/// <summary>Screen pixels and depth of a world point, through the camera's pinhole.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 position)
