@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// A tab of the building plans window.
+    /// </summary>
+    public class ConstructionTabDesc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// How the secondary stats follow from the main ones.
+    /// </summary>
+    public class DerivativeStats
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// The chat channels.
+    /// </summary>
+    public enum EChatChannel
+    {
+        Global,
+        Clan,
+        Group,
+        LFG,
+    }
+}

@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// Gold prices of skipping a production cycle.
+    /// </summary>
+    public class GoldPriceCycleTable
+    {
+    }
+}

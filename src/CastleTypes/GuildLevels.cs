@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// What each guild level needs and gives.
+    /// </summary>
+    public class GuildLevels
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// What each hero class is about.
+    /// </summary>
+    public class HeroClassesTable
+    {
+    }
+}

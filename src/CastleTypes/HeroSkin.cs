@@ -1,0 +1,10 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// A look a hero can wear.
+    /// </summary>
+    public class HeroSkin : CastleDB_BaseItem
+    {
+        public string caption;
+    }
+}

@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// Honor needed for each honor level and its rewards.
+    /// </summary>
+    public class HonorLevelTable
+    {
+    }
+}

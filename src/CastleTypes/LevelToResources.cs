@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// Resources the lord gets at each level.
+    /// </summary>
+    public class LevelToResources
+    {
+    }
+}

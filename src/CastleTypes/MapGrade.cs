@@ -1,0 +1,10 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// One stage of the castle's territory.
+    /// </summary>
+    public class MapGrade
+    {
+        public SectionsSet Sections;
+    }
+}

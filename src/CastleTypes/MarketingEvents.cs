@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// The offers and events shown to the player.
+    /// </summary>
+    public class MarketingEvents
+    {
+    }
+}

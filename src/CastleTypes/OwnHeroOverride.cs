@@ -1,0 +1,10 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// The hero the player plays a map with.
+    /// </summary>
+    public class OwnHeroOverride
+    {
+        public Hero hero;
+    }
+}

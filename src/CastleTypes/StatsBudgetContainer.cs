@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// How many stat points heroes and talents are worth.
+    /// </summary>
+    public class StatsBudgetContainer
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// A talent a hero can carry. name is the designers' name, caption the one shown.
+    /// </summary>
+    public class Talent : CastleDB_BaseItem
+    {
+        public string name;
+        public string caption;
+        public ETalentRarity rarity;
+        public int level;
+    }
+}

@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// Upgrade points a consumed talent gives by rarity.
+    /// </summary>
+    public class TalentConsumptionPointsToRarity
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace CastleTypes
+{
+    /// <summary>
+    /// What selling a talent brings.
+    /// </summary>
+    public class TalentsSellPrice
+    {
+    }
+}
