@@ -52,16 +52,15 @@ namespace Lobby.Tools
             {
                 string[] path = pair.Key.Split('.');
                 object target = FindRecord(path[0]);
-                if (target == null)
-                {
-                    Debug.LogWarning(string.Format("StaticData override '{0}': no record '{1}'.", pair.Key, path[0]));
-                    continue;
-                }
-                for (int i = 1; i < path.Length - 1; i++)
+                for (int i = 1; i < path.Length - 1 && target != null; i++)
                 {
                     target = GetPart(target, path[i]);
                 }
-                SetPart(target, path[path.Length - 1], pair.Value);
+                // An override naming nothing in the data (say, one left from older data) is skipped.
+                if (target == null || !SetPart(target, path[path.Length - 1], pair.Value))
+                {
+                    Debug.LogWarning(string.Format("StaticData override '{0}' names nothing in the data.", pair.Key));
+                }
             }
         }
 
@@ -123,6 +122,9 @@ namespace Lobby.Tools
             return null;
         }
 
+        /// <summary>
+        /// The list item or field of that name, or null when there is no such field.
+        /// </summary>
         private static object GetPart(object target, string name)
         {
             IList list = target as IList;
@@ -130,19 +132,25 @@ namespace Lobby.Tools
             {
                 return list[int.Parse(name)];
             }
-            return target.GetType().GetField(name).GetValue(target);
+            FieldInfo field = target.GetType().GetField(name);
+            return field == null ? null : field.GetValue(target);
         }
 
-        private static void SetPart(object target, string name, string text)
+        private static bool SetPart(object target, string name, string text)
         {
             IList list = target as IList;
             if (list != null)
             {
                 list[int.Parse(name)] = StaticDataReader.ToScalar(target.GetType().GetGenericArguments()[0], text);
-                return;
+                return true;
             }
             FieldInfo field = target.GetType().GetField(name);
+            if (field == null)
+            {
+                return false;
+            }
             field.SetValue(target, StaticDataReader.ToScalar(field.FieldType, text));
+            return true;
         }
     }
 }
