@@ -378,6 +378,31 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>An object with a mesh, a renderer and the collider of that shape.</summary>
+		public static GameObject CreatePrimitive(PrimitiveType type)
+		{
+			GameObject go = new GameObject(type.ToString());
+			go.AddComponent<MeshFilter>();
+			go.AddComponent<MeshRenderer>();
+			switch (type)
+			{
+				case PrimitiveType.Sphere:
+					go.AddComponent<SphereCollider>();
+					break;
+				case PrimitiveType.Capsule:
+				case PrimitiveType.Cylinder:
+					go.AddComponent<CapsuleCollider>();
+					break;
+				case PrimitiveType.Plane:
+					go.AddComponent<MeshCollider>();
+					break;
+				default:
+					go.AddComponent<BoxCollider>();
+					break;
+			}
+			return go;
+		}
+
 		public static GameObject FindWithTag(string tag)
 		{
 			return FindGameObjectWithTag(tag);
@@ -401,6 +426,15 @@ namespace UnityEngine
 			}
 			return result.ToArray();
 		}
+	}
+
+	public enum PrimitiveType
+	{
+		Sphere = 0,
+		Capsule = 1,
+		Cylinder = 2,
+		Cube = 3,
+		Plane = 4
 	}
 
 	public enum SendMessageOptions
