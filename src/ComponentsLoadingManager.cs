@@ -31,7 +31,6 @@ using Steamworks;
 using Lobby.LogicValidation;
 using CastleData;
 using Lobby.UI.Constructions.View;
-using Unity.Components.UILocalizationManager;
 using Unity.Components.SoundsManager.Tools;
 using Unity.Components.SoundsManager.Data;
 using UILocalization;

@@ -6,5 +6,6 @@ public enum MessageBoxButtons
     Cancel,
     YesNo,
     CancelOk,
-    Exit
+    Exit,
+    Ok = Cancel
 }
