@@ -8,6 +8,7 @@ using CydeRa;
 
 using Lobby.Configs;
 using Lobby.Tools;
+using Profiler = CydeRa.Profiler;
 
 
 /// <summary>

@@ -5,6 +5,7 @@ using CydeRa;
 using Lobby.Tools;
 using System.Collections.Generic;
 using Native;
+using Profiler = UnityEngine.Profiler;
 
 public class UnityConsoleCommands
 {

@@ -4,6 +4,7 @@ namespace CydeRa.Log
 {
     /// <summary>
     /// Message levels, from the least to the most severe; a listener's filter is a set of them.
+    /// Text is plain output with no severity.
     /// </summary>
     [Flags]
     public enum Level
@@ -13,6 +14,7 @@ namespace CydeRa.Log
         Warning = 4,
         Error = 8,
         Assert = 16,
-        DataAssert = 32
+        DataAssert = 32,
+        Text = 64
     }
 }

@@ -5,6 +5,7 @@ using System.Collections;
 using UnityEngine;
 
 using CydeRa;
+using Profiler = CydeRa.Profiler;
 
 using Unity.Components;
 using Unity.Components.SoundsManager;
