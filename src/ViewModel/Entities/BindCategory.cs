@@ -1,0 +1,6 @@
+namespace ViewModel.Entities
+{
+    public enum BindCategory
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ViewModel.Entities.BuildingPlans
+{
+    /// <summary>
+    /// The plan of the first-purchase building.
+    /// </summary>
+    public class FirstBuyPlan : BuildingPlan
+    {
+    }
+}

@@ -1,0 +1,25 @@
+namespace ViewModel.Entities.Buildings
+{
+    /// <summary>
+    /// One of the cycles a building can run.
+    /// </summary>
+    public class Cycle
+    {
+        /// <summary>
+        /// The cycle's number in its building.
+        /// </summary>
+        public int Index { get; set; }
+
+        public string CycleDescription { get; set; }
+
+        /// <summary>
+        /// The seconds the cycle takes.
+        /// </summary>
+        public int CycleDuration { get; set; }
+
+        /// <summary>
+        /// What starting the cycle costs.
+        /// </summary>
+        public ResourcePack Price { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ViewModel.Entities.Guild
+{
+    public class GuildMember
+    {
+    }
+}

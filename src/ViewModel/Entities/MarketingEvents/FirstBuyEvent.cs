@@ -1,0 +1,6 @@
+namespace ViewModel.Entities.MarketingEvents
+{
+    public class FirstBuyEvent
+    {
+    }
+}

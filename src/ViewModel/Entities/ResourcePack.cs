@@ -1,0 +1,90 @@
+namespace ViewModel.Entities
+{
+    /// <summary>
+    /// An amount of each resource (a price, a reward, the lord's cash). Two packs are equal when
+    /// every amount is.
+    /// </summary>
+    public class ResourcePack
+    {
+        public ResourcePack()
+        {
+        }
+
+        public ResourcePack(ResourcePack other)
+        {
+            Silver = other.Silver;
+            Gold = other.Gold;
+            Crystal = other.Crystal;
+            Population = other.Population;
+            Resource1 = other.Resource1;
+            Resource2 = other.Resource2;
+            Resource3 = other.Resource3;
+        }
+
+        /// <summary>
+        /// A pack with nothing in it.
+        /// </summary>
+        public static ResourcePack Empty
+        {
+            get { return new ResourcePack(); }
+        }
+
+        public int Silver { get; set; }
+
+        public int Gold { get; set; }
+
+        public int Crystal { get; set; }
+
+        public int Population { get; set; }
+
+        /// <summary>
+        /// The faction resources (the kinds depend on the lord's faction).
+        /// </summary>
+        public int Resource1 { get; set; }
+
+        public int Resource2 { get; set; }
+
+        public int Resource3 { get; set; }
+
+        public bool IsEmpty
+        {
+            get { return this == Empty; }
+        }
+
+        /// <summary>
+        /// Whether this pack holds at least every amount of the other one (so it can pay it).
+        /// </summary>
+        public bool MoreThan(ResourcePack other)
+        {
+            return Silver >= other.Silver && Gold >= other.Gold && Crystal >= other.Crystal &&
+                   Population >= other.Population && Resource1 >= other.Resource1 &&
+                   Resource2 >= other.Resource2 && Resource3 >= other.Resource3;
+        }
+
+        public static bool operator ==(ResourcePack a, ResourcePack b)
+        {
+            if (ReferenceEquals(a, b))
+                return true;
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
+                return false;
+            return a.Silver == b.Silver && a.Gold == b.Gold && a.Crystal == b.Crystal &&
+                   a.Population == b.Population && a.Resource1 == b.Resource1 &&
+                   a.Resource2 == b.Resource2 && a.Resource3 == b.Resource3;
+        }
+
+        public static bool operator !=(ResourcePack a, ResourcePack b)
+        {
+            return !(a == b);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return this == obj as ResourcePack;
+        }
+
+        public override int GetHashCode()
+        {
+            return ((((Silver * 31 + Gold) * 31 + Crystal) * 31 + Population) * 31 + Resource1) * 31 + Resource2 * 7 + Resource3;
+        }
+    }
+}

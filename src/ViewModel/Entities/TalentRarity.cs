@@ -1,0 +1,22 @@
+namespace ViewModel.Entities
+{
+    /// <summary>
+    /// A talent's rarity; the higher, the rarer.
+    /// </summary>
+    public enum TalentRarity
+    {
+        /// <summary>A class talent: bound to its hero class.</summary>
+        None = 0,
+        UNKNOWN = None,
+        ClassTalent = None,
+
+        Epic = 3,
+        EpicTalent = Epic,
+
+        Magnificent = 4,
+
+        Exclusive = 5,
+        Rarity5 = Exclusive,
+        HeroTalent = Exclusive
+    }
+}

@@ -1,0 +1,6 @@
+namespace ViewModel
+{
+    public interface IGameScreenDispatcher
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ViewModel.Models
+{
+    public class HonorViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ViewModel
+{
+    public class TooltipResolver
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ViewModel.Utils
+{
+    public interface ICursorDescriptor
+    {
+    }
+}
