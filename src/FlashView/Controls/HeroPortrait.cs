@@ -20,7 +20,6 @@ namespace FlashView.Controls
     using ViewModel.Models;
     using ViewModel.Utils;
     using ViewModel;
-    using ViewModel.Entities.HeroesMarket;
     using Math = System.Math;
     using PartyMember = ViewModel.Entities.PartyMember;
 

@@ -31,7 +31,6 @@ namespace FlashView.Dispatchers
     using ViewModel.Entities.Friends;
     using ViewModel.Entities.MarketingEvents;
     using ViewModel.Entities.Quests;
-    using ViewModel.Entities.TalentUpgradeServiceResources;
     using FlashView.Screens.Widgets.Windows.Inputs;
 
     using TextStyle = Flash.Style;

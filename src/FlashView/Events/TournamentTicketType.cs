@@ -1,7 +1,6 @@
 #region Using
 
 
-using ViewModel.Events;
 
 #endregion
 

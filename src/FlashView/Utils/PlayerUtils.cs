@@ -116,7 +116,7 @@ namespace FlashView.Utils
 			return friend.PartyStatus == PlayerPartyStatus.Invitation || friend.PartyStatus == PlayerPartyStatus.Delivering;
 		}
 
-		public static bool CanInvite(Player friend, FriendsViewModel friends, LordViewModel lord, PartyViewModel party)
+		public static bool CanInvite(this Player friend, FriendsViewModel friends, LordViewModel lord, PartyViewModel party)
 		{
 			if (friend == null)
 			{
@@ -133,7 +133,7 @@ namespace FlashView.Utils
 			       !friends.Any(f => IsPlayerPending(f) && (f.UserId == friend.UserId));
 		}
 
-		public static bool CanInviteToEnemy(Player friend, FriendsViewModel friends, PartyViewModel party, LordViewModel lord)
+		public static bool CanInviteToEnemy(this Player friend, FriendsViewModel friends, PartyViewModel party, LordViewModel lord)
 		{
 			if (friend == null)
 			{

@@ -19,12 +19,8 @@ using Render;
 using Spreed.Models.Dscussion;
 using UILocalization;
 using Utils.Sharp;
-using ViewModel.Collection;
-using ViewModel.Collections;
-using ViewModel.Context.Action.Commands.RedirectionCommands;
 using ViewModel.Entities;
 using ViewModel.Entities.BuildingPlans;
-using ViewModel.Managment;
 using ViewModel.Models;
 
 namespace FlashView.Widgets

@@ -14,7 +14,6 @@ using FlashView.Windows.DialogStates;
 using UILocalization;
 using ViewModel.Entities;
 using ViewModel.Models;
-using ViewModel.Services.Guild;
 
 namespace FlashView.Windows
 {

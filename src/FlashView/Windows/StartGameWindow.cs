@@ -17,7 +17,6 @@ using Unity.Components.SoundsManager.Tools;
 using UnityEngine;
 using ViewModel.Entities;
 using ViewModel.Entities.Buildings;
-using ViewModel.Entities.Structures;
 using ViewModel.Models;
 using ViewModel.Utils;
 using Debug = UnityEngine.Debug;

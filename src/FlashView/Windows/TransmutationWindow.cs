@@ -11,11 +11,9 @@ using Flash.Controls;
 using ViewModel;
 using ViewModel.Entities;
 using ViewModel.Entities.Buildings;
-using ViewModel.Entities.Talents;
 using ViewModel.Models;
 using Button = Flash.Controls.Button;
 using UILocalization;
-using ViewModel.Controllers;
 
 
 namespace FlashView.Windows

@@ -1,6 +1,12 @@
 namespace ViewModel.Entities
 {
-    public enum BindCategory
+    /// <summary>
+    /// A group of key bindings; groups are shown in the order of their index.
+    /// </summary>
+    public class BindCategory
     {
+        public int Index { get; set; }
+
+        public string Description { get; set; }
     }
 }

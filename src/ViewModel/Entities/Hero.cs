@@ -30,7 +30,12 @@ namespace ViewModel.Entities
         private float _raiting;
         private HeroRankDescription _rankDescription;
         private float[] _forceColor = { 1f, 1f, 1f };
-        private int _allDevPoints;
+        private int _devPoints;
+        private int _guildDevPoints;
+        private bool _isAnyDistrubutedPoints;
+        private string _classDescription;
+        private bool _isPhysicalDamage;
+        private ResourcePack _originalHeroCost = new ResourcePack();
         private bool _isHired;
         private bool _inMatchmaking;
         private bool _inParty;
@@ -71,6 +76,21 @@ namespace ViewModel.Entities
         {
             get { return _className; }
             set { Set(ref _className, value); }
+        }
+
+        public string ClassDescription
+        {
+            get { return _classDescription; }
+            set { Set(ref _classDescription, value); }
+        }
+
+        /// <summary>
+        /// Whether the hero deals physical (not spiritual) damage.
+        /// </summary>
+        public bool IsPhysicalDamage
+        {
+            get { return _isPhysicalDamage; }
+            set { Set(ref _isPhysicalDamage, value); }
         }
 
         public string Avatar
@@ -176,12 +196,35 @@ namespace ViewModel.Entities
         }
 
         /// <summary>
-        /// The stat points not yet given out.
+        /// The stat points not yet given out, from the hero's levels.
         /// </summary>
+        public int DevPoints
+        {
+            get { return _devPoints; }
+            set { Set(ref _devPoints, value); }
+        }
+
+        /// <summary>
+        /// The stat points not yet given out, from the guild.
+        /// </summary>
+        public int GuildDevPoints
+        {
+            get { return _guildDevPoints; }
+            set { Set(ref _guildDevPoints, value); }
+        }
+
         public int AllDevPoints
         {
-            get { return _allDevPoints; }
-            set { Set(ref _allDevPoints, value); }
+            get { return _devPoints + _guildDevPoints; }
+        }
+
+        /// <summary>
+        /// Whether some stat points were given out (so a reset gives them back).
+        /// </summary>
+        public bool IsAnyDistrubutedPoints
+        {
+            get { return _isAnyDistrubutedPoints; }
+            set { Set(ref _isAnyDistrubutedPoints, value); }
         }
 
         public bool IsHired
@@ -223,6 +266,15 @@ namespace ViewModel.Entities
         {
             get { return _heroCost; }
             set { Set(ref _heroCost, value); }
+        }
+
+        /// <summary>
+        /// What hiring the hero costs without discounts.
+        /// </summary>
+        public ResourcePack OriginalHeroCost
+        {
+            get { return _originalHeroCost; }
+            set { Set(ref _originalHeroCost, value); }
         }
 
         public ResourcePack ResetStatsPrice

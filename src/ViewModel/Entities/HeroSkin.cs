@@ -12,5 +12,10 @@ namespace ViewModel.Entities
         public int GoldPrice { get; set; }
 
         public bool IsBought { get; set; }
+
+        /// <summary>
+        /// Whether the skin is offered (a skin not on sale stays hidden until bought).
+        /// </summary>
+        public bool IsVisible { get; set; }
     }
 }

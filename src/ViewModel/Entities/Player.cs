@@ -24,6 +24,7 @@ namespace ViewModel.Entities
         private bool _isWorking;
         private bool _isGoodWorker;
         private bool _isInGuild;
+        private int _lastLogoutTime;
 
         public event Action<Player> PlayerUpdated;
 
@@ -118,6 +119,15 @@ namespace ViewModel.Entities
         {
             get { return _isInGuild; }
             set { Set(ref _isInGuild, value); }
+        }
+
+        /// <summary>
+        /// When the player last left the game (as the lord's current time).
+        /// </summary>
+        public int LastLogoutTime
+        {
+            get { return _lastLogoutTime; }
+            set { Set(ref _lastLogoutTime, value); }
         }
 
         protected void Set<T>(ref T field, T value)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace ViewModel.Entities
 {
     /// <summary>
@@ -49,6 +51,38 @@ namespace ViewModel.Entities
         public bool IsEmpty
         {
             get { return this == Empty; }
+        }
+
+        /// <summary>
+        /// The first amount that is not 0 (silver, gold, crystal, population, then the faction
+        /// resources); 0 for an empty pack.
+        /// </summary>
+        public int GetFirstValue()
+        {
+            foreach (var pack in Divide())
+                return pack.Silver + pack.Gold + pack.Crystal + pack.Population + pack.Resource1 + pack.Resource2 + pack.Resource3;
+            return 0;
+        }
+
+        /// <summary>
+        /// A pack for each resource that is not 0, in the order of <see cref="GetFirstValue"/>.
+        /// </summary>
+        public IEnumerable<ResourcePack> Divide()
+        {
+            if (Silver != 0)
+                yield return new ResourcePack { Silver = Silver };
+            if (Gold != 0)
+                yield return new ResourcePack { Gold = Gold };
+            if (Crystal != 0)
+                yield return new ResourcePack { Crystal = Crystal };
+            if (Population != 0)
+                yield return new ResourcePack { Population = Population };
+            if (Resource1 != 0)
+                yield return new ResourcePack { Resource1 = Resource1 };
+            if (Resource2 != 0)
+                yield return new ResourcePack { Resource2 = Resource2 };
+            if (Resource3 != 0)
+                yield return new ResourcePack { Resource3 = Resource3 };
         }
 
         /// <summary>

@@ -29,6 +29,8 @@ namespace ViewModel.Entities
         private Hero _soulboundForHero;
         private Player _souldBoundToPlayer;
         private TalentsKit _talentsKit;
+        private bool _isEfficientForUpgrade;
+        private bool _isEfficientForCooldownReduction;
 
         public Talent(long id)
         {
@@ -182,6 +184,24 @@ namespace ViewModel.Entities
         {
             get { return _talentsKit; }
             set { Set(ref _talentsKit, value); }
+        }
+
+        /// <summary>
+        /// Whether the talent is worth feeding to another talent's upgrade.
+        /// </summary>
+        public bool IsEfficientForUpgrade
+        {
+            get { return _isEfficientForUpgrade; }
+            set { Set(ref _isEfficientForUpgrade, value); }
+        }
+
+        /// <summary>
+        /// Whether the talent shortens the cooldowns of the others.
+        /// </summary>
+        public bool IsEfficientForCooldownReduction
+        {
+            get { return _isEfficientForCooldownReduction; }
+            set { Set(ref _isEfficientForCooldownReduction, value); }
         }
 
         /// <summary>

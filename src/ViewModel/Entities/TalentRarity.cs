@@ -10,6 +10,9 @@ namespace ViewModel.Entities
         UNKNOWN = None,
         ClassTalent = None,
 
+        Ordinary = 1,
+        Good = 2,
+
         Epic = 3,
         EpicTalent = Epic,
 

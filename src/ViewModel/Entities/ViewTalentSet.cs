@@ -26,6 +26,7 @@ namespace ViewModel.Entities
                 }
             }
             ActionBar = new ActionBar();
+            BoughtTalents = new List<Talent>();
         }
 
         /// <summary>
@@ -39,6 +40,22 @@ namespace ViewModel.Entities
         public event Action TalentSetReloaded;
 
         public ActionBar ActionBar { get; private set; }
+
+        /// <summary>
+        /// The talents bought for the set in a test of talents.
+        /// </summary>
+        public List<Talent> BoughtTalents { get; private set; }
+
+        /// <summary>
+        /// Whether the talents put in reach every level they stand on (a hero can go into battle
+        /// only with a valid set); the logic side works it out.
+        /// </summary>
+        public bool IsValid { get; set; }
+
+        /// <summary>
+        /// Whether the talent the hero's class needs first is not in the set.
+        /// </summary>
+        public bool IsHeroPrimaryTalentMissing { get; set; }
 
         /// <summary>
         /// The index of a cell in the set.
@@ -56,6 +73,34 @@ namespace ViewModel.Entities
         public Talent GetTalent(int level, int column)
         {
             return _items[GetTalentPos(level, column)].Talent;
+        }
+
+        public Talent GetTalent(LevelColumn position)
+        {
+            return GetTalent(position.Level, position.Column);
+        }
+
+        /// <summary>
+        /// The first empty column of the level, -1 when the level is full.
+        /// </summary>
+        public int FindBestColumnForTalent(int level)
+        {
+            for (int column = 0; column < Columns; column++)
+            {
+                if (GetTalent(level, column) == null)
+                    return column;
+            }
+            return -1;
+        }
+
+        public bool HasTalent(Talent talent)
+        {
+            foreach (var item in _items)
+            {
+                if (item.Talent != null && item.Talent == talent)
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>

@@ -5,9 +5,12 @@ namespace ViewModel.Models
     /// </summary>
     public enum BillingState
     {
-        Offline = 0,
+        /// <summary>Payments work.</summary>
+        Online = 0,
+        Default = Online,
+        Active = Online,
 
-        Online = 1,
-        Active = Online
+        /// <summary>Payments do not work now.</summary>
+        Offline = 1
     }
 }

@@ -1,6 +1,12 @@
+using ViewModel.Entities;
+using ViewModel.Utils;
+
 namespace ViewModel.Models
 {
-    public class BindsViewModel
+    /// <summary>
+    /// The key bindings of the game.
+    /// </summary>
+    public class BindsViewModel : NotifiesList<Bind>
     {
     }
 }

@@ -1,6 +1,81 @@
+using System;
+using System.Linq;
+using ViewModel.Entities.MarketingEvents;
+using ViewModel.Utils;
+
 namespace ViewModel.Models
 {
+    /// <summary>
+    /// The marketing events shown to the lord. <see cref="EventsChanged"/> is raised when the
+    /// list or any event in it changes.
+    /// </summary>
     public class EventsViewModel
     {
+        public EventsViewModel()
+        {
+            Events = new NotifiesList<MarketingEvent>();
+            Events.ListChanged += OnEventsListChanged;
+        }
+
+        public event Action EventsChanged;
+
+        public NotifiesList<MarketingEvent> Events { get; private set; }
+
+        /// <summary>
+        /// Up to this lord level new events open by themselves.
+        /// </summary>
+        public int AutoOpenLordLevel { get; set; }
+
+        public GoldenLampEvent GoldenLampEvent
+        {
+            get { return Events.OfType<GoldenLampEvent>().FirstOrDefault(); }
+        }
+
+        public PremiumAccEvent PremiumAccEvent
+        {
+            get { return Events.OfType<PremiumAccEvent>().FirstOrDefault(); }
+        }
+
+        public BuySteamGoldEvent BuySteamGoldEvent
+        {
+            get { return Events.OfType<BuySteamGoldEvent>().FirstOrDefault(); }
+        }
+
+        public BuyGarrezaGoldEvent BuyGarrezaGoldEvent
+        {
+            get { return Events.OfType<BuyGarrezaGoldEvent>().FirstOrDefault(); }
+        }
+
+        private void OnEventsListChanged(object sender, NotifiesListChangedArgs<MarketingEvent> e)
+        {
+            switch (e.ListChangedType)
+            {
+                case NotifiesListChangedType.ItemAdded:
+                case NotifiesListChangedType.ItemInserted:
+                case NotifiesListChangedType.ItemsAdded:
+                case NotifiesListChangedType.Reset:
+                    foreach (MarketingEvent marketingEvent in e.Items)
+                        marketingEvent.Changed += OnEventChanged;
+                    break;
+                case NotifiesListChangedType.ItemRemoved:
+                case NotifiesListChangedType.ItemRemovedAt:
+                case NotifiesListChangedType.ItemsRemoved:
+                case NotifiesListChangedType.Cleared:
+                    foreach (MarketingEvent marketingEvent in e.Items)
+                        marketingEvent.Changed -= OnEventChanged;
+                    break;
+                case NotifiesListChangedType.ItemReplaced:
+                    e.Item.Changed -= OnEventChanged;
+                    foreach (MarketingEvent marketingEvent in e.Items)
+                        marketingEvent.Changed += OnEventChanged;
+                    break;
+            }
+            EventHelper.Invoke(EventsChanged);
+        }
+
+        private void OnEventChanged()
+        {
+            EventHelper.Invoke(EventsChanged);
+        }
     }
 }

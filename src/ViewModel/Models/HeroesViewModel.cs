@@ -113,6 +113,7 @@ namespace ViewModel.Models
 
         private void OnHeroUpdated(Hero hero)
         {
+            Resort();
             if (hero == _activeHero)
                 EventHelper.Invoke(ActiveHeroParamsChanged);
             EventHelper.Invoke(HeroesUpdated);

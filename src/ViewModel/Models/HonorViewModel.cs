@@ -1,6 +1,57 @@
+using System;
+using System.Collections.Generic;
+using ViewModel.Utils;
+
 namespace ViewModel.Models
 {
+    /// <summary>
+    /// The lord's honor. Every change of a value raises <see cref="Changed"/>.
+    /// </summary>
     public class HonorViewModel
     {
+        private int _honor;
+        private int _requiredHonorForLevel;
+        private int _penalty;
+        private WeeklyHonorReward _weeklyReward = new WeeklyHonorReward();
+
+        public event Action Changed;
+
+        public int Honor
+        {
+            get { return _honor; }
+            set { Set(ref _honor, value); }
+        }
+
+        /// <summary>
+        /// The honor the next honor level needs.
+        /// </summary>
+        public int RequiredHonorForLevel
+        {
+            get { return _requiredHonorForLevel; }
+            set { Set(ref _requiredHonorForLevel, value); }
+        }
+
+        /// <summary>
+        /// The dishonor the lord has to work off; 0 when there is none.
+        /// </summary>
+        public int Penalty
+        {
+            get { return _penalty; }
+            set { Set(ref _penalty, value); }
+        }
+
+        public WeeklyHonorReward WeeklyReward
+        {
+            get { return _weeklyReward; }
+            set { Set(ref _weeklyReward, value); }
+        }
+
+        private void Set<T>(ref T field, T value)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value))
+                return;
+            field = value;
+            EventHelper.Invoke(Changed);
+        }
     }
 }

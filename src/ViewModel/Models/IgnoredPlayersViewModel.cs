@@ -1,6 +1,12 @@
+using ViewModel.Entities;
+using ViewModel.Utils;
+
 namespace ViewModel.Models
 {
-    public class IgnoredPlayersViewModel
+    /// <summary>
+    /// The players the lord ignores.
+    /// </summary>
+    public class IgnoredPlayersViewModel : NotifiesList<IgnoredPlayer>
     {
     }
 }

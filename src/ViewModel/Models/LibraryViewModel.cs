@@ -1,6 +1,107 @@
+using System;
+using System.Linq;
+using ViewModel.Entities;
+using ViewModel.Utils;
+
 namespace ViewModel.Models
 {
-    public class LibraryViewModel
+    /// <summary>
+    /// The lord's talent library and its size limit.
+    /// </summary>
+    public class LibraryViewModel : NotifiesList<Talent>
     {
+        private int _maxItems;
+
+        public LibraryViewModel()
+        {
+            LibraryConfig = new LibraryConfig();
+            ListChanged += OnListChanged;
+        }
+
+        /// <summary>
+        /// Raised with a talent of the library that changed.
+        /// </summary>
+        public event Action<Talent> TalentUpdated;
+
+        /// <summary>
+        /// Raised when the size limit changed.
+        /// </summary>
+        public event Action LimitsUpdated;
+
+        /// <summary>
+        /// Raised once the library's data has come.
+        /// </summary>
+        public event Action DataReady;
+
+        public LibraryConfig LibraryConfig { get; private set; }
+
+        /// <summary>
+        /// How many talents the library holds.
+        /// </summary>
+        public int MaxItems
+        {
+            get { return _maxItems; }
+            set
+            {
+                if (_maxItems == value)
+                    return;
+                _maxItems = value;
+                EventHelper.Invoke(LimitsUpdated);
+            }
+        }
+
+        public bool IsLibraryFull
+        {
+            get { return Count >= _maxItems; }
+        }
+
+        /// <summary>
+        /// Whether the library holds more talents than it may (for example after the limit fell).
+        /// </summary>
+        public bool IsLibraryOverflowed
+        {
+            get { return Count > _maxItems; }
+        }
+
+        public bool HasNewTalents()
+        {
+            return this.Any(t => t.IsNew);
+        }
+
+        public void NotifyDataReady()
+        {
+            EventHelper.Invoke(DataReady);
+        }
+
+        private void OnListChanged(object sender, NotifiesListChangedArgs<Talent> e)
+        {
+            switch (e.ListChangedType)
+            {
+                case NotifiesListChangedType.ItemAdded:
+                case NotifiesListChangedType.ItemInserted:
+                case NotifiesListChangedType.ItemsAdded:
+                case NotifiesListChangedType.Reset:
+                    foreach (Talent talent in e.Items)
+                        talent.Changed += OnTalentChanged;
+                    break;
+                case NotifiesListChangedType.ItemRemoved:
+                case NotifiesListChangedType.ItemRemovedAt:
+                case NotifiesListChangedType.ItemsRemoved:
+                case NotifiesListChangedType.Cleared:
+                    foreach (Talent talent in e.Items)
+                        talent.Changed -= OnTalentChanged;
+                    break;
+                case NotifiesListChangedType.ItemReplaced:
+                    e.Item.Changed -= OnTalentChanged;
+                    foreach (Talent talent in e.Items)
+                        talent.Changed += OnTalentChanged;
+                    break;
+            }
+        }
+
+        private void OnTalentChanged(Talent talent)
+        {
+            EventHelper.Invoke(TalentUpdated, talent);
+        }
     }
 }

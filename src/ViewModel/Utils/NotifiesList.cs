@@ -8,7 +8,7 @@ namespace ViewModel.Utils
     /// A list that raises <see cref="ListChanged"/> after every change, so the UI can follow it
     /// item by item.
     /// </summary>
-    public class NotifiesList<T> : IEnumerable<T>
+    public class NotifiesList<T> : IList<T>
     {
         private readonly List<T> _items = new List<T>();
 
@@ -29,20 +29,20 @@ namespace ViewModel.Utils
             {
                 T old = _items[index];
                 _items[index] = value;
-                OnListChanged(NotifiesListChangedType.ItemReplaced, old, new List<T> { value });
+                OnListChanged(NotifiesListChangedType.ItemReplaced, old, new[] { value });
             }
         }
 
         public void Add(T item)
         {
             _items.Add(item);
-            OnListChanged(NotifiesListChangedType.ItemAdded, item, new List<T> { item });
+            OnListChanged(NotifiesListChangedType.ItemAdded, item, new[] { item });
         }
 
         public void Insert(int index, T item)
         {
             _items.Insert(index, item);
-            OnListChanged(NotifiesListChangedType.ItemInserted, item, new List<T> { item });
+            OnListChanged(NotifiesListChangedType.ItemInserted, item, new[] { item });
         }
 
         /// <summary>
@@ -54,14 +54,14 @@ namespace ViewModel.Utils
             if (added.Count == 0)
                 return;
             _items.AddRange(added);
-            OnListChanged(NotifiesListChangedType.ItemsAdded, default(T), added);
+            OnListChanged(NotifiesListChangedType.ItemsAdded, default(T), added.ToArray());
         }
 
         public bool Remove(T item)
         {
             if (!_items.Remove(item))
                 return false;
-            OnListChanged(NotifiesListChangedType.ItemRemoved, item, new List<T> { item });
+            OnListChanged(NotifiesListChangedType.ItemRemoved, item, new[] { item });
             return true;
         }
 
@@ -69,7 +69,7 @@ namespace ViewModel.Utils
         {
             T item = _items[index];
             _items.RemoveAt(index);
-            OnListChanged(NotifiesListChangedType.ItemRemovedAt, item, new List<T> { item });
+            OnListChanged(NotifiesListChangedType.ItemRemovedAt, item, new[] { item });
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace ViewModel.Utils
             if (removed.Count == 0)
                 return 0;
             _items.RemoveAll(match);
-            OnListChanged(NotifiesListChangedType.ItemsRemoved, default(T), removed);
+            OnListChanged(NotifiesListChangedType.ItemsRemoved, default(T), removed.ToArray());
             return removed.Count;
         }
 
@@ -90,7 +90,7 @@ namespace ViewModel.Utils
         /// </summary>
         public void Clear()
         {
-            var removed = new List<T>(_items);
+            var removed = _items.ToArray();
             _items.Clear();
             OnListChanged(NotifiesListChangedType.Cleared, default(T), removed);
         }
@@ -102,7 +102,7 @@ namespace ViewModel.Utils
         {
             _items.Clear();
             _items.AddRange(items);
-            OnListChanged(NotifiesListChangedType.Reset, default(T), new List<T>(_items));
+            OnListChanged(NotifiesListChangedType.Reset, default(T), _items.ToArray());
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace ViewModel.Utils
             var sorted = StableSorter.Sort(_items, comparison);
             _items.Clear();
             _items.AddRange(sorted);
-            OnListChanged(NotifiesListChangedType.Reorder, default(T), new List<T>(_items));
+            OnListChanged(NotifiesListChangedType.Reorder, default(T), _items.ToArray());
         }
 
         public bool Contains(T item)
@@ -126,6 +126,16 @@ namespace ViewModel.Utils
             return _items.IndexOf(item);
         }
 
+        bool ICollection<T>.IsReadOnly
+        {
+            get { return false; }
+        }
+
+        public void CopyTo(T[] array, int arrayIndex)
+        {
+            _items.CopyTo(array, arrayIndex);
+        }
+
         public IEnumerator<T> GetEnumerator()
         {
             return _items.GetEnumerator();
@@ -136,7 +146,7 @@ namespace ViewModel.Utils
             return GetEnumerator();
         }
 
-        protected virtual void OnListChanged(NotifiesListChangedType type, T item, IList<T> items)
+        protected virtual void OnListChanged(NotifiesListChangedType type, T item, T[] items)
         {
             var handler = ListChanged;
             if (handler != null)

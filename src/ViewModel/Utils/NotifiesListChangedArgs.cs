@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace ViewModel.Utils
 {
@@ -9,7 +8,7 @@ namespace ViewModel.Utils
     /// </summary>
     public class NotifiesListChangedArgs<T> : EventArgs
     {
-        public NotifiesListChangedArgs(NotifiesListChangedType listChangedType, T item, IList<T> items)
+        public NotifiesListChangedArgs(NotifiesListChangedType listChangedType, T item, T[] items)
         {
             ListChangedType = listChangedType;
             Item = item;
@@ -28,6 +27,6 @@ namespace ViewModel.Utils
         /// Every item the change is about: added, removed, the new content of a reset or the new
         /// item of a replace.
         /// </summary>
-        public IList<T> Items { get; private set; }
+        public T[] Items { get; private set; }
     }
 }

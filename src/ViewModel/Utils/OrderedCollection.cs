@@ -87,6 +87,23 @@ namespace ViewModel.Utils
                 handler();
         }
 
+        /// <summary>
+        /// Puts the items in order again when a change of the items broke it; raises
+        /// <see cref="CollectionSorted"/> only then.
+        /// </summary>
+        protected void Resort()
+        {
+            var sorted = StableSorter.Sort(_items, _comparison);
+            for (int i = 0; i < sorted.Count; i++)
+            {
+                if (!ReferenceEquals(sorted[i], _items[i]))
+                {
+                    Sort();
+                    return;
+                }
+            }
+        }
+
         public bool Contains(T item)
         {
             return _items.Contains(item);

@@ -10,7 +10,6 @@ using UnityEngine;
 using ViewModel;
 using ViewModel.Entities.Guild;
 using ViewModel.Entities;
-using ViewModel.Misc;
 using ViewModel.Models;
 using ViewModel.Utils;
 using Timer = Flash.Timer;

@@ -5,7 +5,7 @@ using FlashView.Animations;
 using FlashView.Utils;
 using UILocalization;
 using ViewModel.Entities.Guild;
-using ViewModel.Misc;
+using ViewModel.Entities;
 
 namespace FlashView.Controls.Guild
 {

@@ -8,6 +8,7 @@ using ViewModel.Entities;
 using ViewModel.Entities.Buildings;
 using ViewModel.Models;
 using ViewModel.Utils;
+using Entities = ViewModel.Entities;
 
 namespace FlashView.Controls.Guild
 {

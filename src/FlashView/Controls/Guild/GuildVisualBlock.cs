@@ -10,7 +10,7 @@ using FlashView.Windows.DialogStates;
 using UILocalization;
 using ViewModel.Entities;
 using ViewModel.Entities.Guild;
-using ViewModel.Entities.Mail;
+using Entities = ViewModel.Entities;
 using ViewModel.Entities.Buildings;
 using ViewModel.Models;
 using ViewModel.Utils;

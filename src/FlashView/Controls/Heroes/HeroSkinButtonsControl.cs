@@ -7,11 +7,9 @@ namespace FlashView.Controls.Heroes
     using FlashView.Windows.DialogStates;
     using FlashView.WindowManager;
     using FlashView.Events;
-    using ViewModel.Entities.HeroesMarket;
     using FlashView.Utils;
     using ViewModel.Models;
     using ViewModel;
-    using ViewModel.Services;
 
     /// <summary>
     /// Buy buttons for the selected hero and skin; layout and visibility are recomputed from

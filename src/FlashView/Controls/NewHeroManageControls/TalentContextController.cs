@@ -15,7 +15,6 @@ using UI.FlashView.Windows;
 using UILocalization;
 using ViewModel;
 using ViewModel.Entities;
-using ViewModel.Entities.Cost;
 using ViewModel.Entities.MarketingEvents;
 using ViewModel.Models;
 using ViewModel.Utils;

@@ -4,7 +4,6 @@ using FlashView.DragNDrop;
 using System.Linq;
 using ViewModel.Entities;
 using UnityEngine;
-using ViewModel.EventUtils;
 
 namespace FlashView.Controls.TalentsUpgrade
 {

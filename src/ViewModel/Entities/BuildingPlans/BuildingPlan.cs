@@ -36,6 +36,11 @@ namespace ViewModel.Entities.BuildingPlans
 
         public string Tooltip { get; set; }
 
+        /// <summary>
+        /// The tooltip of the upgrade of a building of this plan.
+        /// </summary>
+        public string UpgradeTooltip { get; set; }
+
         public int Level { get; set; }
 
         /// <summary>

@@ -8,6 +8,7 @@ namespace ViewModel.Entities.Buildings
         private bool _isProcessing;
         private ResourcePack _productionBonus = new ResourcePack();
         private ResourcePack _premiumBonus = new ResourcePack();
+        private bool _canUpgradeGuild;
 
         /// <summary>
         /// Whether a request about the guild is waiting for its answer.
@@ -31,6 +32,15 @@ namespace ViewModel.Entities.Buildings
         {
             get { return _premiumBonus; }
             set { Set(ref _premiumBonus, value); }
+        }
+    
+        /// <summary>
+        /// Whether the guild's level lets the building be upgraded.
+        /// </summary>
+        public bool CanUpgradeGuild
+        {
+            get { return _canUpgradeGuild; }
+            set { Set(ref _canUpgradeGuild, value); }
         }
     }
 }

@@ -1,6 +1,9 @@
 namespace ViewModel.Entities.MarketingEvents
 {
-    public class BuyHeroByGoldEvent
+    /// <summary>
+    /// An action: heroes are sold for gold.
+    /// </summary>
+    public class BuyHeroByGoldEvent : MarketingEvent
     {
     }
 }

@@ -1,6 +1,9 @@
 namespace ViewModel.Entities.MarketingEvents
 {
-    public class BuySteamDLCEvent
+    /// <summary>
+    /// The offer of a Steam add-on.
+    /// </summary>
+    public class BuySteamDLCEvent : MarketingEvent
     {
     }
 }

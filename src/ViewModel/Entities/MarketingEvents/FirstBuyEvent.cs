@@ -1,6 +1,9 @@
 namespace ViewModel.Entities.MarketingEvents
 {
-    public class FirstBuyEvent
+    /// <summary>
+    /// The offer of the first purchase.
+    /// </summary>
+    public class FirstBuyEvent : MarketingEvent
     {
     }
 }

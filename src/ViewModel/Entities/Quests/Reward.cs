@@ -14,6 +14,8 @@ namespace ViewModel.Entities.Quests
             RandomHeroes = new List<Hero>();
             Buildings = new List<BuildingPlan>();
             ExpToHeroes = new List<ExpToHero>();
+            Talents = new List<Talent>();
+            Resources = new ResourcePack();
         }
 
         public List<Hero> Heroes { get; private set; }
@@ -31,5 +33,9 @@ namespace ViewModel.Entities.Quests
         public List<BuildingPlan> Buildings { get; private set; }
 
         public List<ExpToHero> ExpToHeroes { get; private set; }
+
+        public List<Talent> Talents { get; private set; }
+
+        public ResourcePack Resources { get; set; }
     }
 }

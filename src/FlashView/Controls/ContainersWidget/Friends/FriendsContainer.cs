@@ -14,6 +14,7 @@ using ViewModel.Entities.Friends;
 using ViewModel.Entities.Guild;
 using ViewModel.Models;
 using ViewModel.Utils;
+using RelationId = ViewModel.Entities.PlayerRelationType;
 
 // ReSharper disable ValueParameterNotUsed
 // ReSharper disable LocalizableElement

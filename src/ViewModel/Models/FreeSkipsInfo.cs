@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using ViewModel.Entities.BuildingPlans;
+using ViewModel.Utils;
+
+namespace ViewModel.Models
+{
+    /// <summary>
+    /// The free skips of production cycles the lord has, by building plan.
+    /// </summary>
+    public class FreeSkipsInfo
+    {
+        private readonly Dictionary<int, int> _skipsByPlan = new Dictionary<int, int>();
+
+        public event Action Changed;
+
+        /// <summary>
+        /// The plan of the building that makes talents, or null.
+        /// </summary>
+        public BuildingPlan TalentsProductionPlan { get; set; }
+
+        /// <summary>
+        /// The plan of the building that makes crystals, or null.
+        /// </summary>
+        public BuildingPlan CrystalProductionPlan { get; set; }
+
+        public int GetFreeSkips(BuildingPlan plan)
+        {
+            int skips;
+            return _skipsByPlan.TryGetValue(plan.Id, out skips) ? skips : 0;
+        }
+
+        public void SetFreeSkips(BuildingPlan plan, int skips)
+        {
+            _skipsByPlan[plan.Id] = skips;
+            EventHelper.Invoke(Changed);
+        }
+    }
+}

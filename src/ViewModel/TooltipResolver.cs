@@ -1,6 +1,0 @@
-namespace ViewModel
-{
-    public class TooltipResolver
-    {
-    }
-}

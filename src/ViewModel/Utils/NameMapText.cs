@@ -1,6 +1,0 @@
-namespace ViewModel.Utils
-{
-    public class NameMapText
-    {
-    }
-}
