@@ -103,6 +103,20 @@ namespace ViewModel.Entities.Quests
         /// </summary>
         public List<Decision> FinalDesicions { get; private set; }
 
+        /// <summary>
+        /// How many objectives are done.
+        /// </summary>
+        public int GetCompleteObjectiveCount()
+        {
+            int count = 0;
+            foreach (QuestObjective objective in Objectives)
+            {
+                if (objective.IsCompleted)
+                    count++;
+            }
+            return count;
+        }
+
         public void NotifyChanged()
         {
             EventHelper.Invoke(Changed);
