@@ -1,0 +1,9 @@
+namespace ViewModel.Entities.MarketingEvents
+{
+    /// <summary>
+    /// An action: heroes are sold for gold.
+    /// </summary>
+    public class BuyHeroByGoldEvent : MarketingEvent
+    {
+    }
+}
