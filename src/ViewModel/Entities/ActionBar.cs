@@ -37,17 +37,5 @@ namespace ViewModel.Entities
             column = -1;
             return false;
         }
-
-        public void SetSlot(int slot, LevelColumn position)
-        {
-            _slots[slot] = position;
-            EventHelper.Invoke(SlotChanged, slot);
-        }
-
-        public void ClearSlot(int slot)
-        {
-            if (_slots.Remove(slot))
-                EventHelper.Invoke(SlotChanged, slot);
-        }
     }
 }

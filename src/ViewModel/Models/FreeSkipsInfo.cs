@@ -29,11 +29,5 @@ namespace ViewModel.Models
             int skips;
             return _skipsByPlan.TryGetValue(plan.Id, out skips) ? skips : 0;
         }
-
-        public void SetFreeSkips(BuildingPlan plan, int skips)
-        {
-            _skipsByPlan[plan.Id] = skips;
-            EventHelper.Invoke(Changed);
-        }
     }
 }

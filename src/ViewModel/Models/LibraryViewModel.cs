@@ -68,11 +68,6 @@ namespace ViewModel.Models
             return this.Any(t => t.IsNew);
         }
 
-        public void NotifyDataReady()
-        {
-            EventHelper.Invoke(DataReady);
-        }
-
         private void OnListChanged(object sender, NotifiesListChangedArgs<Talent> e)
         {
             switch (e.ListChangedType)

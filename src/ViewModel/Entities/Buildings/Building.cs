@@ -85,7 +85,7 @@ namespace ViewModel.Entities.Buildings
         /// Raises <see cref="Changed"/>, for example after the heroes or friends in the building
         /// changed.
         /// </summary>
-        public void NotifyChanged()
+        protected void NotifyChanged()
         {
             EventHelper.Invoke(Changed);
         }

@@ -117,7 +117,7 @@ namespace ViewModel.Entities.Quests
             return count;
         }
 
-        public void NotifyChanged()
+        private void NotifyChanged()
         {
             EventHelper.Invoke(Changed);
         }
