@@ -18,6 +18,11 @@ namespace Flash
         /// <summary>
         /// Текстовое поле используется исключительно для отображения неизменяемого текста
         /// </summary>
-        ReadOnly
+        ReadOnly,
+
+        /// <summary>
+        /// The name some callers use for a field that shows text and takes none.
+        /// </summary>
+        Label
     }
 }

@@ -1,0 +1,57 @@
+namespace Flash.Controls
+{
+	/// <summary>
+	/// A toggle button of a group: the selection buttons with the same GroupContainer, found
+	/// inside it, keep one of them checked. Checking one unchecks the others; a click on the
+	/// checked one leaves it checked.
+	/// </summary>
+	public class SelectionButton : ToggleButton
+	{
+		public DisplayObjectContainer GroupContainer { get; set; }
+
+		public override bool Checked
+		{
+			get { return base.Checked; }
+			set
+			{
+				base.Checked = value;
+				if (value && GroupContainer != null)
+				{
+					UncheckOthers(GroupContainer);
+				}
+			}
+		}
+
+		internal override void CheckByClick()
+		{
+			Checked = GroupContainer != null || !Checked;
+		}
+
+		private void UncheckOthers(DisplayObjectContainer container)
+		{
+			foreach (DisplayInstance instance in container.Children)
+			{
+				SelectionButton other = instance.DisplayObject as SelectionButton;
+				if (other != null && other != this && other.GroupContainer == GroupContainer && other.Checked)
+				{
+					other.Checked = false;
+				}
+				DisplayObjectContainer child = instance.DisplayObject as DisplayObjectContainer;
+				if (child != null)
+				{
+					UncheckOthers(child);
+				}
+			}
+		}
+
+		internal override void CopyStateFrom(DisplayObject source)
+		{
+			base.CopyStateFrom(source);
+			SelectionButton button = source as SelectionButton;
+			if (button != null)
+			{
+				GroupContainer = button.GroupContainer;
+			}
+		}
+	}
+}

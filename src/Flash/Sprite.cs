@@ -1,0 +1,9 @@
+namespace Flash
+{
+	/// <summary>
+	/// A container without a timeline.
+	/// </summary>
+	public class Sprite : DisplayObjectContainer
+	{
+	}
+}
