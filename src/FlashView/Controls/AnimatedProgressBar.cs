@@ -1,6 +1,5 @@
 using Flash;
 using Flash.Controls;
-using Flash.Filters;
 
 namespace FlashView.Controls
 {

@@ -5,6 +5,7 @@ using Flash;
 using Flash.Controls;
 using Flash.Utils;
 using UnityEngine;
+using Event = Flash.Event;
 
 namespace FlashView.Controls
 {

@@ -5,6 +5,7 @@ using Flash.Utils;
 using FlashView.Controls.Chat;
 using CydeRa;
 using UnityEngine;
+using TextAlignment = Flash.TextAlignment;
 
 namespace FlashView.Controls
 {

@@ -10,6 +10,7 @@ using FlashView.Utils;
 using Unity.Components.SoundsManager;
 using UILocalization;
 using UnityEngine;
+using TextAlignment = Flash.TextAlignment;
 using ViewModel.Entities;
 using FlashView.Windows.DialogStates;
 using ViewModel.Models;

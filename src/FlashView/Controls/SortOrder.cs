@@ -13,6 +13,11 @@ namespace FlashView.Controls
         /// <summary>
         /// Указывает на то, что элементы должны быть отсортированы в направлении от большего к меньшему (по убыванию).
         /// </summary>
-        Descending
+        Descending,
+
+        /// <summary>
+        /// The short name SortButton uses for Descending.
+        /// </summary>
+        Desc = Descending
     }
 }

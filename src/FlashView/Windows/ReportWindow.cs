@@ -8,6 +8,7 @@ using FlashView.Events;
 using FlashView.Utils;
 using UILocalization;
 using UnityEngine;
+using TextAlignment = Flash.TextAlignment;
 using ViewModel.Entities;
 using ViewModel.Models;
 using ViewModel.Utils;

@@ -14,6 +14,7 @@ using Flash;
 using Flash.Controls;
 using UILocalization;
 using UnityEngine;
+using TextAlignment = Flash.TextAlignment;
 using ViewModel.Entities;
 using ViewModel.Entities.BuildingPlans;
 using ViewModel.Entities.Buildings;

@@ -10,6 +10,7 @@ namespace FlashView.Controls.Actions
     using FlashView.Constants;
     using FlashView.Utils;
     using UnityEngine;
+    using Event = Flash.Event;
     using FlashView.Controls.ContainersWidget.Constructions;
 
     /// <summary>

@@ -7,6 +7,7 @@ using Nival.IonUI;
 using UIST;
 using UILocalization;
 using UnityEngine;
+using Event = Flash.Event;
 using ViewModel;
 using ViewModel.Entities.Guild;
 using ViewModel.Entities;

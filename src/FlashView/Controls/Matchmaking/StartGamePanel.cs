@@ -10,6 +10,7 @@ using FlashView.Widgets;
 using CydeRa;
 using UILocalization;
 using UnityEngine;
+using Event = Flash.Event;
 using ViewModel.Entities;
 using ViewModel.Models;
 using ViewModel.Utils;

@@ -16,6 +16,7 @@ using FlashView.Windows.DialogStates;
 using FlashView.WindowManager;
 using UILocalization;
 using UnityEngine;
+using Event = Flash.Event;
 using Unity.Components;
 using IEventListener = Flash.IEventListener;
 using MarketingCalendarHintTooltips = FlashView.Skins.MarketingCalendar.HintTooltips.HintTooltips;

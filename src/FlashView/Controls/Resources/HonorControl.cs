@@ -6,6 +6,7 @@ using FlashView.Events;
 using CydeRa.NameMaps;
 using UILocalization;
 using UnityEngine;
+using TextAlignment = Flash.TextAlignment;
 using Color = UnityEngine.Color;
 using TimeSpan = System.TimeSpan;
 
