@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using Flash;
 using UnityEngine;
 
 namespace Player
@@ -88,8 +89,10 @@ namespace Player
 					return false;
 				case "click":
 				case "rclick":
+					Click(rest, command == "click" ? KeyCode.Mouse0 : KeyCode.Mouse1);
+					return false;
 				case "type":
-					Console.WriteLine("[player] no Flash display to take '" + command + "' yet");
+					Type(rest);
 					return false;
 				case "quit":
 					return Quit();
@@ -111,9 +114,48 @@ namespace Player
 			return true;
 		}
 
+		/// <summary>Moves the pointer over the control's centre and presses and releases the button there.</summary>
+		private static void Click(string path, KeyCode button)
+		{
+			DisplayObject target = FlashDisplay.Find(path);
+			if (target == null)
+			{
+				Console.WriteLine("[player] no Flash control at " + path);
+				return;
+			}
+			Input.mousePosition = FlashDisplay.ScreenCentre(target);
+			Frame();
+			Input.PressKey(button);
+			Frame();
+			Input.ReleaseKey(button);
+			Frame();
+			Frame();
+		}
+
+		/// <summary>Gives the text field the focus and types the text into it.</summary>
+		private static void Type(string rest)
+		{
+			int space = rest.IndexOf(' ');
+			string path = space < 0 ? rest : rest.Substring(0, space);
+			TextField field = FlashDisplay.Find(path) as TextField;
+			if (field == null)
+			{
+				Console.WriteLine("[player] no Flash text field at " + path);
+				return;
+			}
+			UniFlashPlayer.MainStage.Focus = field;
+			Input.Type(space < 0 ? "" : rest.Substring(space + 1));
+			Frame();
+			Frame();
+		}
+
 		private static void Show()
 		{
 			Console.WriteLine("[screen] scene " + Application.loadedLevelName);
+			foreach (string line in FlashDisplay.Lines())
+			{
+				Console.WriteLine("[flash] " + line);
+			}
 			foreach (string line in GUI.LastFrame)
 			{
 				Console.WriteLine("[gui] " + line);

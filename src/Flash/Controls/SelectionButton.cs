@@ -2,8 +2,8 @@ namespace Flash.Controls
 {
 	/// <summary>
 	/// A toggle button of a group: the selection buttons with the same GroupContainer, found
-	/// inside it, keep one of them checked. Checking one unchecks the others; a click on the
-	/// checked one leaves it checked.
+	/// inside it, keep one of them checked. Checking one unchecks the others; a click checks a
+	/// grouped button, AutoCheck or not, and leaves a checked one checked.
 	/// </summary>
 	public class SelectionButton : ToggleButton
 	{
@@ -20,6 +20,11 @@ namespace Flash.Controls
 					UncheckOthers(GroupContainer);
 				}
 			}
+		}
+
+		internal override bool ChecksOnClick
+		{
+			get { return GroupContainer != null || base.ChecksOnClick; }
 		}
 
 		internal override void CheckByClick()

@@ -49,11 +49,16 @@ namespace Flash.Controls
 		/// </summary>
 		protected override void OnMouseClick(MouseEvent args)
 		{
-			if (args.Button == MouseButton.Left && _autoCheck)
+			if (args.Button == MouseButton.Left && ChecksOnClick)
 			{
 				CheckByClick();
 			}
 			base.OnMouseClick(args);
+		}
+
+		internal virtual bool ChecksOnClick
+		{
+			get { return _autoCheck; }
 		}
 
 		internal virtual void CheckByClick()

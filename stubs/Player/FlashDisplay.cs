@@ -1,0 +1,119 @@
+// Stand-in of the Unity player: the user's eyes and mouse on the Flash interface (the display tree as text, controls found by path).
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using Flash;
+using Flash.Controls;
+using UnityEngine;
+
+namespace Player
+{
+	/// <summary>
+	/// Names the shown Flash objects by their path from the movie: the names joined by '/', a
+	/// nameless object by its class, the second and later of one name among siblings with '#2', '#3'.
+	/// </summary>
+	public static class FlashDisplay
+	{
+		/// <summary>One line a visible object: path, class, text, frame, disabled.</summary>
+		public static List<string> Lines()
+		{
+			List<string> lines = new List<string>();
+			Stage stage = UniFlashPlayer.MainStage;
+			if (stage != null)
+			{
+				foreach (KeyValuePair<string, DisplayObject> child in Named(stage))
+				{
+					AddLines(child.Value, child.Key, lines);
+				}
+			}
+			return lines;
+		}
+
+		/// <summary>The object at the path, or null.</summary>
+		public static DisplayObject Find(string path)
+		{
+			DisplayObject current = UniFlashPlayer.MainStage;
+			foreach (string part in path.Split('/'))
+			{
+				DisplayObjectContainer container = current as DisplayObjectContainer;
+				if (container == null)
+				{
+					return null;
+				}
+				current = null;
+				foreach (KeyValuePair<string, DisplayObject> child in Named(container))
+				{
+					if (child.Key == part)
+					{
+						current = child.Value;
+						break;
+					}
+				}
+				if (current == null)
+				{
+					return null;
+				}
+			}
+			return current;
+		}
+
+		/// <summary>The centre of the object's bounds on the screen, y from the bottom as the engine's mouse has it.</summary>
+		public static Vector3 ScreenCentre(DisplayObject target)
+		{
+			BoundingBox box = target.LocalBounds;
+			Vector2 leftTop = target.LocalToGlobal(box.LeftTop);
+			Vector2 rightBottom = target.LocalToGlobal(box.RightBottom);
+			return new Vector3((leftTop.x + rightBottom.x) / 2f, Screen.height - (leftTop.y + rightBottom.y) / 2f, 0f);
+		}
+
+		private static void AddLines(DisplayObject target, string path, List<string> lines)
+		{
+			if (!target.Visible)
+			{
+				return;
+			}
+			StringBuilder line = new StringBuilder(path + " " + target.GetType().Name);
+			TextField field = target as TextField;
+			if (field != null)
+			{
+				line.Append(" \"" + field.Text.Replace("\n", "\\n") + "\"");
+			}
+			MovieClip clip = target as MovieClip;
+			if (clip != null && clip.TotalFrames > 1)
+			{
+				line.Append(string.Format(CultureInfo.InvariantCulture, " frame {0}/{1}", clip.CurrentFrame, clip.TotalFrames));
+			}
+			Control control = target as Control;
+			if (control != null && !control.Enabled)
+			{
+				line.Append(" disabled");
+			}
+			lines.Add(line.ToString());
+			DisplayObjectContainer container = target as DisplayObjectContainer;
+			if (container == null)
+			{
+				return;
+			}
+			foreach (KeyValuePair<string, DisplayObject> child in Named(container))
+			{
+				AddLines(child.Value, path + "/" + child.Key, lines);
+			}
+		}
+
+		private static List<KeyValuePair<string, DisplayObject>> Named(DisplayObjectContainer container)
+		{
+			List<KeyValuePair<string, DisplayObject>> result = new List<KeyValuePair<string, DisplayObject>>();
+			Dictionary<string, int> seen = new Dictionary<string, int>();
+			for (int i = 0; i < container.NumChildren; i++)
+			{
+				DisplayObject child = container.GetChildAt(i);
+				string name = string.IsNullOrEmpty(child.Name) ? child.GetType().Name : child.Name;
+				int count;
+				seen.TryGetValue(name, out count);
+				seen[name] = count + 1;
+				result.Add(new KeyValuePair<string, DisplayObject>(count == 0 ? name : name + "#" + (count + 1), child));
+			}
+			return result;
+		}
+	}
+}
