@@ -81,6 +81,14 @@ namespace Flash.Controls
 		}
 
 		/// <summary>
+		/// Scrolls to the item's bottom.
+		/// </summary>
+		public void ScrollToEnd()
+		{
+			Apply(MaxOffset());
+		}
+
+		/// <summary>
 		/// Scrolls by wheel notches: a positive delta goes towards the beginning.
 		/// </summary>
 		public void ScrollOnDelta(float delta)
