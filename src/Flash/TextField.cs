@@ -172,7 +172,7 @@ namespace Flash
 					width = Mathf.Max(width, line);
 				}
 				float box = BoxWidth();
-				return new TextFieldViewData(width, lines.Count, box > 0f && !AutoWidth && !AutoSize ? Mathf.Max(0f, width - box) : 0f);
+				return new TextFieldViewData(width, lines.Count, box > 0f ? Mathf.Max(0f, width - box) : 0f);
 			}
 		}
 
@@ -210,6 +210,22 @@ namespace Flash
 		{
 			_model.SetFormatedText(new FormatedText(text));
 			OnTextSetted(Text);
+		}
+
+		/// <summary>
+		/// Sets the text from markup; with keepWidth the field stops following the text's width
+		/// and keeps the one it has.
+		/// </summary>
+		public void SetFormatedText(string text, bool keepWidth)
+		{
+			if (keepWidth)
+			{
+				float width = Width;
+				AutoWidth = false;
+				AutoSize = false;
+				Width = width;
+			}
+			SetFormatedText(text);
 		}
 
 		/// <summary>

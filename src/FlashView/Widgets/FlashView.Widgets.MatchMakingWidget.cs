@@ -3,6 +3,7 @@
 using Flash;
 using Flash.Controls;
 using Flash.Utils;
+using EventHelper = Flash.Utils.EventHelper;
 
 using FlashView.Controls;
 using FlashView.Controls.Matchmaking;

@@ -2,6 +2,7 @@ using System;
 using Flash;
 using Flash.Controls;
 using Flash.Utils;
+using EventHelper = Flash.Utils.EventHelper;
 using FlashView.DragNDrop;
 using FlashView.Utils;
 using JetBrains.Annotations;

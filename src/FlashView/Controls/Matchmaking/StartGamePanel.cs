@@ -5,6 +5,7 @@ using Flash.Controls;
 using Flash.Events;
 using Flash.TextFormats;
 using Flash.Utils;
+using EventHelper = Flash.Utils.EventHelper;
 using FlashView.Utils;
 using FlashView.Widgets;
 using CydeRa;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Flash;
 using Flash.Controls;
 using Flash.Utils;
+using EventHelper = Flash.Utils.EventHelper;
 using FlashView.Events;
 using FlashView.Windows.DialogStates;
 using UILocalization;

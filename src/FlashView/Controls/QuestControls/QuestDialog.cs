@@ -4,6 +4,7 @@ using System.Linq;
 using Flash;
 using Flash.Controls;
 using Flash.Utils;
+using EventHelper = Flash.Utils.EventHelper;
 using FlashView.Animations;
 using FlashView.Screens;
 using FlashView.Utils;
