@@ -176,7 +176,7 @@ namespace Flash
 				}
 				if (UnityEngine.Input.GetMouseButtonUp(button))
 				{
-					Release(stage, (MouseButton)button);
+					Release((MouseButton)button);
 				}
 			}
 
@@ -268,7 +268,7 @@ namespace Flash
 		{
 			_current = MakeEvent(EventType.MouseDown);
 			_current.button = (int)button;
-			_pressed[(int)button] = _topmostObject;
+			_pressed[(int)button] = _mouseFocus;
 			if (button == MouseButton.Left)
 			{
 				TextField field = _topmostObject as TextField;
@@ -284,7 +284,7 @@ namespace Flash
 			Bubble(_mouseFocus, new MouseEvent(button, 0f), (o, e) => o.RaiseMouseDown(e), true);
 		}
 
-		private static void Release(Stage stage, MouseButton button)
+		private static void Release(MouseButton button)
 		{
 			_current = MakeEvent(EventType.MouseUp);
 			_current.button = (int)button;
@@ -295,22 +295,22 @@ namespace Flash
 			{
 				_mouseFocus.DispatchEvent(new DropEvent());
 			}
-			if (_topmostObject == null || _topmostObject != pressed)
+			if (_mouseFocus != pressed)
 			{
 				return;
 			}
-			bool doubleClick = _topmostObject.DoubleClickEnabled && _lastClicked == _topmostObject && _lastClickedButton == button
+			bool doubleClick = _mouseFocus.DoubleClickEnabled && _lastClicked == _mouseFocus && _lastClickedButton == button
 				&& Time.time - _lastClickTime <= DoubleClickTime;
 			if (doubleClick)
 			{
 				_lastClicked = null;
-				Bubble(_topmostObject, new MouseEvent(button, 0f), (o, e) => o.RaiseDoubleClick(e), true);
+				Bubble(_mouseFocus, new MouseEvent(button, 0f), (o, e) => o.RaiseDoubleClick(e), true);
 				return;
 			}
-			_lastClicked = _topmostObject;
+			_lastClicked = _mouseFocus;
 			_lastClickedButton = button;
 			_lastClickTime = Time.time;
-			Bubble(_topmostObject, new MouseEvent(button, 0f), (o, e) => o.RaiseClick(e), true);
+			Bubble(_mouseFocus, new MouseEvent(button, 0f), (o, e) => o.RaiseClick(e), true);
 		}
 
 		/// <summary>

@@ -11,20 +11,24 @@ namespace Flash
 	/// </summary>
 	internal static class MovieBuilder
 	{
-		public static T Build<T>(string name) where T : DisplayObject
+		/// <summary>
+		/// Makes the movie, binds it and puts it on top of the stage, then runs Init.
+		/// </summary>
+		public static T Build<T>(string name, Stage stage) where T : DisplayObject
 		{
 			ControlNode root = new ControlNode(name, null, typeof(T), null, TypeFramesCount(typeof(T)));
 			new ControlsTree(root, false);
 			T movie = (T)Create(typeof(T));
 			movie.Name = name;
 			Bind(movie, root, TypeConstraints(typeof(T)));
+			stage.AddChild(movie);
 			InitTree(movie, root);
 			return movie;
 		}
 
 		/// <summary>
 		/// A new object of the template's class, bound like it, with the bound objects' state
-		/// copied from the template's before Init runs; it joins the template's parent.
+		/// copied from the template's; it joins the template's parent before Init runs.
 		/// </summary>
 		public static DisplayObject Clone(DisplayObject template)
 		{
@@ -39,11 +43,11 @@ namespace Flash
 			clone.Name = template.Name;
 			Bind(clone, node, bindable.Constraints);
 			CopyState(template, clone, node);
-			InitTree(clone, node);
 			if (template.Parent != null)
 			{
 				template.Parent.AddChild(clone);
 			}
+			InitTree(clone, node);
 			return clone;
 		}
 

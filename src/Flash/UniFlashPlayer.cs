@@ -100,9 +100,7 @@ namespace Flash
 		public static T PushSwf<T>(string path) where T : DisplayObject
 		{
 			Init();
-			T movie = MovieBuilder.Build<T>(path.Substring(path.LastIndexOf('/') + 1));
-			_mainStage.AddChild(movie);
-			return movie;
+			return MovieBuilder.Build<T>(path.Substring(path.LastIndexOf('/') + 1), _mainStage);
 		}
 
 		/// <summary>
