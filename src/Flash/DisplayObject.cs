@@ -32,7 +32,6 @@ namespace Flash
 		private Rect _bounds;
 		private DisplayObject _mask;
 		private bool _allowInBoundsCalculation = true;
-		private bool _destroyed;
 		private List<Listener> _listeners = new List<Listener>();
 
 		private ControlNode _controlNode;
@@ -183,11 +182,6 @@ namespace Flash
 			get { return new BoundingBox(OwnRect()); }
 		}
 
-		internal bool IsDestroyed
-		{
-			get { return _destroyed; }
-		}
-
 		internal bool HasExplicitSize
 		{
 			get { return _widthSet && _heightSet; }
@@ -289,14 +283,13 @@ namespace Flash
 			{
 				_parent.RemoveChild(this);
 			}
-			_destroyed = true;
 			_listeners = new List<Listener>();
 			Render = null;
 		}
 
 		/// <summary>
 		/// Makes a bound copy of a template: the copy's own constructor runs, its bound fields get
-		/// the template's current state, Init runs, and it joins the template's parent on top.
+		/// the template's current state, it joins the template's parent on top, then Init runs.
 		/// </summary>
 		public static T Instantiate<T>(T template) where T : DisplayObject
 		{

@@ -72,7 +72,8 @@ namespace Player
 			{
 				return;
 			}
-			StringBuilder line = new StringBuilder(path + " " + target.GetType().Name);
+			string type = target.GetType().Name;
+			StringBuilder line = new StringBuilder(path + " " + (type.Contains("`") ? type.Substring(0, type.IndexOf('`')) : type));
 			TextField field = target as TextField;
 			if (field != null)
 			{
