@@ -138,12 +138,15 @@ namespace Player
 			int space = rest.IndexOf(' ');
 			string path = space < 0 ? rest : rest.Substring(0, space);
 			TextField field = FlashDisplay.Find(path) as TextField;
-			if (field == null)
+			if (field != null)
 			{
-				Console.WriteLine("[player] no Flash text field at " + path);
-				return;
+				UniFlashPlayer.MainStage.Focus = field;
 			}
-			UniFlashPlayer.MainStage.Focus = field;
+			else
+			{
+				// Not a Flash field: the OnGUI field of that control name.
+				GUI.FocusControl(path);
+			}
 			Input.Type(space < 0 ? "" : rest.Substring(space + 1));
 			Frame();
 			Frame();

@@ -119,8 +119,11 @@ namespace UnityEngine
 			Resume(Phase.Update);
 			TickComponents(Time.deltaTime);
 			ForEachLive("LateUpdate", true);
-			GUI.BeginFrame();
-			ForEachLive("OnGUI", false);
+			foreach (Event e in GUI.BeginFrame())
+			{
+				Event.current = e;
+				ForEachLive("OnGUI", false);
+			}
 			GUI.EndFrame();
 			Resume(Phase.EndOfFrame);
 			RunDestroys();
