@@ -7,6 +7,7 @@ using FlashView.Controls.Chat;
 using FlashView.Events;
 using FlashView.Events.PlayersIvents;
 using FlashView.Utils;
+using Unity.Components;
 using Unity.Components.SoundsManager;
 using UILocalization;
 using UnityEngine;

@@ -10,6 +10,7 @@ using ModelData.BasicTypes;
 using ModelData.Influence2Logic;
 using System;
 using Unity.Components;
+using Unity.Components.SoundsManager;
 using Unity.Components.DefaultUIWrappers;
 using UnityEngine;
 

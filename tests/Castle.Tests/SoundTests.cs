@@ -1,0 +1,42 @@
+using System.Linq;
+using Flash;
+using FlashView.Controls;
+using Player;
+using Render;
+using UnityEngine;
+using Xunit;
+
+namespace Castle.Tests
+{
+	public class SoundTests : EngineTest
+	{
+		[Fact]
+		public void ClickSoundPlaysAtTheEffectsLevelTimesTheMasterLevelAndFollowsTheirChanges()
+		{
+			Resources.Register("Sounds/Click", () => new AudioClip { name = "Click", length = 2f });
+			PerformanceController.MasterSoundLevel = 1f;
+			PerformanceController.FxLevel = 0.8f;
+			Slider slider = UniFlashPlayer.PushSwf<Slider>("FlashUI/slider");
+			DisplayObject back = slider.GetChildByName("back");
+			back.Width = 200f;
+			back.Height = 20f;
+
+			Input.mousePosition = FlashDisplay.ScreenCentre(back);
+			Frames(1);
+			Input.PressKey(KeyCode.Mouse0);
+			Frames(1);
+			Input.ReleaseKey(KeyCode.Mouse0);
+			Frames(1);
+			AudioSource click = Object.FindObjectsOfType<AudioSource>().Single(s => s.clip.name == "Click");
+			float playing = click.volume;
+			PerformanceController.MasterSoundLevel = 0.5f;
+			float halved = click.volume;
+			Seconds(2.5f);
+
+			Assert.Equal(0.5f, slider.SelectedValue, 2);
+			Assert.Equal(0.8f, playing, 3);
+			Assert.Equal(0.4f, halved, 3);
+			Assert.False(click);
+		}
+	}
+}
