@@ -15,6 +15,14 @@ namespace CastleTypes.Utils
         }
 
         /// <summary>
+        /// The names of the members, in no set order.
+        /// </summary>
+        public IEnumerable<string> Names
+        {
+            get { return _nodes.Keys; }
+        }
+
+        /// <summary>
         /// The member of that name, or null when the object has none.
         /// </summary>
         public JSONNode GetNode(string name)

@@ -1,0 +1,8 @@
+namespace Lobby.Model.Enums
+{
+    public enum PlayerGender
+    {
+        Male,
+        Female,
+    }
+}

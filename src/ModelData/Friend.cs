@@ -1,0 +1,15 @@
+using ModelData.BasicTypes.Base;
+
+namespace ModelData
+{
+    /// <summary>
+    /// Another player the lord knows: a friend, a party member or a guild member.
+    /// </summary>
+    public class Friend : ModelDataItem
+    {
+        /// <summary>
+        /// The player's account id.
+        /// </summary>
+        public long person_uid;
+    }
+}

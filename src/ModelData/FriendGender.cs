@@ -1,0 +1,8 @@
+namespace ModelData
+{
+    public enum FriendGender
+    {
+        Male,
+        Female,
+    }
+}

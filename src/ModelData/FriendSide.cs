@@ -1,0 +1,11 @@
+namespace ModelData
+{
+    /// <summary>
+    /// The side a friend plays for.
+    /// </summary>
+    public enum FriendSide
+    {
+        Light,
+        Dark,
+    }
+}

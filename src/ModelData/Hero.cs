@@ -1,0 +1,34 @@
+using ModelData.BasicTypes;
+using ModelData.BasicTypes.Base;
+
+namespace ModelData
+{
+    /// <summary>
+    /// A hero the player owns: its class (a CastleTypes.Hero record) and the talents it wears by
+    /// place.
+    /// </summary>
+    public class Hero : ModelDataItem
+    {
+        /// <summary>
+        /// The Id of the hero's CastleTypes.Hero record.
+        /// </summary>
+        public int PersistentId;
+
+        /// <summary>
+        /// The persistentId of the hero's CastleTypes.Hero record.
+        /// </summary>
+        public string class_name;
+
+        public Slots<Talent> TalentSet;
+
+        /// <summary>
+        /// True while the hero waits in a matchmaking queue.
+        /// </summary>
+        public bool InMatchmaking;
+
+        public Hero()
+        {
+            TalentSet = new Slots<Talent>();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace ModelData.Influence2Logic
+{
+    /// <summary>
+    /// The interface's actions on the player's account: name, side, premium, events, complaints
+    /// and tournament tickets.
+    /// </summary>
+    public interface IAccountInfluence
+    {
+        void ChangeNickname(string nickname);
+        void ChangeFraction();
+        void ResetAccount();
+        void BuyPremium(int type);
+        void BuyPremium();
+        void MarkEventViewed(string persistentId);
+        void SetOnlyGuard(bool onlyGuard);
+        void CreateComplaint(long toauid, int category, string text);
+        void BuyTournamentTicketForGold();
+        void BuyTournamentTicketForSilver();
+        void UpdateSteamDLC(string dlcId);
+    }
+}

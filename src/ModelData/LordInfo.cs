@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using ModelData.BasicTypes;
+
+namespace ModelData
+{
+    /// <summary>
+    /// The player's lord: how far the castle's territory is opened, the premium account and the
+    /// payment state.
+    /// </summary>
+    public class LordInfo : ModelDataObject
+    {
+        /// <summary>
+        /// The map grade opened so far; 0 is the first.
+        /// </summary>
+        public int LevelOfExpansion;
+
+        /// <summary>
+        /// When the premium account ends, in seconds since 1970 (UTC).
+        /// </summary>
+        public long PremiumAccountEnd;
+
+        public Billing GarrezaBillingStatus;
+
+        /// <summary>
+        /// The last ping reported to the server, by server alias, in milliseconds.
+        /// </summary>
+        public Dictionary<string, int> PingResults = new Dictionary<string, int>();
+
+        public LordInfo()
+        {
+        }
+
+        public LordInfo(ModelDataObject owner, string name)
+            : base(owner, name)
+        {
+        }
+    }
+}

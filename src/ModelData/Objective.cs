@@ -1,0 +1,13 @@
+using ModelData.BasicTypes;
+
+namespace ModelData
+{
+    /// <summary>
+    /// The player's progress in one objective of a quest; index is its place among the static
+    /// quest's objectives.
+    /// </summary>
+    public class Objective : ModelDataObject
+    {
+        public int index;
+    }
+}
