@@ -61,14 +61,26 @@ namespace ModelData.BasicTypes
         /// </summary>
         public virtual void Update(JSONNode node)
         {
+            if (ReadFields(this, node))
+            {
+                CallPropertiesChange();
+            }
+        }
+
+        /// <summary>
+        /// Reads the target's public fields from the members of the node that name them; true when
+        /// a value changed. Parts that are model objects are updated in place.
+        /// </summary>
+        internal static bool ReadFields(object target, JSONNode node)
+        {
             JSONObject members = node as JSONObject;
             if (members == null)
             {
-                return;
+                return false;
             }
 
             bool changed = false;
-            foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            foreach (FieldInfo field in target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 JSONNode member = members.GetNode(field.Name);
                 if (member == null)
@@ -78,11 +90,22 @@ namespace ModelData.BasicTypes
 
                 if (typeof(ModelDataObject).IsAssignableFrom(field.FieldType))
                 {
-                    ModelDataObject part = (ModelDataObject)field.GetValue(this);
+                    ModelDataObject part = (ModelDataObject)field.GetValue(target);
+                    // A part sent as null is dropped.
+                    JSONValue empty = member as JSONValue;
+                    if (empty != null && empty.Text == null)
+                    {
+                        if (part != null)
+                        {
+                            field.SetValue(target, null);
+                            changed = true;
+                        }
+                        continue;
+                    }
                     if (part == null)
                     {
                         part = (ModelDataObject)Activator.CreateInstance(field.FieldType);
-                        field.SetValue(this, part);
+                        field.SetValue(target, part);
                         changed = true;
                     }
                     part.Update(member);
@@ -90,17 +113,13 @@ namespace ModelData.BasicTypes
                 }
 
                 object value = ReadValue(field.FieldType, member);
-                if (!IsSame(field.GetValue(this), value))
+                if (!IsSame(field.GetValue(target), value))
                 {
-                    field.SetValue(this, value);
+                    field.SetValue(target, value);
                     changed = true;
                 }
             }
-
-            if (changed)
-            {
-                CallPropertiesChange();
-            }
+            return changed;
         }
 
         protected void CallPropertiesChange()
