@@ -479,12 +479,38 @@ namespace UnityEngine
 
 		public static Object[] LoadAll(string path)
 		{
-			return new Object[0];
+			return LoadAll(path, typeof(Object));
 		}
 
+		/// <summary>The assets of that type in the folder and below: those the host registered, and the text files.</summary>
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
-			return new Object[0];
+			string prefix = path.TrimEnd('/') + "/";
+			List<Object> result = new List<Object>();
+			List<string> registered = new List<string>(_builders.Keys);
+			registered.Sort(StringComparer.Ordinal);
+			foreach (string key in registered)
+			{
+				Object asset = key.StartsWith(prefix, StringComparison.Ordinal) ? Load(key, null) : null;
+				if (asset != null && systemTypeInstance.IsInstanceOfType(asset))
+				{
+					result.Add(asset);
+				}
+			}
+			string folder = Path.Combine(Application.dataPath, "Resources", path);
+			if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)) && Directory.Exists(folder))
+			{
+				string[] files = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
+				Array.Sort(files, StringComparer.Ordinal);
+				foreach (string file in files)
+				{
+					if (Array.IndexOf(_textExtensions, Path.GetExtension(file)) >= 0)
+					{
+						result.Add(new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file)));
+					}
+				}
+			}
+			return result.ToArray();
 		}
 
 		public static Object[] FindObjectsOfTypeAll(Type type)

@@ -38,5 +38,28 @@ namespace Castle.Tests
 			Assert.Equal(0.4f, halved, 3);
 			Assert.False(click);
 		}
+
+		[Fact]
+		public void MainMusicFlowStartsTheNextTrackCrossingTheEndOfTheOne()
+		{
+			Resources.Register("Sounds/MusicFlowA/1", () => new AudioClip { name = "1", length = 5f });
+			Resources.Register("Sounds/MusicFlowA/2", () => new AudioClip { name = "2", length = 5f });
+
+			new Lobby.Controllers.Sounds.SoundController(CastleTypes.PlayerFraction.FractionA).StartMainMusicFlow();
+			Seconds(1f);
+			string[] first = Playing();
+			Seconds(1.5f);
+			string[] crossing = Playing();
+
+			Assert.Single(first);
+			Assert.Equal(2, crossing.Length);
+			Assert.NotEqual(crossing[0], crossing[1]);
+			Assert.Contains(first[0], crossing);
+		}
+
+		private static string[] Playing()
+		{
+			return Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying).Select(s => s.clip.name).ToArray();
+		}
 	}
 }
