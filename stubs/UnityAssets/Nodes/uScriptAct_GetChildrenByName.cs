@@ -1,75 +1,15 @@
 // Stand-in of a stock uScript node: finds children by name.
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Collects the children of Target (all descendants when recursive) whose name fits Name.
-/// ChildrenFound or ChildrenNotFound tells whether any did.
 /// </summary>
 [NodePath("Actions/GameObjects")]
 [FriendlyName("Get Children By Name", "Returns the children of a GameObject whose name fits.")]
-public class uScriptAct_GetChildrenByName : uScriptLogic
+public class uScriptAct_GetChildrenByName : uScriptAct_GetChildren
 {
-	public enum SearchType
-	{
-		Matches,
-		StartsWith,
-		EndsWith,
-		Contains
-	}
-
-	private bool _found;
-
-	public bool ChildrenFound
-	{
-		get { return _found; }
-	}
-
-	public bool ChildrenNotFound
-	{
-		get { return !_found; }
-	}
-
 	public void In([FriendlyName("Target")] GameObject Target, [FriendlyName("Name")] string Name, [FriendlyName("Search Method")] SearchType SearchMethod, [FriendlyName("Recursive")] bool recursive, [FriendlyName("First Child")] out GameObject FirstChild, [FriendlyName("Children")] out GameObject[] Children, [FriendlyName("Children Count")] out int ChildrenCount)
 	{
-		List<GameObject> found = new List<GameObject>();
-		if (Target != null)
-		{
-			Collect(Target.transform, Name, SearchMethod, recursive, found);
-		}
-		_found = found.Count > 0;
-		FirstChild = _found ? found[0] : null;
-		Children = found.ToArray();
-		ChildrenCount = found.Count;
-	}
-
-	private static void Collect(Transform parent, string name, SearchType method, bool recursive, List<GameObject> found)
-	{
-		foreach (Transform child in parent)
-		{
-			if (Fits(child.name, name, method))
-			{
-				found.Add(child.gameObject);
-			}
-			if (recursive)
-			{
-				Collect(child, name, method, true, found);
-			}
-		}
-	}
-
-	private static bool Fits(string value, string name, SearchType method)
-	{
-		switch (method)
-		{
-			case SearchType.StartsWith:
-				return value.StartsWith(name);
-			case SearchType.EndsWith:
-				return value.EndsWith(name);
-			case SearchType.Contains:
-				return value.Contains(name);
-			default:
-				return value == name;
-		}
+		Search(Target, go => go.name, Name, SearchMethod, recursive, out FirstChild, out Children, out ChildrenCount);
 	}
 }
