@@ -1,5 +1,4 @@
 // Stand-in of a stock uScript node: plays the default clips of a hierarchy.
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -9,16 +8,8 @@ using UnityEngine;
 /// </summary>
 [NodePath("Actions/Animation")]
 [FriendlyName("Play All Animations (Recursive)", "Plays the animations of a GameObject and its children.")]
-public class uScriptAct_PlayAllAnimationsRecursively : uScriptLogic
+public class uScriptAct_PlayAllAnimationsRecursively : uScriptAct_PlayAnimations
 {
-	public delegate void uScriptEventHandler(object sender, System.EventArgs args);
-
-	private List<Animation> _playing = new List<Animation>();
-	private bool _waiting;
-
-	[FriendlyName("Finished")]
-	public event uScriptEventHandler Finished;
-
 	public bool Out
 	{
 		get { return true; }
@@ -26,7 +17,7 @@ public class uScriptAct_PlayAllAnimationsRecursively : uScriptLogic
 
 	public void In([FriendlyName("Target")] GameObject[] Target, [FriendlyName("Ignore Base")] bool ignoreBase, [FriendlyName("Speed Factor")] float SpeedFactor, [FriendlyName("Wrap Mode")] WrapMode AnimWrapMode, [FriendlyName("Stop Other Animations")] bool StopOtherAnimations)
 	{
-		_playing.Clear();
+		Begin(null);
 		foreach (GameObject target in Target)
 		{
 			if (target == null)
@@ -35,49 +26,11 @@ public class uScriptAct_PlayAllAnimationsRecursively : uScriptLogic
 			}
 			foreach (Animation animation in target.GetComponentsInChildren<Animation>())
 			{
-				if (ignoreBase && animation.gameObject == target)
+				if (!ignoreBase || animation.gameObject != target)
 				{
-					continue;
+					Play(animation, SpeedFactor, AnimWrapMode, StopOtherAnimations);
 				}
-				if (animation.clip == null)
-				{
-					continue;
-				}
-				AnimationState state = animation[animation.clip.name];
-				if (state != null)
-				{
-					state.speed = SpeedFactor;
-					state.wrapMode = AnimWrapMode;
-				}
-				if (StopOtherAnimations)
-				{
-					animation.Stop();
-				}
-				animation.Play();
-				_playing.Add(animation);
 			}
-		}
-		_waiting = true;
-	}
-
-	public void Update()
-	{
-		if (!_waiting)
-		{
-			return;
-		}
-		foreach (Animation animation in _playing)
-		{
-			if (animation != null && animation.isPlaying)
-			{
-				return;
-			}
-		}
-		_waiting = false;
-		_playing.Clear();
-		if (Finished != null)
-		{
-			Finished(this, new System.EventArgs());
 		}
 	}
 }

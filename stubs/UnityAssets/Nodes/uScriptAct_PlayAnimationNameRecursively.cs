@@ -1,5 +1,4 @@
 // Stand-in of a stock uScript node: plays a named animation on a hierarchy.
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -9,17 +8,8 @@ using UnityEngine;
 /// </summary>
 [NodePath("Actions/Animation")]
 [FriendlyName("Play Animation By Name (Recursive)", "Plays a named animation on a GameObject and its children.")]
-public class uScriptAct_PlayAnimationNameRecursively : uScriptLogic
+public class uScriptAct_PlayAnimationNameRecursively : uScriptAct_PlayAnimations
 {
-	public delegate void uScriptEventHandler(object sender, System.EventArgs args);
-
-	private List<Animation> _playing = new List<Animation>();
-	private string _animation;
-	private bool _waiting;
-
-	[FriendlyName("Finished")]
-	public event uScriptEventHandler Finished;
-
 	public bool Out
 	{
 		get { return true; }
@@ -27,8 +17,7 @@ public class uScriptAct_PlayAnimationNameRecursively : uScriptLogic
 
 	public void In([FriendlyName("Target")] GameObject[] Target, [FriendlyName("Animation")] string Animation, [FriendlyName("Speed Factor")] float SpeedFactor, [FriendlyName("Wrap Mode")] WrapMode AnimWrapMode, [FriendlyName("Stop Other Animations")] bool StopOtherAnimations)
 	{
-		_playing.Clear();
-		_animation = Animation;
+		Begin(Animation);
 		foreach (GameObject target in Target)
 		{
 			if (target == null)
@@ -37,42 +26,8 @@ public class uScriptAct_PlayAnimationNameRecursively : uScriptLogic
 			}
 			foreach (Animation animation in target.GetComponentsInChildren<Animation>())
 			{
-				AnimationState state = animation[Animation];
-				if (state == null)
-				{
-					continue;
-				}
-				state.speed = SpeedFactor;
-				state.wrapMode = AnimWrapMode;
-				if (StopOtherAnimations)
-				{
-					animation.Stop();
-				}
-				animation.Play(Animation);
-				_playing.Add(animation);
+				Play(animation, SpeedFactor, AnimWrapMode, StopOtherAnimations);
 			}
-		}
-		_waiting = true;
-	}
-
-	public void Update()
-	{
-		if (!_waiting)
-		{
-			return;
-		}
-		foreach (Animation animation in _playing)
-		{
-			if (animation != null && animation.IsPlaying(_animation))
-			{
-				return;
-			}
-		}
-		_waiting = false;
-		_playing.Clear();
-		if (Finished != null)
-		{
-			Finished(this, new System.EventArgs());
 		}
 	}
 }

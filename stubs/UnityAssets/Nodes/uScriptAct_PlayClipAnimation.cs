@@ -1,5 +1,4 @@
 // Stand-in of a stock uScript node: plays each target's default clip.
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,64 +7,17 @@ using UnityEngine;
 /// </summary>
 [NodePath("Actions/Animation")]
 [FriendlyName("Play Clip Animation", "Plays the default animation clip of the target GameObjects.")]
-public class uScriptAct_PlayClipAnimation : uScriptLogic
+public class uScriptAct_PlayClipAnimation : uScriptAct_PlayAnimations
 {
-	public delegate void uScriptEventHandler(object sender, System.EventArgs args);
-
-	private List<Animation> _playing = new List<Animation>();
-	private bool _waiting;
-
-	[FriendlyName("Finished")]
-	public event uScriptEventHandler Finished;
-
 	public void In([FriendlyName("Target")] GameObject[] Target, [FriendlyName("Speed Factor")] float SpeedFactor, [FriendlyName("Wrap Mode")] WrapMode AnimWrapMode, [FriendlyName("Stop Other Animations")] bool StopOtherAnimations)
 	{
-		_playing.Clear();
+		Begin(null);
 		foreach (GameObject target in Target)
 		{
-			if (target == null)
+			if (target != null && target.animation != null)
 			{
-				continue;
+				Play(target.animation, SpeedFactor, AnimWrapMode, StopOtherAnimations);
 			}
-			Animation animation = target.animation;
-			if (animation == null || animation.clip == null)
-			{
-				continue;
-			}
-			AnimationState state = animation[animation.clip.name];
-			if (state != null)
-			{
-				state.speed = SpeedFactor;
-				state.wrapMode = AnimWrapMode;
-			}
-			if (StopOtherAnimations)
-			{
-				animation.Stop();
-			}
-			animation.Play();
-			_playing.Add(animation);
-		}
-		_waiting = true;
-	}
-
-	public void Update()
-	{
-		if (!_waiting)
-		{
-			return;
-		}
-		foreach (Animation animation in _playing)
-		{
-			if (animation != null && animation.isPlaying)
-			{
-				return;
-			}
-		}
-		_waiting = false;
-		_playing.Clear();
-		if (Finished != null)
-		{
-			Finished(this, new System.EventArgs());
 		}
 	}
 }
