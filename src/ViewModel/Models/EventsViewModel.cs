@@ -48,28 +48,10 @@ namespace ViewModel.Models
 
         private void OnEventsListChanged(object sender, NotifiesListChangedArgs<MarketingEvent> e)
         {
-            switch (e.ListChangedType)
-            {
-                case NotifiesListChangedType.ItemAdded:
-                case NotifiesListChangedType.ItemInserted:
-                case NotifiesListChangedType.ItemsAdded:
-                case NotifiesListChangedType.Reset:
-                    foreach (MarketingEvent marketingEvent in e.Items)
-                        marketingEvent.Changed += OnEventChanged;
-                    break;
-                case NotifiesListChangedType.ItemRemoved:
-                case NotifiesListChangedType.ItemRemovedAt:
-                case NotifiesListChangedType.ItemsRemoved:
-                case NotifiesListChangedType.Cleared:
-                    foreach (MarketingEvent marketingEvent in e.Items)
-                        marketingEvent.Changed -= OnEventChanged;
-                    break;
-                case NotifiesListChangedType.ItemReplaced:
-                    e.Item.Changed -= OnEventChanged;
-                    foreach (MarketingEvent marketingEvent in e.Items)
-                        marketingEvent.Changed += OnEventChanged;
-                    break;
-            }
+            foreach (MarketingEvent marketingEvent in e.RemovedItems)
+                marketingEvent.Changed -= OnEventChanged;
+            foreach (MarketingEvent marketingEvent in e.AddedItems)
+                marketingEvent.Changed += OnEventChanged;
             EventHelper.Invoke(EventsChanged);
         }
 

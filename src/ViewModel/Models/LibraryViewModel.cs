@@ -70,28 +70,10 @@ namespace ViewModel.Models
 
         private void OnListChanged(object sender, NotifiesListChangedArgs<Talent> e)
         {
-            switch (e.ListChangedType)
-            {
-                case NotifiesListChangedType.ItemAdded:
-                case NotifiesListChangedType.ItemInserted:
-                case NotifiesListChangedType.ItemsAdded:
-                case NotifiesListChangedType.Reset:
-                    foreach (Talent talent in e.Items)
-                        talent.Changed += OnTalentChanged;
-                    break;
-                case NotifiesListChangedType.ItemRemoved:
-                case NotifiesListChangedType.ItemRemovedAt:
-                case NotifiesListChangedType.ItemsRemoved:
-                case NotifiesListChangedType.Cleared:
-                    foreach (Talent talent in e.Items)
-                        talent.Changed -= OnTalentChanged;
-                    break;
-                case NotifiesListChangedType.ItemReplaced:
-                    e.Item.Changed -= OnTalentChanged;
-                    foreach (Talent talent in e.Items)
-                        talent.Changed += OnTalentChanged;
-                    break;
-            }
+            foreach (Talent talent in e.RemovedItems)
+                talent.Changed -= OnTalentChanged;
+            foreach (Talent talent in e.AddedItems)
+                talent.Changed += OnTalentChanged;
         }
 
         private void OnTalentChanged(Talent talent)

@@ -28,5 +28,50 @@ namespace ViewModel.Utils
         /// item of a replace.
         /// </summary>
         public T[] Items { get; private set; }
+
+        /// <summary>
+        /// The items that came into the list: the added ones, the new content of a reset, the new
+        /// item of a replace.
+        /// </summary>
+        public T[] AddedItems
+        {
+            get
+            {
+                switch (ListChangedType)
+                {
+                    case NotifiesListChangedType.ItemAdded:
+                    case NotifiesListChangedType.ItemInserted:
+                    case NotifiesListChangedType.ItemsAdded:
+                    case NotifiesListChangedType.Reset:
+                    case NotifiesListChangedType.ItemReplaced:
+                        return Items;
+                    default:
+                        return new T[0];
+                }
+            }
+        }
+
+        /// <summary>
+        /// The items that left the list: the removed ones, the cleared content, the old item of a
+        /// replace.
+        /// </summary>
+        public T[] RemovedItems
+        {
+            get
+            {
+                switch (ListChangedType)
+                {
+                    case NotifiesListChangedType.ItemRemoved:
+                    case NotifiesListChangedType.ItemRemovedAt:
+                    case NotifiesListChangedType.ItemsRemoved:
+                    case NotifiesListChangedType.Cleared:
+                        return Items;
+                    case NotifiesListChangedType.ItemReplaced:
+                        return new T[] { Item };
+                    default:
+                        return new T[0];
+                }
+            }
+        }
     }
 }

@@ -17,28 +17,10 @@ namespace ViewModel.Entities.Guild
 
         private void OnListChanged(object sender, NotifiesListChangedArgs<GuildMember> e)
         {
-            switch (e.ListChangedType)
-            {
-                case NotifiesListChangedType.ItemAdded:
-                case NotifiesListChangedType.ItemInserted:
-                case NotifiesListChangedType.ItemsAdded:
-                case NotifiesListChangedType.Reset:
-                    foreach (GuildMember member in e.Items)
-                        member.Changed += OnMemberChanged;
-                    break;
-                case NotifiesListChangedType.ItemRemoved:
-                case NotifiesListChangedType.ItemRemovedAt:
-                case NotifiesListChangedType.ItemsRemoved:
-                case NotifiesListChangedType.Cleared:
-                    foreach (GuildMember member in e.Items)
-                        member.Changed -= OnMemberChanged;
-                    break;
-                case NotifiesListChangedType.ItemReplaced:
-                    e.Item.Changed -= OnMemberChanged;
-                    foreach (GuildMember member in e.Items)
-                        member.Changed += OnMemberChanged;
-                    break;
-            }
+            foreach (GuildMember member in e.RemovedItems)
+                member.Changed -= OnMemberChanged;
+            foreach (GuildMember member in e.AddedItems)
+                member.Changed += OnMemberChanged;
         }
 
         private void OnMemberChanged(GuildMember member)
