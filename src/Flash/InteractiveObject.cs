@@ -53,9 +53,9 @@ namespace Flash
 		/// <summary>
 		/// True while the pointer is over the object or one of its children.
 		/// </summary>
-		public bool IsMouseOver
+		public bool IsMouseOver()
 		{
-			get { return _isMouseOver; }
+			return _isMouseOver;
 		}
 
 		/// <summary>

@@ -18,6 +18,7 @@ namespace Flash
 		private int _fontSize = 12;
 		private bool _selected;
 		private int _trimOverflowLength = 3;
+		private int _carriagePos;
 
 		public TextField()
 		{
@@ -28,6 +29,15 @@ namespace Flash
 		/// Raised after typing moved the caret, with the caret's bottom in the field's own space.
 		/// </summary>
 		public event Action<Vector2> OnCarriagePositionChanged;
+
+		/// <summary>
+		/// The caret's place in the text, where typing goes; setting the text puts it at the end.
+		/// </summary>
+		public int CarriagePos
+		{
+			get { return Math.Min(_carriagePos, _model.GetText().Length); }
+			set { _carriagePos = Math.Max(0, Math.Min(value, _model.GetText().Length)); }
+		}
 
 		public virtual string Text
 		{
@@ -209,6 +219,7 @@ namespace Flash
 		public void SetFormatedText(string text)
 		{
 			_model.SetFormatedText(new FormatedText(text));
+			_carriagePos = _model.GetText().Length;
 			OnTextSetted(Text);
 		}
 
@@ -312,10 +323,15 @@ namespace Flash
 		private bool TypeKey(UnityEngine.Event key)
 		{
 			string text = _selected ? string.Empty : Text;
+			int caret = _selected ? 0 : CarriagePos;
 			char c = key.character;
 			if (key.keyCode == KeyCode.Backspace || c == '\b')
 			{
-				text = text.Length > 0 ? text.Substring(0, text.Length - 1) : text;
+				if (caret > 0)
+				{
+					text = text.Remove(caret - 1, 1);
+					caret--;
+				}
 			}
 			else if (c == '\n' || c == '\r')
 			{
@@ -323,7 +339,8 @@ namespace Flash
 				{
 					return false;
 				}
-				text += '\n';
+				text = text.Insert(caret, "\n");
+				caret++;
 			}
 			else if (c != '\0' && !char.IsControl(c))
 			{
@@ -331,7 +348,8 @@ namespace Flash
 				{
 					return false;
 				}
-				text += c;
+				text = text.Insert(caret, c.ToString());
+				caret++;
 			}
 			else
 			{
@@ -339,12 +357,14 @@ namespace Flash
 			}
 			_selected = false;
 			SetModelText(text);
+			_carriagePos = caret;
 			return true;
 		}
 
 		private void SetModelText(string text)
 		{
 			_model.SetText(text, null, _fontSize, FontStyle.Normal);
+			_carriagePos = _model.GetText().Length;
 		}
 
 		private float LineHeight()

@@ -521,6 +521,9 @@ namespace UILocalization
         public static string TavernWindowStatName { get { return Get("TavernWindowStatName"); } }
         public static string TavernWindowStatusGetExpAndReward { get { return Get("TavernWindowStatusGetExpAndReward"); } }
         public static string ThousandShortening { get { return Get("ThousandShortening"); } }
+        public static string TimeFormatDays { get { return Get("TimeFormatDays"); } }
+        public static string TimeFormatHours { get { return Get("TimeFormatHours"); } }
+        public static string TimeFormatMinutes { get { return Get("TimeFormatMinutes"); } }
         public static string TooltipBathProductionResource { get { return Get("TooltipBathProductionResource"); } }
         public static string TooltipCloseWindow { get { return Get("TooltipCloseWindow"); } }
         public static string TooltipConstructionBtnMove { get { return Get("TooltipConstructionBtnMove"); } }

@@ -106,11 +106,11 @@ namespace Flash.Controls
 			{
 				return UpFrame;
 			}
-			if (_isPressed && IsMouseOver)
+			if (_isPressed && IsMouseOver())
 			{
 				return DownFrame;
 			}
-			return IsMouseOver ? OverFrame : UpFrame;
+			return IsMouseOver() ? OverFrame : UpFrame;
 		}
 
 		internal void ShowState()

@@ -6,6 +6,7 @@ using Flash.Utils;
 using FlashView.Animations;
 using FlashView.Controls.ContainersWidget;
 using FlashView.Utils;
+using FlashView.ViewEntities;
 using CydeRa;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using System;
 using FlashView.Utils;
-using FlashView.Views.Options;
 using Flash;
 using Flash.Controls;
 using Flash.Utils;

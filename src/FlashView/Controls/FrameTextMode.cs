@@ -2,7 +2,6 @@ using Flash;
 using Flash.Controls;
 using FlashView.Animations;
 using FlashView.Utils;
-using GameResources;
 using UnityEngine;
 
 namespace FlashView.Controls

@@ -6,7 +6,6 @@ using FlashView.Controls.ContainersWidget.Heroes;
 using FlashView.DragNDrop;
 using FlashView.Events;
 using FlashView.Windows;
-using FlashView.Windows.Widgets;
 using CydeRa;
 using ViewModel.Entities;
 using ViewModel.Models;

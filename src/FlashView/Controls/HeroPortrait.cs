@@ -9,7 +9,7 @@ namespace FlashView.Controls
     using FlashView.Utils;
     using FlashView.Windows;
     using FlashView.Windows.DialogStates;
-    using FlashView.Windows.StartGameWindow;
+    using TamburStateEnum = FlashView.Windows.StartGameWindow.TamburStateEnum;
     using CydeRa;
     using System;
     using System.Collections.Generic;

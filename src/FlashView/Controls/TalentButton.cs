@@ -1,8 +1,6 @@
 using Flash;
 using Flash.Controls;
 using FlashView.Events;
-using FlashView.FlashTooltips;
-using FlashView.FlashTooltips.Tooltips;
 using FlashView.Windows;
 using ViewModel.Entities;
 using ViewModel.Models;

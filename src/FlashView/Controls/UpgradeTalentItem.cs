@@ -2,7 +2,6 @@ using System;
 using Flash;
 using FlashView.DragNDrop;
 using FlashView.Events;
-using FlashView.Sounds;
 using ModelData;
 using ViewModel.Entities;
 using Flash.Controls;

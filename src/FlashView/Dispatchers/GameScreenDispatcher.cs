@@ -20,7 +20,6 @@ namespace FlashView.Dispatchers
     using UILocalization;
 
     using FlashView.Events.UIEvents;
-    using FlashView.Screens.Widgets.Containers;
     using FlashView.Utils;
     using FlashView.Utils.FormatParser;
 
@@ -31,7 +30,6 @@ namespace FlashView.Dispatchers
     using ViewModel.Entities.Friends;
     using ViewModel.Entities.MarketingEvents;
     using ViewModel.Entities.Quests;
-    using FlashView.Screens.Widgets.Windows.Inputs;
 
     using TextStyle = Flash.Style;
 

@@ -9,6 +9,10 @@ namespace FlashView.Events {
   internal class ShowDialogEvent : Event {
     public const string ID = "ShowDialogEvent";
 
+    public ShowDialogEvent(DialogState dialogState)
+      : this(dialogState, WindowPriority.General) {
+    }
+
     public ShowDialogEvent(DialogState dialogState, WindowPriority windowPriority)
       : base(ID, true) {
       WindowPriority = windowPriority;

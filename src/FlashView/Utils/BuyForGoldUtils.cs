@@ -12,6 +12,11 @@ namespace FlashView.Utils
 
     internal static class BuyForGoldUtils
     {
+        public static void AskGoldConfirmation(this IForceEventDispathcer forceEventDispatcher, LordViewModel lord, EventsViewModel events, string text, int price, Action okAction)
+        {
+            AskGoldConfirmation(forceEventDispatcher, lord, events, text, price, okAction, null);
+        }
+
         public static void AskGoldConfirmation(this IForceEventDispathcer forceEventDispatcher, LordViewModel lord, EventsViewModel events, string text, int price, Action okAction, Action failAction)
         {
             // With too little gold, the refill dialog is shown instead. Neither okAction nor

@@ -53,6 +53,20 @@ namespace FlashView.ViewEntities
         [Description("lord")] Fame,
 
         /// <summary>Большой опыт</summary>
-        [Description("heroExp")] HeroBigExpirience
+        [Description("heroExp")] HeroBigExpirience,
+
+        /// <summary>The faction resources by their place in a pack: food (Resource3), ore (Resource2) and wood (Resource1); _D and Kingdom are the Doct's, _A and Humans the Adorn's.</summary>
+        [Description("bread")] Food_D = Bread,
+        [Description("shroom")] Food_A = Mushroom,
+        [Description("ore")] Ore_D = Ore,
+        [Description("gum")] Ore_A = Gum,
+        [Description("wood")] Wood_D = Wood,
+        [Description("silk")] Wood_A = Silk,
+        [Description("bread")] KingdomResource3 = Bread,
+        [Description("ore")] KingdomResource2 = Ore,
+        [Description("wood")] KingdomResource1 = Wood,
+        [Description("shroom")] HumansResource3 = Mushroom,
+        [Description("gum")] HumansResource2 = Gum,
+        [Description("silk")] HumansResource1 = Silk
     }
 }

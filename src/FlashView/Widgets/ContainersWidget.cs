@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Flash;
 using Flash.Controls;
-using Flash.Geom;
 using FlashView.Controls;
 using FlashView.Controls.ContainersWidget.Constructions;
 using FlashView.Controls.ContainersWidget.Friends;

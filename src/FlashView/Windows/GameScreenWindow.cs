@@ -6,7 +6,6 @@ using FlashView.Events;
 using FlashView.ViewEntities;
 using FlashView.Widgets;
 using UILocalization;
-using FlashView.Controls.Buildings;
 using ViewModel.Entities.BuildingPlans;
 
 namespace FlashView.Windows

@@ -5,15 +5,14 @@ using FlashView.Controls;
 using FlashView.Controls.Guild;
 using FlashView.Events;
 using FlashView.Events.Guild;
-using FlashView.Library;
 using FlashView.WindowManager;
-using Irony.Utils;
 using UI.FlashView.Windows;
 using UILocalization;
 using ViewModel.Entities.Buildings;
 using ViewModel.Entities.Guild;
 using ViewModel.Models;
 using FlashView.Controls.Library;
+using Premium = FlashView.Controls.Premium;
 using ViewModel.Utils;
 
 namespace FlashView.Windows

@@ -8,7 +8,6 @@ using FlashView.Events;
 using Flash.Controls;
 using FlashView.Screens;
 using FlashView.Utils;
-using Unity.Components.Logging;
 using CydeRa.NameMaps;
 using ViewModel;
 using ViewModel.Entities.MarketingEvents;

@@ -6,7 +6,6 @@ using FlashView.Windows.DialogStates;
 using Unity.Components.SoundsManager;
 using CydeRa;
 using UnityEngine;
-using Logger = Unity.Components.Logging.Logger;
 using FlashView.Windows;
 
 namespace FlashView.Windows

@@ -14,7 +14,6 @@ using FlashView.Events.UIEvents;
 using UI.FlashView.Windows;
 using FlashView.Controls.Library;
 using System.Collections.Generic;
-using FlashView.Windows.WindowsEx;
 
 namespace FlashView.Windows
 {

@@ -4,7 +4,6 @@ using Flash.Controls;
 using Render;
 using UnityEngine;
 using FlashView.Controls.Binds;
-using FlashView.Controls.Friends;
 using FlashView.Events;
 using ViewModel.Models;
 

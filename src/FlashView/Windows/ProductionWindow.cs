@@ -4,13 +4,11 @@ using FlashView.Controls.Bath;
 using FlashView.DragNDrop;
 using FlashView.Utils;
 using FlashView.ViewEntities;
-using Logger = Unity.Components.Logging.Logger;
 using Flash;
 using ViewModel.Entities.BuildingPlans;
 using ViewModel.Entities.Buildings;
 using ViewModel.Models;
 using ViewModel.Utils;
-using Unity.Components.Logging;
 
 namespace FlashView.Windows
 {

@@ -3,7 +3,6 @@ using FlashView.Controls;
 using FlashView.Controls.Bath;
 using FlashView.DragNDrop;
 using FlashView.Events;
-using FlashView.GamepadNavigation;
 using FlashView.Utils;
 using FlashView.WindowManager;
 using Flash;

@@ -1,5 +1,6 @@
-using System;
 using System.Collections.Generic;
+using System;
+using CydeRa.NameMaps;
 using ViewModel.Utils;
 
 namespace ViewModel.Entities
@@ -8,7 +9,7 @@ namespace ViewModel.Entities
     /// A talent in the library, a talent set, the guild bank or a reward. Every change of a
     /// property raises <see cref="Changed"/>.
     /// </summary>
-    public class Talent
+    public class Talent : INameMap
     {
         private string _name;
         private string _image;
@@ -215,6 +216,14 @@ namespace ViewModel.Entities
                 return;
             field = value;
             EventHelper.Invoke(Changed, this);
+        }
+
+        /// <summary>
+        /// Serves the properties of this object, by name, to the placeholders of a text.
+        /// </summary>
+        object INameMap.GetValue(string name, params INameMap[] context)
+        {
+            return NameMapText.GetPropertyValue(this, name);
         }
     }
 }

@@ -1,5 +1,6 @@
-using System;
 using System.Collections.Generic;
+using System;
+using CydeRa.NameMaps;
 using ViewModel.Utils;
 
 namespace ViewModel.Models
@@ -7,7 +8,7 @@ namespace ViewModel.Models
     /// <summary>
     /// The lord's honor. Every change of a value raises <see cref="Changed"/>.
     /// </summary>
-    public class HonorViewModel
+    public class HonorViewModel : INameMap
     {
         private int _honor;
         private int _requiredHonorForLevel;
@@ -52,6 +53,14 @@ namespace ViewModel.Models
                 return;
             field = value;
             EventHelper.Invoke(Changed);
+        }
+
+        /// <summary>
+        /// Serves the properties of this object, by name, to the placeholders of a text.
+        /// </summary>
+        object INameMap.GetValue(string name, params INameMap[] context)
+        {
+            return NameMapText.GetPropertyValue(this, name);
         }
     }
 }

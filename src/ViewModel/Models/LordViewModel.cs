@@ -353,6 +353,14 @@ namespace ViewModel.Models
         public ReportTypes ReportTypes { get; private set; }
 
         /// <summary>
+        /// The lord's own data, as the texts that show it read it.
+        /// </summary>
+        public LordViewModel LordInfo
+        {
+            get { return this; }
+        }
+
+        /// <summary>
         /// Whether the lord's resources pay the price.
         /// </summary>
         public bool CanBuy(ResourcePack price)

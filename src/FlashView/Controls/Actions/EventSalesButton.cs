@@ -3,9 +3,7 @@ namespace FlashView.Controls.Actions
     using Flash;
     using Flash.Controls;
     using FlashView.Animations;
-    using FlashView.Constants;
     using FlashView.Controls.ContainersWidget.Constructions;
-    using ServerModules;
     using System;
     using UnityEngine;
     using ViewModel.Models;

@@ -7,7 +7,6 @@ namespace FlashView.Controls.Actions
     using ViewModel.Models;
     using FlashView.Screens;
     using ViewModel.Utils;
-    using FlashView.Constants;
     using FlashView.Utils;
     using UnityEngine;
     using Event = Flash.Event;

@@ -1,6 +1,5 @@
 namespace FlashView.Controls.Actions
 {
-	using FlashView.Constants;
 	using FlashView.Controls.ContainersWidget.Constructions;
 	using FlashView.Events;
 	using FlashView.Screens;

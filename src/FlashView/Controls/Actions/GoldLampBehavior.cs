@@ -1,6 +1,5 @@
 namespace FlashView.Controls.Actions
 {
-    using FlashView.Constants;
     using FlashView.Events;
     using FlashView.Utils;
     using FlashView.Windows;

@@ -8,6 +8,12 @@ namespace FlashView.Controls.Actions
         /// </summary>
         Normal = 0,
         Disabled = 1,
-        Selected = 2
+        Selected = 2,
+
+        /// <summary>
+        /// The item being bought shows as selected; the others are blocked meanwhile.
+        /// </summary>
+        Pressed = Selected,
+        Blocked = Disabled
     }
 }

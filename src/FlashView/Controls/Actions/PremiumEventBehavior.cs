@@ -1,6 +1,5 @@
 namespace FlashView.Controls.Actions
 {
-    using FlashView.Constants;
     using ViewModel.Entities;
     using ViewModel.Entities.MarketingEvents;
 

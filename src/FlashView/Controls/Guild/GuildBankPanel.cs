@@ -7,7 +7,7 @@ using FlashView.Controls.Library;
 using FlashView.Controls.NewHeroManageControls;
 using FlashView.DragNDrop;
 using FlashView.Events;
-using FlashView.UI.FlashView.Windows;
+using UI.FlashView.Windows;
 using FlashView.Utils;
 using UILocalization;
 using UnityEngine;

@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using Assets.Scripts.Data;
 using Flash;
 using Flash.Controls;
-using Nival.IonUI;
-using UIST;
 using UILocalization;
 using UnityEngine;
 using Event = Flash.Event;
@@ -13,7 +10,6 @@ using ViewModel.Entities.Guild;
 using ViewModel.Entities;
 using ViewModel.Models;
 using ViewModel.Utils;
-using Timer = Flash.Timer;
 using FlashView.Utils;
 
 namespace FlashView.Controls.Guild

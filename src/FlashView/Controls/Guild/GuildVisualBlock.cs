@@ -4,7 +4,6 @@ using Flash;
 using Flash.Controls;
 using FlashView.Events;
 using FlashView.Events.Guild;
-using FlashView.Events.Windows;
 using FlashView.Windows;
 using FlashView.Windows.DialogStates;
 using UILocalization;

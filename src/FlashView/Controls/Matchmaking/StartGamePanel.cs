@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using Flash;
 using Flash.Controls;
-using Flash.Events;
-using Flash.TextFormats;
 using Flash.Utils;
 using EventHelper = Flash.Utils.EventHelper;
 using FlashView.Utils;

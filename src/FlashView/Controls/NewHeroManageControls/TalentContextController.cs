@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Flash.Controls;
 using FlashView.Animations;
-using FlashView.Commands;
 using FlashView.DragNDrop;
 using FlashView.Events;
 using FlashView.Utils;

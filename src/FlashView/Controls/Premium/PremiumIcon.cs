@@ -2,7 +2,6 @@ using System;
 using Flash;
 using Flash.Controls;
 using UILocalization;
-using UnityEngine.TweenLiteLib;
 using ViewModel.Entities;
 using ViewModel.Entities.MarketingEvents;
 using ViewModel.Models;

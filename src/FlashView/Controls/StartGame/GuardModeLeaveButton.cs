@@ -1,8 +1,6 @@
 using System;
-using Colossus;
 using Flash;
 using Flash.Controls;
-using FlashView.Behaviours.Resources;
 using FlashView.Events;
 using FlashView.Utils;
 using FlashView.Windows.DialogStates;

@@ -1,5 +1,4 @@
 using FlashView.Controls.Chat;
-using FlashView.Events.Chat;
 using FlashView.Utils;
 using System;
 using Flash;

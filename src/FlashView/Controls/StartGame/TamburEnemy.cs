@@ -1,6 +1,5 @@
 using Flash;
 using Flash.Controls;
-using FlashView.FlashTooltips;
 
 namespace FlashView.Controls.StartGame
 {

@@ -1,5 +1,4 @@
 namespace FlashView.Events.UIEvents {
-  using FlashView.Maps;
 
   /// <summary>
   /// Asks the view to zoom out; carries no data.

@@ -87,7 +87,7 @@ namespace FlashView.Overtips.Infos
         }
 
         public FlyOffResOvertipInfo(Dwelling dwelling, FlyOffResOvertip overtip)
-            : this(dwelling, overtip)
+            : this((ProcessBuilding)dwelling, overtip)
         {
             // The icon is fixed here because the fill action sets only the counts.
             _resIcon = ResourceIconType.Silver;
@@ -99,7 +99,7 @@ namespace FlashView.Overtips.Infos
         }
 
         public FlyOffResOvertipInfo(PineTree pineTree, FlyOffResOvertip overtip)
-            : this(pineTree, overtip)
+            : this((ProcessBuilding)pineTree, overtip)
         {
             _resIcon = ResourceIconType.Crystal;
             _fillResAction = () =>
@@ -110,7 +110,7 @@ namespace FlashView.Overtips.Infos
         }
 
         public FlyOffResOvertipInfo(Bath bath, FlyOffResOvertip overtip)
-            : this(bath, overtip)
+            : this((ProcessBuilding)bath, overtip)
         {
             _resIcon = ResourceIconType.Energy;
             _fillResAction = () =>

@@ -3,7 +3,6 @@ using Flash;
 using Flash.Controls;
 using FlashView.Controls;
 using FlashView.Events;
-using FlashView.Sounds;
 using FlashView.Utils;
 using ViewModel.Entities;
 using ViewModel.Models;

@@ -1,5 +1,6 @@
-using System;
 using System.Collections.Generic;
+using System;
+using CydeRa.NameMaps;
 using ViewModel.Entities.BuildingPlans;
 using ViewModel.Primitives;
 using ViewModel.Utils;
@@ -9,7 +10,7 @@ namespace ViewModel.Entities.Buildings
     /// <summary>
     /// A building standing in the castle. Every change of a property raises <see cref="Changed"/>.
     /// </summary>
-    public class Building
+    public class Building : INameMap
     {
         private BuildingPlan _buildingPlan;
         private int _level;
@@ -96,6 +97,14 @@ namespace ViewModel.Entities.Buildings
                 return;
             field = value;
             NotifyChanged();
+        }
+
+        /// <summary>
+        /// Serves the properties of this object, by name, to the placeholders of a text.
+        /// </summary>
+        object INameMap.GetValue(string name, params INameMap[] context)
+        {
+            return NameMapText.GetPropertyValue(this, name);
         }
     }
 }

@@ -1,5 +1,6 @@
-using System;
 using System.Collections.Generic;
+using System;
+using CydeRa.NameMaps;
 using ViewModel.Utils;
 
 namespace ViewModel.Entities.MarketingEvents
@@ -8,7 +9,7 @@ namespace ViewModel.Entities.MarketingEvents
     /// An offer or action shown to the lord. Every change of a property raises
     /// <see cref="Changed"/>.
     /// </summary>
-    public class MarketingEvent
+    public class MarketingEvent : INameMap
     {
         private string _title;
         private string _text;
@@ -115,6 +116,14 @@ namespace ViewModel.Entities.MarketingEvents
                 return;
             field = value;
             EventHelper.Invoke(Changed);
+        }
+
+        /// <summary>
+        /// Serves the properties of this object, by name, to the placeholders of a text.
+        /// </summary>
+        object INameMap.GetValue(string name, params INameMap[] context)
+        {
+            return NameMapText.GetPropertyValue(this, name);
         }
     }
 }

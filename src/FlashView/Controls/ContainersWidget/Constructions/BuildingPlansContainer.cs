@@ -11,7 +11,6 @@ using ViewModel.Entities;
 using ViewModel.Entities.BuildingPlans;
 using ViewModel.Models;
 using ViewModel.Utils;
-using FlashView.Rules;
 
 
 namespace FlashView.Controls.ContainersWidget.Constructions

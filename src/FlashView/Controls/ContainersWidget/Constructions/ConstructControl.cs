@@ -12,8 +12,6 @@ using ViewModel.Models;
 using ImageBox = Flash.Controls.ImageBox;
 using System;
 using FlashView.Windows.DialogStates;
-using FlashView.Rules;
-using FlashView.Rules.ActionObjects;
 
 
 namespace FlashView.Controls.ContainersWidget.Constructions

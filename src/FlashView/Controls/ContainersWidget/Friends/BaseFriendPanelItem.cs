@@ -1,4 +1,3 @@
-using FlashView.Controls.ContainersWidget.Tooltips;
 using ViewModel.Entities;
 using FlashView.Events;
 using FlashView.Utils;

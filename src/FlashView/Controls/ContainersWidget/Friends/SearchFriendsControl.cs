@@ -3,7 +3,6 @@ using Flash.Controls;
 using FlashView.Events;
 using FlashView.Events.PlayersIvents;
 using FlashView.Windows;
-using FlashView.Windows.NotEnougResoucesesWindows;
 using UILocalization;
 
 namespace FlashView.Controls.ContainersWidget.Friends
