@@ -4,6 +4,7 @@ using Flash.Controls;
 using FlashView.Events;
 using FlashView.Events.Guild;
 using FlashView.Utils;
+using IForceEventDispathcer = FlashView.Controls.IForceEventDispathcer;
 using FlashView.Windows.DialogStates;
 using CydeRa;
 using ViewModel.Entities;

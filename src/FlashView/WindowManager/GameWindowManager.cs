@@ -29,6 +29,15 @@ namespace FlashView.WindowManager
         public event Action<GameScreenWindow> WindowOpened;
         public event Action<GameScreenWindow> WindowClosed;
 
+        public GameWindowManager(MovieClip root, NonClickableWidget opaqueLayer, DialogWindow dialogWindow, System.Collections.Generic.List<DisplayObject> upperWidgets, System.Collections.Generic.List<DisplayObject> upperTopMost, MainWidget mainWidget, ContextMenu contextMenu, MainPanelController mainPanelController)
+            : base(root, opaqueLayer, dialogWindow, upperWidgets, upperTopMost)
+        {
+            _mainWidget = mainWidget;
+            _contextMenu = contextMenu;
+            _mainPanelController = mainPanelController;
+            root.AddEventListener<ContextMenuEvent>(ShowContextMenu);
+        }
+
         private void ShowContextMenu(ContextMenuEvent evt)
         {
             if (evt.ContextMenuList == null || evt.ContextMenuList.Count == 0)

@@ -3,6 +3,7 @@ using Flash;
 using Flash.Controls;
 using FlashView.Animations;
 using FlashView.Utils;
+using EventHelper = Flash.Utils.EventHelper;
 using UILocalization;
 using ViewModel.Entities.Guild;
 using ViewModel.Entities;

@@ -1,5 +1,6 @@
 using Flash.Controls;
 using FlashView.Events;
+using SellTalentUtils = FlashView.Utils.SellTalentUtils;
 using ViewModel.Utils;
 
 namespace FlashView.Controls.NewHeroManageControls

@@ -6,7 +6,6 @@ using UnityEngine;
 using CydeRa;
 using Lobby.Tools;
 
-using Flash = SwfDotNet.IO.ByteBuffer;
 
 namespace Lobby.UI.Constructions.View
 {

@@ -13,7 +13,8 @@ namespace Lobby.UI.Constructions.View
 	public enum ViewStates
 	{
 		BuildingPlacement,
-		DecorationPlacement
+		DecorationPlacement,
+		PLACED = BuildingPlacement
 	}
 
 	public interface IBuildView

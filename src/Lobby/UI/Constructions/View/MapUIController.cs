@@ -5,7 +5,6 @@ using Lobby.UI.InteractionInterfaces;
 using Lobby.Tools;
 using Lobby.Configs;
 
-using SwfDotNet.IO.ByteBuffer;
 
 using UnityEngine;
 
