@@ -2,6 +2,9 @@ using Flash;
 using Flash.Controls;
 using FlashView.Controls;
 using FlashView.DragNDrop;
+using FlashView.Controls.Matchmaking;
+using FlashView.Overtips;
+using ViewModel.Models;
 
 namespace Castle.Tests
 {
@@ -29,5 +32,26 @@ namespace Castle.Tests
 	{
 		[Bind("level_mc")] public readonly HeroLowLevelControl Level = new HeroLowLevelControl();
 		[Bind("marker_mc"), FramesCountConstraint(3)] public MovieClip Marker;
+	}
+
+	/// <summary>The castle's overtip layer and the overtip templates, as the game screen binds them.</summary>
+	[Root]
+	internal class OvertipScreen : MovieClip
+	{
+		[Bind("overtips_mc")] public readonly MovieClip Layer = new MovieClip();
+		[Bind("overtipTemplates_mc")] public readonly OvertipTemplates Templates = new OvertipTemplates();
+	}
+
+	/// <summary>The lobby's start game panel, on the view models the screen hands it.</summary>
+	[Root]
+	internal class StartGameScreen : MovieClip
+	{
+		public readonly MatchMakingViewModel MatchMaking = new MatchMakingViewModel();
+		[Bind("startGame_mc")] public readonly StartGamePanel Panel;
+
+		public StartGameScreen()
+		{
+			Panel = new StartGamePanel(new PartyViewModel(), new LordViewModel(), new MapsViewModel(), MatchMaking);
+		}
 	}
 }
