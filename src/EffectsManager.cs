@@ -10,7 +10,6 @@ using Unity.Components.DefaultUIWrappers;
 using Unity.Components.SoundsManager;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using Lobby.UI.Environment;
 using Lobby.Controllers.FX;
 using Lobby.Controllers.Constructions.Animations;
 using Lobby.Controllers;

@@ -9,7 +9,6 @@ using Lobby.Tools;
 using Lobby.Tools.Accessor;
 using Lobby.Tools.Tutorial;
 using Flash;
-using Lobby.VM;
 using ModelData;
 using ModelData.Influence2Logic;
 using ModelData.Logic.Utils;

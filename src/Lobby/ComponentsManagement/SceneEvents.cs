@@ -2,7 +2,6 @@ using System;
 using CastleTypes;
 using Lobby.Configs;
 using Lobby.Tools.Accessor;
-using Lobby.VM;
 using ModelData;
 using UnityEngine;
 using ViewControllers;

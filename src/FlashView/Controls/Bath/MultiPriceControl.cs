@@ -5,6 +5,7 @@ namespace FlashView.Controls.Bath
     using Flash;
     using Flash.Controls;
 
+    using FlashView.Utils;
     using FlashView.ViewEntities;
 
     using UnityEngine;
@@ -53,7 +54,7 @@ namespace FlashView.Controls.Bath
         public void SetPrice(int count, ResourceIconType iconType, bool startEnabled, bool isWorking)
         {
             _resIcon.SwitchToResource(iconType);
-            _txtValue.Text = count.ToString();
+            _txtValue.Text = FormattingUtils.GetCostFormattedText(count);
             _txtValue.TextColor = startEnabled || isWorking ? _enabledColor : Color.red;
             _btnMaximize.Visible = CanMaximize && !isWorking;
             _btnMaximize.Enabled = startEnabled;

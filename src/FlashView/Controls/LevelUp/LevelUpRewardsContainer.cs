@@ -35,13 +35,13 @@ namespace FlashView.Controls.LevelUp
         public LevelUpRewardsContainer(LordViewModel lordViewModel)
         {
             _lordViewModel = lordViewModel;
+            _visibleWidth = float.MaxValue;
         }
 
         protected override void Init()
         {
             base.Init();
             _template.Visible = false;
-            _visibleWidth = float.MaxValue;
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lobby.Model;
 using Lobby.Tools;
 using UnityEngine;
-using Lobby.UI.Locale;
 using Lobby.UI.InteractionInterfaces;
 using ModelData;
 using ModelData.BasicTypes;
