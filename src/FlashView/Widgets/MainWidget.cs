@@ -299,6 +299,11 @@ namespace FlashView.Widgets
             _premiumIcon.SetTiming(_lordViewModel.PremiumInfo.ActiveUntill);
         }
 
+        public void SetWindowButtonState(MainPanelType type, bool isChecked)
+        {
+            SetWindowButtonState(type, isChecked, false);
+        }
+
         public void SetWindowButtonState(MainPanelType type, bool isChecked, bool blink)
         {
             // Throws for a type that was never registered in the constructor.

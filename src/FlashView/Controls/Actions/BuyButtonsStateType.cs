@@ -34,5 +34,10 @@ namespace FlashView.Controls.Actions
         /// кнопка с двумя подуровнями
         /// </summary>
         TwoButtons,
+
+        /// <summary>
+        /// The ticket of a tournament is bought with the "buy for N" button.
+        /// </summary>
+        BuyTournamentTicket = BuyButton,
     }
 }

@@ -10,6 +10,7 @@ namespace FlashView.Controls.Actions
     using FlashView.Utils;
     using UnityEngine;
     using Event = Flash.Event;
+    using ImageBox = Flash.Controls.ImageBox;
     using FlashView.Controls.ContainersWidget.Constructions;
 
     /// <summary>
