@@ -5,7 +5,6 @@ using Flash.Utils;
 using CydeRa.NameMaps;
 using FlashView.Animations;
 using FlashView.Controls;
-using UI.FlashView;
 using FlashView.Events;
 using FlashView.Utils;
 using ViewModel.Entities;
