@@ -1,24 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Common.Sharp;
 using Flash;
 using Flash.Controls;
-using Flash.Controls.Events;
 using Flash.Utils;
-using FlashView.Context.Action.Events.UIEvent;
-using FlashView.Context.Action.Events.UIEvent.MainSocialAction;
 using FlashView.Controls;
 using FlashView.Events;
 using FlashView.Events.UIEvents;
 using FlashView.Utils;
-using FlashView.Views;
 using FlashView.Windows;
 using FlashView.Widgets;
 using Render;
-using Spreed.Models.Dscussion;
 using UILocalization;
-using Utils.Sharp;
 using ViewModel.Entities;
 using ViewModel.Entities.BuildingPlans;
 using ViewModel.Models;
@@ -304,6 +297,11 @@ namespace FlashView.Widgets
 
             _premiumIcon.SwitchToFaction(_lordViewModel.Fraction);
             _premiumIcon.SetTiming(_lordViewModel.PremiumInfo.ActiveUntill);
+        }
+
+        public void SetWindowButtonState(MainPanelType type, bool isChecked)
+        {
+            SetWindowButtonState(type, isChecked, false);
         }
 
         public void SetWindowButtonState(MainPanelType type, bool isChecked, bool blink)

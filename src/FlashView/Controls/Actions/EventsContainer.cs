@@ -7,10 +7,10 @@ namespace FlashView.Controls.Actions
     using ViewModel.Models;
     using FlashView.Screens;
     using ViewModel.Utils;
-    using FlashView.Constants;
     using FlashView.Utils;
     using UnityEngine;
     using Event = Flash.Event;
+    using ImageBox = Flash.Controls.ImageBox;
     using FlashView.Controls.ContainersWidget.Constructions;
 
     /// <summary>
