@@ -1,3 +1,4 @@
+using System.Linq;
 using FlashView.Utils;
 using ViewModel.Entities;
 using ViewModel.Entities.Buildings;
@@ -5,7 +6,20 @@ using Xunit;
 
 namespace Castle.Tests
 {
-	public class ViewModelTests
+	/// <summary>The start game window's heroes table, on the heroes view model.</summary>
+	[Flash.Root]
+	internal class HeroesTableScreen : Flash.MovieClip
+	{
+		public readonly ViewModel.Models.HeroesViewModel Heroes = new ViewModel.Models.HeroesViewModel();
+		[Flash.Bind("table_mc")] public readonly FlashView.Controls.StartGame.HeroesTableContainer Table;
+
+		public HeroesTableScreen()
+		{
+			Table = new FlashView.Controls.StartGame.HeroesTableContainer(Heroes);
+		}
+	}
+
+	public class ViewModelTests : EngineTest
 	{
 		[Fact]
 		public void CollectingAProductionBuildingSoundsTheResourcesOfItsFirstCycle()
@@ -17,6 +31,21 @@ namespace Castle.Tests
 			Assert.Equal(new[] { "Resource2Collected", "SilverCollected" }, SoundProvider.GetProductionSounds(building));
 			Assert.Equal(new[] { "SilverCollected" }, SoundProvider.GetProductionSounds(new Dwelling()));
 			Assert.Empty(SoundProvider.GetProductionSounds(new ProductionBuilding()));
+		}
+
+		[Fact]
+		public void HeroesTableShowsAHeroAddedToTheViewModelInItsRankAndDropsARemovedOne()
+		{
+			HeroesTableScreen screen = Flash.UniFlashPlayer.PushSwf<HeroesTableScreen>("FlashUI/heroes");
+			ViewModel.Entities.HeroRankDescription recruit = new ViewModel.Entities.HeroRankDescription { Name = "Recruit" };
+			ViewModel.Entities.Hero archer = new ViewModel.Entities.Hero { RankDescription = recruit };
+
+			screen.Heroes.Add(archer);
+			bool shown = screen.Table.HeroButtons.Any(b => b.Hero == archer);
+			screen.Heroes.Remove(archer);
+
+			Assert.True(shown);
+			Assert.Empty(screen.Table.HeroButtons);
 		}
 	}
 }
