@@ -299,6 +299,9 @@ namespace Lobby.UI.EntranceWindows
 
             // Published globally before login starts so other systems can reach the same manager.
             Accessor.ActionManager = _actionManager;
+            // The lobby console commands act through this manager, so they join the console now.
+            if (Config.ShowConsole && CLI.IsDebugVersion())
+                CLI.CommandsManager.CollectMethods(new LobbyConsoleCommands(_actionManager));
 
             _actionManager.UpdateSecretAfterQueue = Config.UpdateSecretAfterQueue;
 
