@@ -114,16 +114,20 @@ namespace UnityEngine
 					Messages.Call(mb, "Start");
 				}
 			}
+			List<Event> guiEvents = GUI.BeginFrame();
+			foreach (Event e in guiEvents.GetRange(0, guiEvents.Count - 1))
+			{
+				Event.current = e;
+				ForEachLive("OnGUI", false);
+			}
+			Event.current = null;
 			ForEachLive("Update", true);
 			RunInvokes();
 			Resume(Phase.Update);
 			TickComponents(Time.deltaTime);
 			ForEachLive("LateUpdate", true);
-			foreach (Event e in GUI.BeginFrame())
-			{
-				Event.current = e;
-				ForEachLive("OnGUI", false);
-			}
+			Event.current = guiEvents[guiEvents.Count - 1];
+			ForEachLive("OnGUI", false);
 			GUI.EndFrame();
 			Resume(Phase.EndOfFrame);
 			RunDestroys();

@@ -61,6 +61,7 @@ namespace UnityEngine
 		private static readonly HashSet<KeyCode> _releaseAfterFrame = new HashSet<KeyCode>();
 		private static readonly Dictionary<string, float> _axes = new Dictionary<string, float>();
 		private static string _typed = "";
+		private static int _resetUntilFrame = -1;
 
 		public static Vector3 mousePosition { get; set; }
 
@@ -89,7 +90,14 @@ namespace UnityEngine
 			_releaseAfterFrame.Clear();
 			_axes.Clear();
 			_typed = "";
+			_resetUntilFrame = -1;
 			mousePosition = Vector3.zero;
+		}
+
+		/// <summary>After ResetInputAxes the keys and buttons read released for the rest of this frame and the next.</summary>
+		private static bool AxesReset
+		{
+			get { return Time.frameCount <= _resetUntilFrame; }
 		}
 
 		/// <summary>The host presses a key for the next frame.</summary>
@@ -139,9 +147,11 @@ namespace UnityEngine
 			_axes.Remove("Mouse ScrollWheel");
 		}
 
-		public static bool GetKey(KeyCode key) { return _held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return _down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return _up.Contains(key); }
+		internal static bool WentDown(KeyCode key) { return _down.Contains(key); }
+		internal static bool WentUp(KeyCode key) { return _up.Contains(key); }
+		public static bool GetKey(KeyCode key) { return !AxesReset && _held.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return !AxesReset && _down.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return !AxesReset && _up.Contains(key); }
 		public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
 		public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
@@ -165,8 +175,8 @@ namespace UnityEngine
 
 		public static void ResetInputAxes()
 		{
-			_held.Clear();
 			_axes.Clear();
+			_resetUntilFrame = Time.frameCount + 1;
 		}
 
 		private static KeyCode KeyFromName(string name)

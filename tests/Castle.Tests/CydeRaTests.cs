@@ -136,5 +136,29 @@ namespace Castle.Tests
 			Assert.Equal("true", outer.GetAttribute("running"));
 			Assert.NotNull(outer.SelectSingleNode("Section[@name='Static Data']/Stop/Value[@name='Heap' and @value='2' and @unit='KB']"));
 		}
+
+		[Fact]
+		public void ALineTypedIntoTheConsoleRunsAndItsAnswerShowsThere()
+		{
+			ConsoleUnityUI console = new ConsoleUnityUI((Level[])Enum.GetValues(typeof(Level)));
+			CLI.AddListener(console);
+			CLI.TurnOnLogs(Level.Debug);
+			Frames(1);
+
+			Input.TapKey(KeyCode.BackQuote);
+			Frames(3);
+			Input.Type("no_such_command 1");
+			Frames(1);
+			Input.TapKey(KeyCode.Return);
+			Frames(2);
+			GUI.Click("Default(1)");
+			Frames(2);
+
+			Assert.Contains(GUI.LastFrame, line => line.Contains("TextArea") && line.Contains("Unknown command 'no_such_command'"));
+			Assert.Contains(GUI.LastFrame, line => line.Trim() == "TextField");
+			Input.TapKey(KeyCode.BackQuote);
+			Frames(3);
+			Assert.Empty(GUI.LastFrame);
+		}
 	}
 }
