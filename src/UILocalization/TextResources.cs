@@ -19,6 +19,7 @@ namespace UILocalization
         /// </summary>
         public static string UserLocale { get { return "en"; } }
 
+        public static string AccountChangedNotification { get { return Get("AccountChangedNotification"); } }
         public static string AccountDialogChangeFractionCorrectWord { get { return Get("AccountDialogChangeFractionCorrectWord"); } }
         public static string AccountDialogResetAccountCorrectWord { get { return Get("AccountDialogResetAccountCorrectWord"); } }
         public static string AccountInputedNickIsUncensored { get { return Get("AccountInputedNickIsUncensored"); } }
@@ -234,6 +235,7 @@ namespace UILocalization
         public static string HeroesBuildingRoleDecrDesc { get { return Get("HeroesBuildingRoleDecrDesc"); } }
         public static string HeroesBuildingStatIncDesc { get { return Get("HeroesBuildingStatIncDesc"); } }
         public static string HireHeroByMarketingEventConfirmation { get { return Get("HireHeroByMarketingEventConfirmation"); } }
+        public static string HireHeroConfirmation { get { return Get("HireHeroConfirmation"); } }
         public static string InviteFriendPending { get { return Get("InviteFriendPending"); } }
         public static string InviteFriendText { get { return Get("InviteFriendText"); } }
         public static string InviteFriendWindowIncorrectNick { get { return Get("InviteFriendWindowIncorrectNick"); } }
@@ -338,6 +340,7 @@ namespace UILocalization
         public static string Matchmaking_MapNotForParty { get { return Get("Matchmaking_MapNotForParty"); } }
         public static string MediaPlayerError { get { return Get("MediaPlayerError"); } }
         public static string MillionShortening { get { return Get("MillionShortening"); } }
+        public static string MoveBuildingToPocketConfirmation { get { return Get("MoveBuildingToPocketConfirmation"); } }
         public static string NicknameConfirmationDialogMessage { get { return Get("NicknameConfirmationDialogMessage"); } }
         public static string NotEnoughGarrezaPoints { get { return Get("NotEnoughGarrezaPoints"); } }
         public static string NotEnoughGold { get { return Get("NotEnoughGold"); } }
@@ -426,6 +429,7 @@ namespace UILocalization
         public static string SelectFractionWrongSymbols { get { return Get("SelectFractionWrongSymbols"); } }
         public static string SelectrFractionWindowAdornianLabel { get { return Get("SelectrFractionWindowAdornianLabel"); } }
         public static string SelectrFractionWindowDoctLabel { get { return Get("SelectrFractionWindowDoctLabel"); } }
+        public static string SellBuildingConfirmation { get { return Get("SellBuildingConfirmation"); } }
         public static string SkinNotBought { get { return Get("SkinNotBought"); } }
         public static string StartGameEnemy { get { return Get("StartGameEnemy"); } }
         public static string StartGameHeroButton { get { return Get("StartGameHeroButton"); } }

@@ -3,7 +3,6 @@ using Flash;
 using Flash.Controls;
 using FlashView.Utils;
 using ModelData;
-using ModelData.Entities;
 using CydeRa;
 using UILocalization;
 using ViewModel;

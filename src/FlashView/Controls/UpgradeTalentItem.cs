@@ -4,6 +4,7 @@ using FlashView.DragNDrop;
 using FlashView.Events;
 using ModelData;
 using ViewModel.Entities;
+using Talent = ViewModel.Entities.Talent;
 using Flash.Controls;
 using FlashView.Controls.NewHeroManageControls;
 namespace FlashView.Controls
