@@ -34,7 +34,7 @@ namespace Render
         /// </summary>
         public bool Save()
         {
-            // XmlWriter.Create does not create missing folders, so the directory has to exist
+            // The XML writer does not create missing folders, so the directory has to exist
             // before the file is opened.
             if (!System.IO.Directory.Exists(_dir))
                 System.IO.Directory.CreateDirectory(_dir);
@@ -48,7 +48,7 @@ namespace Render
 
             try
             {
-                using (var xml = XmlWriter.Create(_perfConfigPath, settings) as XmlTextWriter)
+                using (var xml = new XmlTextWriter(_perfConfigPath, settings.Encoding))
                 {
                     xml.Formatting = Formatting.Indented;
                     xml.WriteStartDocument();
