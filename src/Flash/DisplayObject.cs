@@ -260,6 +260,21 @@ namespace Flash
 		}
 
 		/// <summary>
+		/// Measures the bounds again, the children's first only if asked.
+		/// </summary>
+		public void UpdateLocalBounds(bool recursive)
+		{
+			if (recursive)
+			{
+				UpdateLocalBounds();
+			}
+			else
+			{
+				RefreshBounds();
+			}
+		}
+
+		/// <summary>
 		/// Measures the object's own bounds again from its children's current ones.
 		/// </summary>
 		internal void RefreshBounds()

@@ -7,7 +7,7 @@ namespace Flash.Controls
 	/// A box showing the image at a resources path; OnError is raised when no image is found
 	/// there. With AutoSize the box takes the image's size.
 	/// </summary>
-	public class ImageBox : Control, IDragIcon
+	public class ImageBox : SystemTooltipControl, IDragIcon
 	{
 		private string _image;
 		private ImageSizeMode _sizeMode = ImageSizeMode.Stretch;

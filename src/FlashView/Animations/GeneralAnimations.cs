@@ -64,7 +64,7 @@ namespace FlashView.Animations
         /// Each item fades from its current alpha; the group callback is attached only to the first
         /// item, so it fires once with the whole collection.
         /// </summary>
-        public static void FadeGroup<T>(this IEnumerable<T> items, float duration, float endAlpha, Action<IEnumerable<T>> callback)
+        public static void FadeGroup<T>(this IEnumerable<T> items, float duration, float endAlpha, Action<IEnumerable<T>> callback = null)
             where T : DisplayObject
         {
             bool isFirst = true;

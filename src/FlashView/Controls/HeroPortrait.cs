@@ -256,7 +256,7 @@ namespace FlashView.Controls
             BtnHeroPortrait.LoadEmptySlot(isBot);
         }
 
-        public void LoadPartyMember(PartyMember partyMember, bool canKick, bool isLeader)
+        public void LoadPartyMember(PartyMember partyMember, bool canKick = false, bool isLeader = false)
         {
             LoadPartyMember(partyMember, canKick, isLeader, false);
         }

@@ -41,7 +41,7 @@ namespace FlashView.Controls
 		}
 
 		public void SetModels(PartyViewModel partyViewModel, FriendsViewModel friendsViewModel, LordViewModel lordViewModel, GuildViewModel guildViewModel,
-			IgnoredPlayersViewModel ignoredPlayersViewModel, bool isEnemy)
+			IgnoredPlayersViewModel ignoredPlayersViewModel, bool isEnemy = false)
 		{
 			SetModels(friendsViewModel, lordViewModel, ignoredPlayersViewModel);
 			_party = partyViewModel;

@@ -8,6 +8,7 @@ using FlashView.Events;
 using FlashView.Events.PlayersIvents;
 using FlashView.Utils;
 using Unity.Components;
+using SoundsManager = Unity.Components.SoundsManager;
 using Unity.Components.SoundsManager;
 using UILocalization;
 using UnityEngine;

@@ -37,7 +37,7 @@ namespace FlashView.Controls
 			GeneralAnimations.Fade(this, seconds, Alpha, alphaPoint, null, _fadeContext);
 		}
 
-		public void StartHidingAnimation(float alphaPoint)
+		public void StartHidingAnimation(float alphaPoint = 0f)
 		{
 			// Hiding time scales with the current alpha, so a fully visible highlight takes
 			// DURATION to hide.

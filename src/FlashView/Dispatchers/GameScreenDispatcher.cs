@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ChatClient.Enums;
 using Flash;
 using FlashView.Events;
 using FlashView.Events.Buildings;

@@ -17,6 +17,7 @@ using FlashView.Windows.DialogStates;
 using CydeRa;
 
 using Unity.Components;
+using SoundsManager = Unity.Components.SoundsManager;
 
 using UnityEngine;
 

@@ -78,7 +78,7 @@ namespace FlashView.Windows
 		/// A null map hides the map icon. The seconds value is truncated to whole seconds, so 4.9
 		/// gives a 4-second countdown.
 		/// </summary>
-		public void Show(string text, float seconds, bool acceptEnabled, Map map)
+		public void Show(string text, float seconds, bool acceptEnabled, Map map = null)
 		{
 			_guardIcon.Visible = map != null;
 			if(map != null)

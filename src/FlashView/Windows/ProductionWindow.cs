@@ -29,6 +29,9 @@ namespace FlashView.Windows
 		[Bind("skips_mc")]
 		private readonly FrameText _skips = new FrameText();
 
+		[Bind("buy_btn")]
+		private readonly Flash.Controls.Button _buyBtn = new Flash.Controls.Button();
+
 		private readonly List<ProductionCycleControl> _productionItems = new List<ProductionCycleControl>();
 
 		private bool _isUpgradeBtnOver;
@@ -110,7 +113,7 @@ namespace FlashView.Windows
 					return;
 				}
 				_productionItems[i].Building = building;
-				_productionItems[i].UpdateVisual(building.ProductionCycles[index], building.ActiveCycle == building.ProductionCycles[index], refreshIcons: true);
+				_productionItems[i].UpdateVisual(building.ProductionCycles[index], building.ActiveCycle == building.ProductionCycles[index], isEnoughConditions: true);
 				i++;
 			}
 			_friendsItemsScroller.Building = building;

@@ -36,6 +36,7 @@ namespace FlashView.Windows
 	{
 		public enum TamburStateEnum
 		{
+			None,
 			PickHero,
 			ForbidPickHero,
 			TimeEnded

@@ -53,6 +53,9 @@ namespace FlashView.Windows
 		[Bind("skips")]
 		private readonly FrameText _skips = new FrameText();
 
+		[Bind("buy_btn")]
+		private readonly Button _buyBtn = new Button();
+
 		[Bind("anim_mc")] private readonly MovieClip _noHurryUpAnim = new MovieClip();
 
 		private readonly List<CrystalScrollerItem> _crystalScrollerItems = new List<CrystalScrollerItem>();
@@ -61,7 +64,7 @@ namespace FlashView.Windows
 		private bool _isUpgradeButtonOver;
 
 		public TransmutationWindow(BuildingsViewModel buildingsViewModel, LordViewModel lordViewModel, EventsViewModel events)
-			: base(buildingsViewModel, lordViewModel, autopopulatePropreties: false)
+			: base(buildingsViewModel, lordViewModel, autocollectResources: false)
 		{
 			_events = events;
 			LordViewModel.ResourcesUpdated += () =>
@@ -364,8 +367,8 @@ namespace FlashView.Windows
 
 			var text = string.Format(TextResources.FreeSkipTitleText, skipsCount);
 			_skips.SetText(text);
-			// Keeps the skips label right-aligned next to ajj.
-			_skips.X = Width - ajj.Width - _skips.Width;
+			// Keeps the skips label right-aligned next to the buy button.
+			_skips.X = Width - _buyBtn.Width - _skips.Width;
 		}
 
 		private void FillItems(List<CrystalScrollerItem> crystalScrollerItems, Transmutation transmutation)

@@ -34,7 +34,7 @@ namespace FlashView.Windows
 		private readonly ResourceControl _woodResources = new ResourceControl();
 
 		public WarehouseWindow(BuildingsViewModel buildingsViewModel, LordViewModel lordViewModel)
-			: base(buildingsViewModel, lordViewModel, autopopulatePropreties: false)
+			: base(buildingsViewModel, lordViewModel, autocollectResources: false)
 		{
 			_lordViewModel = lordViewModel;
 		}

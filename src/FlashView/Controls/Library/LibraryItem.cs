@@ -169,7 +169,7 @@ namespace FlashView.Controls.Library
             }
         }
 
-        public void Fade(float duration, float endAlpha, Action<LibraryItem> finishCallback)
+        public void Fade(float duration, float endAlpha, Action<LibraryItem> finishCallback = null)
         {
             // Stopping first makes a new fade replace a running one, starting from the current
             // alpha. The previous callback is dropped.
@@ -181,7 +181,7 @@ namespace FlashView.Controls.Library
             _alphaAnim.Start();
         }
 
-        public void MoveTo(float duration, float x, float y, Action<LibraryItem> slideCallback)
+        public void MoveTo(float duration, float x, float y, Action<LibraryItem> slideCallback = null)
         {
             _slideXAnim.Stop();
             _slideYAnim.Stop();

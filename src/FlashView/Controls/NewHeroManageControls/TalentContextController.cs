@@ -9,6 +9,7 @@ using FlashView.Windows;
 using FlashView.Windows.DialogStates;
 using CydeRa.NameMaps;
 using Unity.Components;
+using SoundsManager = Unity.Components.SoundsManager;
 using UnityEngine;
 using UI.FlashView.Windows;
 using UILocalization;

@@ -15,6 +15,7 @@ using UILocalization;
 using UnityEngine;
 using Event = Flash.Event;
 using Unity.Components;
+using SoundsManager = Unity.Components.SoundsManager;
 using IEventListener = Flash.IEventListener;
 using ViewModel.Entities;
 using ViewModel.Entities.Quests;

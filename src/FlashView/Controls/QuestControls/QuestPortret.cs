@@ -4,6 +4,7 @@ using Flash.Controls;
 using Flash.Utils;
 using FlashView.Animations;
 using Unity.Components;
+using SoundsManager = Unity.Components.SoundsManager;
 using ViewModel.Entities.Quests;
 
 namespace FlashView.Controls.QuestControls

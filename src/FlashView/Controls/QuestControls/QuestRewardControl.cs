@@ -2,6 +2,7 @@ using System;
 using Flash;
 using Flash.Controls;
 using Unity.Components;
+using SoundsManager = Unity.Components.SoundsManager;
 using ViewModel.Entities.Quests;
 using ViewModel.Models;
 

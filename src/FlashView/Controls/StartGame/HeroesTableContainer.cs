@@ -232,7 +232,7 @@ namespace FlashView.Controls.StartGame
 			}
 		}
 
-		public void PickHero(Hero hero, bool sendPickEvent)
+		public void PickHero(Hero hero, bool sendPickEvent = true)
 		{
 			// The previous flag is restored, so calls can nest.
 			bool prevValue = _sendPickHeroEvent;

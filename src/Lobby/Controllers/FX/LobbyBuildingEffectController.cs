@@ -4,6 +4,7 @@ using UnityEngine;
 using Lobby.Tools;
 using Lobby.Controllers.Constructions.Animations;
 using Unity.Components;
+using SoundsManager = Unity.Components.SoundsManager;
 
 namespace Lobby.Controllers.FX
 {

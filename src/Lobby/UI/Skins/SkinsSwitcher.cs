@@ -4,6 +4,7 @@ using ModelData.BasicTypes;
 using ModelData.Logic.Utils;
 using CydeRa;
 using Unity.Components;
+using SoundsManager = Unity.Components.SoundsManager;
 using UnityEngine;
 
 namespace Lobby.UI.Skins
