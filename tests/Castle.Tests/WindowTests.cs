@@ -1,0 +1,88 @@
+using CydeRa;
+using Flash;
+using FlashView.Events;
+using FlashView.Screens;
+using FlashView.WindowManager;
+using FlashView.Windows;
+using FlashView.Windows.DialogStates;
+using Player;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Xunit;
+
+namespace Castle.Tests
+{
+	public class WindowTests : EngineTest
+	{
+		[Fact]
+		public void ClickOnYesCallsTheDialogBackAndClosesIt()
+		{
+			GameScreen screen = MainScreen();
+			bool answered = false;
+			screen.ForceDispatchEvent(new ShowDialogEvent(new YesNoDialogState("Sell the building?", () => answered = true), WindowPriority.Important));
+			Frames(1);
+			DialogWindow dialog = screen.GetChildByName<DialogWindow>("dialog_mc");
+			Assert.True(dialog.Visible);
+
+			Click(Place(dialog.GetChildByName("yes_btn")));
+
+			Assert.True(answered);
+			Assert.False(dialog.Visible);
+		}
+
+		[Fact]
+		public void EscapeClosesOnlyTheTopWindow()
+		{
+			GameScreen screen = MainScreen();
+			screen.ForceDispatchEvent(new WindowEvent<NewHeroManageWindow>(WindowActionType.Open));
+			Seconds(1f);
+			screen.ShowErrorMessage("Not enough gold", false);
+			Seconds(1f);
+			DisplayObject heroes = screen.GetChildByName("heroManage_mc");
+			DisplayObject dialog = screen.GetChildByName("dialog_mc");
+			Assert.True(heroes.Visible);
+			Assert.True(dialog.Visible);
+
+			Input.TapKey(KeyCode.Escape);
+			Seconds(1f);
+
+			Assert.False(dialog.Visible);
+			Assert.True(heroes.Visible);
+		}
+
+		private static GameScreen MainScreen()
+		{
+			GameScreen screen = UniFlashPlayer.PushSwf<GameScreen>("FlashUI/main");
+			screen.StartScreen();
+			// Without the art the crystal scroller asserts; an assert box opened by a listener an
+			// earlier test left would hold the input, so it is closed as a user would.
+			foreach (ExceptionMessageBox box in Object.FindObjectsOfType<ExceptionMessageBox>())
+			{
+				Object.Destroy(box.gameObject);
+			}
+			Frames(1);
+			return screen;
+		}
+
+		/// <summary>Stands in for the art: gives the button a place and a size.</summary>
+		private static DisplayObject Place(DisplayObject target)
+		{
+			target.X = 100f;
+			target.Y = 200f;
+			target.Width = 90f;
+			target.Height = 30f;
+			return target;
+		}
+
+		private static void Click(DisplayObject target)
+		{
+			Input.mousePosition = FlashDisplay.ScreenCentre(target);
+			Frames(1);
+			Input.PressKey(KeyCode.Mouse0);
+			Frames(1);
+			Input.ReleaseKey(KeyCode.Mouse0);
+			Frames(1);
+			Seconds(1f);
+		}
+	}
+}
