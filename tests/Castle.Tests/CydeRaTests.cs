@@ -99,12 +99,15 @@ namespace Castle.Tests
 		[Fact]
 		public void UnityExceptionOpensAnAssertMessageBox()
 		{
-			CLI.AddListener(new MessagesUIListener("Asserts", Level.Assert, Level.DataAssert, Level.Error));
+			MessagesUIListener boxes = new MessagesUIListener("Asserts", Level.Assert, Level.DataAssert, Level.Error);
+			CLI.AddListener(boxes);
 			CLI.TurnOnLogs(Level.Debug);
 			UnityLogToCLIMirror.Attach();
 
 			UnityEngine.Debug.LogException(new InvalidOperationException("boom"));
 			Frames(1);
+			// The listener stays with CLI; it is silenced so no later test gets its boxes.
+			boxes.SetFilter();
 
 			string drawn = string.Join("\n", GUI.LastFrame);
 			Assert.Contains("Window: Assert (", drawn);

@@ -9,6 +9,8 @@ namespace Castle.Tests
 		[Fact]
 		public void GraphicsOptionsAreSavedToTheOptionsFileAndLoadedBack()
 		{
+			UnityEngine.Application.LoadLevel("LoginScene");
+			Frames(1);
 			string path = WindowsStandAlonePerfConfigLoader.PerfConfigPath;
 			byte[] kept = File.Exists(path) ? File.ReadAllBytes(path) : null;
 			try

@@ -1,4 +1,3 @@
-using CydeRa;
 using Flash;
 using FlashView.Events;
 using FlashView.Screens;
@@ -7,7 +6,6 @@ using FlashView.Windows;
 using FlashView.Windows.DialogStates;
 using Player;
 using UnityEngine;
-using Object = UnityEngine.Object;
 using Xunit;
 
 namespace Castle.Tests
@@ -54,12 +52,6 @@ namespace Castle.Tests
 		{
 			GameScreen screen = UniFlashPlayer.PushSwf<GameScreen>("FlashUI/main");
 			screen.StartScreen();
-			// Without the art the crystal scroller asserts; an assert box opened by a listener an
-			// earlier test left would hold the input, so it is closed as a user would.
-			foreach (ExceptionMessageBox box in Object.FindObjectsOfType<ExceptionMessageBox>())
-			{
-				Object.Destroy(box.gameObject);
-			}
 			Frames(1);
 			return screen;
 		}
