@@ -19,6 +19,19 @@ namespace Castle.Tests
 		}
 	}
 
+	/// <summary>The talent window's library, on the library view model.</summary>
+	[Flash.Root]
+	internal class LibraryScreen : Flash.MovieClip
+	{
+		public readonly ViewModel.Models.LibraryViewModel Library = new ViewModel.Models.LibraryViewModel();
+		[Flash.Bind("library_mc")] public readonly FlashView.Controls.Library.LibraryControl Control;
+
+		public LibraryScreen()
+		{
+			Control = new FlashView.Controls.Library.LibraryControl(Library);
+		}
+	}
+
 	public class ViewModelTests : EngineTest
 	{
 		[Fact]
@@ -46,6 +59,22 @@ namespace Castle.Tests
 
 			Assert.True(shown);
 			Assert.Empty(screen.Table.HeroButtons);
+		}
+
+		[Fact]
+		public void LibraryShowsOnlyTheTalentsItsFilterLetsThrough()
+		{
+			LibraryScreen screen = Flash.UniFlashPlayer.PushSwf<LibraryScreen>("FlashUI/library");
+			Talent ordinary = new Talent(1) { Rarity = TalentRarity.Ordinary };
+			Talent good = new Talent(2) { Rarity = TalentRarity.Good };
+			screen.Library.AddRange(new[] { ordinary, good, new Talent(3) { Rarity = TalentRarity.Epic } });
+			var shown = screen.Control.GetChildByName<FlashView.Controls.Library.LibraryItemContainer<FlashView.Controls.Library.LibraryItem>>("inventoryButtonsContainer").Talents;
+			int all = shown.Count;
+
+			screen.Control.Filter = new ViewModel.Models.LibraryFilter { RarityGood = true };
+
+			Assert.Equal(3, all);
+			Assert.Equal(new[] { good }, shown.ToArray());
 		}
 	}
 }
