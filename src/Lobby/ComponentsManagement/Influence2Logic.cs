@@ -6,7 +6,7 @@ using Lobby.Model;
 using Lobby.Model.Serialisers;
 using Lobby.UI;
 using Lobby.Tools;
-using Lobby.Tools.Accessor;
+using static Lobby.Tools.Accessor;
 using Lobby.Tools.Tutorial;
 using Flash;
 using ModelData;

@@ -1,7 +1,7 @@
 using System;
 using CastleTypes;
 using Lobby.Configs;
-using Lobby.Tools.Accessor;
+using static Lobby.Tools.Accessor;
 using ModelData;
 using UnityEngine;
 using ViewControllers;

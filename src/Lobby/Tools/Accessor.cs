@@ -5,7 +5,6 @@ using Lobby.Controllers.DummyControllers.CustomControllers;
 using Lobby.Controllers.DummyControllers.MapControllers;
 using Lobby.GameServer;
 using Lobby.Serialize;
-using Serialize.DynamicMap;
 using Unity.Components.SoundsManager.Chains;
 using Lobby.UI;
 using Lobby.UI.Constructions.View;

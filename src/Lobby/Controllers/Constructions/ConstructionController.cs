@@ -3,7 +3,7 @@ using Lobby.Controllers.Constructions.Animations;
 using Lobby.Controllers.Constructions.BuildingProcess;
 using Lobby.Controllers.EditBrushes;
 using Lobby.Tools;
-using Lobby.Tools.Accessor;
+using static Lobby.Tools.Accessor;
 using Lobby.UI.InteractionInterfaces;
 using ModelData;
 using ModelData.BasicTypes;

@@ -1,9 +1,8 @@
 using System;
-using ActionsCollector.Source;
 using CastleTypes;
 using Lobby.Model;
 using Lobby.Tools;
-using Lobby.Tools.Accessor;
+using static Lobby.Tools.Accessor;
 using Lobby.UI.InteractionInterfaces;
 using ModelData;
 using ModelData.Influence2Logic;
