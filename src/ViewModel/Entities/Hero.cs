@@ -340,9 +340,8 @@ namespace ViewModel.Entities
 
         private void Set<T>(ref T field, T value)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value))
+            if (!Fields.Assign(ref field, value))
                 return;
-            field = value;
             EventHelper.Invoke(HeroUpdated, this);
         }
     }

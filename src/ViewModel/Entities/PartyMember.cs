@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using ViewModel.Utils;
 
 namespace ViewModel.Entities
@@ -113,9 +112,8 @@ namespace ViewModel.Entities
 
         private void Set<T>(ref T field, T value)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value))
+            if (!Fields.Assign(ref field, value))
                 return;
-            field = value;
             EventHelper.Invoke(Changed, this);
         }
     }

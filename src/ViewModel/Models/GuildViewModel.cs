@@ -184,9 +184,8 @@ namespace ViewModel.Models
 
         private void Set<T>(ref T field, T value)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value))
+            if (!Fields.Assign(ref field, value))
                 return;
-            field = value;
             EventHelper.Invoke(Changed);
         }
     }

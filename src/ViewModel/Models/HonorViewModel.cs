@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using CydeRa.NameMaps;
 using ViewModel.Utils;
 
@@ -49,9 +48,8 @@ namespace ViewModel.Models
 
         private void Set<T>(ref T field, T value)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value))
+            if (!Fields.Assign(ref field, value))
                 return;
-            field = value;
             EventHelper.Invoke(Changed);
         }
 

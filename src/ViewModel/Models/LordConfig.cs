@@ -1,5 +1,7 @@
 using System;
 
+using ViewModel.Utils;
+
 namespace ViewModel.Models
 {
     /// <summary>
@@ -40,9 +42,8 @@ namespace ViewModel.Models
 
         private void Set<T>(ref T field, T value)
         {
-            if (Equals(field, value))
+            if (!Fields.Assign(ref field, value))
                 return;
-            field = value;
             var handler = Changed;
             if (handler != null)
                 handler(this);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using ViewModel.Entities;
 using ViewModel.Utils;
 
@@ -370,9 +369,8 @@ namespace ViewModel.Models
 
         private static void Set<T>(ref T field, T value, Action changed)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value))
+            if (!Fields.Assign(ref field, value))
                 return;
-            field = value;
             EventHelper.Invoke(changed);
         }
     }

@@ -1,6 +1,7 @@
 using System;
-using System.Collections.Generic;
 using ViewModel.Entities;
+
+using ViewModel.Utils;
 
 namespace ViewModel.Models
 {
@@ -78,9 +79,8 @@ namespace ViewModel.Models
 
         private void Set<T>(ref T field, T value)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value))
+            if (!Fields.Assign(ref field, value))
                 return;
-            field = value;
             var handler = Changed;
             if (handler != null)
                 handler(this);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using ViewModel.Utils;
 
 namespace ViewModel.Entities.Guild
@@ -99,9 +98,8 @@ namespace ViewModel.Entities.Guild
 
         private void Set<T>(ref T field, T value)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value))
+            if (!Fields.Assign(ref field, value))
                 return;
-            field = value;
             EventHelper.Invoke(Changed, this);
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using CydeRa.NameMaps;
 using ViewModel.Utils;
 
@@ -112,9 +111,8 @@ namespace ViewModel.Entities.MarketingEvents
 
         protected void Set<T>(ref T field, T value)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value))
+            if (!Fields.Assign(ref field, value))
                 return;
-            field = value;
             EventHelper.Invoke(Changed);
         }
 

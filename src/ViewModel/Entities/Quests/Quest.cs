@@ -124,9 +124,8 @@ namespace ViewModel.Entities.Quests
 
         private void Set<T>(ref T field, T value)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value))
+            if (!Fields.Assign(ref field, value))
                 return;
-            field = value;
             NotifyChanged();
         }
     }
