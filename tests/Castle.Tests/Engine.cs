@@ -47,6 +47,18 @@ namespace Castle.Tests
 			EngineLoop.RunFor(seconds, Step);
 		}
 
+		/// <summary>Presses and releases the left button over the Flash object, then waits past the double-click time.</summary>
+		protected static void Click(Flash.DisplayObject target)
+		{
+			Input.mousePosition = Player.FlashDisplay.ScreenCentre(target);
+			Frames(1);
+			Input.PressKey(KeyCode.Mouse0);
+			Frames(1);
+			Input.ReleaseKey(KeyCode.Mouse0);
+			Frames(1);
+			Seconds(1f);
+		}
+
 		public void Dispose()
 		{
 			EngineLoop.Reset();

@@ -207,17 +207,5 @@ namespace Castle.Tests
 			target.Width = width;
 			target.Height = height;
 		}
-
-		/// <summary>Presses and releases the left button over the object, then waits past the double-click time.</summary>
-		private static void Click(DisplayObject target)
-		{
-			Input.mousePosition = FlashDisplay.ScreenCentre(target);
-			Frames(1);
-			Input.PressKey(KeyCode.Mouse0);
-			Frames(1);
-			Input.ReleaseKey(KeyCode.Mouse0);
-			Frames(1);
-			Seconds(1f);
-		}
 	}
 }

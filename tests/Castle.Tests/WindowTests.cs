@@ -65,16 +65,5 @@ namespace Castle.Tests
 			target.Height = 30f;
 			return target;
 		}
-
-		private static void Click(DisplayObject target)
-		{
-			Input.mousePosition = FlashDisplay.ScreenCentre(target);
-			Frames(1);
-			Input.PressKey(KeyCode.Mouse0);
-			Frames(1);
-			Input.ReleaseKey(KeyCode.Mouse0);
-			Frames(1);
-			Seconds(1f);
-		}
 	}
 }
