@@ -180,11 +180,6 @@ namespace UnityEngine
 			return method;
 		}
 
-		internal static bool Has(MonoBehaviour mb, string name)
-		{
-			return Find(mb.GetType(), name) != null;
-		}
-
 		/// <summary>Calls the message; a coroutine message is started. Exceptions are logged as Unity does.</summary>
 		internal static bool Send(MonoBehaviour mb, string name, object arg)
 		{
