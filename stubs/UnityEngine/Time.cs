@@ -147,6 +147,14 @@ namespace UnityEngine
 			_axes.Remove("Mouse ScrollWheel");
 		}
 
+		/// <summary>The keys pressed or released in this frame, in key order, whatever ResetInputAxes did.</summary>
+		internal static SortedSet<KeyCode> ChangedKeys()
+		{
+			SortedSet<KeyCode> keys = new SortedSet<KeyCode>(_down);
+			keys.UnionWith(_up);
+			return keys;
+		}
+
 		internal static bool WentDown(KeyCode key) { return _down.Contains(key); }
 		internal static bool WentUp(KeyCode key) { return _up.Contains(key); }
 		public static bool GetKey(KeyCode key) { return !AxesReset && _held.Contains(key); }
