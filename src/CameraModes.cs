@@ -10,5 +10,6 @@ public enum CameraModes
     HORIZONTAL_NEAR = 4,
     VERTICAL = 5,
     SHAKE = 6,
-    NONE = 7
+    NONE = 7,
+    UNKNOWN = NONE
 }

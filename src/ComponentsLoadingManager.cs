@@ -1,22 +1,18 @@
 using System.IO;
 using CastleTypes;
-using Castle.Input;
 using Lobby.Configs;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using Lobby.Controllers.DummyControllers.Chat;
-using Lobby.ModelData;
 using Lobby.Serialize;
 using Lobby.ComponentsManagement;
-using ModelData.EventTime.InterfaceEvents;
 using ModelData.Quests;
 using ModelData.Utils;
 using Native;
 using Lobby.Tools;
 using Unity.Components.CydeRa;
 using Lobby.UI.EntranceWindows;
-using Lobby.ModelData.Friends;
 using CydeRa;
 using Lobby.UI;
 using Lobby.UI.InteractionInterfaces;
@@ -24,12 +20,7 @@ using Lobby.Controllers;
 using Render;
 using ViewModel;
 using ModelData;
-using ModelData.Helpers;
-using Lobby.Components.Data;
-using MasterChatManager;
 using Steamworks;
-using Lobby.LogicValidation;
-using CastleData;
 using Lobby.UI.Constructions.View;
 using Unity.Components.SoundsManager.Tools;
 using Unity.Components.SoundsManager.Data;
@@ -41,10 +32,10 @@ using System.Diagnostics;
 using UnityEngine;
 using Color = UnityEngine.Color;
 
-using uScript;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
 using Sound=Unity.Components.SoundsManager.Sound;
+using Quest = CastleTypes.Quest;
 
 
 /// <summary>

@@ -1,13 +1,11 @@
 using CastleTypes;
 using Lobby.Controllers.Constructions.BuildingProcess;
-using Lobby.Prefabs;
 using Lobby.Tools;
 using Lobby.UI;
 using Lobby.UI.InteractionInterfaces;
 using ModelData;
 using System;
 using System.Collections.Generic;
-using UI.MainMenu;
 using Unity.Components.DefaultUIWrappers;
 using UnityEditor;
 using UnityEngine;

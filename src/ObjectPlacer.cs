@@ -1,12 +1,9 @@
-using uScript;
 using UnityEngine;
 using CastleTypes;
 using Lobby.Tools;
-using Lobby.Tools.TerrainData;
 using FlashInput = Flash.FlashInput;
 using Input = Flash.FlashInput.Input;
 using Lobby.Controllers.Constructions.BuildingProcess;
-using Lobby.Prefabs;
 
 public class ObjectPlacer : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using System;
 using ViewModel;
-using Unity.Components;
+using UScriptProvider = Unity.Components.UScriptProvider;
 using UnityEngine;
 
 [NodePath("Castle/Script Provider")]

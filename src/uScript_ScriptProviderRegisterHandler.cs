@@ -1,4 +1,4 @@
-using Unity.Components;
+using UScriptProvider = Unity.Components.UScriptProvider;
 
 [NodePath( "Castle/Script Provider" )]
 [FriendlyName( "Script Provider Register Handler" )]

@@ -5,5 +5,11 @@ namespace CastleTypes
     /// </summary>
     public class ConstructionTabDesc
     {
+        /// <summary>
+        /// The view's ConstructionTabType: 0 the tower's plans, 1 the pocket.
+        /// </summary>
+        public int TabType;
+        public string IconPath;
+        public string Tooltip;
     }
 }

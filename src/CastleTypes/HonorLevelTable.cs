@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace CastleTypes
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace CastleTypes
     /// </summary>
     public class HonorLevelTable
     {
+        /// <summary>
+        /// The honor each level starts at, lowest level first.
+        /// </summary>
+        public List<int> Levels = new List<int>();
     }
 }

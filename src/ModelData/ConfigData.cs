@@ -24,6 +24,38 @@ namespace ModelData
         /// </summary>
         public ComplaintsSettings ComplaintsSettings;
 
+        /// <summary>
+        /// Gold to unbind a talent of each rarity.
+        /// </summary>
+        public int COST_UNSOULBOUND_TALENT_BLUE;
+        public int COST_UNSOULBOUND_TALENT_VIOLET;
+        public int COST_UNSOULBOUND_TALENT_ORANGE;
+
+        /// <summary>
+        /// Seconds a friend stays passive after a match.
+        /// </summary>
+        public int TIME_TO_STAY_PASSIVE;
+
+        public float PREMIUM_ACCOUNT_BONUS;
+        public float PREMIUM_ACCOUNT_TAVERN_BONUS;
+        public float ProductionDiscount;
+
+        public int LIBRARY_SIZE;
+        public int REQUIRED_LEVEL_FOR_EXCLUSIVE_TALENTS;
+        public int MAX_GUILD_TALENTS_ON_HERO;
+
+        /// <summary>
+        /// Wins a newbie needs before the first-win badges go.
+        /// </summary>
+        public int NEWBIE_WINS;
+
+        /// <summary>
+        /// The persistentIds of heroes the castle does not offer.
+        /// </summary>
+        public StringList INVALID_HEROES = new StringList();
+
+        public MonetizationDisablers MonetizationDisablers = new MonetizationDisablers();
+
         public ConfigData()
         {
             PingInfo = new PingInfo();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ModelData.BasicTypes.Base;
 
 namespace ModelData
@@ -12,6 +13,12 @@ namespace ModelData
         public ConstructionPosition Position;
         public int Level;
         public ProductionState ProductionState;
+
+        /// <summary>
+        /// The Ids of the heroes and the person_uids of the friends working in the building.
+        /// </summary>
+        public List<long> HeroesInBuilding = new List<long>();
+        public List<long> FriendsInBuilding = new List<long>();
 
         public Construction()
         {

@@ -11,5 +11,10 @@ namespace ModelData
         /// The player's account id.
         /// </summary>
         public long person_uid;
+        public string nickName;
+        public string photoUrl;
+        public bool online;
+        public int fame;
+        public bool isFavorite;
     }
 }

@@ -11,10 +11,15 @@ namespace ModelData
         /// The resources the members gave to the guild.
         /// </summary>
         public Keeper<GuildInvestEvent> InvestStatistics;
+        public string shortName;
+        public string fullName;
+        public string messageOfTheDay;
+        public Keeper<GuildMember> Members;
 
         public GuildData()
         {
             InvestStatistics = new Keeper<GuildInvestEvent>(this, "InvestStatistics");
+            Members = new Keeper<GuildMember>(this, "Members");
         }
     }
 }

@@ -9,6 +9,11 @@ namespace ModelData
     {
         public Friend Person;
 
+        /// <summary>
+        /// The member's GuildRank, 0 to 3.
+        /// </summary>
+        public int rank;
+
         public GuildMember()
         {
             Person = new Friend();

@@ -26,6 +26,13 @@ namespace ModelData
         /// </summary>
         public bool InMatchmaking;
 
+        public int Experience;
+
+        /// <summary>
+        /// The Id of the player's Skin the hero wears; 0 for the hero's own look.
+        /// </summary>
+        public long SkinId;
+
         public Hero()
         {
             TalentSet = new Slots<Talent>();

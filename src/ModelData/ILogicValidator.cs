@@ -1,3 +1,5 @@
+using System;
+
 namespace ModelData
 {
     /// <summary>
@@ -6,6 +8,8 @@ namespace ModelData
     /// </summary>
     public interface ILogicValidator
     {
+        event Action<LogicValidatorError> LogicErrorEvent;
+
         void EmitLogicErrorEvent(LogicValidatorError error);
     }
 }

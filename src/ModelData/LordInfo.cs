@@ -21,6 +21,15 @@ namespace ModelData
 
         public Billing GarrezaBillingStatus;
 
+        public int Fame;
+        public int Honor;
+        public int DishonorPenalty;
+
+        /// <summary>
+        /// When honor is next checked, in seconds since 1970 (UTC).
+        /// </summary>
+        public int NextHonorCheckTime;
+
         /// <summary>
         /// The last ping reported to the server, by server alias, in milliseconds.
         /// </summary>

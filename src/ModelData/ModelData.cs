@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using CastleTypes;
 using Lobby.Tools;
 using ModelData.BasicTypes;
@@ -13,6 +14,11 @@ namespace ModelData
     public class ModelData : ModelDataObject
     {
         public LordInfo LordInfo;
+
+        /// <summary>
+        /// The server's clock, in seconds since 1970 (UTC).
+        /// </summary>
+        public long ServerTime;
         public ResourceTable Resources;
 
         /// <summary>
@@ -41,6 +47,14 @@ namespace ModelData
         public Keeper<Skin> SkinsKeeper;
         public Keeper<Quest> ActiveQuests;
         public Keeper<Quest> CompletedQuests;
+        public Keeper<SimpleFriend> FriendRequests;
+        public Keeper<GuildInvite> GuildInvites;
+        public MarketingEventsInfo MarketingEventsInfo;
+
+        /// <summary>
+        /// The Ids of the skins (CastleTypes) on sale now.
+        /// </summary>
+        public List<int> ActiveEventSkins = new List<int>();
 
         public ModelData()
         {
@@ -54,6 +68,9 @@ namespace ModelData
             SkinsKeeper = new Keeper<Skin>(this, "SkinsKeeper");
             ActiveQuests = new Keeper<Quest>(this, "ActiveQuests");
             CompletedQuests = new Keeper<Quest>(this, "CompletedQuests");
+            FriendRequests = new Keeper<SimpleFriend>(this, "FriendRequests");
+            GuildInvites = new Keeper<GuildInvite>(this, "GuildInvites");
+            MarketingEventsInfo = new MarketingEventsInfo(this, "MarketingEventsInfo");
         }
 
         /// <summary>

@@ -9,5 +9,10 @@ namespace ModelData
     public class Objective : ModelDataObject
     {
         public int index;
+
+        /// <summary>
+        /// How far the player got; done at the static objective's value.
+        /// </summary>
+        public int value;
     }
 }

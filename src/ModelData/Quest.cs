@@ -9,6 +9,12 @@ namespace ModelData
     public class Quest : ModelDataItem
     {
         public int persistentId;
+
+        /// <summary>
+        /// Whether the player took the quest; a quest given but not taken waits for his accept.
+        /// </summary>
+        public bool accepted;
+
         public List<Objective> objectives = new List<Objective>();
     }
 }

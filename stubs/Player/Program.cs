@@ -81,10 +81,16 @@ namespace Player
 					Frame();
 					return false;
 				case "click3d":
-					if (!EngineLoop.ClickObject(rest))
+					if (!EngineLoop.PointAt(rest))
 					{
 						Console.WriteLine("[player] no scene object named " + rest);
+						return false;
 					}
+					Frame();
+					Input.PressKey(KeyCode.Mouse0);
+					Frame();
+					Input.ReleaseKey(KeyCode.Mouse0);
+					Frame();
 					Frame();
 					return false;
 				case "click":

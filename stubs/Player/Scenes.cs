@@ -24,7 +24,7 @@ namespace Player
 					return true;
 				case "CastleA":
 				case "CastleB":
-					BuildCastle();
+					BuildCastle(name == "CastleA");
 					return true;
 				default:
 					return false;
@@ -41,11 +41,114 @@ namespace Player
 			camera.AddComponent<Camera>();
 		}
 
-		private static void BuildCastle()
+		/// <summary>The project's layers that the castle's code asks for by name.</summary>
+		private const int TerrainLayer = 8;
+		private const int BlockObjectLayer = 9;
+
+		/// <summary>
+		/// A castle scene, side A or B: its ground over the building map, the landmarks, the camera with
+		/// its limit points, and the objects holding the scene's tools and effects.
+		/// </summary>
+		private static void BuildCastle(bool sideA)
 		{
-			GameObject camera = Make("Camera", "MainCamera", "CameraModeSwitcher");
+			EngineLoop.DefineLayer("Terrain", TerrainLayer);
+			EngineLoop.DefineLayer("BlockObject", BlockObjectLayer);
+			Resources.Register("BuildMaterial", () => new Material((Shader)null));
+			// The hover marker is a projector looking down on the building.
+			Resources.Register("Prefabs/Selection/Marker", () => new GameObject("Marker", typeof(Projector)).transform);
+
+			// The ground: its top at the map's height, under the map and the point the map samples.
+			GameObject terrain = Make("Terrain", "Untagged");
+			terrain.layer = TerrainLayer;
+			terrain.transform.position = new Vector3(1150f, 26.5f, 1300f);
+			terrain.AddComponent<BoxCollider>().size = new Vector3(600f, 1f, 600f);
+
+			GameObject castle = Landmark("Castle", new Vector3(1080f, 27f, 1100f));
+			Landmark("Gate", new Vector3(1170f, 27f, 1200f));
+			Landmark("HeroesAcademy", new Vector3(990f, 27f, 1250f));
+			Landmark(sideA ? "BathhouseA" : "BathhouseB", new Vector3(1000f, 27f, 1120f));
+			Make("Ex_0", "CastleTerritoryExtension");
+
+			GameObject nodes = Make("CameraNodes", "CameraNodes");
+			Node(nodes, "VLL", 1000f, 1130f);
+			Node(nodes, "VRU", 1160f, 1290f);
+			Node(nodes, "HLL", 1000f, 1130f);
+			Node(nodes, "HRU", 1160f, 1290f);
+			Node(nodes, "HnLL", 1020f, 1150f);
+			Node(nodes, "HnRU", 1140f, 1270f);
+
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
-			Make("uScriptBase", "uScriptBase").AddComponent<uScript_MasterComponent>();
+			camera.AddComponent<AudioSource>();
+			Type switcherType = FindType("CameraModeSwitcher");
+			if (switcherType != null)
+			{
+				Component switcher = camera.AddComponent(switcherType);
+				switcherType.GetField("i_currentMode").SetValue(switcher, Enum.Parse(FindType("CameraModes"), "HORIZONTAL"));
+				foreach (string mode in new[] { "i_beautifulBaseMode", "i_beautifulNearMode", "i_beautifulExtendedMode" })
+				{
+					object parameters = switcherType.GetField(mode).GetValue(switcher);
+					parameters.GetType().GetField("Target").SetValue(parameters, castle.transform);
+				}
+				// The plane views start over the middle of the building map.
+				foreach (string mode in new[] { "i_horizontalMode", "i_horizontalNearMode", "i_verticalMode" })
+				{
+					object parameters = switcherType.GetField(mode).GetValue(switcher);
+					parameters.GetType().GetField("_target").SetValue(parameters, new Vector3(1080f, 27f, 1210f));
+				}
+			}
+			else
+			{
+				Console.WriteLine("[player] Main Camera: component CameraModeSwitcher is not built yet");
+			}
+
+			Make("uScriptBase", "uScriptBase", "uScript_ScriptProviderEvents", "uScript_RebuildEffectBEvent", "uScript_MyInputEvents",
+				"uScript_BuildingEffectBEvent", sideA ? "CastleA_Extension_01_Component" : "ExpandTerritotyEffectB_Component")
+				.AddComponent<uScript_MasterComponent>();
+
+			GameObject effects = Make("EffectsManager", "EffectsManager", "EffectsManager");
+			SetField(effects, "EffectsManager", "BuildingEffect", Resources.Load("Prefabs/Effects/BuildingEffect", typeof(GameObject)));
+			SetField(effects, "EffectsManager", "DestructionEffect", Resources.Load("Prefabs/Effects/DestructionEffect", typeof(GameObject)));
+			SetField(effects, "EffectsManager", "FadeOutAnimationClip", new AnimationClip { name = "FadeOut" });
+			SetField(effects, "EffectsManager", "FadeInAnimationClip", new AnimationClip { name = "FadeIn" });
+			SetField(effects, "EffectsManager", "FadeOutMaterial", new Material((Shader)null));
+			SetField(effects, "EffectsManager", "FadeInMaterial", new Material((Shader)null));
+			SetField(effects, "EffectsManager", "BackPointMaterial", new Material((Shader)null));
+
+			GameObject factories = Make("Factories", "Factories", "BrushesFactory");
+			SetField(factories, "BrushesFactory", "OpenMaterial", new Material((Shader)null));
+			SetField(factories, "BrushesFactory", "CloseMaterial", new Material((Shader)null));
+			Make("ObjectPlacer", "ObjectPlacer", "ObjectPlacer");
+			// The premium skin puts its banners in place of the standard ones.
+			Make("Banners", "SkinStandard");
+			Component skins = Make("SkinsConfig", "SkinsConfig", "SkinsConfig").GetComponent("SkinsConfig");
+			if (skins != null)
+			{
+				object premium = skins.GetType().GetField("Premium").GetValue(skins);
+				premium.GetType().GetField("OldObjectsTag").SetValue(premium, "SkinStandard");
+				premium.GetType().GetField("NewObjects").SetValue(premium, new GameObject[] { (GameObject)Resources.Load("Prefabs/Skins/PremiumBanners", typeof(GameObject)) });
+			}
+			Make("IndependentTools", "Untagged", "IndependentToolsController");
+		}
+
+		/// <summary>A clickable scene building: tagged by its name, with a collider to point at.</summary>
+		private static GameObject Landmark(string name, Vector3 position)
+		{
+			GameObject go = Make(name, name);
+			go.transform.position = position;
+			BoxCollider box = go.AddComponent<BoxCollider>();
+			box.size = new Vector3(20f, 20f, 20f);
+			box.center = new Vector3(0f, 10f, 0f);
+			return go;
+		}
+
+		/// <summary>A camera limit point at the map's height.</summary>
+		private static void Node(GameObject nodes, string name, float x, float z)
+		{
+			GameObject node = new GameObject(name);
+			node.transform.parent = nodes.transform;
+			node.transform.position = new Vector3(x, 27f, z);
 		}
 
 		/// <summary>An object with a tag and the named components, in that order.</summary>

@@ -466,7 +466,8 @@ namespace UnityEngine
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				GameObject holder = new GameObject(name, true);
-				return holder.AddComponent(type);
+				Component own = holder.GetComponent(type);
+				return own != null ? own : holder.AddComponent(type);
 			}
 			if (type.IsAbstract || (type.GetConstructor(Type.EmptyTypes) == null && type != typeof(Material)))
 			{

@@ -50,6 +50,12 @@ namespace UnityEngine
 		private static float _fixedTime;
 		private static bool _quitRequested;
 
+		private static GameObject _mouseOver;
+		private static GameObject _mouseDown;
+
+		/// <summary>The scene object under the pointer (the host points at objects by name); null for none.</summary>
+		public static GameObject PointedObject;
+
 		/// <summary>Set while a builder makes an asset (a prefab): such objects stay out of the scene.</summary>
 		internal static bool BuildingAsset;
 
@@ -73,6 +79,9 @@ namespace UnityEngine
 			_loads = new List<PendingLoad>();
 			_fixedTime = 0f;
 			_quitRequested = false;
+			PointedObject = null;
+			_mouseOver = null;
+			_mouseDown = null;
 			HasQuit = false;
 			Time.Reset();
 			Input.Reset();
@@ -121,6 +130,7 @@ namespace UnityEngine
 				ForEachLive("OnGUI", false);
 			}
 			Event.current = null;
+			SendMouseMessages();
 			ForEachLive("Update", true);
 			RunInvokes();
 			Resume(Phase.Update);
@@ -146,18 +156,56 @@ namespace UnityEngine
 			QuitNow();
 		}
 
-		/// <summary>Sends a mouse click (down, up, up-as-button) to the scene object of that name.</summary>
-		public static bool ClickObject(string name)
+		/// <summary>Puts the pointer on the scene object of that name; false when there is none.</summary>
+		public static bool PointAt(string name)
 		{
 			GameObject go = GameObject.Find(name);
-			if (go == null)
+			PointedObject = go;
+			return go != null;
+		}
+
+		/// <summary>
+		/// Unity's mouse messages to the object under the pointer, before Update: enter, over and exit as
+		/// the pointer moves; down, drag, up and up-as-button with the left button.
+		/// </summary>
+		private static void SendMouseMessages()
+		{
+			GameObject pointed = PointedObject != null ? PointedObject : null;
+			if (_mouseOver != pointed)
 			{
-				return false;
+				if (_mouseOver != null)
+				{
+					_mouseOver.SendMessage("OnMouseExit", SendMessageOptions.DontRequireReceiver);
+				}
+				_mouseOver = pointed;
+				if (pointed != null)
+				{
+					pointed.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+				}
 			}
-			go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
-			return true;
+			if (pointed != null)
+			{
+				pointed.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
+				if (Input.GetMouseButtonDown(0))
+				{
+					_mouseDown = pointed;
+					pointed.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+				}
+			}
+			if (_mouseDown != null && Input.GetMouseButton(0))
+			{
+				_mouseDown.SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver);
+			}
+			if (_mouseDown != null && Input.GetMouseButtonUp(0))
+			{
+				GameObject down = _mouseDown;
+				_mouseDown = null;
+				down.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+				if (down == pointed)
+				{
+					down.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+				}
+			}
 		}
 
 		/// <summary>Sends OnApplicationFocus to every behaviour.</summary>

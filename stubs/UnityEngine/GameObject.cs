@@ -140,7 +140,32 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
+			FillSerializedFields(c, 0);
 			return AddExisting(c);
+		}
+
+		/// <summary>
+		/// As Unity's serializer does, a serialized field of a [Serializable] class type starts as a new
+		/// instance, never null (to its depth limit of 7).
+		/// </summary>
+		private static void FillSerializedFields(object o, int depth)
+		{
+			if (depth >= 7)
+			{
+				return;
+			}
+			foreach (System.Reflection.FieldInfo f in o.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+			{
+				Type t = f.FieldType;
+				bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+				if (serialized && !f.IsInitOnly && f.GetValue(o) == null && t.IsClass && !t.IsAbstract && t.IsSerializable
+					&& t.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
+				{
+					object value = Activator.CreateInstance(t);
+					FillSerializedFields(value, depth + 1);
+					f.SetValue(o, value);
+				}
+			}
 		}
 
 		public Component AddComponent(string className)

@@ -62,7 +62,58 @@ namespace UnityEngine
 		public bool Resize(int w, int h) { width = w; height = h; _pixels = new Color[w * h]; return true; }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
-		public byte[] EncodeToPNG() { return new byte[0]; }
+		/// <summary>The texture's pixels as a PNG file (8-bit RGBA, top row first as Unity writes it).</summary>
+		public byte[] EncodeToPNG()
+		{
+			System.IO.MemoryStream raw = new System.IO.MemoryStream();
+			using (System.IO.Compression.ZLibStream z = new System.IO.Compression.ZLibStream(raw, System.IO.Compression.CompressionLevel.Fastest, true))
+			{
+				for (int y = height - 1; y >= 0; y--)
+				{
+					z.WriteByte(0);
+					for (int x = 0; x < width; x++)
+					{
+						Color c = _pixels[y * width + x];
+						z.Write(new byte[] { ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a) }, 0, 4);
+					}
+				}
+			}
+			System.IO.MemoryStream png = new System.IO.MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+			byte[] header = new byte[13];
+			System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(header, width);
+			System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(new Span<byte>(header, 4, 4), height);
+			header[8] = 8;
+			header[9] = 6;
+			WriteChunk(png, "IHDR", header);
+			WriteChunk(png, "IDAT", raw.ToArray());
+			WriteChunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+
+		private static byte ToByte(float v) { return (byte)Math.Round(Math.Clamp(v, 0f, 1f) * 255f); }
+
+		private static void WriteChunk(System.IO.Stream stream, string type, byte[] data)
+		{
+			byte[] body = new byte[4 + data.Length];
+			System.Text.Encoding.ASCII.GetBytes(type, 0, 4, body, 0);
+			Array.Copy(data, 0, body, 4, data.Length);
+			byte[] number = new byte[4];
+			System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(number, data.Length);
+			stream.Write(number, 0, 4);
+			stream.Write(body, 0, body.Length);
+			uint crc = 0xFFFFFFFF;
+			foreach (byte b in body)
+			{
+				crc ^= b;
+				for (int k = 0; k < 8; k++)
+				{
+					crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+				}
+			}
+			System.Buffers.Binary.BinaryPrimitives.WriteUInt32BigEndian(number, ~crc);
+			stream.Write(number, 0, 4);
+		}
 		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 	}
 

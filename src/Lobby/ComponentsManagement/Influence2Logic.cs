@@ -3,11 +3,8 @@ using CastleTypes;
 using ChatClient.Types;
 using Lobby.GameServer;
 using Lobby.Model;
-using Lobby.Model.Serialisers;
 using Lobby.UI;
 using Lobby.Tools;
-using static Lobby.Tools.Accessor;
-using Lobby.Tools.Tutorial;
 using Flash;
 using ModelData;
 using ModelData.Influence2Logic;
@@ -15,9 +12,14 @@ using ModelData.Logic.Utils;
 using Native;
 using CydeRa;
 using ViewControllers;
+using Hero = ModelData.Hero;
+using Talent = ModelData.Talent;
+using ResourceTable = ModelData.ResourceTable;
 
 namespace Lobby.ComponentsManagement
 {
+    using static Lobby.Tools.Accessor;
+
     /// <summary>
     /// Turns interface actions into server requests through ActionManager or the lobby controllers.
     /// Each Influence property returns this same object typed as one of its interfaces.

@@ -9,6 +9,7 @@ using Lobby.Tools;
 using Lobby.UI.InteractionInterfaces;
 using Lobby.GameServer;
 using Lobby.Configs;
+using Hero = ModelData.Hero;
 
 namespace Lobby.Controllers
 {

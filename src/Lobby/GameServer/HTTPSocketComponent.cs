@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Text;
+using System.Threading;
 using CydeRa.Http;
 using UnityEngine;
 
@@ -16,6 +20,7 @@ namespace Lobby.GameServer
         /// </summary>
         public int TimeOut = 30000;
 
+        private static readonly System.Net.Http.HttpClient _client = new System.Net.Http.HttpClient { Timeout = Timeout.InfiniteTimeSpan };
         private IHttp _http;
         private int _requestsCount;
         private readonly Queue<KeyValuePair<Action<HttpResponseArgs>, HttpResponseArgs>> _answers =
@@ -41,6 +46,56 @@ namespace Lobby.GameServer
                     _answers.Enqueue(new KeyValuePair<Action<HttpResponseArgs>, HttpResponseArgs>(callback, args));
                 }
             });
+        }
+
+        /// <summary>
+        /// Sends a POST with a JSON body; the callback gets the outcome and the answer's text (null
+        /// when none came), in the next Update after it arrives.
+        /// </summary>
+        public void Post(string url, string body, int timeout, Action<HttpResponseArgs, string> callback)
+        {
+            _requestsCount++;
+            int limit = timeout > 0 ? timeout : TimeOut;
+            ThreadPool.QueueUserWorkItem(delegate
+            {
+                string text;
+                HttpResponseArgs args = Send(url, body, limit, out text);
+                lock (_answers)
+                {
+                    _answers.Enqueue(new KeyValuePair<Action<HttpResponseArgs>, HttpResponseArgs>(
+                        delegate(HttpResponseArgs a) { callback(a, text); }, args));
+                }
+            });
+        }
+
+        private static HttpResponseArgs Send(string url, string body, int timeout, out string text)
+        {
+            var watch = Stopwatch.StartNew();
+            WebExceptionStatus status;
+            string message;
+            text = null;
+            try
+            {
+                using (var cancel = new CancellationTokenSource(timeout))
+                using (var content = new System.Net.Http.StringContent(body, Encoding.UTF8, "application/json"))
+                using (var response = _client.PostAsync(url, content, cancel.Token).GetAwaiter().GetResult())
+                {
+                    text = response.Content.ReadAsStringAsync(cancel.Token).GetAwaiter().GetResult();
+                    status = response.IsSuccessStatusCode ? WebExceptionStatus.Success : WebExceptionStatus.ProtocolError;
+                    message = string.Format("{0} {1}", (int)response.StatusCode, response.ReasonPhrase);
+                }
+            }
+            catch (OperationCanceledException)
+            {
+                status = WebExceptionStatus.Timeout;
+                message = string.Format("No answer in {0} ms", timeout);
+            }
+            catch (Exception e)
+            {
+                status = WebExceptionStatus.ConnectFailure;
+                message = e.Message;
+            }
+            return new HttpResponseArgs(url, status, message, (int)watch.ElapsedMilliseconds);
         }
 
         private void Update()

@@ -8,6 +8,7 @@ namespace Lobby.Model
     /// </summary>
     public interface IUserInfo
     {
+        long AUid { get; }
         string Nickname { get; }
         PlayerFraction Fraction { get; }
         PlayerGender Gender { get; }

@@ -9,7 +9,6 @@ using Profiler = CydeRa.Profiler;
 
 using Unity.Components;
 using Unity.Components.SoundsManager;
-using Unity.Components.UnityController;
 
 using Render;
 

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using CastleTypes;
+using Flash;
 using ModelData;
 using UnityEngine;
 
@@ -36,6 +38,14 @@ namespace Lobby.Tools
         /// </summary>
         public static bool CanBePlaced(this Constructon plan, ConstructionPosition position)
         {
+            return plan.CanBePlaced(position, null);
+        }
+
+        /// <summary>
+        /// As above, with the sections that the moved construction holds counted as free.
+        /// </summary>
+        public static bool CanBePlaced(this Constructon plan, ConstructionPosition position, Construction moved)
+        {
             byte[,] footprint = plan.GetConstructionSections();
             for (int i = 0; i < footprint.GetLength(0); i++)
             {
@@ -52,13 +62,30 @@ namespace Lobby.Tools
                     {
                         return false;
                     }
-                    if (plan.IsDecoration() ? !section.isOpenForDecor : !section.isOpenForBuilding)
+                    bool held = moved != null && (section.CurrentBuilding == moved || section.CurrentDecor == moved);
+                    if (!held && (plan.IsDecoration() ? !section.isOpenForDecor : !section.isOpenForBuilding))
                     {
                         return false;
                     }
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// The listed cells (column, row) as a surface of the same size: they are set, all the
+        /// others clear; cells off the surface are left out.
+        /// </summary>
+        public static void ToBitSurface(this List<KeyValuePair<int, int>> cells, ref BitSurface surface)
+        {
+            surface = new BitSurface(surface.Width, surface.Height);
+            foreach (KeyValuePair<int, int> cell in cells)
+            {
+                if (cell.Key >= 0 && cell.Value >= 0 && cell.Key < surface.Width && cell.Value < surface.Height)
+                {
+                    surface[cell.Key, cell.Value] = true;
+                }
+            }
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using CastleTypes;
 using FlashView.Dispatchers;
 using FlashView.Screens;
 using FlashView.WindowManager;
-using ModelData2;
 using ModelData.Quests;
 using CydeRa;
 using Src.Tools;

@@ -17,5 +17,8 @@ namespace ModelData.Influence2Logic
         void BuyTournamentTicketForGold();
         void BuyTournamentTicketForSilver();
         void UpdateSteamDLC(string dlcId);
+        void BuySteamItem(int itemId, Lobby.GameServer.FullRequestResponseDelegate callback);
+        void ConfirmSteamItem(ulong orderId, bool authorized, Lobby.GameServer.FullRequestResponseDelegate callback);
+        void BuyGarrezaItem(int itemId, Lobby.GameServer.FullRequestResponseDelegate callback);
     }
 }

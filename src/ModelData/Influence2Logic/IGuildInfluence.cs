@@ -6,6 +6,8 @@ namespace ModelData.Influence2Logic
     public interface IGuildInfluence
     {
         void LeaveGuild();
+        void RenameGuild(string fullname, string shortname, Lobby.GameServer.GuildResponseDelegate callback);
+        void AcceptGuild(GuildInvite invite, Lobby.GameServer.GuildResponseDelegate callback);
         void DestroyGuild();
         void InviteToGuildByNick(string nick);
         void InviteToGuildByPlayerAuid(long personAuid);

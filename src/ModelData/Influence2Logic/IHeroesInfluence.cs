@@ -12,5 +12,6 @@ namespace ModelData.Influence2Logic
         void ResetHeroStats(Hero hero);
         void BuySkin(int persistentId);
         void SelectSkin(Hero hero, long skinId);
+        void IncreaseStat(Hero hero, HeroStat stat, int value);
     }
 }

@@ -33,6 +33,12 @@ namespace ViewModel.Models
         /// </summary>
         public event Action DataReady;
 
+        public void RaiseDataReady()
+        {
+            if (DataReady != null)
+                DataReady();
+        }
+
         public LibraryConfig LibraryConfig { get; private set; }
 
         /// <summary>

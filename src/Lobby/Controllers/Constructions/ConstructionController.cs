@@ -254,7 +254,7 @@ namespace Lobby.Controllers.Constructions
                 _control = ConstructionsFactory.CreateControlInEditor(_construction, _editorLevel);
                 PostEffectInit(_control.gameObject);
                 BindEvents(_control);
-              });
+              }, null);
               Debug.Log(string.Format("Changing visual grade...Ok"));
               break;
             }
@@ -349,7 +349,7 @@ namespace Lobby.Controllers.Constructions
             _control = ConstructionsFactory.CreateControl(_construction);
             PostEffectInit(_control.gameObject);
             BindEvents(_control);
-          });
+          }, null);
         }
     }
 

@@ -13,7 +13,7 @@ namespace Lobby.Model.Auth
         private long _uid;
         private string _nickname;
         private PlayerFraction _fraction;
-        private PlayerFraction _defaultFraction;
+        private string _defaultFraction;
         private PlayerGender _gender;
         private string _originalSnId;
         private string _serverName;
@@ -53,9 +53,9 @@ namespace Lobby.Model.Auth
         }
 
         /// <summary>
-        /// The side offered first when the player picks one.
+        /// The side offered first when the player picks one: "N", "A" or "B".
         /// </summary>
-        public PlayerFraction DefaultFraction
+        public string DefaultFraction
         {
             get { return _defaultFraction; }
             set { _defaultFraction = value; }

@@ -35,6 +35,14 @@ namespace Unity.Components.DefaultUIWrappers
 
 		public string Tooltip { get{ return _tooltip; } set { _tooltip = value; } }
 
+		/// <summary>
+		/// Sets the control up on a building in the scene: its marker shows while it is hovered.
+		/// </summary>
+		public void Create()
+		{
+			UIMarkerHighlighter.Create(this);
+		}
+
 		void OnEnable()
 		{
 			if(_isOver && MouseOverEvent != null)

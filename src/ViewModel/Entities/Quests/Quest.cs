@@ -117,7 +117,7 @@ namespace ViewModel.Entities.Quests
             return count;
         }
 
-        private void NotifyChanged()
+        public void NotifyChanged()
         {
             EventHelper.Invoke(Changed);
         }

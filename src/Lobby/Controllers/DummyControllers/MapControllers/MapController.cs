@@ -6,7 +6,6 @@ using UnityEngine;
 using Lobby.UI.InteractionInterfaces;
 using ModelData;
 using ModelData.BasicTypes;
-using ModelData.Common;
 using CydeRa;
 
 namespace Lobby.Controllers.DummyControllers.MapControllers

@@ -1,0 +1,163 @@
+using System.Collections.Generic;
+using CastleTypes;
+using Lobby.Model.Enums;
+using ModelData.BasicTypes;
+using ModelData.Influence2Logic;
+using ViewModel;
+using ViewModel.Entities;
+using ViewModel.Models;
+
+namespace ViewControllers.Controllers
+{
+    /// <summary>
+    /// Fills the lord's view model (who he is, his resources, the kinds of complaint) and follows
+    /// the model's resources; sends the account options, the manoeuvres setting and the
+    /// complaints the screens ask for.
+    /// </summary>
+    public class LordController
+    {
+        private readonly IComponentsAccessor _accessors;
+        private readonly LordViewModel _lord;
+        private readonly IAccountInfluence _accountInfluence;
+        private readonly IMatchmakingInfluence _matchmakingInfluence;
+        private readonly List<int> _levelToFame;
+
+        public LordController(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IAccountInfluence accountInfluence,
+            IMatchmakingInfluence matchmakingInfluence, LevelToFameTable levelToFame, LevelToResources levelToResources,
+            List<Constructon> freeSkipsEventBuildings, List<string> reportTypes)
+        {
+            _accessors = accessors;
+            _lord = dispatcher.ViewModels.Lord;
+            _accountInfluence = accountInfluence;
+            _matchmakingInfluence = matchmakingInfluence;
+            _levelToFame = levelToFame.Levels;
+
+            FillIdentity();
+            FillResources();
+            FillLevel();
+            _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
+            // A complaint's category is the place of its kind in the design data's list.
+            for (int i = 0; i < reportTypes.Count; i++)
+            {
+                _lord.ReportTypes.Types[i] = reportTypes[i];
+            }
+
+            _accessors.ModelData.Resources.OnPropertiesChangeEvent += OnResourcesChanged;
+            _accessors.ModelData.LordInfo.OnPropertiesChangeEvent += OnLordInfoChanged;
+            _accessors.ModelData.OnPropertiesChangeEvent += OnModelChanged;
+
+            dispatcher.GetLevelUpRewards += OnGetLevelUpRewards;
+            dispatcher.ManeuversAccepted += OnManeuversAccepted;
+            dispatcher.ChangeFraction += OnChangeFraction;
+            dispatcher.ResetAccount += OnResetAccount;
+            dispatcher.ChangeNickName += OnChangeNickName;
+            dispatcher.PlayerReport += OnPlayerReport;
+        }
+
+        /// <summary>
+        /// The free side is Adornia's and the technocrats' is the Doctrine's, as the side chosen at
+        /// the entrance is sent.
+        /// </summary>
+        private void FillIdentity()
+        {
+            _lord.UserId = _accessors.UserInfo.AUid;
+            _lord.UserIrcId = ChatClient.ChatClient.ToIrcId(_accessors.UserInfo.AUid);
+            _lord.UserName = _accessors.UserInfo.Nickname;
+            switch (_accessors.UserInfo.Fraction)
+            {
+                case PlayerFraction.FREE:
+                    _lord.Fraction = FractionType.Adorn;
+                    break;
+                case PlayerFraction.TECHNOCRAT:
+                    _lord.Fraction = FractionType.Doct;
+                    break;
+                default:
+                    _lord.Fraction = FractionType.None;
+                    break;
+            }
+            _lord.Gender = _accessors.UserInfo.Gender == PlayerGender.Female ? Gender.Female : Gender.Male;
+        }
+
+        private void FillResources()
+        {
+            ModelData.ResourceTable resources = _accessors.ModelData.Resources;
+            _lord.Resources = new ResourcePack
+            {
+                Silver = resources.Silver,
+                Gold = resources.Gold,
+                Resource1 = resources.Resource1,
+                Resource2 = resources.Resource2,
+                Resource3 = resources.Resource3
+            };
+        }
+
+        private void OnResourcesChanged(ModelDataObject resources)
+        {
+            FillResources();
+        }
+
+        /// <summary>
+        /// The level is the last one whose fame the lord has (the table starts at level 1); the
+        /// bar runs from that level's fame to the next one's, and is full at the last level.
+        /// </summary>
+        private void FillLevel()
+        {
+            int fame = _accessors.ModelData.LordInfo.Fame;
+            int level = 1;
+            while (level < _levelToFame.Count && _levelToFame[level] <= fame)
+            {
+                level++;
+            }
+            _lord.LevelProgressStart = _levelToFame[level - 1];
+            _lord.LevelProgressMax = level < _levelToFame.Count ? _levelToFame[level] : _levelToFame[level - 1];
+            _lord.LevelProgressCurrent = fame;
+            _lord.Level = level;
+        }
+
+        private void OnLordInfoChanged(ModelDataObject lordInfo)
+        {
+            FillLevel();
+        }
+
+        /// <summary>
+        /// The model's clock, in seconds, is the game time the screens' timers count by.
+        /// </summary>
+        private void OnModelChanged(ModelDataObject modelData)
+        {
+            _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
+        }
+
+        /// <summary>
+        /// The rewards came with the level; taking them leaves the window nothing to show.
+        /// </summary>
+        private void OnGetLevelUpRewards()
+        {
+            _lord.LordLevelRewardsInfo.Reward = null;
+        }
+
+        private void OnManeuversAccepted(bool accepted)
+        {
+            _matchmakingInfluence.SetManoeuvre(accepted);
+        }
+
+        private void OnChangeFraction()
+        {
+            _accountInfluence.ChangeFraction();
+        }
+
+        private void OnResetAccount()
+        {
+            _accountInfluence.ResetAccount();
+        }
+
+        private void OnChangeNickName(string nickName)
+        {
+            _accountInfluence.ChangeNickname(nickName);
+        }
+
+        private void OnPlayerReport(ReportPlayer report)
+        {
+            _accountInfluence.CreateComplaint(report.UserId, report.ReportType, report.Text);
+        }
+    }
+}

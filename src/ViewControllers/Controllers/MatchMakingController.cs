@@ -1,0 +1,136 @@
+using System.Collections.Generic;
+using CastleTypes;
+using ModelData;
+using ModelData.Influence2Logic;
+using ViewModel;
+using ViewModel.Entities;
+using ViewModel.Models;
+using Hero = ViewModel.Entities.Hero;
+using Map = ViewModel.Entities.Map;
+
+namespace ViewControllers.Controllers
+{
+    /// <summary>
+    /// The start-game panel's side of the matchmaking: starts, cancels, accepts and rejoins the
+    /// session the screens ask for, and shows the session's state, map and hero as the model's
+    /// matchmaking reports them.
+    /// </summary>
+    public class MatchMakingController
+    {
+        private readonly IComponentsAccessor _accessors;
+        private readonly IMatchmakingInfluence _matchmakingInfluence;
+        private readonly ObjectMapper<AdvMapDescription, Map> _mapMapper;
+        private readonly ObjectMapper<ModelData.Hero, Hero> _heroMapper;
+        private readonly List<AdvMapDescription> _maps;
+        private readonly MatchMakingViewModel _matchMakingViewModel;
+
+        public MatchMakingController(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IMatchmakingInfluence matchmakingInfluence,
+            MatchmakingSettings matchmakingSettings, ObjectMapper<AdvMapDescription, Map> mapMapper,
+            ObjectMapper<ModelData.Hero, Hero> heroMapper, List<AdvMapDescription> maps)
+        {
+            _accessors = accessors;
+            _matchmakingInfluence = matchmakingInfluence;
+            _mapMapper = mapMapper;
+            _heroMapper = heroMapper;
+            _maps = maps;
+            _matchMakingViewModel = dispatcher.ViewModels.MatchMaking;
+
+            _accessors.MatchMaking.MatchmakingChangeStateEvent += OnMatchStateChanged;
+
+            dispatcher.StartSession += OnStartSession;
+            dispatcher.CancelMachmaking += OnCancelMatchmaking;
+            dispatcher.MachmakingAccepted += OnMatchmakingAccepted;
+            dispatcher.MachmakingReconnected += OnMatchmakingReconnected;
+        }
+
+        /// <summary>
+        /// The hero the lord plays is his hero of that class.
+        /// </summary>
+        private void OnStartSession(Hero hero, Map map, bool playWithBots)
+        {
+            _matchmakingInfluence.StartSession(FindMap(map), FindHero(hero), playWithBots);
+        }
+
+        private void OnCancelMatchmaking()
+        {
+            _matchmakingInfluence.CancelMatchmaking();
+        }
+
+        private void OnMatchmakingAccepted(bool accepted)
+        {
+            _matchmakingInfluence.OnMatchmakingConfirmed(accepted);
+        }
+
+        private void OnMatchmakingReconnected(bool accepted)
+        {
+            _matchmakingInfluence.OnMatchmakingReconnect(accepted);
+        }
+
+        /// <summary>
+        /// The session's map and the hero waiting in it are shown before the state, so the panel
+        /// finds them when it hears of the state.
+        /// </summary>
+        private void OnMatchStateChanged(MatchState state)
+        {
+            MatchInfo matchInfo = _matchMakingViewModel.MatchInfo;
+            Match match = _accessors.MatchMaking.GetSingleMatch();
+            AdvMapDescription description = null;
+            if (match != null)
+                description = _maps.Find(d => d.persistentId == match.MapName);
+            matchInfo.Map = description != null ? _mapMapper.Create(description) : null;
+
+            ModelData.Hero hero = null;
+            foreach (ModelData.Hero modelHero in _accessors.ModelData.Heroes)
+            {
+                if (modelHero.InMatchmaking)
+                    hero = modelHero;
+            }
+            matchInfo.MatchMakingHero = hero != null ? _heroMapper.Create(hero) : null;
+
+            _matchMakingViewModel.State = ToViewState(state);
+        }
+
+        /// <summary>
+        /// A session that ended, failed or fell apart leaves the lord out of the matchmaking; a
+        /// session in game or watched can be joined again.
+        /// </summary>
+        private static MatchmakingState ToViewState(MatchState state)
+        {
+            switch (state)
+            {
+                case MatchState.Unconfirmed:
+                case MatchState.Found:
+                    return MatchmakingState.InQueue;
+                case MatchState.PartyCame:
+                    return MatchmakingState.Started2;
+                case MatchState.WaitSessionConfirm:
+                    return MatchmakingState.WaitAccept;
+                case MatchState.WaitSessionResult:
+                    return MatchmakingState.WaitForSession;
+                case MatchState.InGame:
+                    return MatchmakingState.ReconnectToMatch;
+                case MatchState.WatchMatch:
+                    return MatchmakingState.ReconnectToSpectate;
+                case MatchState.Canceled:
+                    return MatchmakingState.Cancelling;
+                default:
+                    return MatchmakingState.None;
+            }
+        }
+
+        private AdvMapDescription FindMap(Map map)
+        {
+            return _maps.Find(d => d.caption == map.Name);
+        }
+
+        private ModelData.Hero FindHero(Hero hero)
+        {
+            foreach (ModelData.Hero modelHero in _accessors.ModelData.Heroes)
+            {
+                if (modelHero.PersistentId == hero.ClassId)
+                    return modelHero;
+            }
+            return null;
+        }
+    }
+}

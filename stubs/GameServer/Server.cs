@@ -1,0 +1,219 @@
+// Stand-in of the game's server: answers the client's requests (HTTP POST to /Method with a JSON
+// body {"uid","key","args"}) from a player file, as {"response":{...}} or
+// {"error":{"code","message","fatal"}}. It keeps no game rules: other requests are accepted as they
+// come, and real-money purchases are answered unpaid.
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+namespace GameServer
+{
+	public class Server : IDisposable
+	{
+		/// <summary>
+		/// Seconds a place in the login queue takes.
+		/// </summary>
+		private const int SecondsPerPlace = 2;
+
+		private readonly HttpListener _listener = new HttpListener();
+		private readonly JsonObject _player;
+		private readonly object _lock = new object();
+		private int _queue;
+
+		/// <summary>
+		/// prefix is "http://127.0.0.1:PORT/"; player is the player file's text; queue the number
+		/// of players ahead in the login queue.
+		/// </summary>
+		public Server(string prefix, string player, int queue)
+		{
+			_listener.Prefixes.Add(prefix);
+			_player = JsonNode.Parse(player).AsObject();
+			_queue = queue;
+		}
+
+		public void Start()
+		{
+			_listener.Start();
+			new Thread(Listen) { IsBackground = true }.Start();
+		}
+
+		public void Dispose()
+		{
+			_listener.Close();
+		}
+
+		private void Listen()
+		{
+			while (_listener.IsListening)
+			{
+				HttpListenerContext context;
+				try
+				{
+					context = _listener.GetContext();
+				}
+				catch (HttpListenerException)
+				{
+					return;
+				}
+				catch (ObjectDisposedException)
+				{
+					return;
+				}
+				ThreadPool.QueueUserWorkItem(delegate { Serve(context); });
+			}
+		}
+
+		private void Serve(HttpListenerContext context)
+		{
+			string method = context.Request.Url.AbsolutePath.Trim('/');
+			string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+			JsonObject args = new JsonObject();
+			try
+			{
+				JsonObject request = JsonNode.Parse(body).AsObject();
+				if (request["args"] is JsonObject)
+					args = (JsonObject)request["args"];
+			}
+			catch (Exception)
+			{
+			}
+			Console.WriteLine("{0} {1}", method, args.ToJsonString());
+			JsonObject answer;
+			lock (_lock)
+			{
+				answer = Answer(method, args);
+			}
+			byte[] bytes = Encoding.UTF8.GetBytes(answer.ToJsonString());
+			try
+			{
+				context.Response.ContentType = "application/json";
+				context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				context.Response.Close();
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("{0}: answer not delivered ({1})", method, e.Message);
+			}
+		}
+
+		private JsonObject Answer(string method, JsonObject args)
+		{
+			switch (method)
+			{
+				case "Login":
+				case "SnLogin":
+				case "ZzLogin":
+					_player["UserInfo"]["LoginKey"] = Guid.NewGuid().ToString("N");
+					return Response(new JsonObject { { "UserInfo", Part("UserInfo") } });
+				case "AuthorizationRequest":
+					return Response(Authorization());
+				case "CheckNicknameRequest":
+					return CheckNickname((string)args["nickname"]) ?? Response(new JsonObject());
+				case "ChangeNicknameRequest":
+				case "ChangeNickname":
+					JsonObject refused = CheckNickname((string)args["nickname"]);
+					if (refused != null)
+						return refused;
+					_player["UserInfo"]["Nickname"] = (string)args["nickname"];
+					return Response(new JsonObject { { "UserInfo", new JsonObject { { "Nickname", (string)args["nickname"] } } } });
+				case "ActivateAccountRequest":
+					_player["UserInfo"]["Fraction"] = (string)args["fraction"];
+					_player["ActivationRequired"] = false;
+					return Response(Authorization());
+				case "QueueLoginRequest":
+					return Response(Queue());
+				case "QueuePollRequest":
+					Monitor.Wait(_lock, Math.Min(SecondsPerPlace, Math.Max((int)args["timeout"] - 1, 0)) * 1000);
+					if (_queue > 0)
+						_queue--;
+					return Response(Queue());
+				case "KeepaliveRequest":
+					return Response(new JsonObject { { "ModelData", new JsonObject { { "ServerTime", Now() } } } });
+				case "BuySteamItem":
+				case "ConfirmSteamItem":
+				case "ReserveAmount":
+				case "ConfirmWriteOff":
+				case "WriteOff":
+				case "Replenish":
+					return Error(402, "Payment required: the purchase is not paid");
+				case "BuyGarrezaItem":
+					return Error(412, "Payment required: no account points");
+				case "TestEC":
+					return Error((int)args["ec"], (string)args["message"]);
+				default:
+					return Response(new JsonObject());
+			}
+		}
+
+		/// <summary>
+		/// The whole player, or only who he is while his account waits for activation.
+		/// </summary>
+		private JsonObject Authorization()
+		{
+			if ((bool)_player["ActivationRequired"])
+			{
+				return new JsonObject
+				{
+					{ "UserInfo", Part("UserInfo") }, { "NicknameRegexes", Part("NicknameRegexes") }, { "ActivationRequired", true },
+				};
+			}
+			JsonObject all = _player.DeepClone().AsObject();
+			all.Remove("ActivationRequired");
+			all["ModelData"]["ServerTime"] = Now();
+			return all;
+		}
+
+		private JsonObject Queue()
+		{
+			if (_queue > 0)
+				return new JsonObject { { "Queue", new JsonObject { { "length", _queue }, { "time", _queue * SecondsPerPlace } } } };
+			return new JsonObject
+			{
+				{ "Queue", new JsonObject { { "server", "127.0.0.1" }, { "token", Guid.NewGuid().ToString("N") }, { "secret", Guid.NewGuid().ToString("N") } } },
+			};
+		}
+
+		/// <summary>
+		/// Null when the nickname fits the player file's patterns and no friend has it; otherwise
+		/// the error answer.
+		/// </summary>
+		private JsonObject CheckNickname(string nickname)
+		{
+			foreach (JsonNode pattern in _player["NicknameRegexes"].AsArray())
+			{
+				if (nickname == null || !Regex.IsMatch(nickname, (string)pattern))
+					return Error(101, "Nickname not allowed");
+			}
+			foreach (JsonNode friend in _player["FriendsData"].AsArray())
+			{
+				if ((string)friend["nickName"] == nickname)
+					return Error(102, "Nickname taken");
+			}
+			return null;
+		}
+
+		private JsonNode Part(string name)
+		{
+			return _player[name].DeepClone();
+		}
+
+		private static long Now()
+		{
+			return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		private static JsonObject Response(JsonObject response)
+		{
+			return new JsonObject { { "response", response } };
+		}
+
+		private static JsonObject Error(int code, string message)
+		{
+			return new JsonObject { { "error", new JsonObject { { "code", code }, { "message", message }, { "fatal", false } } } };
+		}
+	}
+}
