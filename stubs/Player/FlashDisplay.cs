@@ -1,4 +1,5 @@
 // Stand-in of the Unity player: the user's eyes and mouse on the Flash interface (the display tree as text, controls found by path).
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -58,6 +59,74 @@ namespace Player
 		}
 
 		/// <summary>The centre of the object's bounds on the screen, y from the bottom as the engine's mouse has it.</summary>
+		/// <summary>The size the host gives a pointed control that has no art.</summary>
+		private const float ArtSize = 10f;
+
+		/// <summary>
+		/// The screen point to put the pointer at for the control. Without art every control lies at
+		/// its parent's corner, so the host stands in for the art: a control without a size gets one,
+		/// and until the returned action runs only the control, its parents and its children take the
+		/// pointer, as if it lay apart from the rest.
+		/// </summary>
+		public static Vector3 PointAt(DisplayObject target, out Action restore)
+		{
+			if (target.Width <= 0f || target.Height <= 0f)
+			{
+				target.Width = Math.Max(target.Width, ArtSize);
+				target.Height = Math.Max(target.Height, ArtSize);
+			}
+			HashSet<DisplayObject> path = new HashSet<DisplayObject>();
+			for (DisplayObject o = target; o != null; o = o.Parent)
+			{
+				path.Add(o);
+			}
+			List<Action> undo = new List<Action>();
+			SetAside(UniFlashPlayer.MainStage, target, path, undo);
+			restore = delegate { foreach (Action a in undo) a(); };
+			return ScreenCentre(target);
+		}
+
+		private static void SetAside(DisplayObject o, DisplayObject target, HashSet<DisplayObject> path, List<Action> undo)
+		{
+			if (o == target)
+			{
+				return;
+			}
+			DisplayObjectContainer container = o as DisplayObjectContainer;
+			if (!path.Contains(o))
+			{
+				InteractiveObject interactive = o as InteractiveObject;
+				if (interactive != null && interactive.MouseEnabled)
+				{
+					interactive.MouseEnabled = false;
+					undo.Add(delegate { interactive.MouseEnabled = true; });
+				}
+				if (container != null && container.MouseChildren)
+				{
+					container.MouseChildren = false;
+					undo.Add(delegate { container.MouseChildren = true; });
+				}
+				return;
+			}
+			for (int i = 0; container != null && i < container.NumChildren; i++)
+			{
+				SetAside(container.GetChildAt(i), target, path, undo);
+			}
+		}
+
+		/// <summary>
+		/// Gives the text field the focus for typing; a field the code leaves dynamic is an input
+		/// field in the art the host stands in for.
+		/// </summary>
+		public static void Focus(TextField field)
+		{
+			if (field.TextFieldType == TextFieldType.Dynamic)
+			{
+				field.TextFieldType = TextFieldType.Input;
+			}
+			UniFlashPlayer.MainStage.Focus = field;
+		}
+
 		public static Vector3 ScreenCentre(DisplayObject target)
 		{
 			BoundingBox box = target.LocalBounds;

@@ -129,12 +129,14 @@ namespace Player
 				Console.WriteLine("[player] no Flash control at " + path);
 				return;
 			}
-			Input.mousePosition = FlashDisplay.ScreenCentre(target);
+			Action restore;
+			Input.mousePosition = FlashDisplay.PointAt(target, out restore);
 			Frame();
 			Input.PressKey(button);
 			Frame();
 			Input.ReleaseKey(button);
 			Frame();
+			restore();
 			Frame();
 		}
 
@@ -146,7 +148,7 @@ namespace Player
 			TextField field = FlashDisplay.Find(path) as TextField;
 			if (field != null)
 			{
-				UniFlashPlayer.MainStage.Focus = field;
+				FlashDisplay.Focus(field);
 			}
 			else
 			{

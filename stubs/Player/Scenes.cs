@@ -39,6 +39,8 @@ namespace Player
 			SetField(scenesManager, "ScenesManager", "IndestructibleObjects", new GameObject[] { systemObjects, tools, scenesManager });
 			GameObject camera = Make("Camera", "MainCamera");
 			camera.AddComponent<Camera>();
+			// The loading screen's status line is a GUIText.
+			Resources.Register("Prefabs/UI/LoadingStatus", () => new GameObject("LoadingStatus", typeof(GUIText)));
 		}
 
 		/// <summary>The project's layers that the castle's code asks for by name.</summary>
@@ -77,7 +79,7 @@ namespace Player
 			Node(nodes, "HnLL", 1020f, 1150f);
 			Node(nodes, "HnRU", 1140f, 1270f);
 
-			GameObject camera = new GameObject("Main Camera");
+			GameObject camera = new GameObject("Camera");
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
 			camera.AddComponent<AudioSource>();
@@ -100,11 +102,12 @@ namespace Player
 			}
 			else
 			{
-				Console.WriteLine("[player] Main Camera: component CameraModeSwitcher is not built yet");
+				Console.WriteLine("[player] Camera: component CameraModeSwitcher is not built yet");
 			}
 
 			Make("uScriptBase", "uScriptBase", "uScript_ScriptProviderEvents", "uScript_RebuildEffectBEvent", "uScript_MyInputEvents",
-				"uScript_BuildingEffectBEvent", sideA ? "CastleA_Extension_01_Component" : "ExpandTerritotyEffectB_Component")
+				"uScript_BuildingEffectBEvent", sideA ? "CastleA_Extension_01_Component" : "ExpandTerritotyEffectB_Component",
+				"Tutorial_Fly_01_Component", sideA ? "Tutorial_Fly_02_Component" : "Tutorial_Fly_03_Component")
 				.AddComponent<uScript_MasterComponent>();
 
 			GameObject effects = Make("EffectsManager", "EffectsManager", "EffectsManager");

@@ -144,8 +144,14 @@ namespace UnityEngine
 			return EngineLoop.Load(name, true);
 		}
 
+		/// <summary>Quits at the end of the frame; called during OnApplicationQuit, it takes back an earlier CancelQuit.</summary>
 		public static void Quit()
 		{
+			if (_quitting)
+			{
+				_quitCancelled = false;
+				return;
+			}
 			EngineLoop.RequestQuit();
 		}
 

@@ -153,7 +153,10 @@ namespace UnityEngine
 					}
 				}
 			}
-			return result.ToArray();
+			// An array of the asked type, as Unity makes it, so callers may cast it to that type's array.
+			Object[] typed = (Object[])Array.CreateInstance(type, result.Count);
+			result.CopyTo(typed);
+			return typed;
 		}
 
 		public static T FindObjectOfType<T>() where T : Object

@@ -59,6 +59,38 @@ namespace Castle.Tests
 			Seconds(1f);
 		}
 
+		/// <summary>Clicks a control of a movie that has no art, as the host does: set apart from the rest.</summary>
+		protected static void ClickControl(string path)
+		{
+			Flash.DisplayObject target = Player.FlashDisplay.Find(path);
+			Assert.True(target != null, "no Flash control at " + path);
+			Action restore;
+			Input.mousePosition = Player.FlashDisplay.PointAt(target, out restore);
+			Frames(1);
+			Input.PressKey(KeyCode.Mouse0);
+			Frames(1);
+			Input.ReleaseKey(KeyCode.Mouse0);
+			Frames(1);
+			restore();
+			Seconds(1f);
+		}
+
+		/// <summary>Starts offline, picks a side and a name, and runs until the castle's main screen is up.</summary>
+		protected void StartAsNewPlayer(string side)
+		{
+			// The client adds its config folders once a process; each test starts it as a new process would.
+			CydeRa.CLI.CommandsManager.ConfigSearchFolders.Clear();
+			Application.LoadLevel("LoginScene");
+			Seconds(3f);
+			Assert.True(Player.FlashDisplay.Find("selectFraction") != null, Log.ToString());
+			ClickControl("selectFraction/choiseFraction_pnl/" + side);
+			Player.FlashDisplay.Focus((Flash.TextField)Player.FlashDisplay.Find("selectFraction/choiseFraction_pnl/inputTextPlayerName_mc/txt"));
+			Input.Type("Tester");
+			Frames(2);
+			ClickControl("selectFraction/choiseFraction_pnl/play_btn");
+			Seconds(5f);
+		}
+
 		public void Dispose()
 		{
 			EngineLoop.Reset();

@@ -215,7 +215,7 @@ namespace Unity.Components.SoundsManager
 		}
 
 		/// <summary>
-		/// Plays the clip once on a new source; null when the clip is missing or has no length.
+		/// Plays the clip once on a new source; null when the clip is missing.
 		/// </summary>
 		internal static AudioSourceController Play(AudioClip clip, SourceType type, Action finished)
 		{
@@ -254,7 +254,7 @@ namespace Unity.Components.SoundsManager
 
 		private static AudioSource CreateSource(AudioClip clip)
 		{
-			if (clip == null || clip.length <= 0f)
+			if (clip == null)
 			{
 				return null;
 			}
