@@ -51,9 +51,12 @@ namespace Flash
 			get { return _mainFlashPlayer; }
 		}
 
+		/// <summary>
+		/// The stage of the player object; none once that object is gone.
+		/// </summary>
 		public static Stage MainStage
 		{
-			get { return _mainStage; }
+			get { return _mainFlashPlayer != null ? _mainStage : null; }
 		}
 
 		/// <summary>

@@ -91,8 +91,43 @@ namespace Castle.Tests
 			Seconds(5f);
 		}
 
+		private GameServer.Server _server;
+
+		/// <summary>
+		/// Starts with offline_mode off against the game server stand-in at the configured host,
+		/// logging in with the player of its file, and runs until the castle's main screen is up.
+		/// </summary>
+		protected void StartOnline(int queue)
+		{
+			CydeRa.CLI.CommandsManager.ConfigSearchFolders.Clear();
+			Application.LoadLevel("LoginScene");
+			// The loader reads the settings in its first frame; the login comes a second later.
+			Frames(3);
+			typeof(Lobby.Configs.Config).GetField("_offlineMode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+			_server = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")), queue);
+			_server.Start();
+			WaitFor(() => UnityEngine.Object.FindObjectOfType(typeof(ComponentsLoadingManager)) == null);
+			Seconds(1f);
+		}
+
+		/// <summary>Runs frames in real time (the servers answer on their own threads) until the condition holds.</summary>
+		protected void WaitFor(Func<bool> condition)
+		{
+			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+			while (!condition())
+			{
+				Assert.True(watch.Elapsed.TotalSeconds < 30, "timed out\n" + Log);
+				System.Threading.Thread.Sleep(5);
+				Frames(1);
+			}
+		}
+
 		public void Dispose()
 		{
+			if (_server != null)
+			{
+				_server.Dispose();
+			}
 			EngineLoop.Reset();
 			Debug.Output = Console.Out;
 			if (Directory.Exists(_persistent))
