@@ -7,5 +7,6 @@ namespace CastleTypes
     {
         public string caption;
         public MapHeroesOverride heroesOverride;
+        public ViewModel.Entities.MapType mapType;
     }
 }

@@ -9,6 +9,16 @@ namespace CastleTypes
     public class Hero : CastleDB_BaseItem
     {
         public string heroName;
+
+        /// <summary>
+        /// The hire price in silver, the price in gold instead, and the lord level hiring needs.
+        /// </summary>
+        public int silverCost;
+
+        public int goldCost;
+
+        public int lordLevelRequire;
+
         public List<HeroSkin> skins;
     }
 }

@@ -178,12 +178,12 @@ namespace CydeRa
 
         /// <summary>
         /// Sets the static fields of the types that carry [Config(name)] from the file of that
-        /// scope's folder; every field whose name the file holds is set, whatever the scope in its
-        /// attribute. False when the file is missing or a value does not fit its field.
+        /// scope's folder: those whose attribute names that scope, or all of them when none does.
+        /// False when the file is missing or a value does not fit its field.
         /// </summary>
         public static bool Load(string fileName, Scope scope, params Type[] types)
         {
-            return ConfigSaver.Load(_commandsManager.GetConfigPath(scope, fileName), types);
+            return ConfigSaver.Load(_commandsManager.GetConfigPath(scope, fileName), scope, types);
         }
 
         /// <summary>

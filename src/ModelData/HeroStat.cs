@@ -8,10 +8,13 @@ namespace ModelData
         Strength,
         Agility,
         Dexterity,
-        Luck,
         HitPoints,
-        AttackSpeed,
+        Health = HitPoints,
+        Energy,
+        Intellect,
         Stamina,
-        Endurance
+        Fortitude = Stamina,
+        Endurance,
+        Wil = Endurance
     }
 }

@@ -178,14 +178,14 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Null when the nickname fits the player file's patterns and no friend has it; otherwise
-		/// the error answer.
+		/// Null when the nickname matches none of the player file's patterns (what a name must not
+		/// hold, as the client reads them) and no friend has it; otherwise the error answer.
 		/// </summary>
 		private JsonObject CheckNickname(string nickname)
 		{
 			foreach (JsonNode pattern in _player["NicknameRegexes"].AsArray())
 			{
-				if (nickname == null || !Regex.IsMatch(nickname, (string)pattern))
+				if (nickname == null || Regex.IsMatch(nickname, (string)pattern))
 					return Error(101, "Nickname not allowed");
 			}
 			foreach (JsonNode friend in _player["FriendsData"].AsArray())

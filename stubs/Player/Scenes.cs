@@ -41,6 +41,15 @@ namespace Player
 			camera.AddComponent<Camera>();
 			// The loading screen's status line is a GUIText.
 			Resources.Register("Prefabs/UI/LoadingStatus", () => new GameObject("LoadingStatus", typeof(GUIText)));
+			// The F11 overlay lives in the login scene and keeps itself across loads.
+			Make("ShowVersionAndFPS", "Untagged", "ShowVersionAndFPS");
+			// The watermark: its script and a faint text with a font.
+			Resources.Register("Prefabs/watermark", () =>
+			{
+				GameObject watermark = Make("watermark", "Untagged", "Watermark");
+				watermark.AddComponent<GUIText>().font = new Font { material = new Material((Shader)null) };
+				return watermark;
+			});
 		}
 
 		/// <summary>The project's layers that the castle's code asks for by name.</summary>

@@ -109,12 +109,16 @@ namespace UnityEngine
 		public static void RunFrame(float deltaTime)
 		{
 			Time.Advance(deltaTime);
+			float frameDelta = Time.deltaTime;
 			while (_fixedTime + Time.fixedDeltaTime <= Time.time)
 			{
 				_fixedTime += Time.fixedDeltaTime;
+				// In FixedUpdate deltaTime is the fixed step.
+				Time.deltaTime = Time.fixedDeltaTime;
 				ForEachLive("FixedUpdate", true);
 				Resume(Phase.FixedUpdate);
 			}
+			Time.deltaTime = frameDelta;
 			foreach (MonoBehaviour mb in LiveBehaviours())
 			{
 				if (!mb._started && mb.IsLive)

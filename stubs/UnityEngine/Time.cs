@@ -8,7 +8,7 @@ namespace UnityEngine
 		private static float _timeScale = 1f;
 
 		public static float time { get; private set; }
-		public static float deltaTime { get; private set; }
+		public static float deltaTime { get; internal set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get { return time - LevelLoadTime; } }

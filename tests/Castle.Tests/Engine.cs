@@ -81,6 +81,8 @@ namespace Castle.Tests
 			// The client adds its config folders once a process; each test starts it as a new process would.
 			CydeRa.CLI.CommandsManager.ConfigSearchFolders.Clear();
 			Application.LoadLevel("LoginScene");
+			Frames(3);
+			SetOfflineMode(true);
 			Seconds(3f);
 			Assert.True(Player.FlashDisplay.Find("selectFraction") != null, Log.ToString());
 			ClickControl("selectFraction/choiseFraction_pnl/" + side);
@@ -103,11 +105,17 @@ namespace Castle.Tests
 			Application.LoadLevel("LoginScene");
 			// The loader reads the settings in its first frame; the login comes a second later.
 			Frames(3);
-			typeof(Lobby.Configs.Config).GetField("_offlineMode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+			SetOfflineMode(false);
 			_server = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")), queue);
 			_server.Start();
 			WaitFor(() => UnityEngine.Object.FindObjectOfType(typeof(ComponentsLoadingManager)) == null);
 			Seconds(1f);
+		}
+
+		/// <summary>The offline_mode setting, as the user sets it in the settings file the loader has just read.</summary>
+		private static void SetOfflineMode(bool offline)
+		{
+			typeof(Lobby.Configs.Config).GetField("_offlineMode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, offline);
 		}
 
 		/// <summary>Runs frames in real time (the servers answer on their own threads) until the condition holds.</summary>
@@ -127,6 +135,11 @@ namespace Castle.Tests
 			if (_server != null)
 			{
 				_server.Dispose();
+			}
+			// The chat server keeps a connection's nickname until it closes.
+			if (Lobby.Tools.Accessor.ActionManager != null && Lobby.Tools.Accessor.ActionManager.NetChatClient != null)
+			{
+				Lobby.Tools.Accessor.ActionManager.NetChatClient.Disconnect();
 			}
 			EngineLoop.Reset();
 			Debug.Output = Console.Out;

@@ -55,8 +55,10 @@ namespace CydeRa.Configs
         /// <summary>
         /// Sets the [Config] fields of the types whose names the file holds; when a name is there
         /// twice the last line wins. A value that does not fit its field is reported and skipped.
+        /// When some fields carry the file's scope only those are set, so a name of another
+        /// scope's file is left alone.
         /// </summary>
-        internal static bool Load(string path, Type[] types)
+        internal static bool Load(string path, Scope scope, Type[] types)
         {
             var values = Read(path);
             if (values == null)
@@ -68,6 +70,14 @@ namespace CydeRa.Configs
             {
                 byName[pair.Key] = pair.Value;
             }
+            var scoped = false;
+            foreach (var type in types)
+            {
+                foreach (var field in GetFields(type))
+                {
+                    scoped |= GetAttribute(field).Scope == scope;
+                }
+            }
             var loaded = true;
             foreach (var type in types)
             {
@@ -75,7 +85,7 @@ namespace CydeRa.Configs
                 {
                     var name = GetName(field);
                     string text;
-                    if (!byName.TryGetValue(name, out text))
+                    if (scoped && GetAttribute(field).Scope != scope || !byName.TryGetValue(name, out text))
                     {
                         continue;
                     }
@@ -121,7 +131,12 @@ namespace CydeRa.Configs
 
         private static string GetName(FieldInfo field)
         {
-            return ((ConfigAttribute)field.GetCustomAttributes(typeof(ConfigAttribute), false)[0]).Name;
+            return GetAttribute(field).Name;
+        }
+
+        private static ConfigAttribute GetAttribute(FieldInfo field)
+        {
+            return (ConfigAttribute)field.GetCustomAttributes(typeof(ConfigAttribute), false)[0];
         }
 
         private static object Parse(string text, Type type)

@@ -20,12 +20,24 @@ namespace CydeRa.Log
 
         public void AddListener(Listener listener)
         {
-            _listeners.Add(listener);
+            lock (_listeners)
+            {
+                _listeners.Add(listener);
+            }
         }
 
+        /// <summary>
+        /// Messages come from any thread (network answers log on their own), so each post goes to
+        /// the listeners the channel had when it began.
+        /// </summary>
         internal void Post(int thread, Level level, DateTime time, string message)
         {
-            foreach (var listener in _listeners)
+            Listener[] listeners;
+            lock (_listeners)
+            {
+                listeners = _listeners.ToArray();
+            }
+            foreach (var listener in listeners)
             {
                 listener.Receive(this, thread, level, time, message);
             }

@@ -123,7 +123,8 @@ namespace ViewControllers.Controllers
         }
 
         /// <summary>
-        /// The territory level is the opened map grade; while a grade is left, its plan is offered.
+        /// The territory level is the opened map grade; while a grade is left, the plan that opens
+        /// the next one is offered at the present level, as the panel builds it only there.
         /// </summary>
         private void UpdateExpansion()
         {
@@ -137,7 +138,7 @@ namespace ViewControllers.Controllers
             if (level < _maxExpansionLevel)
             {
                 _expansionPlan = new ExpansionPlan();
-                _converter.FillExpansionPlan(_expansionPlan, level + 1);
+                _converter.FillExpansionPlan(_expansionPlan, level);
                 _plans.Add(_expansionPlan);
             }
         }

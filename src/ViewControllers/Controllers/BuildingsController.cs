@@ -46,6 +46,8 @@ namespace ViewControllers.Controllers
             provider.BuildingChanged += OnBuildingChanged;
 
             sceneEvents.BuildingClickEvent += OnBuildingClick;
+            sceneEvents.GateClickEvent += dispatcher.GateSelected;
+            sceneEvents.AcademyClickEvent += dispatcher.AcademySelected;
             sceneEvents.BuildingMouseOverEvent += c => SetMouseOver(c, true);
             sceneEvents.BuildingMouseOutEvent += c => SetMouseOver(c, false);
             sceneEvents.BuildingMoved += OnBuildingMoved;

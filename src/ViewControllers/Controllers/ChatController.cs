@@ -39,20 +39,22 @@ namespace ViewControllers.Controllers
             _party = dispatcher.ViewModels.AggregatedParty.Party;
 
             dispatcher.SetAdminMessageColor(new[] { adminMessageColor.r, adminMessageColor.g, adminMessageColor.b });
-            dispatcher.AddChatChannel(CreateDescription(SYSTEM_CHANNEL, "system", null, false), ChannelUsageType.SystemMessages);
-            ChannelDescription privateChannel = CreateDescription(PRIVATE_CHANNEL, "private", TextResources.ContextMenuPrivateMessage, true);
+            // The system and private channels have no hotkey: the handler's value for a channel it
+            // does not bind (0 would be KeyCode.None, which every typed character carries).
+            dispatcher.AddChatChannel(CreateDescription(SYSTEM_CHANNEL, "system", null, false, hotkeysHandler.GetHotkey((EChatChannel)SYSTEM_CHANNEL)), ChannelUsageType.SystemMessages);
+            ChannelDescription privateChannel = CreateDescription(PRIVATE_CHANNEL, "private", TextResources.ContextMenuPrivateMessage, true, hotkeysHandler.GetHotkey((EChatChannel)PRIVATE_CHANNEL));
             privateChannel.BlinkOnMessage = true;
             dispatcher.AddChatChannel(privateChannel, ChannelUsageType.PlayerIsSelectiveInPrivateMessages);
 
             foreach (ChatChannelDescription description in channelDescriptions)
             {
                 string name = description.channel.ToString().ToLower();
-                ChannelDescription view = CreateDescription((int)description.channel, name, description.caption, true);
+                ChannelDescription view = CreateDescription((int)description.channel, name, description.caption, true, hotkeysHandler.GetHotkey(description.channel));
                 view.ChannelColor = new[] { description.color.r, description.color.g, description.color.b };
-                view.HotKey = hotkeysHandler.GetHotkey(description.channel);
                 view.ShowChannelName = description.showChannelName;
                 view.ShowPlayerName = description.showPlayerName;
-                view.SpamInGlobalChannel = description.channel != EChatChannel.Global;
+                // The global tab lists its own lines and those of the other channels.
+                view.SpamInGlobalChannel = true;
                 view.ClearMessagesOnRemove = description.channel == EChatChannel.Clan || description.channel == EChatChannel.Group;
                 view.ShortCuts.Add(name);
                 _descriptions[description.channel] = view;
@@ -81,13 +83,14 @@ namespace ViewControllers.Controllers
             _chat.SendRefused += OnSendRefused;
         }
 
-        private static ChannelDescription CreateDescription(int id, string icon, string caption, bool canWrite)
+        private static ChannelDescription CreateDescription(int id, string icon, string caption, bool canWrite, int hotKey)
         {
             var description = new ChannelDescription();
             description.ChannelID = id;
             description.ChannelIcon = icon;
             description.ChannelName = caption;
             description.PlayerCanWriteInTo = canWrite;
+            description.HotKey = hotKey;
             return description;
         }
 

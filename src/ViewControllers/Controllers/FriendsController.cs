@@ -3,6 +3,7 @@ using ModelData;
 using ModelData.Influence2Logic;
 using ViewControllers.EventProviders;
 using ViewModel;
+using ViewModel.Entities;
 using ViewModel.Entities.Friends;
 using ViewModel.Models;
 using Friend = ModelData.Friend;
@@ -50,9 +51,13 @@ namespace ViewControllers.Controllers
             dispatcher.IgnorePendingInvite += i => Answer(i, influence.DeclineIgnoreFriend);
         }
 
+        /// <summary>
+        /// The lord's friends are shown on the friends tab.
+        /// </summary>
         private void OnFriendAdded(Friend friend)
         {
             ViewModel.Entities.Friend view = _friendMapper.Create(friend);
+            view.RelationType = PlayerRelationType.Friends;
             _modelFriends.Add(view, friend);
             _friends.Add(view);
         }

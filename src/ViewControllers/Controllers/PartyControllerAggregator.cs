@@ -27,6 +27,7 @@ namespace ViewControllers.Controllers
         private readonly ObjectMapper<ModelData.Friend, Friend> _friendMapper;
         private readonly List<AdvMapDescription> _maps;
         private readonly PartyAggregatedModel _parties;
+        private readonly FriendsViewModel _friends;
 
         public PartyControllerAggregator(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IPartyInfluence partyInfluence,
             IMatchmakingInfluence matchmakingInfluence, PlayerConverter playerConverter, ObjectMapper<ModelData.Hero, Hero> heroMapper,
@@ -38,8 +39,9 @@ namespace ViewControllers.Controllers
             _friendMapper = friendMapper;
             _maps = maps;
             _parties = dispatcher.ViewModels.AggregatedParty;
+            _friends = dispatcher.ViewModels.Friends;
 
-            FillParty(_parties.Party, accessors.PartyData);
+            OnPartyChanged(accessors.PartyData);
             FillParty(_parties.Tambur, accessors.TamburData);
             accessors.PartyData.OnPropertiesChangeEvent += OnPartyChanged;
             accessors.TamburData.OnPropertiesChangeEvent += OnTamburChanged;
@@ -56,9 +58,15 @@ namespace ViewControllers.Controllers
             dispatcher.StartMatchmakingWithParty += OnStartMatchmakingWithParty;
         }
 
+        /// <summary>
+        /// Friends may be invited by a lord with no party or by the party's owner.
+        /// </summary>
         private void OnPartyChanged(ModelDataObject party)
         {
-            FillParty(_parties.Party, _accessors.PartyData);
+            PartyData partyData = _accessors.PartyData;
+            FillParty(_parties.Party, partyData);
+            _friends.CanInviteToParty = partyData.party_uid == 0 || partyData.owner == null
+                || partyData.owner.person.person_uid == _accessors.UserInfo.AUid;
         }
 
         private void OnTamburChanged(ModelDataObject tambur)

@@ -57,7 +57,7 @@ namespace ViewControllers.Converters
         }
 
         /// <summary>
-        /// The plan that opens the next map grade.
+        /// The plan that opens the grade after the given one.
         /// </summary>
         public void FillExpansionPlan(ExpansionPlan plan, int expansionLevel)
         {

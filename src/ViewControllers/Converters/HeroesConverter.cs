@@ -156,6 +156,9 @@ namespace ViewControllers.Converters
             view.ClassName = hero.heroName;
             view.Avatar = hero.persistentId;
             view.GeneralStatTooltips = _statTooltips;
+            view.HeroCost = new ResourcePack { Silver = hero.silverCost, Gold = hero.goldCost };
+            view.OriginalHeroCost = view.HeroCost;
+            view.LordLevelRequire = hero.lordLevelRequire;
             FillSkins(view, hero);
         }
 

@@ -18,12 +18,13 @@ namespace ViewControllers.Converters
         }
 
         /// <summary>
-        /// The map's name is its caption; a map that gives the player a hero of its own shows that
-        /// hero.
+        /// The map's name is its caption and its type picks its button; a map that gives the player
+        /// a hero of its own shows that hero.
         /// </summary>
         public void FillMap(Map map, AdvMapDescription description)
         {
             map.Name = description.caption;
+            map.MapType = description.mapType;
             map.OverrideHero = null;
             MapHeroesOverride heroesOverride = description.heroesOverride;
             if (heroesOverride != null && heroesOverride.singlePlayer != null && heroesOverride.singlePlayer.ownHero != null

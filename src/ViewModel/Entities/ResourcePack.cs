@@ -6,12 +6,8 @@ namespace ViewModel.Entities
     /// An amount of each resource (a price, a reward, the lord's cash). Two packs are equal when
     /// every amount is.
     /// </summary>
-    public class ResourcePack
+    public struct ResourcePack
     {
-        public ResourcePack()
-        {
-        }
-
         public ResourcePack(ResourcePack other)
         {
             Silver = other.Silver;
@@ -97,10 +93,6 @@ namespace ViewModel.Entities
 
         public static bool operator ==(ResourcePack a, ResourcePack b)
         {
-            if (ReferenceEquals(a, b))
-                return true;
-            if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
-                return false;
             return a.Silver == b.Silver && a.Gold == b.Gold && a.Crystal == b.Crystal &&
                    a.Population == b.Population && a.Resource1 == b.Resource1 &&
                    a.Resource2 == b.Resource2 && a.Resource3 == b.Resource3;
@@ -113,7 +105,7 @@ namespace ViewModel.Entities
 
         public override bool Equals(object obj)
         {
-            return this == obj as ResourcePack;
+            return obj is ResourcePack && this == (ResourcePack)obj;
         }
 
         public override int GetHashCode()

@@ -136,9 +136,16 @@ namespace ViewModel.Entities
             return false;
         }
 
+        /// <summary>
+        /// Enumerates the cells that hold a talent.
+        /// </summary>
         public IEnumerator<TalentSetItem> GetEnumerator()
         {
-            return ((IEnumerable<TalentSetItem>)_items).GetEnumerator();
+            foreach (var item in _items)
+            {
+                if (item.Talent != null)
+                    yield return item;
+            }
         }
 
         IEnumerator IEnumerable.GetEnumerator()

@@ -1,0 +1,165 @@
+using System.Collections.Generic;
+using System.Linq;
+using Flash;
+using FlashView.Controls.ContainersWidget.Heroes;
+using FlashView.Events;
+using FlashView.Screens;
+using Player;
+using ViewModel.Entities;
+using ViewModel.Models;
+using Xunit;
+
+namespace Castle.Tests
+{
+	/// <summary>Heroes and talents, from the program's start.</summary>
+	public class HeroesTests : EngineTest
+	{
+		private const string Heroes = "main/containers_mc/heroPanelContainer_mc/";
+
+		[Fact]
+		public void HiringAHeroOnSaleAsksTheServerAndTheInfoButtonOpensTheHeroWindow()
+		{
+			StartAsNewPlayer("adornSimbol_btn");
+
+			ClickControl(Heroes + "heroItem_mc#3/heroPanelBuy_btn");
+			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
+
+			Assert.Contains("Request not sent: HireHero {\"persistentId\":950961012}", Log.ToString());
+			Assert.DoesNotContain("Exception", Log.ToString());
+			Assert.True(FlashDisplay.Find("main/heroManage_mc").Visible);
+			Assert.Equal("Knight", ((TextField)FlashDisplay.Find("main/heroManage_mc/heroStats_pnl/heroSkin/heroName_txt")).Text);
+		}
+
+		[Fact]
+		public void AHeroAboveTheLordsLevelShowsTheLevelAndPriceAndCannotBeHired()
+		{
+			StartAsNewPlayer("adornSimbol_btn");
+			MovieClip mage = (MovieClip)FlashDisplay.Find(Heroes + "heroItem_mc#4");
+
+			ClickControl(Heroes + "heroItem_mc#4/heroPanelBuy_btn");
+
+			Assert.Equal(3, mage.CurrentFrame);
+			Assert.Equal("5", ((TextField)FlashDisplay.Find(Heroes + "heroItem_mc#4/lowLevel/level_txt")).Text);
+			Assert.Equal("3000", ((TextField)FlashDisplay.Find(Heroes + "heroItem_mc#4/priceControl/leftCost/cost_txt")).Text);
+			Assert.DoesNotContain("HireHero", Log.ToString());
+		}
+
+		[Fact]
+		public void StatButtonsOfTheStatisticsTabSpendAPointOnTheirOwnStat()
+		{
+			StartAsNewPlayer("adornSimbol_btn");
+			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
+			Hero knight = ((HeroControl)FlashDisplay.Find(Heroes + "heroItem_mc#2")).ViewModelItem;
+
+			DisplayObject stats = FlashDisplay.Find("main/heroManage_mc/heroStats_pnl");
+			stats.DispatchEvent(new HeroStatButtonEvent(knight, StatType.Intellect));
+			stats.DispatchEvent(new HeroStatButtonEvent(knight, StatType.Wil));
+			Frames(2);
+
+			Assert.Contains("Request not sent: IncreaseStat {\"heroId\":", Log.ToString());
+			Assert.Contains("\"stat\":\"Intellect\",\"value\":1}", Log.ToString());
+			Assert.Matches("\"stat\":\"(Endurance|Wil)\",\"value\":1}", Log.ToString());
+		}
+
+		[Fact]
+		public void MovingAnEmptyTalentSetCellToTheLibraryOrDeletingNoTalentsSendsNothing()
+		{
+			StartAsNewPlayer("adornSimbol_btn");
+			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
+			ClickControl("main/heroManage_mc/tab2_mc");
+
+			Talents.DispatchEvent(new DropTalentSet2LibraryEvent(0));
+			Talents.DispatchEvent(new DeleteTalentsEvents(new List<Talent>()));
+			Frames(2);
+
+			Assert.Contains("Talent not exist at position 0 in hero", Log.ToString());
+			Assert.DoesNotContain("MoveItemFromTalentSetToUserInventory", Log.ToString());
+			Assert.DoesNotContain("RemoveTalents", Log.ToString());
+		}
+
+		[Fact]
+		public void TalentsTabPutsALibraryTalentIntoTheSetSwapsItAndSetsItsActionBarKey()
+		{
+			OpenKnightTalents();
+
+			Talents.DispatchEvent(new DropLibrary2TalentSetEvent(1, LibraryTalent(0)));
+			Talents.DispatchEvent(new DropTalentSet2TalentSetEvent(0, 2));
+			Talents.DispatchEvent(new ActionBarIndexEvent(3, 2));
+
+			Sent("MoveItemFromUserInventoryToTalentSet", "\"heroId\":11,\"talentId\":31,\"position\":1,\"swapTalentId\":0");
+			Sent("SwapItemsInTalentSet", "\"heroId\":11,\"position\":0,\"talentId\":21,\"position2\":2,\"talent2Id\":22");
+			Sent("ChangeTalentSetItemActionBarIndex", "\"heroId\":11,\"actionBarIndex\":3,\"position\":2,\"talentId\":22");
+		}
+
+		[Fact]
+		public void LibraryHoldsThePlayersFreeTalentsWithoutTheFullWarning()
+		{
+			OpenKnightTalents();
+
+			Assert.Equal(3, Library.Count);
+			Assert.Equal("", ((TextField)FlashDisplay.Find("main/heroManage_mc/talents_pnl/error")).Text);
+		}
+
+		[Fact]
+		public void UpgradingATalentMergesTheConsumedTalentsIntoIt()
+		{
+			OpenKnightTalents();
+
+			Talents.DispatchEvent(new TalentUpgradeEvent(LibraryTalent(0), new List<Talent> { LibraryTalent(1), LibraryTalent(2) }));
+
+			Sent("MergeTalents", "\"talentId\":31,\"sourceIds\":[32,33]");
+		}
+
+		[Fact]
+		public void UnbindingAndDeletingLibraryTalentsAskTheServer()
+		{
+			OpenKnightTalents();
+
+			Talents.DispatchEvent(new UnsoulBoundEvent(LibraryTalent(1), false));
+			Talents.DispatchEvent(new DeleteTalentsEvents(LibraryTalent(2)));
+
+			Sent("ClearItemSoulbound", "\"talentId\":32,\"useLamp\":false");
+			Sent("RemoveTalents", "\"talentIds\":[33]");
+		}
+
+		[Fact]
+		public void BrowsingToAnOwnedSkinOfAHiredHeroSelectsIt()
+		{
+			StartOnline(0);
+			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
+
+			ClickControl("main/heroManage_mc/heroStats_pnl/heroSkin/right");
+
+			Sent("SelectSkin", "\"heroId\":11,\"skinId\":41");
+		}
+
+		private static DisplayObject Talents
+		{
+			get { return FlashDisplay.Find("main/heroManage_mc/talents_pnl"); }
+		}
+
+		private static LibraryViewModel Library
+		{
+			get { return ((GameScreen)FlashDisplay.Find("main")).ViewModels.Library; }
+		}
+
+		/// <summary>The library talent in the order of the player's file (Ids 31, 32, 33).</summary>
+		private static Talent LibraryTalent(int index)
+		{
+			return Library.ElementAt(index);
+		}
+
+		private void OpenKnightTalents()
+		{
+			StartOnline(0);
+			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
+			ClickControl("main/heroManage_mc/tab2_mc");
+		}
+
+		/// <summary>Waits until the stand-in got the request with these arguments.</summary>
+		private void Sent(string request, string args)
+		{
+			WaitFor(() => Log.ToString().Contains("Request " + request + ": ") && Log.ToString().Contains(args));
+		}
+	}
+}

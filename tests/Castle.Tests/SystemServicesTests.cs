@@ -1,0 +1,284 @@
+using System;
+using System.IO;
+using System.Linq;
+using CydeRa;
+using Lobby.Tools;
+using UnityEngine;
+using Xunit;
+
+namespace Castle.Tests
+{
+	/// <summary>The system services of the running client: logs, console, overlays, screenshots, tests.</summary>
+	public class SystemServicesTests : EngineTest
+	{
+		private static string Drawn()
+		{
+			return string.Join("\n", GUI.LastFrame);
+		}
+
+		[Fact]
+		public void F11ShowsFpsAndVersionAndTheWatermarkNamesThePlayer()
+		{
+			StartAsNewPlayer("adornSimbol_btn");
+
+			Input.TapKey(KeyCode.F11);
+			Seconds(2.5f);
+			string shown = Drawn();
+			// F11 opened the console as well; it closes it again.
+			Input.TapKey(KeyCode.F11);
+			Frames(3);
+
+			Assert.Contains("Label: FPS: 30 (", shown);
+			Assert.Contains("ms: 33.3", shown);
+			Assert.Contains("Label: " + AssemblyInfoAccessor.Title + "-" + AssemblyInfoAccessor.Configuration + "-" + AssemblyInfoAccessor.FullVersion, shown);
+
+			Watermark.Create(Accessor.ComponentsAccessor);
+			Frames(1);
+			GUIText text = UnityEngine.Object.FindObjectsOfType<GUIText>().Single(g => g.GetComponent<Watermark>() != null);
+			Assert.Contains("(logged as 'Tester')", text.text);
+		}
+
+		[Fact]
+		public void F10SavesAJpegScreenshotAndShiftF10APngOfTheScreensSize()
+		{
+			StartAsNewPlayer("adornSimbol_btn");
+			string folder = EnvironmentUtils.PersonalScreenShotsFolder;
+			string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0];
+
+			Input.TapKey(KeyCode.F10);
+			Frames(2);
+			Input.PressKey(KeyCode.LeftShift);
+			Input.TapKey(KeyCode.F10);
+			Frames(2);
+			Input.ReleaseKey(KeyCode.LeftShift);
+			Frames(1);
+
+			string[] shots = Directory.GetFiles(folder).Except(before).OrderBy(Path.GetExtension).ToArray();
+			Assert.Equal(2, shots.Length);
+			byte[] jpeg = File.ReadAllBytes(shots[0]);
+			byte[] png = File.ReadAllBytes(shots[1]);
+			Array.ForEach(shots, File.Delete);
+			Assert.Equal(new[] { ".jpg", ".png" }, shots.Select(Path.GetExtension));
+			Assert.Equal(new byte[] { 0xFF, 0xD8 }, jpeg.Take(2));
+			Assert.Equal("PNG", System.Text.Encoding.ASCII.GetString(png, 1, 3));
+			// The header's width and height are the screen's.
+			Assert.Equal(Screen.width, (png[16] << 24) | (png[17] << 16) | (png[18] << 8) | png[19]);
+			Assert.Equal(Screen.height, (png[20] << 24) | (png[21] << 16) | (png[22] << 8) | png[23]);
+		}
+
+		[Fact]
+		public void FreeCameraCommandFliesTheMainCameraWithWAndGivesItBack()
+		{
+			StartAsNewPlayer("adornSimbol_btn");
+			Camera camera = Camera.mainCamera;
+			Vector3 before = camera.transform.position;
+
+			CLI.Execute("free_camera");
+			Input.PressKey(KeyCode.W);
+			Seconds(1f);
+			Input.ReleaseKey(KeyCode.W);
+			Vector3 flown = camera.transform.position;
+			CLI.Execute("free_camera");
+			Frames(2);
+
+			Assert.NotEqual(before, flown);
+			Assert.Null(camera.GetComponent<Native.FreeFlyCamera>());
+			Assert.Contains("Free camera deactivated", Log.ToString());
+		}
+
+		[Fact]
+		public void TheConsoleOfTheRunningClientCompletesRunsAndRecallsACommand()
+		{
+			StartAsNewPlayer("adornSimbol_btn");
+
+			Input.TapKey(KeyCode.BackQuote);
+			Frames(3);
+			Input.Type("gc_col");
+			Frames(1);
+			Input.TapKey(KeyCode.LeftAlt);
+			Frames(2);
+			Assert.Contains("TextField: gc_collect", Drawn());
+			Input.TapKey(KeyCode.Return);
+			Frames(2);
+			Assert.Contains("Memory usage", Log.ToString());
+			Assert.DoesNotContain("TextField: gc_collect", Drawn());
+			Input.TapKey(KeyCode.UpArrow);
+			Frames(2);
+
+			string recalled = Drawn();
+			Input.TapKey(KeyCode.BackQuote);
+			Frames(3);
+
+			Assert.Contains("TextField: gc_collect", recalled);
+		}
+
+		[Fact]
+		public void LogsOfTheRunGoToTheirFilesAndUnityErrorsAlsoToAnExceptionFile()
+		{
+			StartAsNewPlayer("adornSimbol_btn");
+			string mark = "mirrored " + Guid.NewGuid().ToString("N");
+
+			UnityEngine.Debug.LogException(new InvalidOperationException(mark));
+			Frames(1);
+
+			string[] files = Directory.GetFiles(EnvironmentUtils.PersonalLogFolder).Where(f => File.ReadAllText(f).Contains(mark)).Select(Path.GetFileName).ToArray();
+			Assert.Contains(files, f => f.Contains("-Default-") && !f.Contains("Exception"));
+			Assert.Contains(files, f => f.Contains("-Default-Exception-"));
+		}
+
+		[Fact]
+		public void UnitTestRunShowsItsResultsInAWindowThatCloses()
+		{
+			new Unity.Components.UnitTest.UnitTests().RunTests();
+			Frames(2);
+			Assert.Contains("Unit Tests Results", Drawn());
+			Assert.Contains("Label: Passed 0 of 0", Drawn());
+
+			GUI.Click("Close");
+			Frames(3);
+			Assert.DoesNotContain("Unit Tests Results", Drawn());
+		}
+
+		[Fact]
+		public void TheCastleOfSideBPlaysTheMusicFlowOfSideB()
+		{
+			Resources.Register("Sounds/MusicFlowB/Forest", () => new AudioClip { name = "Forest", length = 60f });
+
+			StartAsNewPlayer("doctSimbol_btn");
+			Seconds(1f);
+
+			string[] playing = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying && s.clip != null).Select(s => s.clip.name).ToArray();
+			Assert.Contains("Forest", playing);
+		}
+
+		[Fact]
+		public void AMatchInGameLaunchesTheBattleAndTheCastleComesBackWhenItEnds()
+		{
+			StartAsNewPlayer("adornSimbol_btn");
+
+			ServerSends("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"Map1\",\"Progress\":" + (int)ModelData.MatchProgress.Queueing + ",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"INVALID_ID\"}]}}");
+			ServerSends("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"Map1\",\"Progress\":" + (int)ModelData.MatchProgress.Game + ",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"s42\"}]}}");
+			Seconds(4f);
+
+			// The battle program is not there to start; the castle comes back as when it ends.
+			Assert.Contains("spectatorMode=False, mapId=Map1", Log.ToString());
+			Assert.Contains("Return from battleground, result=1", Log.ToString());
+			Assert.Null(GameObject.Find("Fade"));
+			// The music, silenced for the battle, is back at its level.
+			Assert.Equal(Render.PerformanceController.MusicLevel * Render.PerformanceController.MasterSoundLevel, Unity.Components.SoundsManager.Sound.MusicVolume, 3);
+		}
+
+		/// <summary>An answer of the game server as ActionManager applies it.</summary>
+		private static void ServerSends(string json)
+		{
+			Accessor.ActionManager.UpdateModelData(CastleTypes.Utils.JSONParser.Read(json), Accessor.ActionManager.ModelData, false);
+			Frames(1);
+		}
+
+		[Fact]
+		public void ChatLinesGoToTheGlobalChannelAndLinesOfOthersShowUnderTheirNames()
+		{
+			// An online start of an earlier test left its chat connection holding the player's nick.
+			if (Accessor.ActionManager != null && Accessor.ActionManager.NetChatClient != null)
+			{
+				Accessor.ActionManager.NetChatClient.Disconnect();
+			}
+			using (IrcPeer peer = new IrcPeer("Sir Galahad"))
+			{
+				peer.Send("JOIN #global");
+				StartOnline(0);
+				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith("JOIN :#global")));
+
+				// F1 opens the chat on the global channel.
+				Input.TapKey(KeyCode.F1);
+				Frames(2);
+				Player.FlashDisplay.Focus((Flash.TextField)Player.FlashDisplay.Find("main/containers_mc/chat_pnl/input"));
+				Input.Type("hello all");
+				Frames(1);
+				Input.TapKey(KeyCode.Return);
+				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith("PRIVMSG #global :hello all")));
+
+				peer.Send("PRIVMSG #global :well met");
+				WaitFor(() => GlobalChat().Contains("Sir Galahad: well met"));
+				Assert.Contains("Lord Tester: hello all", GlobalChat());
+
+				// A private line goes to the private channel, under the sender's name too.
+				peer.Send("PRIVMSG U1001 :psst");
+				WaitFor(() => ChatLines(Private).Contains("Sir Galahad: psst"));
+				// The chat connection outlives the test's engine; it ends as the program would.
+				Accessor.ComponentsAccessor.ChatClient.Disconnect();
+			}
+		}
+
+		/// <summary>The private channel's id in the chat panel.</summary>
+		private const int Private = 100;
+
+		private static string[] GlobalChat()
+		{
+			return ChatLines((int)CastleTypes.EChatChannel.Global);
+		}
+
+		/// <summary>The lines the chat panel holds for a channel (drawn only with art), as "name: text".</summary>
+		private static string[] ChatLines(int channel)
+		{
+			object chat = Player.FlashDisplay.Find("main/containers_mc/chat_pnl");
+			System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<FlashView.ViewEntities.ChatMessage>> messages = (System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<FlashView.ViewEntities.ChatMessage>>)typeof(FlashView.Controls.Chat.BaseChatControl)
+				.GetField("Messages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(chat);
+			return messages[channel].Select(m => m.PlayerName + ": " + m.Message).ToArray();
+		}
+
+		/// <summary>Another player's IRC client on the chat server.</summary>
+		private sealed class IrcPeer : IDisposable
+		{
+			private readonly System.Net.Sockets.TcpClient _tcp;
+			private readonly StreamWriter _writer;
+			public readonly System.Collections.Concurrent.ConcurrentQueue<string> Received = new System.Collections.Concurrent.ConcurrentQueue<string>();
+
+			/// <summary>Connects to the chat server the game server's login answer names.</summary>
+			public IrcPeer(string name)
+			{
+				System.Text.Json.JsonElement chat = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json"))).RootElement.GetProperty("Chat");
+				_tcp = new System.Net.Sockets.TcpClient(chat.GetProperty("host").GetString(), chat.GetProperty("port").GetInt32());
+				_writer = new StreamWriter(_tcp.GetStream()) { NewLine = "\r\n", AutoFlush = true };
+				StreamReader reader = new StreamReader(_tcp.GetStream());
+				new System.Threading.Thread(() =>
+				{
+					try
+					{
+						string line;
+						while ((line = reader.ReadLine()) != null)
+						{
+							if (line.StartsWith("PING"))
+								Send("PONG" + line.Substring(4));
+							Received.Enqueue(line);
+						}
+					}
+					catch (IOException)
+					{
+					}
+				}) { IsBackground = true }.Start();
+				Send("NICK U" + new System.Random().Next(100000, 999999));
+				Send("USER peer 0 * :" + name);
+				System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+				while (!Received.Any(l => l.Contains(" 001 ")))
+				{
+					Assert.True(watch.Elapsed.TotalSeconds < 10, "the chat server does not answer");
+					System.Threading.Thread.Sleep(10);
+				}
+			}
+
+			public void Send(string line)
+			{
+				lock (_writer)
+				{
+					_writer.WriteLine(line);
+				}
+			}
+
+			public void Dispose()
+			{
+				_tcp.Close();
+			}
+		}
+	}
+}
