@@ -124,7 +124,10 @@ namespace Castle.Tests
 			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
 			while (!condition())
 			{
-				Assert.True(watch.Elapsed.TotalSeconds < 30, "timed out\n" + Log);
+				if (watch.Elapsed.TotalSeconds >= 30)
+				{
+					Assert.Fail("timed out\n" + Log);
+				}
 				System.Threading.Thread.Sleep(5);
 				Frames(1);
 			}
@@ -136,6 +139,8 @@ namespace Castle.Tests
 			{
 				_server.Dispose();
 			}
+			// A battle started on the low-memory path marks the process's session as started for good.
+			ApplicationControllerBehaviour.IsSessionStarted = false;
 			// The chat server keeps a connection's nickname until it closes.
 			if (Lobby.Tools.Accessor.ActionManager != null && Lobby.Tools.Accessor.ActionManager.NetChatClient != null)
 			{

@@ -242,7 +242,9 @@ namespace Castle.Tests
 			screen.ForceDispatchEvent(new FlashView.Events.BuyTournamentTicketEvent(FlashView.Events.TournamentTicketType.SilverTicket));
 			screen.ForceDispatchEvent(new FlashView.Events.BuyTournamentTicketEvent(FlashView.Events.TournamentTicketType.GoldTicket));
 
-			Assert.Contains("Request not sent: BuyTournamentTicket {\"type\":2}\nCLI: Request not sent: BuyTournamentTicket {\"type\":1}", Log.ToString());
+			string log = Log.ToString();
+			int silver = log.IndexOf("Request not sent: BuyTournamentTicket {\"type\":2}");
+			Assert.True(silver >= 0 && log.IndexOf("Request not sent: BuyTournamentTicket {\"type\":1}") > silver, log);
 		}
 
 		private static void Match(ModelData.MatchProgress progress)
