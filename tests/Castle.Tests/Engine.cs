@@ -78,8 +78,7 @@ namespace Castle.Tests
 		/// <summary>Starts offline, picks a side and a name, and runs until the castle's main screen is up.</summary>
 		protected void StartAsNewPlayer(string side)
 		{
-			// The client adds its config folders once a process; each test starts it as a new process would.
-			CydeRa.CLI.CommandsManager.ConfigSearchFolders.Clear();
+			NewProcess();
 			Application.LoadLevel("LoginScene");
 			Frames(3);
 			SetOfflineMode(true);
@@ -101,7 +100,7 @@ namespace Castle.Tests
 		/// </summary>
 		protected void StartOnline(int queue)
 		{
-			CydeRa.CLI.CommandsManager.ConfigSearchFolders.Clear();
+			NewProcess();
 			Application.LoadLevel("LoginScene");
 			// The loader reads the settings in its first frame; the login comes a second later.
 			Frames(3);
@@ -110,6 +109,19 @@ namespace Castle.Tests
 			_server.Start();
 			WaitFor(() => UnityEngine.Object.FindObjectOfType(typeof(ComponentsLoadingManager)) == null);
 			Seconds(1f);
+		}
+
+		/// <summary>
+		/// The client's once-a-process state as a new process has it: its config folders are added
+		/// at each start, and the end of a login queue rewrites the command line for a restart.
+		/// </summary>
+		private static void NewProcess()
+		{
+			CydeRa.CLI.CommandsManager.ConfigSearchFolders.Clear();
+			System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+			System.Collections.Generic.List<string> arguments = (System.Collections.Generic.List<string>)typeof(Lobby.Tools.CommandLineUtilities).GetField("_arguments", hidden).GetValue(null);
+			arguments.Clear();
+			arguments.AddRange((System.Collections.Generic.List<string>)typeof(Lobby.Tools.CommandLineUtilities).GetMethod("ReadArguments", hidden).Invoke(null, null));
 		}
 
 		/// <summary>The offline_mode setting, as the user sets it in the settings file the loader has just read.</summary>

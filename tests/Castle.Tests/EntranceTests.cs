@@ -106,7 +106,7 @@ namespace Castle.Tests
 
 			EngineLoop.CloseWindow();
 			Frames(1);
-			Assert.False(EngineLoop.HasQuit);
+			Assert.False(EngineLoop.HasQuit, Log.ToString());
 			WaitFor(() => EngineLoop.HasQuit);
 
 			Logged("Answer Logout (200 OK");
