@@ -115,7 +115,7 @@ namespace Castle.Tests
 		/// The client's once-a-process state as a new process has it: its config folders are added
 		/// at each start, and the end of a login queue rewrites the command line for a restart.
 		/// </summary>
-		private static void NewProcess()
+		protected static void NewProcess()
 		{
 			CydeRa.CLI.CommandsManager.ConfigSearchFolders.Clear();
 			System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;

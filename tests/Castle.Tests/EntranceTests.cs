@@ -104,8 +104,8 @@ namespace Castle.Tests
 		{
 			StartOnline(0);
 
+			// The client cancels the close and sends the logout; its answer may come by the next frame.
 			EngineLoop.CloseWindow();
-			Frames(1);
 			Assert.False(EngineLoop.HasQuit, Log.ToString());
 			WaitFor(() => EngineLoop.HasQuit);
 
@@ -239,11 +239,7 @@ namespace Castle.Tests
 		/// </summary>
 		private void Connect(int queue, Action<JsonObject> change)
 		{
-			CydeRa.CLI.CommandsManager.ConfigSearchFolders.Clear();
-			// The end of a login queue rewrites the command line (for a restart); each test starts anew.
-			List<string> arguments = (List<string>)typeof(CommandLineUtilities).GetField("_arguments", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-			arguments.Clear();
-			arguments.AddRange((List<string>)typeof(CommandLineUtilities).GetMethod("ReadArguments", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+			NewProcess();
 			Application.LoadLevel("LoginScene");
 			Frames(3);
 			SetConfig("_offlineMode", false);
