@@ -256,6 +256,9 @@ namespace Castle.Tests
 					catch (IOException)
 					{
 					}
+					catch (ObjectDisposedException)
+					{
+					}
 				}) { IsBackground = true }.Start();
 				Send("NICK U" + new System.Random().Next(100000, 999999));
 				Send("USER peer 0 * :" + name);
