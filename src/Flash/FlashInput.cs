@@ -36,7 +36,8 @@ namespace Flash
 			}
 
 			/// <summary>
-			/// The engine event being handled; a used one while a text field takes the keys.
+			/// The engine event being handled: in OnGUI the pass's own event, else the one the
+			/// interface handles; a used one while a text field takes the keys.
 			/// </summary>
 			public static UnityEngine.Event Event
 			{
@@ -44,9 +45,9 @@ namespace Flash
 				{
 					Stage stage = UniFlashPlayer.MainStage;
 					TextField focus = stage != null ? stage.Focus as TextField : null;
-					if (focus == null || focus.TextFieldType != TextFieldType.Input)
+					if (focus == null || focus.TextFieldType != TextFieldType.Input || !IsShown(focus))
 					{
-						return _current;
+						return UnityEngine.Event.current != null ? UnityEngine.Event.current : _current;
 					}
 					if (_used == null)
 					{
@@ -335,13 +336,13 @@ namespace Flash
 		}
 
 		/// <summary>
-		/// A key goes to the focused object and its parents; with nothing focused, to each movie
-		/// on the stage and then the stage.
+		/// A key goes to the focused object and its parents; with nothing shown focused, to each
+		/// movie on the stage and then the stage.
 		/// </summary>
 		private static void SendKey(Stage stage, Event key)
 		{
 			InteractiveObject focus = stage.Focus;
-			if (focus != null && focus.Stage == stage)
+			if (focus != null && focus.Stage == stage && IsShown(focus))
 			{
 				for (DisplayObject current = focus; current != null; current = current.Parent)
 				{
@@ -367,6 +368,21 @@ namespace Flash
 				}
 			}
 			stage.RaiseGetEvent(key);
+		}
+
+		/// <summary>
+		/// True when the object and all its parents are visible: a hidden field takes no keys.
+		/// </summary>
+		private static bool IsShown(DisplayObject target)
+		{
+			for (DisplayObject current = target; current != null; current = current.Parent)
+			{
+				if (!current.Visible)
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 
 		/// <summary>

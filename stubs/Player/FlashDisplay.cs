@@ -58,7 +58,6 @@ namespace Player
 			return current;
 		}
 
-		/// <summary>The centre of the object's bounds on the screen, y from the bottom as the engine's mouse has it.</summary>
 		/// <summary>The size the host gives a pointed control that has no art.</summary>
 		private const float ArtSize = 10f;
 
@@ -70,8 +69,10 @@ namespace Player
 		/// </summary>
 		public static Vector3 PointAt(DisplayObject target, out Action restore)
 		{
+			List<Action> undo = new List<Action>();
 			if (target.Width <= 0f || target.Height <= 0f)
 			{
+				undo.Add(KeepSize(target));
 				target.Width = Math.Max(target.Width, ArtSize);
 				target.Height = Math.Max(target.Height, ArtSize);
 			}
@@ -80,10 +81,22 @@ namespace Player
 			{
 				path.Add(o);
 			}
-			List<Action> undo = new List<Action>();
 			SetAside(UniFlashPlayer.MainStage, target, path, undo);
 			restore = delegate { foreach (Action a in undo) a(); };
 			return ScreenCentre(target);
+		}
+
+		/// <summary>What gives the object back the size it has now, set or taken from its bounds.</summary>
+		private static Action KeepSize(DisplayObject target)
+		{
+			List<Action> undo = new List<Action>();
+			foreach (string name in new[] { "_width", "_widthSet", "_height", "_heightSet" })
+			{
+				System.Reflection.FieldInfo field = typeof(DisplayObject).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				object value = field.GetValue(target);
+				undo.Add(delegate { field.SetValue(target, value); });
+			}
+			return delegate { foreach (Action a in undo) a(); };
 		}
 
 		private static void SetAside(DisplayObject o, DisplayObject target, HashSet<DisplayObject> path, List<Action> undo)
@@ -127,6 +140,7 @@ namespace Player
 			UniFlashPlayer.MainStage.Focus = field;
 		}
 
+		/// <summary>The centre of the object's bounds on the screen, y from the bottom as the engine's mouse has it.</summary>
 		public static Vector3 ScreenCentre(DisplayObject target)
 		{
 			BoundingBox box = target.LocalBounds;

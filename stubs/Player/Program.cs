@@ -8,6 +8,7 @@ using System.IO;
 using System.Threading;
 using Flash;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace Player
 {
@@ -15,6 +16,7 @@ namespace Player
 	{
 		private const float FrameSeconds = 1f / 30f;
 		private const float QuitGraceSeconds = 30f;
+		private const int DragSteps = 5;
 
 		public static int Main(string[] args)
 		{
@@ -55,7 +57,7 @@ namespace Player
 		}
 
 		/// <summary>Runs one input line; true when the program is to end.</summary>
-		private static bool Run(string line)
+		public static bool Run(string line)
 		{
 			if (line.Length == 0 || line.StartsWith("#"))
 			{
@@ -81,21 +83,39 @@ namespace Player
 					Frame();
 					return false;
 				case "click3d":
-					if (!EngineLoop.PointAt(rest))
+					if (PointAt(rest) == null)
 					{
 						Console.WriteLine("[player] no scene object named " + rest);
 						return false;
 					}
 					Frame();
-					Input.PressKey(KeyCode.Mouse0);
+					Press(KeyCode.Mouse0);
+					return false;
+				case "move":
+					Action restore = PointAt(rest);
+					if (restore == null)
+					{
+						Console.WriteLine("[player] nothing to point at named " + rest);
+						return false;
+					}
 					Frame();
-					Input.ReleaseKey(KeyCode.Mouse0);
 					Frame();
-					Frame();
+					restore();
+					return false;
+				case "drag":
+					Drag(rest);
 					return false;
 				case "click":
 				case "rclick":
-					Click(rest, command == "click" ? KeyCode.Mouse0 : KeyCode.Mouse1);
+					KeyCode button = command == "click" ? KeyCode.Mouse0 : KeyCode.Mouse1;
+					if (rest.Length == 0)
+					{
+						Press(button);
+					}
+					else
+					{
+						Click(rest, button);
+					}
 					return false;
 				case "type":
 					Type(rest);
@@ -131,10 +151,107 @@ namespace Player
 			}
 			Action restore;
 			Input.mousePosition = FlashDisplay.PointAt(target, out restore);
+			EngineLoop.PointedObject = null;
 			Frame();
+			Press(button);
+			restore();
+			Frame();
+		}
+
+		/// <summary>Presses and releases the button where the pointer is.</summary>
+		private static void Press(KeyCode button)
+		{
 			Input.PressKey(button);
 			Frame();
 			Input.ReleaseKey(button);
+			Frame();
+			Frame();
+		}
+
+		/// <summary>
+		/// Puts the pointer on a Flash control's path, a scene object (its name; a copy of a prefab
+		/// also by the prefab's name; the second of a name as name#2) or a screen point "X,Y" (pixels
+		/// from the bottom left). Returns what ends a control's being set apart, null for no target.
+		/// </summary>
+		private static Action PointAt(string target)
+		{
+			DisplayObject control = FlashDisplay.Find(target);
+			if (control != null)
+			{
+				Action restore;
+				Input.mousePosition = FlashDisplay.PointAt(control, out restore);
+				EngineLoop.PointedObject = null;
+				return restore;
+			}
+			string[] xy = target.Split(',');
+			float x, y;
+			if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+				&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+			{
+				Input.mousePosition = new Vector3(x, y, 0f);
+				RaycastHit hit;
+				EngineLoop.PointedObject = Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) ? hit.collider.gameObject : null;
+				return delegate { };
+			}
+			GameObject go = SceneObject(target);
+			if (go == null)
+			{
+				return null;
+			}
+			Vector3 point = Camera.main != null ? Camera.main.WorldToScreenPoint(go.transform.position) : Input.mousePosition;
+			Input.mousePosition = new Vector3(point.x, point.y, 0f);
+			EngineLoop.PointedObject = go;
+			return delegate { };
+		}
+
+		/// <summary>The scene object of that name, or of that prefab's copy; "name#2" for the second.</summary>
+		private static GameObject SceneObject(string target)
+		{
+			int hash = target.LastIndexOf('#');
+			int index = 1;
+			if (hash > 0 && int.TryParse(target.Substring(hash + 1), out index))
+			{
+				target = target.Substring(0, hash);
+			}
+			foreach (Object o in Object.FindObjectsOfType(typeof(GameObject)))
+			{
+				GameObject go = (GameObject)o;
+				if ((go.name == target || go.name == target + "(Clone)") && --index == 0)
+				{
+					return go;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>Presses the left button on one target, moves the pointer to the other in steps and releases it there.</summary>
+		private static void Drag(string rest)
+		{
+			int space = rest.IndexOf(' ');
+			Action restore = space < 0 ? null : PointAt(rest.Substring(0, space));
+			if (restore == null)
+			{
+				Console.WriteLine("[player] drag: no target at " + (space < 0 ? rest : rest.Substring(0, space)));
+				return;
+			}
+			Frame();
+			Input.PressKey(KeyCode.Mouse0);
+			Frame();
+			restore();
+			Vector3 from = Input.mousePosition;
+			restore = PointAt(rest.Substring(space + 1));
+			if (restore == null)
+			{
+				Console.WriteLine("[player] drag: no target at " + rest.Substring(space + 1));
+				restore = delegate { };
+			}
+			Vector3 to = Input.mousePosition;
+			for (int step = 1; step <= DragSteps; step++)
+			{
+				Input.mousePosition = Vector3.Lerp(from, to, step / (float)DragSteps);
+				Frame();
+			}
+			Input.ReleaseKey(KeyCode.Mouse0);
 			Frame();
 			restore();
 			Frame();

@@ -1,7 +1,9 @@
 // Stand-in of the Unity player: builds the objects of the client's scenes as the scene files would.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Player
@@ -55,6 +57,7 @@ namespace Player
 		/// <summary>The project's layers that the castle's code asks for by name.</summary>
 		private const int TerrainLayer = 8;
 		private const int BlockObjectLayer = 9;
+		private const float FlightSeconds = 20f;
 
 		/// <summary>
 		/// A castle scene, side A or B: its ground over the building map, the landmarks, the camera with
@@ -67,6 +70,19 @@ namespace Player
 			Resources.Register("BuildMaterial", () => new Material((Shader)null));
 			// The hover marker is a projector looking down on the building.
 			Resources.Register("Prefabs/Selection/Marker", () => new GameObject("Marker", typeof(Projector)).transform);
+			// The fly-by's camera path: a blank clip as long as a flight over the castle.
+			string flight = sideA ? "CameraObservationA_01" : "CameraObservationB_01";
+			Resources.Register("Prefabs/Camera/" + flight, () => new AnimationClip { name = flight, length = FlightSeconds });
+			// The buildings' models: a blank one, named as its folder, in each folder the static data names.
+			foreach (string file in Directory.GetFiles(Path.Combine(Application.dataPath, "Resources", "StaticData", "Buildings"), "*.json"))
+			{
+				Match models = Regex.Match(File.ReadAllText(file), "\"ModelsPath\"\\s*:\\s*\"([^\"]+)\"");
+				if (models.Success)
+				{
+					string name = Path.GetFileName(models.Groups[1].Value);
+					Resources.Register(models.Groups[1].Value + "/" + name, () => new GameObject(name));
+				}
+			}
 
 			// The ground: its top at the map's height, under the map and the point the map samples.
 			GameObject terrain = Make("Terrain", "Untagged");

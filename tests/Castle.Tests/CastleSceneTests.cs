@@ -96,16 +96,56 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void ANewPlayersFirstVisitFliesTheCameraRoundAndTellsTheServer()
+		public void ANewPlayersFirstVisitFliesTheCameraRoundUntilAKeyStopsItThenTheKeysWork()
 		{
-			StartAsNewPlayer("adornSimbol_btn");
+			ChooseSideAsNewPlayer("adornSimbol_btn");
+			Assert.Contains("Request not sent: UpdateCameraFlyby", Log.ToString());
+			Assert.Contains(Environment.NewLine + "Play" + Environment.NewLine, Log.ToString());
+			Assert.False(FlashDisplay.Find("main").Visible);
+			Assert.False(Accessor.UIControllersHolder.BuildedConstructionsUIController.IsControlsEnabled);
 
-			string log = Log.ToString();
-			Assert.Contains("Request not sent: UpdateCameraFlyby", log);
-			Assert.Contains(Environment.NewLine + "Play" + Environment.NewLine, log);
+			Program.Run("key Space");
+			Seconds(1f);
+			Assert.Contains(Environment.NewLine + "Stop" + Environment.NewLine, Log.ToString());
 			Assert.True(FlashDisplay.Find("main").Visible);
-			Assert.True(Accessor.IsSceneLoaded);
 			Assert.True(Accessor.UIControllersHolder.BuildedConstructionsUIController.IsControlsEnabled);
+
+			// One press toggles the grid once: the last word the log has of it is the new state.
+			Program.Run("key Keypad0");
+			Assert.EndsWith("enabled", LastGridState());
+			Program.Run("key Keypad0");
+			Assert.EndsWith("disabled", LastGridState());
+		}
+
+		[Fact]
+		public void BuildingsAndTheCastleClickedByNameOpenTheirWindows()
+		{
+			StartOnline(0);
+			Program.Run("click main/mainWidget_mc/level_txt");
+			Program.Run("click3d House");
+			Assert.True(FlashDisplay.Find("main/dwelling_mc").Visible);
+			Program.Run("key Escape");
+			Seconds(1f);
+
+			Program.Run("click3d Castle");
+			Assert.True(FlashDisplay.Find("main/alchemy_mc").Visible);
+		}
+
+		[Fact]
+		public void APlanIsPlacedWhereThePointerIsMovedAndAPlacedBuildingIsMovedTheSameWay()
+		{
+			StartOnline(0);
+			Program.Run("click main/mainWidget_mc/build_tb");
+			Program.Run("click " + PlanTile("Sawmill") + "/constructBuild_btn");
+			Program.Run("move 960,540");
+			Program.Run("click");
+			WaitFor(() => System.Text.RegularExpressions.Regex.IsMatch(Log.ToString(), "Request BuildingPlace: .*\"args\":{\"persistentId\":-877649087,\"x\":10,\"y\":10,\"pitch\":0}}"));
+
+			Program.Run("click main/containers_mc/constructionButton_pnl/consctructMoveButton_tb");
+			Program.Run("click3d House");
+			Program.Run("move 960,540");
+			Program.Run("click");
+			WaitFor(() => System.Text.RegularExpressions.Regex.IsMatch(Log.ToString(), "Request MoveFromPocket: .*\"args\":{\"constructionId\":3,\"x\":10,\"y\":10,\"pitch\":0}}"));
 		}
 
 		[Fact]
@@ -261,6 +301,12 @@ namespace Castle.Tests
 			Assert.Equal(0, flight);
 			Seconds(30f);
 			Assert.Equal(1, flight);
+		}
+
+		private string LastGridState()
+		{
+			System.Text.RegularExpressions.MatchCollection states = System.Text.RegularExpressions.Regex.Matches(Log.ToString(), "Sections drawing (en|dis)abled");
+			return states[states.Count - 1].Value;
 		}
 
 		/// <summary>Applies a change as the server's model update does.</summary>

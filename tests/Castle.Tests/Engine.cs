@@ -75,8 +75,16 @@ namespace Castle.Tests
 			Seconds(1f);
 		}
 
-		/// <summary>Starts offline, picks a side and a name, and runs until the castle's main screen is up.</summary>
+		/// <summary>Starts offline, picks a side and a name, and skips the first visit's fly-by to the castle's main screen.</summary>
 		protected void StartAsNewPlayer(string side)
+		{
+			ChooseSideAsNewPlayer(side);
+			Input.TapKey(KeyCode.Space);
+			Seconds(1f);
+		}
+
+		/// <summary>Starts offline, picks a side and a name, and runs until the castle is loaded.</summary>
+		protected void ChooseSideAsNewPlayer(string side)
 		{
 			NewProcess();
 			Application.LoadLevel("LoginScene");

@@ -123,32 +123,11 @@ namespace Castle.Tests
 			ClickControl("main/containers_mc/heroPanelContainer_mc/heroItem_mc#2/heroPanelInfo_btn");
 			ClickControl("main/heroManage_mc/tab2_mc");
 			string cells = "main/heroManage_mc/talents_pnl/talentManageSetIcon_mc#";
-			DisplayObject from = Lay(FlashDisplay.Find(cells + "2"), 700f);
-			DisplayObject to = Lay(FlashDisplay.Find(cells + "4"), 900f);
-
-			Input.mousePosition = FlashDisplay.ScreenCentre(from);
-			Frames(1);
-			Input.PressKey(KeyCode.Mouse0);
-			Frames(1);
-			Input.mousePosition = FlashDisplay.ScreenCentre(to);
-			Frames(2);
-			Input.ReleaseKey(KeyCode.Mouse0);
+			Player.Program.Run("drag " + cells + "2/icon_mc " + cells + "4/icon_mc");
 			WaitFor(() => Log.ToString().Contains("Answer SwapItemsInTalentSet"));
 
 			Assert.Contains("\"heroId\":11,\"position\":0,\"talentId\":21,\"position2\":2,\"talent2Id\":22", Log.ToString());
 			Assert.DoesNotContain("EXCEPTION", Log.ToString());
-		}
-
-		/// <summary>Stands in for the art: the cell's place on the screen and its size.</summary>
-		private static DisplayObject Lay(DisplayObject cell, float x)
-		{
-			cell.Width = cell.Height = 50f;
-			DisplayObject icon = ((DisplayObjectContainer)cell).GetChildByName("icon_mc");
-			icon.Width = icon.Height = 50f;
-			Vector3 centre = FlashDisplay.ScreenCentre(cell);
-			cell.X += x - centre.x;
-			cell.Y += 500f - centre.y;
-			return cell;
 		}
 
 		private static int VisibleOvertips()

@@ -48,6 +48,7 @@ namespace ViewControllers.Controllers
             sceneEvents.BuildingClickEvent += OnBuildingClick;
             sceneEvents.GateClickEvent += dispatcher.GateSelected;
             sceneEvents.AcademyClickEvent += dispatcher.AcademySelected;
+            sceneEvents.CastleClickEvent += dispatcher.AlchemySelected;
             sceneEvents.BuildingMouseOverEvent += c => SetMouseOver(c, true);
             sceneEvents.BuildingMouseOutEvent += c => SetMouseOver(c, false);
             sceneEvents.BuildingMoved += OnBuildingMoved;

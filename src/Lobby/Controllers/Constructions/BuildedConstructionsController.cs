@@ -113,7 +113,7 @@ namespace Lobby.Controllers.Constructions
 
             #region HeroesAcademy && Gate controll
 
-            // The academy and gate are scene objects rather than model buildings, so they get
+            // The academy, gate and castle are scene objects rather than model buildings, so they get
             // their own UIControl and their clicks go to StaticConstructionClicked.
             if (Accessor.HeroesAcademy != null)
             {
@@ -136,6 +136,19 @@ namespace Lobby.Controllers.Constructions
                 control.MouseUpEvent += (UIControl sender, Flash.MouseButton mb) =>
                 {
                     Accessor.ControllersHolder.ConstructionsBrushesController.StaticConstructionClicked(StaticConstructionType.GATE, sender, mb);
+                };
+
+                _staticUIControls.Add(control);
+            }
+
+            if (Accessor.Castle != null)
+            {
+                var control = Accessor.Castle.AddComponent<UIControl>();
+                UIMarkerHighlighter.Create(control);
+
+                control.MouseUpEvent += (UIControl sender, Flash.MouseButton mb) =>
+                {
+                    Accessor.ControllersHolder.ConstructionsBrushesController.StaticConstructionClicked(StaticConstructionType.CASTLE, sender, mb);
                 };
 
                 _staticUIControls.Add(control);
