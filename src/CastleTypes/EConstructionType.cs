@@ -14,5 +14,10 @@ namespace CastleTypes
         Decoration,
         StaticGate,
         Academy,
+        Warehouse,
+        Library,
+        FirstBuy,
+        HeroesBuff,
+        Guild,
     }
 }

@@ -127,7 +127,7 @@ namespace Castle.Tests
 		}
 
 		/// <summary>Clicks the scene object of the building of that caption standing in the castle.</summary>
-		private static void ClickBuilding(string caption)
+		internal static void ClickBuilding(string caption)
 		{
 			ModelData.Construction construction = Lobby.Tools.Accessor.ComponentsAccessor.ModelData.Buildings.First(c => Lobby.Tools.Utils.GetPlan(c).Caption == caption);
 			Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);

@@ -50,6 +50,16 @@ namespace ViewControllers.Converters
                     return new Dwelling();
                 case EConstructionType.PineTree:
                     return new PineTree();
+                case EConstructionType.Warehouse:
+                    return new Warehouse();
+                case EConstructionType.Library:
+                    return new Library();
+                case EConstructionType.FirstBuy:
+                    return new FirstBuy();
+                case EConstructionType.HeroesBuff:
+                    return new HeroesBuff();
+                case EConstructionType.Guild:
+                    return new Guild();
                 default:
                     return new Building();
             }
