@@ -1,9 +1,10 @@
 namespace CastleTypes
 {
     /// <summary>
-    /// Gold prices of skipping a production cycle.
+    /// Gold prices of skipping a production cycle: one gold for each started SecondsPerGold left.
     /// </summary>
     public class GoldPriceCycleTable
     {
+        public int SecondsPerGold;
     }
 }

@@ -5,6 +5,7 @@ namespace CastleTypes
     /// </summary>
     public class MapGrade
     {
+        public string Caption;
         public SectionsSet Sections;
     }
 }

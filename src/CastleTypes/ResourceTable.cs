@@ -7,5 +7,10 @@ namespace CastleTypes
     {
         public int Silver;
         public int Gold;
+        public int Crystal;
+        public int Population;
+        public int Resource1;
+        public int Resource2;
+        public int Resource3;
     }
 }

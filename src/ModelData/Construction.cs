@@ -15,6 +15,19 @@ namespace ModelData
         public ProductionState ProductionState;
 
         /// <summary>
+        /// The running cycle (production or bath cycle, tavern quest), when it started by the
+        /// server's clock, and the amount a custom cycle makes or the crystals a transmutation turns.
+        /// </summary>
+        public int Cycle;
+        public long StartTime;
+        public int CustomValue;
+
+        /// <summary>
+        /// The Ids of the talents a transmutation made, in the player's inventory until collected.
+        /// </summary>
+        public List<long> CraftedTalents = new List<long>();
+
+        /// <summary>
         /// The Ids of the heroes and the person_uids of the friends working in the building.
         /// </summary>
         public List<long> HeroesInBuilding = new List<long>();

@@ -23,6 +23,11 @@ namespace ModelData
 
         public int Fame;
         public int Honor;
+
+        /// <summary>
+        /// Free skips of a cycle in the buildings of the free-skips event.
+        /// </summary>
+        public int FreeSkips;
         public int DishonorPenalty;
 
         /// <summary>

@@ -10,6 +10,12 @@ namespace ModelData
     {
         public int Silver;
         public int Gold;
+        public int Crystal;
+
+        /// <summary>
+        /// Population the lord's buildings take.
+        /// </summary>
+        public int Population;
         public int Resource1;
         public int Resource2;
         public int Resource3;

@@ -164,6 +164,14 @@ namespace GameServer
 			JsonObject all = _player.DeepClone().AsObject();
 			all.Remove("ActivationRequired");
 			all["ModelData"]["ServerTime"] = Now();
+			// A building's StartTime in the player file is the seconds before the login it started.
+			foreach (JsonNode construction in all["ModelData"]["ConstructionsKeeper"].AsArray())
+			{
+				if (construction["StartTime"] != null)
+				{
+					construction["StartTime"] = Now() - (long)construction["StartTime"];
+				}
+			}
 			return all;
 		}
 

@@ -21,7 +21,7 @@ namespace Castle.Tests
 			Assert.Contains(Plans + "constructItem_mc#2/constructText_txt TextField \"Sawmill\"", lines);
 			Assert.Contains(Plans + "constructItem_mc#2/constructSilverCost_mc/leftCost/cost_txt TextField \"100\"", lines);
 			Assert.Contains(Plans + "constructItem_mc#2/constructBuild_btn TextButton disabled", lines);
-			string expansion = lines.Single(l => l.EndsWith(" TextField \"\"") && l.Contains("constructText_txt"));
+			string expansion = lines.Single(l => l.EndsWith("constructText_txt TextField \"Outer bailey\""));
 			string item = expansion.Substring(0, expansion.IndexOf("/constructText_txt"));
 			Assert.Contains(item + "/constructBuild_btn TextButton", lines);
 			ClickControl(item + "/constructBuild_btn");

@@ -111,9 +111,9 @@ namespace Castle.Tests
 			Input.TapKey(KeyCode.Escape);
 			Seconds(1f);
 
-			Assert.Equal(2, shown);
+			Assert.Equal(3, shown);
 			Assert.Equal(0, whileOpen);
-			Assert.Equal(2, VisibleOvertips());
+			Assert.Equal(3, VisibleOvertips());
 		}
 
 		[Fact]

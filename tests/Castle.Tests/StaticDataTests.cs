@@ -39,7 +39,7 @@ namespace Castle.Tests
 			// A record named from two places is read once.
 			Hero knight = StaticDataCache.Get<Hero>(HashCalculator.CalculateCRC32("knight"));
 			Assert.Same(knight, root.AviableMaps.maps[1].heroesOverride.singlePlayer.ownHero.hero);
-			Assert.Equal(11, StaticDataCache.GetAll<Constructon>().Count);
+			Assert.Equal(15, StaticDataCache.GetAll<Constructon>().Count);
 		}
 
 		[Fact]

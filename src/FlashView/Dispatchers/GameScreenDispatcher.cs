@@ -641,6 +641,16 @@ namespace FlashView.Dispatchers
             _gameScreen.SelectBuilding(building);
         }
 
+        /// <summary>
+        /// Opens the window of the lord's first building of the plan, if he has one.
+        /// </summary>
+        private void OpenBuildingByPlan(BuildingPlan plan)
+        {
+            var building = ViewModels.Buildings.FirstOrDefault(b => b.BuildingPlan != null && b.BuildingPlan.Id == plan.Id);
+            if (building != null)
+                BuildingSelected(building);
+        }
+
         #endregion
 
         public void InviteToParty(Player inviter)
@@ -817,6 +827,7 @@ namespace FlashView.Dispatchers
             _gameScreen.AddEventListener<CollectResourcesEvent>(ev => EventHelper.Invoke(CollectResources, ev.Building));
 
             _gameScreen.AddEventListener<CollectTalentEvent>(ev => EventHelper.Invoke(CollectTalents, ev.Building));
+            _gameScreen.AddEventListener<OpenBuildingByPlanEvent>(ev => OpenBuildingByPlan(ev.BuildingPlan));
 
             _gameScreen.AddEventListener<SetTransmutationCountEvent>(ev => EventHelper.Invoke(SetTransmutationCrystalCount, ev.Transmutation));
 

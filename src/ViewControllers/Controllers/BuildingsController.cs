@@ -69,12 +69,26 @@ namespace ViewControllers.Controllers
             dispatcher.RemoveFriendFromBuildingRequest += OnRemoveFriend;
             dispatcher.SetTransmutationCrystalCount += t => Refill(t);
             dispatcher.SetCycleResourcesEventRequest += Refill;
+            dispatcher.ViewModels.Lord.TimeChanged += OnTimeChanged;
+        }
+
+        /// <summary>
+        /// Each second of the model's clock moves the running buildings' time left on.
+        /// </summary>
+        private void OnTimeChanged(int time)
+        {
+            foreach (KeyValuePair<Building, Construction> pair in _constructions)
+            {
+                if (pair.Value.ProductionState == ProductionState.WORK)
+                    _mapper.Fill(pair.Key, pair.Value);
+            }
         }
 
         private void OnBuildingAdded(Construction construction)
         {
             Building building = _mapper.Create(construction);
             FillWorkers(building, construction);
+            _mapper.Fill(building, construction);
             _constructions.Add(building, construction);
             _buildings.Add(building);
         }

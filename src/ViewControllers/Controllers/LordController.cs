@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using CastleTypes;
 using Lobby.Model.Enums;
+using Lobby.Tools;
 using ModelData.BasicTypes;
 using ModelData.Influence2Logic;
 using ViewModel;
@@ -21,6 +22,7 @@ namespace ViewControllers.Controllers
         private readonly IAccountInfluence _accountInfluence;
         private readonly IMatchmakingInfluence _matchmakingInfluence;
         private readonly List<int> _levelToFame;
+        private readonly List<Constructon> _freeSkipsEventBuildings;
 
         public LordController(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IAccountInfluence accountInfluence,
             IMatchmakingInfluence matchmakingInfluence, LevelToFameTable levelToFame, LevelToResources levelToResources,
@@ -31,10 +33,13 @@ namespace ViewControllers.Controllers
             _accountInfluence = accountInfluence;
             _matchmakingInfluence = matchmakingInfluence;
             _levelToFame = levelToFame.Levels;
+            _freeSkipsEventBuildings = freeSkipsEventBuildings;
 
             FillIdentity();
             FillResources();
             FillLevel();
+            FillFreeSkips();
+            FillLimits();
             _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
             // A complaint's category is the place of its kind in the design data's list.
             for (int i = 0; i < reportTypes.Count; i++)
@@ -85,10 +90,50 @@ namespace ViewControllers.Controllers
             {
                 Silver = resources.Silver,
                 Gold = resources.Gold,
+                Crystal = resources.Crystal,
+                Population = resources.Population,
                 Resource1 = resources.Resource1,
                 Resource2 = resources.Resource2,
                 Resource3 = resources.Resource3
             };
+        }
+
+        /// <summary>
+        /// The limits are what the standing buildings' levels give: warehouses their resources,
+        /// dwellings their population.
+        /// </summary>
+        private void FillLimits()
+        {
+            var limits = new ResourcePack();
+            foreach (ModelData.Construction construction in _accessors.ModelData.Buildings)
+            {
+                Constructon plan = construction.GetPlan();
+                if (plan == null || construction.Level >= plan.Levels.Count || plan.Levels[construction.Level].Limits == null)
+                    continue;
+                CastleTypes.ResourceTable table = plan.Levels[construction.Level].Limits;
+                limits.Population += table.Population;
+                limits.Resource1 += table.Resource1;
+                limits.Resource2 += table.Resource2;
+                limits.Resource3 += table.Resource3;
+            }
+            _lord.MaxResources = limits;
+        }
+
+        /// <summary>
+        /// The lord's free skips count in each building of the free-skips event; its transmutation
+        /// and its pine tree are the plans the skip buttons open.
+        /// </summary>
+        private void FillFreeSkips()
+        {
+            foreach (Constructon construction in _freeSkipsEventBuildings)
+            {
+                var plan = new ViewModel.Entities.BuildingPlans.BuildingPlan { Id = construction.Id, Name = construction.Caption };
+                if (construction.Type == EConstructionType.Transmutation)
+                    _lord.FreeSkipsInfo.TalentsProductionPlan = plan;
+                else if (construction.Type == EConstructionType.PineTree)
+                    _lord.FreeSkipsInfo.CrystalProductionPlan = plan;
+                _lord.FreeSkipsInfo.SetFreeSkips(construction.Id, _accessors.ModelData.LordInfo.FreeSkips);
+            }
         }
 
         private void OnResourcesChanged(ModelDataObject resources)
@@ -117,14 +162,17 @@ namespace ViewControllers.Controllers
         private void OnLordInfoChanged(ModelDataObject lordInfo)
         {
             FillLevel();
+            FillFreeSkips();
         }
 
         /// <summary>
-        /// The model's clock, in seconds, is the game time the screens' timers count by.
+        /// The model's clock, in seconds, is the game time the screens' timers count by; a change of
+        /// the standing buildings changes the limits.
         /// </summary>
         private void OnModelChanged(ModelDataObject modelData)
         {
             _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
+            FillLimits();
         }
 
         /// <summary>

@@ -57,10 +57,11 @@ namespace ViewControllers.Converters
         }
 
         /// <summary>
-        /// The plan that opens the grade after the given one.
+        /// The plan that opens the grade after the given one, named after that grade.
         /// </summary>
         public void FillExpansionPlan(ExpansionPlan plan, int expansionLevel)
         {
+            plan.Name = StaticDataCache.SocialRoot.Map.Grades[expansionLevel + 1].Caption;
             plan.ExpansionLevel = expansionLevel;
             plan.Level = expansionLevel;
             plan.ConstructionTab = ConstructionTabType.Tower;
@@ -73,7 +74,11 @@ namespace ViewControllers.Converters
         {
             if (price == null)
                 return new ResourcePack();
-            return new ResourcePack { Silver = price.Silver, Gold = price.Gold };
+            return new ResourcePack
+            {
+                Silver = price.Silver, Gold = price.Gold, Crystal = price.Crystal, Population = price.Population,
+                Resource1 = price.Resource1, Resource2 = price.Resource2, Resource3 = price.Resource3
+            };
         }
 
         private static void FillCommon(BuildingPlan plan, Constructon construction)

@@ -24,6 +24,15 @@ namespace ViewModel.Models
         /// </summary>
         public BuildingPlan CrystalProductionPlan { get; set; }
 
+        /// <summary>
+        /// Sets the free skips the lord has in the buildings of the plan.
+        /// </summary>
+        public void SetFreeSkips(int planId, int skips)
+        {
+            _skipsByPlan[planId] = skips;
+            EventHelper.Invoke(Changed);
+        }
+
         public int GetFreeSkips(BuildingPlan plan)
         {
             int skips;
