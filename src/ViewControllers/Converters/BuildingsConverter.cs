@@ -156,6 +156,7 @@ namespace ViewControllers.Converters
                 guild.PremiumBonus = PremiumPart(level.Production);
                 guild.ProductionBonus = Add(BuildingPlansConverter.ToResourcePack(level.Production), guild.PremiumBonus);
             }
+            building.NotifyChanged();
         }
 
         /// <summary>

@@ -86,7 +86,7 @@ namespace ViewModel.Entities.Buildings
         /// Raises <see cref="Changed"/>, for example after the heroes or friends in the building
         /// changed.
         /// </summary>
-        protected void NotifyChanged()
+        public void NotifyChanged()
         {
             EventHelper.Invoke(Changed);
         }

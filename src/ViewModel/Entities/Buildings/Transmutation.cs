@@ -46,12 +46,12 @@ namespace ViewModel.Entities.Buildings
         }
 
         /// <summary>
-        /// How many crystals the player chose to put in.
+        /// How many crystals the player chose to put in; shown once the building is filled again.
         /// </summary>
         public int UICrystalCount
         {
             get { return _uICrystalCount; }
-            set { Set(ref _uICrystalCount, value); }
+            set { _uICrystalCount = value; }
         }
 
         /// <summary>
