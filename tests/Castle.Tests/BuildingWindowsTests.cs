@@ -39,13 +39,27 @@ namespace Castle.Tests
 			ClickControl(first + "startFinishBlock_mc/start_btn");
 			Requested("StartProduction", "{\"constructionId\":1,\"cycle\":0,\"customValue\":0}");
 
-			// Ten units at 2 silver, 10% off: 18; one more gives 19.
-			Assert.Equal("18", Text(custom + "cash/value_txt"));
+			// Ten units at 10 silver, 10% off: 90; one more gives 99.
+			Assert.Equal("90", Text(custom + "cash/value_txt"));
 			ClickControl(custom + "plusMinus_mc/plus_btn");
-			Assert.Equal("19", Text(custom + "cash/value_txt"));
+			Assert.Equal("99", Text(custom + "cash/value_txt"));
 			ClickControl(custom + "startFinishBlock_mc/start_btn");
 			Requested("StartProduction", "{\"constructionId\":1,\"cycle\":3,\"customValue\":11}");
 			Assert.DoesNotContain("Exception", Log.ToString());
+		}
+
+		[Fact]
+		public void ACustomCycleTheLordCannotPayForCannotBeStarted()
+		{
+			StartOnline(0);
+			ClickBuilding("Sawmill");
+			const string custom = "main/production_mc/bathItem_mc#2/";
+			FlashDisplay.Focus((TextField)FlashDisplay.Find(custom + "plusMinus_mc/res_txt"));
+			Input.Type("999");
+			ClickControl(custom + "title");
+
+			Assert.Equal("8991", Text(custom + "cash/value_txt"));
+			Assert.False(((Flash.Controls.Button)FlashDisplay.Find(custom + "startFinishBlock_mc/start_btn")).Enabled);
 		}
 
 		[Fact]

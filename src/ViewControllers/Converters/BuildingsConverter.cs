@@ -16,7 +16,6 @@ namespace ViewControllers.Converters
     public class BuildingsConverter
     {
         private readonly List<Constructon> _constructions;
-        private readonly FriendsData _friendsData;
         private readonly ModelData.ModelData _modelData;
         private readonly float _premiumAccountBonus;
         private readonly float _premiumAccountTavernBonus;
@@ -38,7 +37,6 @@ namespace ViewControllers.Converters
             TalentsConverter talentsConverter, List<string> disabledBuildings)
         {
             _constructions = constructions;
-            _friendsData = friendsData;
             _modelData = modelData;
             _premiumAccountBonus = premiumAccountBonus;
             _premiumAccountTavernBonus = premiumAccountTavernBonus;
