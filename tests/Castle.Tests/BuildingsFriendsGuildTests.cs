@@ -21,7 +21,7 @@ namespace Castle.Tests
 			Assert.Contains(Plans + "constructItem_mc#2/constructText_txt TextField \"Sawmill\"", lines);
 			Assert.Contains(Plans + "constructItem_mc#2/constructSilverCost_mc/leftCost/cost_txt TextField \"100\"", lines);
 			Assert.Contains(Plans + "constructItem_mc#2/constructBuild_btn TextButton disabled", lines);
-			string expansion = lines.Single(l => l.EndsWith(" TextField \"\"") && l.Contains("constructText_txt"));
+			string expansion = lines.Single(l => l.EndsWith("constructText_txt TextField \"Outer bailey\""));
 			string item = expansion.Substring(0, expansion.IndexOf("/constructText_txt"));
 			Assert.Contains(item + "/constructBuild_btn TextButton", lines);
 			ClickControl(item + "/constructBuild_btn");
@@ -127,7 +127,7 @@ namespace Castle.Tests
 		}
 
 		/// <summary>Clicks the scene object of the building of that caption standing in the castle.</summary>
-		private static void ClickBuilding(string caption)
+		internal static void ClickBuilding(string caption)
 		{
 			ModelData.Construction construction = Lobby.Tools.Accessor.ComponentsAccessor.ModelData.Buildings.First(c => Lobby.Tools.Utils.GetPlan(c).Caption == caption);
 			Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
