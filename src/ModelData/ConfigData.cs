@@ -54,6 +54,12 @@ namespace ModelData
         /// </summary>
         public StringList INVALID_HEROES = new StringList();
 
+        /// <summary>
+        /// The page where gold is bought, and the Garreza payment page.
+        /// </summary>
+        public string PAY_URL;
+        public string GARREZA_PAY_SERVER;
+
         public MonetizationDisablers MonetizationDisablers = new MonetizationDisablers();
 
         public ConfigData()

@@ -96,16 +96,17 @@ namespace Castle.Tests
 
 		/// <summary>
 		/// Starts with offline_mode off against the game server stand-in at the configured host,
-		/// logging in with the player of its file, and runs until the castle's main screen is up.
+		/// logging in with the player of its file (or the given player), and runs until the castle's
+		/// main screen is up.
 		/// </summary>
-		protected void StartOnline(int queue)
+		protected void StartOnline(int queue, string player = null)
 		{
 			NewProcess();
 			Application.LoadLevel("LoginScene");
 			// The loader reads the settings in its first frame; the login comes a second later.
 			Frames(3);
 			SetOfflineMode(false);
-			_server = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")), queue);
+			_server = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", player ?? File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")), queue);
 			_server.Start();
 			WaitFor(() => UnityEngine.Object.FindObjectOfType(typeof(ComponentsLoadingManager)) == null);
 			Seconds(1f);

@@ -233,20 +233,6 @@ namespace Castle.Tests
 			Assert.Equal("2 h 1 min", ((TextField)Find("main/resources_mc/premiumIcon_mc/value_txt")).Text);
 		}
 
-		[Fact]
-		public void TournamentTicketsAreBoughtForSilverOrForGold()
-		{
-			StartAsNewPlayer("adornSimbol_btn");
-			FlashView.Screens.GameScreen screen = (FlashView.Screens.GameScreen)Find("main");
-
-			screen.ForceDispatchEvent(new FlashView.Events.BuyTournamentTicketEvent(FlashView.Events.TournamentTicketType.SilverTicket));
-			screen.ForceDispatchEvent(new FlashView.Events.BuyTournamentTicketEvent(FlashView.Events.TournamentTicketType.GoldTicket));
-
-			string log = Log.ToString();
-			int silver = log.IndexOf("Request not sent: BuyTournamentTicket {\"type\":2}");
-			Assert.True(silver >= 0 && log.IndexOf("Request not sent: BuyTournamentTicket {\"type\":1}") > silver, log);
-		}
-
 		private static void Match(ModelData.MatchProgress progress)
 		{
 			Lobby.Tools.Accessor.ComponentsAccessor.MatchMaking.MatchList.Update(CastleTypes.Utils.JSONParser.Read(

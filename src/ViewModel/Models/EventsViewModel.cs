@@ -7,8 +7,8 @@ namespace ViewModel.Models
 {
     /// <summary>
     /// The marketing events shown to the lord. <see cref="EventsChanged"/> is raised when the
-    /// list or any event in it changes. The golden lamp and the two gold purchases are always in
-    /// the list, since the screen's widgets follow them from the start.
+    /// list or any event in it changes. The golden lamp, the premium account and the two gold
+    /// purchases are always in the list, since the screen's widgets follow them from the start.
     /// </summary>
     public class EventsViewModel
     {
@@ -17,6 +17,7 @@ namespace ViewModel.Models
             Events = new NotifiesList<MarketingEvent>();
             Events.ListChanged += OnEventsListChanged;
             Events.Add(new GoldenLampEvent());
+            Events.Add(new PremiumAccEvent());
             Events.Add(new BuySteamGoldEvent());
             Events.Add(new BuyGarrezaGoldEvent());
         }

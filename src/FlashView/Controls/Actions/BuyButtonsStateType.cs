@@ -36,8 +36,8 @@ namespace FlashView.Controls.Actions
         TwoButtons,
 
         /// <summary>
-        /// The ticket of a tournament is bought with the "buy for N" button.
+        /// The ticket of a tournament is bought for silver or for gold.
         /// </summary>
-        BuyTournamentTicket = BuyButton,
+        BuyTournamentTicket = TwoButtons,
     }
 }

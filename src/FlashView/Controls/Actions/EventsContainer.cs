@@ -109,6 +109,10 @@ namespace FlashView.Controls.Actions
 
             _eventsViewModel.EventsChanged += ArrangeControls;
             _eventsViewModel.Events.ListChanged += OnEventsListChanged;
+            foreach (var marketingEvent in _eventsViewModel.Events)
+            {
+                OnEventAdded(marketingEvent);
+            }
             SortItems();
             ArrangeControls();
             // The template only supplies layout (its Y is the first row, its Height the row step),

@@ -1,0 +1,154 @@
+using System.IO;
+using System.Linq;
+using Flash;
+using Player;
+using Xunit;
+
+namespace Castle.Tests
+{
+	/// <summary>The promotions window and the purchases of the shop, from the online start on the stand-in's player.</summary>
+	public class ShopTests : EngineTest
+	{
+		private const string Window = "main/marketingEvent_mc/";
+
+		[Fact]
+		public void TheSalesButtonListsTheOffersAndMarksTheShownOneViewed()
+		{
+			StartOnline(0);
+
+			ClickControl("main/errors_mc/salesContainer/sales_btn");
+
+			Assert.True(FlashDisplay.Find("main/marketingEvent_mc").Visible, Screen());
+			Assert.Equal("Golden lamp", Text(Window + "title"));
+			Assert.Contains(FlashDisplay.Lines(), l => l.EndsWith("label_txt TextField \"Premium\""));
+			Assert.Contains(FlashDisplay.Lines(), l => l.EndsWith("label_txt TextField \"Tournament\""));
+			WaitFor(() => Requested("MarkEventViewed", "{\"persistentId\":\"golden_lamp\"}"));
+		}
+
+		[Fact]
+		public void ForAPlayerFromSteamTheGoldTopUpOffersSteamPacksAndOneEndsInTheShownRefusal()
+		{
+			StartOnline(0, File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"local\"", "\"steam\""));
+			ClickControl("main/resources_mc/gold");
+			Assert.Equal("Gold through Steam", Text(Window + "title"));
+			ClickControl(Window + "buySteam_btn#2");
+
+			WaitFor(() => Requested("BuySteamItem", "{\"itemId\":1}"));
+			WaitFor(() => FlashDisplay.Find("main/dialog_mc").Visible);
+			Assert.Contains("not paid", Text("main/dialog_mc/dialog_txt"));
+		}
+
+		[Fact]
+		public void AGarrezaPackEndsInTheShownLackOfAccountPoints()
+		{
+			StartOnline(0);
+			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.LordInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"GarrezaBillingStatus\": \"Active\"}"));
+			ClickControl("main/resources_mc/gold");
+			Assert.Equal("Gold through Garreza", Text(Window + "title"));
+
+			ClickControl(Window + "buySteam_btn#3");
+
+			WaitFor(() => Requested("BuyGarrezaItem", "{\"itemId\":2}"));
+			WaitFor(() => FlashDisplay.Find("main/dialog_mc").Visible);
+			Assert.Equal(UILocalization.TextResources.NotEnoughGarrezaPoints, Text("main/dialog_mc/dialog_txt"));
+		}
+
+		[Fact]
+		public void ThePremiumShieldOffersThePeriodsAndBuysOne()
+		{
+			StartOnline(0);
+
+			ClickControl("main/resources_mc/premiumIcon_mc/doctShield_btn");
+			Assert.Equal("Premium account", Text(Window + "title"));
+			ClickControl(Window + "buy2");
+
+			WaitFor(() => Requested("BuyPremiumAccount", "{\"type\":1}"));
+		}
+
+		[Fact]
+		public void TheHeroOfferOffersTheMageAboveTheLordsLevelAndHiresHim()
+		{
+			StartOnline(0);
+			ClickControl("main/errors_mc/salesContainer/sales_btn");
+			ClickOffer("Heroes sale");
+
+			ClickControl(Window + "buy2");
+			ClickControl("main/containers_mc/heroPanelContainer_mc/heroItem_mc#4/heroPanelBuy_btn");
+
+			WaitFor(() => Requested("BuyHero", "{\"persistentId\":" + CastleTypes.Utils.HashCalculator.CalculateCRC32("mage") + "}"));
+		}
+
+		[Fact]
+		public void TheFirstBuyOfferHighlightsTheFirstBuyPlanOnceTheTerritoryIsOpened()
+		{
+			StartOnline(0);
+			ClickControl("main/errors_mc/salesContainer/sales_btn");
+			ClickOffer("First purchase");
+			ClickControl(Window + "buy2");
+			Assert.True(FlashDisplay.Find("main/dialog_mc").Visible, Screen());
+			ClickControl("main/dialog_mc/ok_btn");
+
+			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.LordInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"LevelOfExpansion\": 1}"));
+			ClickControl("main/errors_mc/salesContainer/sales_btn");
+			ClickOffer("First purchase");
+			ClickControl(Window + "buy2");
+
+			Assert.Contains(FlashDisplay.Lines(), l => l.Contains("main/containers_mc/") && l.Contains("\"Bath\""));
+		}
+
+		[Fact]
+		public void TournamentTicketsAreBoughtForSilverOrForGold()
+		{
+			StartOnline(0);
+			ClickControl("main/errors_mc/salesContainer/sales_btn");
+			ClickOffer("Tournament");
+
+			ClickControl(Window + "buyB");
+			ClickControl(Window + "buyA");
+
+			WaitFor(() => Requested("BuyTournamentTicket", "{\"type\":2}"));
+			WaitFor(() => Requested("BuyTournamentTicket", "{\"type\":1}"));
+		}
+
+		[Fact]
+		public void TheGoldenLampCountsDownAndItsOfferTopsUpGoldOnThePayPage()
+		{
+			StartOnline(0);
+			long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.MarketingEventsInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"LampEndTime\": " + (now + 2 * 3600 + 90) + "}"));
+			Frames(2);
+
+			Assert.StartsWith("2:01", Text("main/errors_mc/theLamp/value_txt").TrimStart('0'));
+			ClickControl("main/errors_mc/theLamp/anim_btn");
+			Assert.Equal("Golden lamp", Text(Window + "title"));
+			ClickControl(Window + "buy_btn");
+
+			Assert.Contains("OpenURL http://127.0.0.1/pay", Log.ToString());
+		}
+
+		/// <summary>Whether the client sent the request with exactly these arguments.</summary>
+		private bool Requested(string method, string args)
+		{
+			return Log.ToString().Split('\n').Any(l => l.Contains("Request " + method + ": ") && l.Contains("\"args\":" + args + "}"));
+		}
+
+		/// <summary>Selects the entry of the promotions list with that caption.</summary>
+		private static void ClickOffer(string slogan)
+		{
+			string line = FlashDisplay.Lines().First(l => l.Contains("actionNavigateContainer/") && l.EndsWith("label_txt TextField \"" + slogan + "\""));
+			ClickControl(line.Substring(0, line.IndexOf("/label_txt")));
+		}
+
+		private static string Text(string path)
+		{
+			TextField field = FlashDisplay.Find(path) as TextField;
+			Assert.True(field != null, "no " + path + "\n" + Screen());
+			return field.Text;
+		}
+
+		private static string Screen()
+		{
+			return string.Join("\n", FlashDisplay.Lines());
+		}
+	}
+}
