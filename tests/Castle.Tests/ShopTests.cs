@@ -118,7 +118,7 @@ namespace Castle.Tests
 			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.MarketingEventsInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"LampEndTime\": " + (now + 2 * 3600 + 90) + "}"));
 			Frames(2);
 
-			Assert.StartsWith("2:01", Text("main/errors_mc/theLamp/value_txt").TrimStart('0'));
+			Assert.Equal("02:01", Text("main/errors_mc/theLamp/value_txt"));
 			ClickControl("main/errors_mc/theLamp/anim_btn");
 			Assert.Equal("Golden lamp", Text(Window + "title"));
 			ClickControl(Window + "buy_btn");
