@@ -54,11 +54,13 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void ThePremiumShieldOffersThePeriodsAndBuysOne()
+		public void TheAccountMenuOffersThePremiumPeriodsAndBuysOne()
 		{
 			StartOnline(0);
 
-			ClickControl("main/resources_mc/premiumIcon_mc/doctShield_btn");
+			ClickControl("main/mainWidget_mc/esc_btn");
+			ClickControl("main/escMenu_mc/escMenuAccount_btn");
+			ClickControl("main/account_mc/accountPremium_btn");
 			Assert.Equal("Premium account", Text(Window + "title"));
 			ClickControl(Window + "buy2");
 
@@ -79,9 +81,10 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void TheFirstBuyOfferHighlightsTheFirstBuyPlanOnceTheTerritoryIsOpened()
+		public void TheFirstBuyOfferHighlightsTheFirstBuyPlanOnceTheTerritoryIsOpenedAndItIsPlacedAsAPlan()
 		{
 			StartOnline(0);
+			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.LordInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"LevelOfExpansion\": 0}"));
 			ClickControl("main/errors_mc/salesContainer/sales_btn");
 			ClickOffer("First purchase");
 			ClickControl(Window + "buy2");
@@ -92,8 +95,13 @@ namespace Castle.Tests
 			ClickControl("main/errors_mc/salesContainer/sales_btn");
 			ClickOffer("First purchase");
 			ClickControl(Window + "buy2");
+			Player.Program.Run("key Escape");
+			string plan = FlashDisplay.Lines().Single(l => l.StartsWith("main/containers_mc/") && l.EndsWith("/constructText_txt TextField \"Bath\""));
+			Player.Program.Run("click " + plan.Substring(0, plan.IndexOf("/constructText_txt")) + "/constructBuild_btn");
+			Player.Program.Run("move 960,540");
+			Player.Program.Run("click");
 
-			Assert.Contains(FlashDisplay.Lines(), l => l.Contains("main/containers_mc/") && l.Contains("\"Bath\""));
+			WaitFor(() => Requested("BuildingPlace", "{\"persistentId\":-247196645,\"x\":10,\"y\":10,\"pitch\":0}"));
 		}
 
 		[Fact]

@@ -165,6 +165,8 @@ namespace ViewControllers.Controllers
                 _influence.BuildFromPocket(pocketed);
             else if (_designPlans.TryGetValue(plan, out construction))
                 _influence.StartBuildingConstruction(construction);
+            else if (plan is FirstBuyPlan)
+                _influence.StartBuildingConstruction(_constructions.Find(c => c.Id == plan.Id));
         }
 
         private void OnSetBuildingMode(BuildingMode mode)
