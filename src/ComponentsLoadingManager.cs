@@ -118,6 +118,7 @@ public class ComponentsLoadingManager : MonoBehaviour
         FileListenerRegistrator.InitializeEFL(EnvironmentUtils.LogsFolderName);
         FileListenerRegistrator.InitializeFL(EnvironmentUtils.LogsFolderName, EnvironmentUtils.InitNow);
         CydeRa.Listeners.UnityLogToCLIMirror.Attach();
+        CLI.Info(SystemInfoCollector.FullInfo);
     }
 
     private void SetUpConsole()

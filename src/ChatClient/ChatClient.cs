@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading;
 using ChatClient.Types;
 using CydeRa;
+using CydeRa.Log;
 using Lobby.GameServer;
 
 namespace ChatClient
@@ -207,7 +208,7 @@ namespace ChatClient
                 }
                 catch (Exception e)
                 {
-                    CLI.Error("Chat: cannot handle '{0}': {1}", line, e);
+                    CLI.Write(CLI.ChatChannel, Level.Error, "Chat: cannot handle '{0}': {1}", line, e);
                 }
             }
         }
@@ -245,7 +246,7 @@ namespace ChatClient
             catch (Exception e)
             {
                 if (_tcp == tcp)
-                    CLI.Warning("Chat: connection to {0}:{1} lost: {2}", host, port, e.Message);
+                    CLI.Write(CLI.ChatChannel, Level.Warning, "Chat: connection to {0}:{1} lost: {2}", host, port, e.Message);
             }
             // A connection Disconnect has replaced says nothing more.
             if (_tcp == tcp)
@@ -267,7 +268,7 @@ namespace ChatClient
                 }
                 catch (Exception e)
                 {
-                    CLI.Warning("Chat: cannot send: {0}", e.Message);
+                    CLI.Write(CLI.ChatChannel, Level.Warning, "Chat: cannot send: {0}", e.Message);
                 }
             }
         }

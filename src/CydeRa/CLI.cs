@@ -31,15 +31,20 @@ namespace CydeRa
         private static readonly Channel _netChannel = new Channel("Net");
         private static readonly Channel[] _channels = { _defaultChannel, _gameChannel, _chatChannel, _netChannel };
         private static readonly CommandsManager _commandsManager = new CommandsManager();
+        private static readonly List<Listener> _listeners = new List<Listener>();
         private static readonly List<HeldMessage> _heldMessages = new List<HeldMessage>();
         private static bool _logsOn;
         private static Level _minLevel;
 
         /// <summary>
-        /// The channel of every message sent through Debug, Info, Warning, Error and the asserts.
+        /// The channel every message reaches, besides the channel of its area; its listeners write
+        /// every message.
         /// </summary>
         public static Channel DefaultChannel { get { return _defaultChannel; } }
 
+        /// <summary>
+        /// The area of the messages sent through Debug, Info, Warning, Error and the asserts.
+        /// </summary>
         public static Channel GameChannel { get { return _gameChannel; } }
 
         public static Channel ChatChannel { get { return _chatChannel; } }
@@ -51,16 +56,13 @@ namespace CydeRa
         public static CommandsManager CommandsManager { get { return _commandsManager; } }
 
         /// <summary>
-        /// Adds the listener to every channel.
+        /// The listener hears every message once, on the channel of its area.
         /// </summary>
         public static void AddListener(Listener listener)
         {
             lock (_lock)
             {
-                foreach (var channel in _channels)
-                {
-                    channel.AddListener(listener);
-                }
+                _listeners.Add(listener);
             }
         }
 
@@ -92,6 +94,10 @@ namespace CydeRa
                 foreach (var channel in _channels)
                 {
                     channel.Free();
+                }
+                foreach (var listener in _listeners)
+                {
+                    listener.Close();
                 }
             }
         }
@@ -210,10 +216,17 @@ namespace CydeRa
             return true;
         }
 
-        /// <summary>
-        /// The arguments are formatted in only when there are any, so a bare message may hold braces.
-        /// </summary>
         private static void Write(Level level, string format, object[] args)
+        {
+            Write(_gameChannel, level, format, args);
+        }
+
+        /// <summary>
+        /// Posts the message on the default channel and on the channel of its area (chat, net or
+        /// game). The arguments are formatted in only when there are any, so a bare message may
+        /// hold braces.
+        /// </summary>
+        public static void Write(Channel area, Level level, string format, params object[] args)
         {
             var text = args.Length == 0 ? format : string.Format(format, args);
             var thread = Thread.CurrentThread.ManagedThreadId;
@@ -223,7 +236,7 @@ namespace CydeRa
                 if (!_logsOn)
                 {
                     var held = new HeldMessage();
-                    held.Channel = _defaultChannel;
+                    held.Channel = area;
                     held.Thread = thread;
                     held.Level = level;
                     held.Time = time;
@@ -231,15 +244,20 @@ namespace CydeRa
                     _heldMessages.Add(held);
                     return;
                 }
-                Post(_defaultChannel, thread, level, time, text);
+                Post(area, thread, level, time, text);
             }
         }
 
-        private static void Post(Channel channel, int thread, Level level, DateTime time, string text)
+        private static void Post(Channel area, int thread, Level level, DateTime time, string text)
         {
             if (level >= _minLevel)
             {
-                channel.Post(thread, level, time, text);
+                _defaultChannel.Post(thread, level, time, text);
+                area.Post(thread, level, time, text);
+                foreach (var listener in _listeners)
+                {
+                    listener.Receive(area, thread, level, time, text);
+                }
             }
         }
     }

@@ -62,14 +62,10 @@ namespace Flash
 
 		private List<Metrics> Measure(string text)
 		{
-			GUIStyle style = new GUIStyle();
-			style.font = _font;
-			style.fontSize = _fontSize;
-			style.fontStyle = _fontStyle;
 			List<Metrics> result = new List<Metrics>(text.Length);
 			foreach (char c in text)
 			{
-				Vector2 size = style.CalcSize(new GUIContent(c.ToString()));
+				Vector2 size = FontStorage.GetCharSize(_font, _fontSize, _fontStyle, c);
 				result.Add(new Metrics(c, c == '\n' ? 0f : size.x, size.y));
 			}
 			return result;

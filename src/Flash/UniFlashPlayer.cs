@@ -89,7 +89,8 @@ namespace Flash
 			{
 				return;
 			}
-			GameObject holder = new GameObject("UniFlashPlayer");
+			GameObject holder = new GameObject("__FLASH");
+			holder.AddComponent<Camera>();
 			DontDestroyOnLoad(holder);
 			_mainStage = new Stage();
 			_tweens = new List<ITween>();

@@ -41,6 +41,15 @@ namespace Player
 			camera.AddComponent<Camera>();
 			// The loading screen's status line is a GUIText.
 			Resources.Register("Prefabs/UI/LoadingStatus", () => new GameObject("LoadingStatus", typeof(GUIText)));
+			// The castle music's folders: two blank tracks of two minutes each.
+			foreach (string folder in new[] { "Sounds/MusicFlowA", "Sounds/MusicFlowB" })
+			{
+				for (int i = 1; i <= 2; i++)
+				{
+					string track = "Track" + i;
+					Resources.Register(folder + "/" + track, () => new AudioClip { name = track, length = 120f });
+				}
+			}
 			// The F11 overlay lives in the login scene and keeps itself across loads.
 			Make("ShowVersionAndFPS", "Untagged", "ShowVersionAndFPS");
 			// The watermark: its script and a faint text with a font.

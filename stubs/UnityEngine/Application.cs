@@ -530,7 +530,9 @@ namespace UnityEngine
 					result.Add(o);
 				}
 			}
-			return result.ToArray();
+			Object[] typed = (Object[])Array.CreateInstance(type, result.Count);
+			result.CopyTo(typed);
+			return typed;
 		}
 
 		public static void UnloadAsset(Object assetToUnload)

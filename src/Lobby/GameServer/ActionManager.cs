@@ -9,6 +9,7 @@ using CastleTypes;
 using CastleTypes.Utils;
 using CydeRa;
 using CydeRa.Http;
+using CydeRa.Log;
 using Lobby.Model.Auth;
 using Lobby.Model.Enums;
 using Lobby.Serialize;
@@ -546,7 +547,7 @@ namespace Lobby.GameServer
         {
             if (_processor == null || _disableRequestProcessing)
             {
-                CLI.Debug("Request not sent: {0}", request);
+                CLI.Write(CLI.NetChannel, Level.Debug, "Request not sent: {0}", request);
                 return request;
             }
             if (!_processor.IsBusy || state != SynchronizationState.Synchronized)
@@ -602,7 +603,7 @@ namespace Lobby.GameServer
                 }
                 catch (Exception e)
                 {
-                    CLI.Warning("Bad answer to {0}: {1}", unit.Request, e.Message);
+                    CLI.Write(CLI.NetChannel, Level.Warning, "Bad answer to {0}: {1}", unit.Request, e.Message);
                 }
             }
             if (answer == null)
@@ -726,7 +727,7 @@ namespace Lobby.GameServer
         /// </summary>
         private void ReportError(RequestUnit unit, int code, string message, bool isFatal)
         {
-            CLI.Warning("Request {0} failed: {1} ({2})", unit.Request, message, code);
+            CLI.Write(CLI.NetChannel, Level.Warning, "Request {0} failed: {1} ({2})", unit.Request, message, code);
             var errorArgs = new OnErrorReceivedArgs(unit, code, message);
             if (unit.Callback != null)
                 unit.Callback(new OnReceivedArgs(unit), errorArgs);

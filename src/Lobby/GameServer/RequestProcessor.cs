@@ -4,6 +4,7 @@ using System.Security.Cryptography;
 using System.Text;
 using CydeRa;
 using CydeRa.Http;
+using CydeRa.Log;
 
 namespace Lobby.GameServer
 {
@@ -87,7 +88,7 @@ namespace Lobby.GameServer
                 return;
             _current = _queue.Dequeue();
             string body = _current.Request.ToJson(_uid, _loginKey, _secret);
-            CLI.Debug("Request {0}: {1}", _current.Request.Method, body);
+            CLI.Write(CLI.NetChannel, Level.Debug, "Request {0}: {1}", _current.Request.Method, body);
             _socket.Post(_host + "/" + _current.Request.Method, body, _current.Request.Timeout, OnAnswer);
         }
 
@@ -95,7 +96,7 @@ namespace Lobby.GameServer
         {
             RequestUnit unit = _current;
             _current = null;
-            CLI.Debug("Answer {0} ({1}, {2} ms): {3}", unit.Request.Method, args.Message, args.Duration, text);
+            CLI.Write(CLI.NetChannel, Level.Debug, "Answer {0} ({1}, {2} ms): {3}", unit.Request.Method, args.Message, args.Duration, text);
             if (Answered != null)
                 Answered(unit, text, args);
             SendNext();

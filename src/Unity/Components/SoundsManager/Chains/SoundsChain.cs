@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CydeRa;
 using Unity.Components.SoundsManager.Core;
 using UnityEngine;
 
@@ -78,6 +79,7 @@ namespace Unity.Components.SoundsManager.Chains
             _ended = _current;
             _crossMode.Change(_ended != null ? _ended.Source : null, next.Source, changeDuration);
             _current = next;
+            CLI.Debug("Sounds chain: playing '{0}'", clip.name);
             _nextStart = Time.time + Mathf.Max(0f, clip.length - _crossLength) + _pauseLength;
         }
     }
