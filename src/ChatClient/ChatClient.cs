@@ -202,6 +202,7 @@ namespace ChatClient
                         return;
                     line = _received.Dequeue();
                 }
+                CLI.Write(CLI.ChatChannel, Level.Debug, "Chat: < {0}", line);
                 try
                 {
                     Handle(line);
@@ -265,6 +266,7 @@ namespace ChatClient
                 try
                 {
                     _writer.WriteLine(line);
+                    CLI.Write(CLI.ChatChannel, Level.Debug, "Chat: > {0}", line);
                 }
                 catch (Exception e)
                 {

@@ -41,13 +41,13 @@ namespace Player
 			camera.AddComponent<Camera>();
 			// The loading screen's status line is a GUIText.
 			Resources.Register("Prefabs/UI/LoadingStatus", () => new GameObject("LoadingStatus", typeof(GUIText)));
-			// The castle music's folders: two blank tracks of two minutes each.
-			foreach (string folder in new[] { "Sounds/MusicFlowA", "Sounds/MusicFlowB" })
+			// The castle music's folders of sides A and B: two blank tracks of half a minute each.
+			foreach (string side in new[] { "A", "B" })
 			{
 				for (int i = 1; i <= 2; i++)
 				{
-					string track = "Track" + i;
-					Resources.Register(folder + "/" + track, () => new AudioClip { name = track, length = 120f });
+					string track = "Track" + side + i;
+					Resources.Register("Sounds/MusicFlow" + side + "/" + track, () => new AudioClip { name = track, length = 30f });
 				}
 			}
 			// The F11 overlay lives in the login scene and keeps itself across loads.

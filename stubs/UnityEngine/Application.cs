@@ -102,8 +102,6 @@ namespace UnityEngine
 		public static string unityVersion { get { return "3.5.7f6"; } }
 		public static string loadedLevelName { get; private set; }
 		public static int loadedLevel { get; private set; }
-		public static string absoluteURL { get { return ""; } }
-		public static string srcValue { get { return ""; } }
 
 		/// <summary>Scenes named by the host in build order; loadedLevel is the index in it.</summary>
 		public static void SetLevels(params string[] names)

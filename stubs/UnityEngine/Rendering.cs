@@ -129,7 +129,6 @@ namespace UnityEngine
 
 		public bool Create() { return true; }
 		public void Release() { }
-		public bool IsCreated() { return true; }
 		public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
 		public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
 		public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer, format); }
@@ -202,7 +201,6 @@ namespace UnityEngine
 			return _properties.TryGetValue(key, out value) && value is T ? (T)value : fallback;
 		}
 
-		public bool HasProperty(string propertyName) { return true; }
 		public void SetColor(string propertyName, Color color) { _properties[propertyName] = color; }
 		public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
 		public void SetFloat(string propertyName, float value) { _properties[propertyName] = value; }
@@ -224,7 +222,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int passCount { get { return 1; } }
 		public bool SetPass(int pass) { return true; }
 	}
 
@@ -511,8 +508,6 @@ namespace UnityEngine
 
 	public class GUIElement : Behaviour
 	{
-		public bool HitTest(Vector3 screenPosition) { return false; }
-		public Rect GetScreenRect() { return new Rect(); }
 	}
 
 	public sealed class GUIText : GUIElement
@@ -608,7 +603,6 @@ namespace UnityEngine
 		public float maxEmission { get; set; }
 		public Vector3 localVelocity { get; set; }
 		public Vector3 worldVelocity { get; set; }
-		public int particleCount { get { return 0; } }
 
 		public void Emit() { }
 		public void Emit(int count) { }

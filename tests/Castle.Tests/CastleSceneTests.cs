@@ -378,7 +378,7 @@ namespace Castle.Tests
 			new GameObject("Scene").AddComponent<PrilerenTestSceen>();
 			Frames(1);
 
-			Assert.Contains(FlashDisplay.Lines(), l => l.Contains("guildManage_pnl"));
+			Assert.Equal(new[] { "Guild_2 PrilerenScreen", "Guild_2/guildManage_pnl Control" }, FlashDisplay.Lines());
 		}
 
 		[Fact]

@@ -24,6 +24,8 @@ namespace Castle.Tests
 
 			Assert.Equal("Lord Tester", ((TextField)FlashDisplay.Find("main/mainWidget_mc/name_txt")).Text);
 			Assert.Equal("5000", ((TextField)FlashDisplay.Find("main/resources_mc/silver/value_txt")).Text);
+			// 420 fame is past level 4's 300 and short of level 5's 500.
+			Assert.Equal("4", ((TextField)FlashDisplay.Find("main/mainWidget_mc/level_txt")).Text);
 			Logged("Request SnLogin");
 		}
 

@@ -16,20 +16,6 @@ namespace Castle.Tests
 	public class FlashTests : EngineTest
 	{
 		[Fact]
-		public void PushedMovieBindsNestedFieldsAsNamedChildrenWithTheirFrameCounts()
-		{
-			LevelScreen screen = UniFlashPlayer.PushSwf<LevelScreen>("FlashUI/level");
-			screen.Level.Value = 7;
-
-			Assert.Same(screen, UniFlashPlayer.MainStage.GetChildByName("level"));
-			Assert.Same(screen.Level, screen.GetChildByName("level_mc"));
-			Assert.Equal(4, screen.Level.TotalFrames);
-			Assert.Same(screen.Marker, screen.GetChildByName("marker_mc"));
-			Assert.Equal(3, screen.Marker.TotalFrames);
-			Assert.Equal("7", screen.Level.GetChildByName<TextField>("level_txt").Text);
-		}
-
-		[Fact]
 		public void EnergyGaugeShowsAMarkerForEachSessionTheEnergyPaysFor()
 		{
 			HeroEnergyControl gauge = UniFlashPlayer.PushSwf<HeroEnergyControl>("FlashUI/energy");

@@ -159,7 +159,7 @@ namespace Castle.Tests
 		/// <summary>Waits until the stand-in got the request with these arguments.</summary>
 		private void Sent(string request, string args)
 		{
-			WaitFor(() => Log.ToString().Contains("Request " + request + ": ") && Log.ToString().Contains(args));
+			WaitFor(() => Log.ToString().Split('\n').Any(l => l.Contains("Request " + request + ": ") && l.Contains(args)));
 		}
 	}
 }

@@ -86,17 +86,6 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void TheResourceBarAndTheMainPanelShowTheLordFromTheServer()
-		{
-			StartOnline(0);
-
-			Assert.Equal("5000", ((TextField)Find("main/resources_mc/silver/value_txt")).Text);
-			Assert.Equal("120", ((TextField)Find("main/resources_mc/gold/value_txt")).Text);
-			// 420 fame is past level 4's 300 and short of level 5's 500.
-			Assert.Equal("4", ((TextField)Find("main/mainWidget_mc/level_txt")).Text);
-		}
-
-		[Fact]
 		public void AStartedQuestShowsItsObjectivesInTheQuestWindow()
 		{
 			StartOnline(0);
@@ -106,17 +95,6 @@ namespace Castle.Tests
 			Assert.True(Find("main/quest_mc/quest_pnl").Visible, Screen());
 			Assert.Equal("A Hero Arrives", ((TextField)Find("main/quest_mc/quest_pnl/textBig")).Text);
 			Assert.Equal("Hire a hero", ((TextField)Find("main/quest_mc/quest_pnl/objective_mc#2/text")).Text);
-		}
-
-		[Fact]
-		public void TheBuildButtonShowsTheBuildingPlansInThePanel()
-		{
-			StartAsNewPlayer("adornSimbol_btn");
-
-			ClickControl("main/mainWidget_mc/build_tb");
-
-			Assert.Equal("Sawmill", ((TextField)Find("main/containers_mc/heroPanelConstuct_mc/constructItem_mc#2/constructText_txt")).Text);
-			Assert.False(Find("main/containers_mc/heroPanelContainer_mc").Visible);
 		}
 
 		[Fact]

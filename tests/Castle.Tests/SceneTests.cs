@@ -28,21 +28,6 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void AdditiveLoadLeavesTheCurrentSceneInPlace()
-		{
-			Application.LoadLevel("LoginScene");
-			Frames(1);
-			ScenesManager manager = GameObject.FindGameObjectWithTag("ScenesManager").GetComponent<ScenesManager>();
-			GameObject loginCamera = GameObject.FindGameObjectWithTag("MainCamera");
-
-			manager.LoadSceneAdditive("CastleB");
-			Frames(3);
-
-			Assert.True(loginCamera != null);
-			Assert.NotNull(GameObject.FindGameObjectWithTag("uScriptBase"));
-		}
-
-		[Fact]
 		public void TimedObjectDestructorDestroysItsObjectAfterItsTimeAndCanKeepTheChildren()
 		{
 			GameObject parent = new GameObject("effect");

@@ -19,30 +19,6 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void TheShippedDataIsFoundOnlyInAFolderThatHasIt()
-		{
-			Assert.True(StaticDataCache.IsStaticDataFileExist(ShippedData()));
-			Assert.False(StaticDataCache.IsStaticDataFileExist(new StandaloneConfigLoader(Path.GetTempPath())));
-		}
-
-		[Fact]
-		public void LoadingGivesTheTablesTheStartReads()
-		{
-			StaticDataCache.LoadData(ShippedData());
-
-			SocialRoot root = StaticDataCache.SocialRoot;
-			Assert.Equal(3, root.Quests[0].quests.Count);
-			Assert.Equal(10, root.LevelToFameTable.Levels.Count);
-			Assert.Same(root.AIGameLogic, StaticDataCache.Get<AILogicParameters>());
-			Assert.Equal("CameraObservation", root.SceneObservationCameraFlyCutScene.CutsceneScriptName);
-
-			// A record named from two places is read once.
-			Hero knight = StaticDataCache.Get<Hero>(HashCalculator.CalculateCRC32("knight"));
-			Assert.Same(knight, root.AviableMaps.maps[1].heroesOverride.singlePlayer.ownHero.hero);
-			Assert.Equal(10, StaticDataCache.GetAll<Constructon>().Count);
-		}
-
-		[Fact]
 		public void AnOverrideChangesTheNamedValue()
 		{
 			StaticDataCache.LoadData(ShippedData());

@@ -113,17 +113,20 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void LogsOfTheRunGoToTheirFilesAndUnityErrorsAlsoToAnExceptionFile()
+		public void LogsOfTheRunGoToTheDefaultFileAndTheFileOfTheirAreaAndUnityErrorsAlsoToAnExceptionFile()
 		{
-			StartAsNewPlayer("adornSimbol_btn");
+			StartOnline(0);
 			string mark = "mirrored " + Guid.NewGuid().ToString("N");
 
 			UnityEngine.Debug.LogException(new InvalidOperationException(mark));
 			Frames(1);
 
-			string[] files = Directory.GetFiles(EnvironmentUtils.PersonalLogFolder).Where(f => File.ReadAllText(f).Contains(mark)).Select(Path.GetFileName).ToArray();
-			Assert.Contains(files, f => f.Contains("-Default-") && !f.Contains("Exception"));
+			string[] files = Directory.GetFiles(EnvironmentUtils.PersonalLogFolder).Where(f => File.ReadAllText(f).Contains(mark)).ToArray();
+			Assert.Contains("---SystemInfo---", File.ReadAllText(files.Single(f => f.Contains("-Default-") && !f.Contains("Exception"))));
 			Assert.Contains(files, f => f.Contains("-Default-Exception-"));
+			string game = files.Single(f => f.Contains("-Game-"));
+			Assert.Contains("Request SnLogin: {", File.ReadAllText(game.Replace("-Game-", "-Net-")));
+			Assert.Contains("Chat: ", File.ReadAllText(game.Replace("-Game-", "-Chat-")));
 		}
 
 		[Fact]
@@ -140,15 +143,13 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void TheCastleOfSideBPlaysTheMusicFlowOfSideB()
+		public void TheCastleOfSideBPlaysTheTracksOfTheMusicFlowOfSideBInTurn()
 		{
-			Resources.Register("Sounds/MusicFlowB/Forest", () => new AudioClip { name = "Forest", length = 60f });
-
 			StartAsNewPlayer("doctSimbol_btn");
-			Seconds(1f);
+			Seconds(30f);
 
-			string[] playing = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying && s.clip != null).Select(s => s.clip.name).ToArray();
-			Assert.Contains("Forest", playing);
+			string[] tracks = Log.ToString().Split('\n').Where(l => l.Contains("Sounds chain: playing 'Track")).Select(l => l.Substring(l.IndexOf("'Track") + 1, 7)).Distinct().ToArray();
+			Assert.Equal(new[] { "TrackB1", "TrackB2" }, tracks.OrderBy(t => t));
 		}
 
 		[Fact]

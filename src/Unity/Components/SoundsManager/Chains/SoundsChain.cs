@@ -76,10 +76,13 @@ namespace Unity.Components.SoundsManager.Chains
                 Destroy(gameObject);
                 return;
             }
+            if (_current == null || _current.Source.clip != clip)
+            {
+                CLI.Debug("Sounds chain: playing '{0}'", clip.name);
+            }
             _ended = _current;
             _crossMode.Change(_ended != null ? _ended.Source : null, next.Source, changeDuration);
             _current = next;
-            CLI.Debug("Sounds chain: playing '{0}'", clip.name);
             _nextStart = Time.time + Mathf.Max(0f, clip.length - _crossLength) + _pauseLength;
         }
     }
