@@ -42,8 +42,9 @@ namespace Castle.Tests
 		[Fact]
 		public void MainMusicFlowStartsTheNextTrackCrossingTheEndOfTheOne()
 		{
-			Resources.Register("Sounds/MusicFlowA/1", () => new AudioClip { name = "1", length = 5f });
-			Resources.Register("Sounds/MusicFlowA/2", () => new AudioClip { name = "2", length = 5f });
+			// The host's two tracks of the folder, shorter.
+			Resources.Register("Sounds/MusicFlowA/TrackA1", () => new AudioClip { name = "1", length = 5f });
+			Resources.Register("Sounds/MusicFlowA/TrackA2", () => new AudioClip { name = "2", length = 5f });
 
 			new Lobby.Controllers.Sounds.SoundController(CastleTypes.PlayerFraction.FractionA).StartMainMusicFlow();
 			Seconds(1f);
