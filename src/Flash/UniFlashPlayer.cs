@@ -89,6 +89,7 @@ namespace Flash
 			{
 				return;
 			}
+			// The console's flash render commands switch the camera of the object named __FLASH.
 			GameObject holder = new GameObject("__FLASH");
 			holder.AddComponent<Camera>();
 			DontDestroyOnLoad(holder);

@@ -67,7 +67,7 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void FreeCameraCommandFliesTheMainCameraWithWAndGivesItBack()
+		public void ConsoleCommandsFlyTheCameraSwitchTheFlashRenderAndSaveTheFonts()
 		{
 			StartAsNewPlayer("adornSimbol_btn");
 			Camera camera = Camera.mainCamera;
@@ -84,6 +84,15 @@ namespace Castle.Tests
 			Assert.NotEqual(before, flown);
 			Assert.Null(camera.GetComponent<Native.FreeFlyCamera>());
 			Assert.Contains("Free camera deactivated", Log.ToString());
+
+			CLI.Execute("disable_flash_render");
+			Assert.False(GameObject.Find("__FLASH").camera.enabled);
+			CLI.Execute("enable_flash_render");
+			CLI.Execute("save_fonts");
+			Assert.True(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "FlashUI/fontStorage.bin")).Length > 4);
+			CLI.Execute("dump_textures_info");
+			Assert.True(GameObject.Find("__FLASH").camera.enabled);
+			Assert.DoesNotContain("' failed: ", Log.ToString());
 		}
 
 		[Fact]
