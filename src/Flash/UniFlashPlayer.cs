@@ -89,7 +89,9 @@ namespace Flash
 			{
 				return;
 			}
-			GameObject holder = new GameObject("UniFlashPlayer");
+			// The console's flash render commands switch the camera of the object named __FLASH.
+			GameObject holder = new GameObject("__FLASH");
+			holder.AddComponent<Camera>();
 			DontDestroyOnLoad(holder);
 			_mainStage = new Stage();
 			_tweens = new List<ITween>();

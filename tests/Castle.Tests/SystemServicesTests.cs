@@ -67,7 +67,7 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void FreeCameraCommandFliesTheMainCameraWithWAndGivesItBack()
+		public void ConsoleCommandsFlyTheCameraSwitchTheFlashRenderAndSaveTheFonts()
 		{
 			StartAsNewPlayer("adornSimbol_btn");
 			Camera camera = Camera.mainCamera;
@@ -84,6 +84,15 @@ namespace Castle.Tests
 			Assert.NotEqual(before, flown);
 			Assert.Null(camera.GetComponent<Native.FreeFlyCamera>());
 			Assert.Contains("Free camera deactivated", Log.ToString());
+
+			CLI.Execute("disable_flash_render");
+			Assert.False(GameObject.Find("__FLASH").camera.enabled);
+			CLI.Execute("enable_flash_render");
+			CLI.Execute("save_fonts");
+			Assert.True(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "FlashUI/fontStorage.bin")).Length > 4);
+			CLI.Execute("dump_textures_info");
+			Assert.True(GameObject.Find("__FLASH").camera.enabled);
+			Assert.DoesNotContain("' failed: ", Log.ToString());
 		}
 
 		[Fact]
@@ -113,17 +122,20 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void LogsOfTheRunGoToTheirFilesAndUnityErrorsAlsoToAnExceptionFile()
+		public void LogsOfTheRunGoToTheDefaultFileAndTheFileOfTheirAreaAndUnityErrorsAlsoToAnExceptionFile()
 		{
-			StartAsNewPlayer("adornSimbol_btn");
+			StartOnline(0);
 			string mark = "mirrored " + Guid.NewGuid().ToString("N");
 
 			UnityEngine.Debug.LogException(new InvalidOperationException(mark));
 			Frames(1);
 
-			string[] files = Directory.GetFiles(EnvironmentUtils.PersonalLogFolder).Where(f => File.ReadAllText(f).Contains(mark)).Select(Path.GetFileName).ToArray();
-			Assert.Contains(files, f => f.Contains("-Default-") && !f.Contains("Exception"));
+			string[] files = Directory.GetFiles(EnvironmentUtils.PersonalLogFolder).Where(f => File.ReadAllText(f).Contains(mark)).ToArray();
+			Assert.Contains("---SystemInfo---", File.ReadAllText(files.Single(f => f.Contains("-Default-") && !f.Contains("Exception"))));
 			Assert.Contains(files, f => f.Contains("-Default-Exception-"));
+			string game = files.Single(f => f.Contains("-Game-"));
+			Assert.Contains("Request SnLogin: {", File.ReadAllText(game.Replace("-Game-", "-Net-")));
+			Assert.Contains("Chat: ", File.ReadAllText(game.Replace("-Game-", "-Chat-")));
 		}
 
 		[Fact]
@@ -140,15 +152,13 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void TheCastleOfSideBPlaysTheMusicFlowOfSideB()
+		public void TheCastleOfSideBPlaysTheTracksOfTheMusicFlowOfSideBInTurn()
 		{
-			Resources.Register("Sounds/MusicFlowB/Forest", () => new AudioClip { name = "Forest", length = 60f });
-
 			StartAsNewPlayer("doctSimbol_btn");
-			Seconds(1f);
+			Seconds(30f);
 
-			string[] playing = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying && s.clip != null).Select(s => s.clip.name).ToArray();
-			Assert.Contains("Forest", playing);
+			string[] tracks = Log.ToString().Split('\n').Where(l => l.Contains("Sounds chain: playing 'Track")).Select(l => l.Substring(l.IndexOf("'Track") + 1, 7)).Distinct().ToArray();
+			Assert.Equal(new[] { "TrackB1", "TrackB2" }, tracks.OrderBy(t => t));
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CydeRa;
 using Unity.Components.SoundsManager.Core;
 using UnityEngine;
 
@@ -74,6 +75,10 @@ namespace Unity.Components.SoundsManager.Chains
                 // Nothing more to play: the last track ends by itself.
                 Destroy(gameObject);
                 return;
+            }
+            if (_current == null || _current.Source.clip != clip)
+            {
+                CLI.Debug("Sounds chain: playing '{0}'", clip.name);
             }
             _ended = _current;
             _crossMode.Change(_ended != null ? _ended.Source : null, next.Source, changeDuration);
