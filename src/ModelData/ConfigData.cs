@@ -45,6 +45,11 @@ namespace ModelData
         public int MAX_GUILD_TALENTS_ON_HERO;
 
         /// <summary>
+        /// The energy a rested hero has.
+        /// </summary>
+        public int HERO_MAX_ENERGY;
+
+        /// <summary>
         /// Wins a newbie needs before the first-win badges go.
         /// </summary>
         public int NEWBIE_WINS;

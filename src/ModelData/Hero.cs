@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ModelData.BasicTypes;
 using ModelData.BasicTypes.Base;
 
@@ -32,6 +33,22 @@ namespace ModelData
         /// The Id of the player's Skin the hero wears; 0 for the hero's own look.
         /// </summary>
         public long SkinId;
+
+        /// <summary>
+        /// The hero's rating (his rank is the one whose ratings hold it), energy and force.
+        /// </summary>
+        public float Raiting;
+
+        public int Energy;
+
+        public int Force;
+
+        /// <summary>
+        /// The hero's stats by HeroStat name, and the stat points given out to each.
+        /// </summary>
+        public Dictionary<string, float> Stats = new Dictionary<string, float>();
+
+        public Dictionary<string, int> StatPoints = new Dictionary<string, int>();
 
         public Hero()
         {

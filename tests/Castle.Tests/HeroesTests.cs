@@ -133,6 +133,32 @@ namespace Castle.Tests
 			Sent("SelectSkin", "\"heroId\":11,\"skinId\":41");
 		}
 
+		[Fact]
+		public void TheStatisticsTabShowsTheHerosStatsAndRankAndSpendsAndResetsPoints()
+		{
+			StartOnline(0);
+			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
+			const string stats = "main/heroManage_mc/heroStats_pnl/";
+
+			Assert.Equal("24", Text(stats + "strengthVal_txt"));
+			Assert.Equal("120", Text(stats + "budgetVal_txt"));
+			Assert.Equal("80 / 100", Text(stats + "bodrVal_txt"));
+			Assert.Equal("Veteran", Text(stats + "heroRank_txt"));
+			Assert.Equal("4", Text(stats + "devPointsVal_txt"));
+			ClickControl(stats + "strengthInc_btn");
+			ClickControl(stats + "resetPoints_btn");
+			Assert.Contains("60 gold", Text("main/dialog_mc/dialog_txt"));
+			ClickControl("main/dialog_mc/yes_btn");
+
+			Sent("IncreaseStat", "{\"heroId\":11,\"stat\":\"Strength\",\"value\":1}");
+			Sent("ResetHeroStats", "{\"heroId\":11}");
+		}
+
+		private static string Text(string path)
+		{
+			return ((TextField)FlashDisplay.Find(path)).Text;
+		}
+
 		private static DisplayObject Talents
 		{
 			get { return FlashDisplay.Find("main/heroManage_mc/talents_pnl"); }
@@ -156,10 +182,10 @@ namespace Castle.Tests
 			ClickControl("main/heroManage_mc/tab2_mc");
 		}
 
-		/// <summary>Waits until the stand-in got the request with these arguments.</summary>
+		/// <summary>Waits until the stand-in got one request of that name with these arguments.</summary>
 		private void Sent(string request, string args)
 		{
-			WaitFor(() => Log.ToString().Contains("Request " + request + ": ") && Log.ToString().Contains(args));
+			WaitFor(() => Log.ToString().Split('\n').Any(line => line.Contains("Request " + request + ": ") && line.Contains(args)));
 		}
 	}
 }

@@ -22,6 +22,10 @@ namespace ViewControllers.Converters
         private readonly List<int> _levelToExp;
         private readonly Dictionary<int, Hero> _heroes = new Dictionary<int, Hero>();
         private readonly Dictionary<StatType, string> _statTooltips = new Dictionary<StatType, string>();
+        private readonly List<int> _statPointsToLevel;
+        private readonly List<ForceColor> _forceColors;
+        private readonly float _resetStatsPriceCoef;
+        private readonly int _maxEnergy;
 
         public HeroesConverter(HeroesData heroesData, TalentsData talentsData, HeroesDataProvider provider,
             List<int> statPointsToLevel, List<HeroRank> ranks, PlayerGender gender, ConfigData config,
@@ -29,6 +33,10 @@ namespace ViewControllers.Converters
         {
             _provider = provider;
             _levelToExp = heroesData.LevelToExp.Levels;
+            _statPointsToLevel = statPointsToLevel;
+            _forceColors = heroesData.ForceColors.forceColors;
+            _resetStatsPriceCoef = heroesData.ResetStatsPriceCoef;
+            _maxEnergy = config.HERO_MAX_ENERGY;
             foreach (Hero hero in heroesData.HeroesDb.heroes)
                 _heroes[hero.Id] = hero;
             if (heroesData.CharStatTooltips != null)
@@ -42,7 +50,17 @@ namespace ViewControllers.Converters
             }
             HeroRanks = new List<HeroRankDescription>();
             foreach (HeroRank rank in ranks)
-                HeroRanks.Add(new HeroRankDescription());
+            {
+                HeroRanks.Add(new HeroRankDescription
+                {
+                    Name = rank.name,
+                    GroupName = rank.groupName,
+                    Icon = rank.icon,
+                    Tooltip = rank.tooltip,
+                    MinRaitingInterval = rank.minRating,
+                    MaxRaitingInterval = rank.maxRating
+                });
+            }
         }
 
         /// <summary>
@@ -82,6 +100,7 @@ namespace ViewControllers.Converters
             view.IsHired = true;
             view.InMatchmaking = hero.InMatchmaking;
             FillLevel(view, hero.Experience);
+            FillStats(view, hero);
 
             var talents = new ViewTalent[ViewTalentSet.Levels * ViewTalentSet.Columns];
             foreach (KeyValuePair<int, ModelData.Talent> item in hero.TalentSet)
@@ -116,6 +135,51 @@ namespace ViewControllers.Converters
             view.NextLevel = level < _levelToExp.Count ? level + 1 : level;
             view.ExpPrevLevel = _levelToExp[level - 1];
             view.ExpNextLevel = level < _levelToExp.Count ? _levelToExp[level] : _levelToExp[level - 1];
+        }
+
+        /// <summary>
+        /// The model's stats (the top-level view shows them too), energy, force and its colour, the
+        /// rank whose ratings hold the hero's rating, the stat points his levels gave and he has not
+        /// given out, and the reset price: a share of his hire price.
+        /// </summary>
+        private void FillStats(ViewHero view, ModelData.Hero hero)
+        {
+            HeroStats stats = view.HeroStatsContainer.HeroStats;
+            foreach (KeyValuePair<string, float> item in hero.Stats)
+            {
+                StatType stat;
+                if (!Enum.TryParse(item.Key, true, out stat))
+                    continue;
+                stats[stat] = item.Value;
+                view.HeroStatsContainer.HeroMaxLevelStats[stat] = item.Value;
+            }
+            int given = 0;
+            foreach (int points in hero.StatPoints.Values)
+                given += points;
+            int gained = 0;
+            for (int i = 0; i < view.Level && i < _statPointsToLevel.Count; i++)
+                gained += _statPointsToLevel[i];
+            view.DevPoints = gained - given;
+            view.IsAnyDistrubutedPoints = given > 0;
+            view.ResetStatsPrice = new ResourcePack
+            {
+                Silver = (int)(view.OriginalHeroCost.Silver * _resetStatsPriceCoef),
+                Gold = (int)(view.OriginalHeroCost.Gold * _resetStatsPriceCoef)
+            };
+            view.Energy = hero.Energy;
+            view.MaxEnergy = _maxEnergy;
+            view.Force = hero.Force;
+            foreach (ForceColor color in _forceColors)
+            {
+                if (color.force <= hero.Force)
+                    view.ForceColor = new[] { color.color.r, color.color.g, color.color.b };
+            }
+            view.Raiting = hero.Raiting;
+            foreach (HeroRankDescription rank in HeroRanks)
+            {
+                if (rank.MinRaitingInterval <= hero.Raiting && hero.Raiting < rank.MaxRaitingInterval)
+                    view.RankDescription = rank;
+            }
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace ViewModel.Models
         public event Action ActiveHeroChanged;
 
         /// <summary>
-        /// Raised when a property of the active hero changed.
+        /// Raised when a property of the active hero changed, or another hero became the active one.
         /// </summary>
         public event Action ActiveHeroParamsChanged;
 
@@ -41,6 +41,7 @@ namespace ViewModel.Models
                     return;
                 _activeHero = value;
                 EventHelper.Invoke(ActiveHeroChanged);
+                EventHelper.Invoke(ActiveHeroParamsChanged);
             }
         }
 
