@@ -154,6 +154,20 @@ namespace Castle.Tests
 			Sent("ResetHeroStats", "{\"heroId\":11}");
 		}
 
+		[Fact]
+		public void TheStartGameWindowListsTheHeroesByRankAndCanStart()
+		{
+			StartOnline(0);
+			ClickControl("main/matchMaking_mc/grouping_pnl/start_btn");
+			const string table = "main/startGame_mc/scrollableContainer/";
+
+			Assert.Equal("Veterans", Text(table + "listContainer#2/text"));
+			Assert.Equal("3", Text(table + "listContainer#2/heroIcon_mc#2/startGameHeroListLevelPlate_mc/level_txt"));
+			Assert.Equal("Recruits", Text(table + "listContainer#3/text"));
+			Assert.True(FlashDisplay.Find(table + "listContainer#3/heroIcon_mc#2").Visible);
+			Assert.True(((Flash.Controls.Button)FlashDisplay.Find("main/startGame_mc/play_btn")).Enabled);
+		}
+
 		private static string Text(string path)
 		{
 			return ((TextField)FlashDisplay.Find(path)).Text;
