@@ -168,6 +168,72 @@ namespace Castle.Tests
 			Assert.True(((Flash.Controls.Button)FlashDisplay.Find("main/startGame_mc/play_btn")).Enabled);
 		}
 
+		[Fact]
+		public void TheTalentsTabShowsTheForceAndTheLibraryFiltersNarrowTheList()
+		{
+			OpenKnightTalents();
+			const string library = "main/heroManage_mc/talents_pnl/library/libraryControl_mc/";
+			var shown = ((FlashView.Controls.Library.LibraryItemContainer<FlashView.Controls.Library.LibraryItem>)FlashDisplay.Find(library + "inventoryButtonsContainer")).Talents;
+			int all = shown.Count;
+
+			ClickControl(library + "green_tb");
+
+			Assert.Equal("Force 120", Text("main/heroManage_mc/talents_pnl/might"));
+			Assert.Equal(3, all);
+			Assert.Equal(new[] { LibraryTalent(2) }, shown.ToArray());
+		}
+
+		[Fact]
+		public void ATalentDroppedOnUpgradeShowsTheBarStarsAndPriceOfItsTablesAndMerges()
+		{
+			OpenKnightTalents();
+			DragSetTalentTo("talentUpgrade_btn", 900f);
+			ClickControl("main/talentUpgrade_mc/fill_btn");
+
+			Assert.Equal("4 (+9) / 5", Text("main/talentUpgrade_mc/bar/txt"));
+			Assert.Equal("+2", Text("main/talentUpgrade_mc/plusStars/count"));
+			Assert.Equal("150", Text("main/talentUpgrade_mc/buy_btn/cost_txt"));
+			ClickControl("main/talentUpgrade_mc/buy_btn");
+			Sent("MergeTalents", "\"talentId\":22,\"sourceIds\":[31,32,33]");
+		}
+
+		[Fact]
+		public void ASetTalentDroppedInTheBinIsSold()
+		{
+			OpenKnightTalents();
+			DragSetTalentTo("recycle_tb", 900f);
+
+			Sent("RemoveTalents", "\"talentIds\":[22]");
+		}
+
+		/// <summary>Drags the knight's third set talent (Iron Will) onto a mode button of the talents tab, laid at x.</summary>
+		private static void DragSetTalentTo(string button, float x)
+		{
+			DisplayObject from = Lay(FlashDisplay.Find("main/heroManage_mc/talents_pnl/talentManageSetIcon_mc#4"), 700f);
+			DisplayObject to = Lay(FlashDisplay.Find("main/heroManage_mc/talents_pnl/" + button), x);
+			UnityEngine.Input.mousePosition = FlashDisplay.ScreenCentre(from);
+			Frames(1);
+			UnityEngine.Input.PressKey(UnityEngine.KeyCode.Mouse0);
+			Frames(1);
+			UnityEngine.Input.mousePosition = FlashDisplay.ScreenCentre(to);
+			Frames(2);
+			UnityEngine.Input.ReleaseKey(UnityEngine.KeyCode.Mouse0);
+			Seconds(1f);
+		}
+
+		/// <summary>Stands in for the art: the control's place on the screen and its size.</summary>
+		private static DisplayObject Lay(DisplayObject control, float x)
+		{
+			control.Width = control.Height = 50f;
+			DisplayObject icon = ((DisplayObjectContainer)control).GetChildByName("icon_mc");
+			if (icon != null)
+				icon.Width = icon.Height = 50f;
+			UnityEngine.Vector3 centre = FlashDisplay.ScreenCentre(control);
+			control.X += x - centre.x;
+			control.Y += 500f - centre.y;
+			return control;
+		}
+
 		private static string Text(string path)
 		{
 			return ((TextField)FlashDisplay.Find(path)).Text;

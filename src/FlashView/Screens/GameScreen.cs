@@ -77,6 +77,7 @@ namespace FlashView.Screens
         [Bind("transmutation_mc")] private readonly TransmutationWindow _transmutationWindow;
         [Bind("warehouse_mc")] private readonly WarehouseWindow _warehouseWindow;
         [Bind("drag_mc")] private readonly DragNDrop.FlashDragObject _dragObject = new DragNDrop.FlashDragObject();
+        [Bind("libraryControl_mc")] private readonly Controls.Library.LibraryControl _libraryControl;
 
         #endregion binding
 
@@ -84,6 +85,13 @@ namespace FlashView.Screens
         private GameWindowManager _windowManager;
         private MainPanelController _mainPanelController;
         private OvertipManager _overtipManager;
+
+        /// <summary>
+        /// The open windows that show the library, the last one holding it.
+        /// </summary>
+        private readonly List<ILibraryContainer> _libraryHolders = new List<ILibraryContainer>();
+        private ILibraryContainer _libraryHolder;
+        private bool _libraryMoved;
 
         /// <summary>
         /// Raised with the condition a window of the screen meets when it opens.
@@ -131,6 +139,7 @@ namespace FlashView.Screens
             _transmutationWindow = new TransmutationWindow(buildings, lord, events);
             _warehouseWindow = new WarehouseWindow(buildings, lord);
             DragNDrop.DnDController.VisualObject = _dragObject;
+            _libraryControl = new Controls.Library.LibraryControl(_viewModels.Library);
         }
 
         public ViewModels ViewModels
@@ -187,6 +196,9 @@ namespace FlashView.Screens
                 _mainWidget, _contextMenu, _mainPanelController);
             _windowManager.WindowOpened += OnWindowOpened;
             _windowManager.WindowClosed += OnWindowClosed;
+            // The library is shown only inside the window that holds it.
+            RemoveChild(_libraryControl);
+            EnterFrame += MoveLibrary;
             new ViewTooltipController(_tooltip, this);
             _overtipManager = new OvertipManager(_overtipsLayer, _viewModels.Lord, _viewModels.Buildings, _overtipTemplates, _viewModels.Guild);
             _contextMenu.Visible = false;
@@ -210,14 +222,51 @@ namespace FlashView.Screens
             }
         }
 
+        /// <summary>
+        /// A window that shows the library takes it from the window below, once the window's
+        /// opening (which picks the hero it shows) is over.
+        /// </summary>
         private void OnWindowOpened(GameScreenWindow window)
         {
             _overtipManager.IsWindowOpened = true;
+            ILibraryContainer container = window as ILibraryContainer;
+            if (container == null || _libraryHolders.Contains(container))
+                return;
+            _libraryHolders.Add(container);
+            _libraryMoved = true;
         }
 
+        /// <summary>
+        /// A closed window gives the library back to the window below that shows it.
+        /// </summary>
         private void OnWindowClosed(GameScreenWindow window)
         {
             _overtipManager.IsWindowOpened = _windowManager.HasOpenWindows;
+            ILibraryContainer container = window as ILibraryContainer;
+            if (container == null || !_libraryHolders.Contains(container))
+                return;
+            _libraryHolders.Remove(container);
+            if (_libraryHolder == container)
+            {
+                container.DetachLibraryControl();
+                _libraryHolder = null;
+            }
+            _libraryMoved = true;
+        }
+
+        private void MoveLibrary(object sender, Event e)
+        {
+            if (!_libraryMoved)
+                return;
+            _libraryMoved = false;
+            ILibraryContainer top = _libraryHolders.Count > 0 ? _libraryHolders[_libraryHolders.Count - 1] : null;
+            if (top == _libraryHolder)
+                return;
+            if (_libraryHolder != null)
+                _libraryHolder.DetachLibraryControl();
+            _libraryHolder = top;
+            if (top != null)
+                top.AttachLibraryControl(_libraryControl);
         }
 
         /// <summary>

@@ -22,6 +22,7 @@ namespace ViewControllers.Controllers
         private readonly LibraryViewModel _library;
         private readonly ConfigData _config;
         private readonly Dictionary<ViewTalent, ModelData.Talent> _talents = new Dictionary<ViewTalent, ModelData.Talent>();
+        private readonly HeroesViewModel _heroes;
 
         public LibraryController(LibraryDataProvider provider, IGameScreenDispatcher dispatcher,
             ITalentsInfluence talentsInfluence, IPartyInfluence partyInfluence,
@@ -35,6 +36,7 @@ namespace ViewControllers.Controllers
             _influence = talentsInfluence;
             _mapper = instanceLibraryMapper;
             _library = dispatcher.ViewModels.Library;
+            _heroes = dispatcher.ViewModels.Heroes;
             _config = config;
 
             FillLimits(config);
@@ -103,7 +105,30 @@ namespace ViewControllers.Controllers
         }
 
         /// <summary>
-        /// The player's talents behind the library views; views not in the library are left out.
+        /// The player's talent behind a view: a library talent, or one in the talent set of the
+        /// hero the screens show (a set holds a kind of talent once).
+        /// </summary>
+        private bool TryGetTalent(ViewTalent view, out ModelData.Talent talent)
+        {
+            if (_talents.TryGetValue(view, out talent))
+                return true;
+            ViewHero hero = _heroes.ActiveHero;
+            ModelData.Hero owner = hero != null && hero.TalentSet.HasTalent(view) ? _provider.GetHero(hero.ClassId) : null;
+            if (owner == null)
+                return false;
+            foreach (KeyValuePair<int, ModelData.Talent> item in owner.TalentSet)
+            {
+                if (item.Value != null && item.Value.PersistentId == view.StaticDataId)
+                {
+                    talent = item.Value;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The player's talents behind the views; views of no talent of his are left out.
         /// </summary>
         private List<ModelData.Talent> ToModel(IEnumerable<ViewTalent> views)
         {
@@ -111,7 +136,7 @@ namespace ViewControllers.Controllers
             foreach (ViewTalent view in views)
             {
                 ModelData.Talent talent;
-                if (_talents.TryGetValue(view, out talent))
+                if (TryGetTalent(view, out talent))
                     talents.Add(talent);
             }
             return talents;
@@ -149,14 +174,14 @@ namespace ViewControllers.Controllers
         private void OnUnsoulBoundTalent(ViewTalent view, bool useLamp)
         {
             ModelData.Talent talent;
-            if (_talents.TryGetValue(view, out talent))
+            if (TryGetTalent(view, out talent))
                 _influence.ClearItemSoulbound(talent, useLamp);
         }
 
         private void OnUpgradeTalent(ViewTalent view, IList<ViewTalent> consumables)
         {
             ModelData.Talent talent;
-            if (_talents.TryGetValue(view, out talent))
+            if (TryGetTalent(view, out talent))
                 _influence.MergeTalents(talent, ToModel(consumables));
         }
     }

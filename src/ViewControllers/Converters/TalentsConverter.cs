@@ -43,8 +43,35 @@ namespace ViewControllers.Converters
         {
             Talent staticTalent = GetStaticTalent(talent.PersistentId);
             if (staticTalent != null)
+            {
                 FillViewTalent(view, staticTalent);
+                FillUpgradeLevel(view, _talentsData.TalentLevelToPointsAndRarity.GetPoints(staticTalent.rarity), talent.Points);
+            }
             view.Expirience = talent.Points;
+        }
+
+        /// <summary>
+        /// The upgrade level is the last one whose points the talent has; the share runs to the
+        /// next level's points, and is full at the last level.
+        /// </summary>
+        private static void FillUpgradeLevel(ViewTalent view, List<int> levels, int points)
+        {
+            int level = GetUpgradeLevel(levels, points);
+            view.UpgradeLevel = level;
+            view.PersentExpToNextLevel = level + 1 < levels.Count
+                ? (float)(points - levels[level]) / (levels[level + 1] - levels[level])
+                : 1f;
+        }
+
+        /// <summary>
+        /// The last level of the table whose points are reached.
+        /// </summary>
+        public static int GetUpgradeLevel(List<int> levels, int points)
+        {
+            int level = 0;
+            while (level + 1 < levels.Count && levels[level + 1] <= points)
+                level++;
+            return level;
         }
 
         /// <summary>
@@ -58,6 +85,7 @@ namespace ViewControllers.Converters
             view.Level = talent.level - 1;
             view.Rarity = ToViewRarity(talent.rarity);
             view.UnSoulBoundedCost = new ResourcePack { Gold = GetUnsoulboundCost(talent.rarity) };
+            view.Cost = _talentsData.TalentsSellPrice.GetSilver(talent.rarity);
         }
 
         /// <summary>
