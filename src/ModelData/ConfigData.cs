@@ -50,6 +50,14 @@ namespace ModelData
         public int HERO_MAX_ENERGY;
 
         /// <summary>
+        /// The free changes of name and side, and the gold each further one costs.
+        /// </summary>
+        public int FREE_NICKNAME_CHANGES;
+        public int NICKNAME_CHANGE_COST;
+        public int FREE_FRACTION_CHANGES;
+        public int FRACTION_CHANGE_COST;
+
+        /// <summary>
         /// Wins a newbie needs before the first-win badges go.
         /// </summary>
         public int NEWBIE_WINS;

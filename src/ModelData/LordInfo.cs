@@ -22,6 +22,17 @@ namespace ModelData
         public Billing GarrezaBillingStatus;
 
         public int Fame;
+
+        /// <summary>
+        /// The last lord level whose rewards were taken; a new lord has those of level 1.
+        /// </summary>
+        public int RewardedLevel = 1;
+
+        /// <summary>
+        /// How many times the lord changed his name and his side.
+        /// </summary>
+        public int NicknameChanges;
+        public int FractionChanges;
         public int Honor;
         public int DishonorPenalty;
 

@@ -100,12 +100,18 @@ namespace Castle.Tests
 		/// </summary>
 		protected void StartOnline(int queue)
 		{
+			StartOnline(queue, File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")));
+		}
+
+		/// <summary>Starts online as the player of that file's text.</summary>
+		protected void StartOnline(int queue, string player)
+		{
 			NewProcess();
 			Application.LoadLevel("LoginScene");
 			// The loader reads the settings in its first frame; the login comes a second later.
 			Frames(3);
 			SetOfflineMode(false);
-			_server = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")), queue);
+			_server = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", player, queue);
 			_server.Start();
 			WaitFor(() => UnityEngine.Object.FindObjectOfType(typeof(ComponentsLoadingManager)) == null);
 			Seconds(1f);

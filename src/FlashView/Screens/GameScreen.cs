@@ -60,6 +60,7 @@ namespace FlashView.Screens
         [Bind("startGame_mc")] private readonly StartGameWindow _startGameWindow;
         [Bind("heroManage_mc")] private readonly NewHeroManageWindow _heroManageWindow;
         [Bind("talentUpgrade_mc")] private readonly TalentUpgradeWindow _talentUpgradeWindow;
+        [Bind("levelUp_mc")] private readonly LevelUpWindow _levelUpWindow;
         [Bind("threeButtons_mc")] private readonly ThreeButtonsMessageBox _threeButtonsMessageBox;
         [Bind("alchemy_mc")] private readonly AlchemyWindow _alchemyWindow = new AlchemyWindow();
         [Bind("construction_mc")] private readonly ConstructionWindow _constructionWindow;
@@ -123,6 +124,7 @@ namespace FlashView.Screens
             _startGameWindow = new StartGameWindow(_viewModels.Heroes, _viewModels.AggregatedParty, _viewModels.MatchMaking, lord, events, _viewModels.Friends, _viewModels.IgnoredPlayers);
             _heroManageWindow = new NewHeroManageWindow(_viewModels.Heroes, _viewModels.Library, lord, _cursorManager, events);
             _talentUpgradeWindow = new TalentUpgradeWindow(_viewModels.Library, lord);
+            _levelUpWindow = new LevelUpWindow(lord, _viewModels.Heroes);
             _threeButtonsMessageBox = new ThreeButtonsMessageBox(lord, events);
             _constructionWindow = new ConstructionWindow(_viewModels.BuildingPlans, lord);
             _questWindow = new QuestWindow(_viewModels.Quests, lord, _scriptPlayer, events);
@@ -203,6 +205,16 @@ namespace FlashView.Screens
             _overtipManager = new OvertipManager(_overtipsLayer, _viewModels.Lord, _viewModels.Buildings, _overtipTemplates, _viewModels.Guild);
             _contextMenu.Visible = false;
             GetEvent += OnKey;
+            _viewModels.Lord.LordLevelRewardsInfo.Changed += OnLordLevelRewardsChanged;
+        }
+
+        /// <summary>
+        /// The rewards of a new lord level open the level-up window.
+        /// </summary>
+        private void OnLordLevelRewardsChanged(ViewModel.Entities.Quests.Reward reward)
+        {
+            if (reward != null)
+                ForceDispatchEvent(new WindowEvent<LevelUpWindow>(WindowActionType.Open));
         }
 
         public void ForceDispatchEvent<T>(T evt) where T : Event

@@ -567,6 +567,11 @@ namespace Lobby.ComponentsManagement
             ActionManager.ResetAccount();
         }
 
+        public void TakeLordLevelRewards(int level)
+        {
+            ActionManager.TakeLordLevelRewards(level);
+        }
+
         public void BuyPremium(int type)
         {
             ActionManager.BuyPremiumAccount(type);

@@ -44,6 +44,14 @@ namespace Lobby.GameServer
             return Call("ResetAccount", Full(callback));
         }
 
+        /// <summary>
+        /// The lord takes the rewards of the level he reached.
+        /// </summary>
+        public Request TakeLordLevelRewards(int level)
+        {
+            return Call("TakeLordLevelRewards", null, "level", level);
+        }
+
         public Request BuyPremiumAccount()
         {
             return Call("BuyPremiumAccount", null);

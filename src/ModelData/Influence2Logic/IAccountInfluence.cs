@@ -9,6 +9,10 @@ namespace ModelData.Influence2Logic
         void ChangeNickname(string nickname);
         void ChangeFraction();
         void ResetAccount();
+        void ChangeNickname(string nickname, Lobby.GameServer.FullRequestResponseDelegate responseDelegate);
+        void ChangeFraction(Lobby.GameServer.RequestResponseDelegate responseDelegate);
+        void ResetAccount(Lobby.GameServer.RequestResponseDelegate responseDelegate);
+        void TakeLordLevelRewards(int level);
         void BuyPremium(int type);
         void BuyPremium();
         void MarkEventViewed(string persistentId);

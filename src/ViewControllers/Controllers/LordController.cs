@@ -1,11 +1,15 @@
+using System;
 using System.Collections.Generic;
 using CastleTypes;
+using Lobby.GameServer;
 using Lobby.Model.Enums;
 using ModelData.BasicTypes;
 using ModelData.Influence2Logic;
 using ViewModel;
 using ViewModel.Entities;
+using ViewModel.Entities.Quests;
 using ViewModel.Models;
+using Hero = ViewModel.Entities.Hero;
 
 namespace ViewControllers.Controllers
 {
@@ -21,6 +25,9 @@ namespace ViewControllers.Controllers
         private readonly IAccountInfluence _accountInfluence;
         private readonly IMatchmakingInfluence _matchmakingInfluence;
         private readonly List<int> _levelToFame;
+        private readonly IGameScreenDispatcher _dispatcher;
+        private readonly LevelToResources _levelToResources;
+        private int _rewardedLevel;
 
         public LordController(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IAccountInfluence accountInfluence,
             IMatchmakingInfluence matchmakingInfluence, LevelToFameTable levelToFame, LevelToResources levelToResources,
@@ -31,10 +38,13 @@ namespace ViewControllers.Controllers
             _accountInfluence = accountInfluence;
             _matchmakingInfluence = matchmakingInfluence;
             _levelToFame = levelToFame.Levels;
+            _dispatcher = dispatcher;
+            _levelToResources = levelToResources;
 
             FillIdentity();
             FillResources();
             FillLevel();
+            FillAccountPrices();
             _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
             // A complaint's category is the place of its kind in the design data's list.
             for (int i = 0; i < reportTypes.Count; i++)
@@ -112,11 +122,54 @@ namespace ViewControllers.Controllers
             _lord.LevelProgressMax = level < _levelToFame.Count ? _levelToFame[level] : _levelToFame[level - 1];
             _lord.LevelProgressCurrent = fame;
             _lord.Level = level;
+            FillLevelRewards(level);
+        }
+
+        /// <summary>
+        /// A level above the last one rewarded brings its resources and the heroes it opens; they
+        /// wait until the lord takes them.
+        /// </summary>
+        private void FillLevelRewards(int level)
+        {
+            if (level <= Math.Max(_accessors.ModelData.LordInfo.RewardedLevel, _rewardedLevel) || _lord.LordLevelRewardsInfo.Reward != null)
+            {
+                return;
+            }
+            var reward = new Reward();
+            if (level - 1 < _levelToResources.Levels.Count)
+            {
+                ResourceTable resources = _levelToResources.Levels[level - 1];
+                reward.Resources = new ResourcePack { Silver = resources.Silver, Gold = resources.Gold };
+            }
+            foreach (Hero hero in _dispatcher.ViewModels.Heroes)
+            {
+                if (!hero.IsHired && hero.LordLevelRequire == level)
+                {
+                    reward.Heroes.Add(hero);
+                }
+            }
+            _lord.LordLevelRewardsInfo.Reward = reward;
+        }
+
+        /// <summary>
+        /// What changing the name or the side costs after the free changes, and how many were made.
+        /// </summary>
+        private void FillAccountPrices()
+        {
+            ModelData.ConfigData config = _accessors.ConfigData;
+            ModelData.LordInfo lordInfo = _accessors.ModelData.LordInfo;
+            _lord.CostNickChanges = config.NICKNAME_CHANGE_COST;
+            _lord.FreeNickChanges = config.FREE_NICKNAME_CHANGES;
+            _lord.NickChangedTimes = lordInfo.NicknameChanges;
+            _lord.CostFractionChanges = config.FRACTION_CHANGE_COST;
+            _lord.FreeFractionChanges = config.FREE_FRACTION_CHANGES;
+            _lord.FractionChangedTimes = lordInfo.FractionChanges;
         }
 
         private void OnLordInfoChanged(ModelDataObject lordInfo)
         {
             FillLevel();
+            FillAccountPrices();
         }
 
         /// <summary>
@@ -128,10 +181,12 @@ namespace ViewControllers.Controllers
         }
 
         /// <summary>
-        /// The rewards came with the level; taking them leaves the window nothing to show.
+        /// The server gives the level's rewards; taking them leaves the window nothing to show.
         /// </summary>
         private void OnGetLevelUpRewards()
         {
+            _rewardedLevel = _lord.Level;
+            _accountInfluence.TakeLordLevelRewards(_lord.Level);
             _lord.LordLevelRewardsInfo.Reward = null;
         }
 
@@ -140,19 +195,36 @@ namespace ViewControllers.Controllers
             _matchmakingInfluence.SetManoeuvre(accepted);
         }
 
+        /// <summary>
+        /// A changed side or a reset account is told to the player once the server has done it.
+        /// </summary>
         private void OnChangeFraction()
         {
-            _accountInfluence.ChangeFraction();
+            _accountInfluence.ChangeFraction(args => _dispatcher.ShowAccountChangedNotification());
         }
 
         private void OnResetAccount()
         {
-            _accountInfluence.ResetAccount();
+            _accountInfluence.ResetAccount(args => _dispatcher.ShowAccountChangedNotification());
         }
 
+        /// <summary>
+        /// The server's answer holds the new name; a refused name gives the dialog back.
+        /// </summary>
         private void OnChangeNickName(string nickName)
         {
-            _accountInfluence.ChangeNickname(nickName);
+            _accountInfluence.ChangeNickname(nickName, OnNickNameChanged);
+        }
+
+        private void OnNickNameChanged(OnReceivedArgs args, OnErrorReceivedArgs errorArgs)
+        {
+            if (errorArgs != null)
+            {
+                _dispatcher.AccountChangeFailed();
+                return;
+            }
+            _lord.UserName = _accessors.UserInfo.Nickname;
+            _dispatcher.ShowNickChangedNotification();
         }
 
         private void OnPlayerReport(ReportPlayer report)

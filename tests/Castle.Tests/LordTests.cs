@@ -1,0 +1,61 @@
+using Flash;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Castle.Tests
+{
+	/// <summary>The lord's level-up rewards and his account options, from the program's start.</summary>
+	public class LordTests : EngineTest
+	{
+		[Fact]
+		public void ARefusedNameGivesTheDialogBackAndAChangedOneEndsOnThePanel()
+		{
+			StartOnline(0);
+			ClickControl("main/mainWidget_mc/esc_btn");
+			ClickControl("main/escMenu_mc/escMenuAccount_btn");
+			ClickControl("main/account_mc/accountName_btn");
+			string price = Text("main/inputDialog_mc/dialog_txt");
+
+			ChangeName("Morgana");
+			WaitFor(() => ((Flash.Controls.Control)FlashDisplay.Find("main/inputDialog_mc/no_btn")).Enabled);
+			string refused = Text("main/dialog_mc/dialog_txt");
+			ClickControl("main/dialog_mc/ok_btn");
+			ChangeName("Sir Lancelot");
+			WaitFor(() => Text("main/mainWidget_mc/name_txt") == "Sir Lancelot");
+			Seconds(1f);
+
+			Assert.Contains("100", price);
+			Assert.Contains("taken", refused);
+			Assert.False(FlashDisplay.Find("main/inputDialog_mc").Visible);
+			Assert.Equal("Your name has been changed.", Text("main/dialog_mc/dialog_txt"));
+		}
+
+		[Fact]
+		public void ALevelUpTheModelHoldsOpensTheWindowAndTakingTheRewardsAsksTheServer()
+		{
+			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"RewardedLevel\": 4", "\"RewardedLevel\": 3"));
+
+			Assert.True(FlashDisplay.Find("main/levelUp_mc").Visible);
+			ClickControl("main/levelUp_mc/getLordReward_btn");
+
+			WaitFor(() => Log.ToString().Contains("Request TakeLordLevelRewards: {\"uid\":1001,") && Log.ToString().Contains("\"args\":{\"level\":4}}"));
+			Assert.False(FlashDisplay.Find("main/levelUp_mc").Visible);
+		}
+
+		private void ChangeName(string name)
+		{
+			TextField input = (TextField)FlashDisplay.Find("main/inputDialog_mc/input");
+			input.Text = string.Empty;
+			FlashDisplay.Focus(input);
+			Input.Type(name);
+			Frames(2);
+			ClickControl("main/inputDialog_mc/yes_btn");
+		}
+
+		private static string Text(string path)
+		{
+			return ((TextField)FlashDisplay.Find(path)).Text;
+		}
+	}
+}
