@@ -7,5 +7,12 @@ namespace CastleTypes
     {
         public string caption;
         public int value;
+
+        /// <summary>
+        /// The caption of the objective's quick action (none when empty), and the gold skipping
+        /// the objective costs (no skip when 0).
+        /// </summary>
+        public string quickAction;
+        public int skipGold;
     }
 }

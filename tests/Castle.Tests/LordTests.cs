@@ -1,3 +1,4 @@
+using System.Linq;
 using Flash;
 using Player;
 using UnityEngine;
@@ -39,7 +40,7 @@ namespace Castle.Tests
 			Assert.True(FlashDisplay.Find("main/levelUp_mc").Visible);
 			ClickControl("main/levelUp_mc/getLordReward_btn");
 
-			WaitFor(() => Log.ToString().Contains("Request TakeLordLevelRewards: {\"uid\":1001,") && Log.ToString().Contains("\"args\":{\"level\":4}}"));
+			Sent("TakeLordLevelRewards", "{\"level\":4}");
 			Assert.False(FlashDisplay.Find("main/levelUp_mc").Visible);
 		}
 
@@ -51,6 +52,12 @@ namespace Castle.Tests
 			Input.Type(name);
 			Frames(2);
 			ClickControl("main/inputDialog_mc/yes_btn");
+		}
+
+		/// <summary>Waits until the stand-in got one request of that name with exactly these arguments.</summary>
+		private void Sent(string request, string args)
+		{
+			WaitFor(() => Log.ToString().Split('\n').Any(line => line.Contains("Request " + request + ": ") && line.Contains("\"args\":" + args + "}")));
 		}
 
 		private static string Text(string path)

@@ -223,9 +223,11 @@ namespace FlashView.Widgets
 
             switch (type)
             {
-                // None, Chat and Guilds keep the previous _currentContainer. Scrolling, visibility
-                // refresh and button state still run against that container.
-                case MainPanelType.None: break;
+                // None, ButtonsOnly, Chat and Guilds keep the previous _currentContainer. Scrolling,
+                // visibility refresh and button state still run against that container.
+                case MainPanelType.None:
+                case MainPanelType.ButtonsOnly:
+                    break;
                 case MainPanelType.Hero: { _currentContainer = _heroContainer; } break;
                 case MainPanelType.Construction: { _currentContainer = _buildingPlansContainer; } break;
                 case MainPanelType.Friends:

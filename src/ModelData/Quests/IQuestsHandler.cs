@@ -33,5 +33,7 @@ namespace ModelData.Quests
         /// Completes the objective of that index for its price.
         /// </summary>
         void SkipObjective(Quest quest, int objectiveIndex);
+
+        void QuickAction(Quest quest, int objectiveIndex);
     }
 }

@@ -45,6 +45,14 @@ namespace ModelData.Quests
             Send(new Request("SkipObjective", _actionManager.PrettyJson).Add("questId", quest.Id).Add("objective", objective.index));
         }
 
+        /// <summary>
+        /// Asks the server to do the objective's quick action.
+        /// </summary>
+        public void QuickAction(Quest quest, Objective objective)
+        {
+            Send(new Request("QuestQuickAction", _actionManager.PrettyJson).Add("questId", quest.Id).Add("objective", objective.index));
+        }
+
         private void Send(Request request)
         {
             _actionManager.AddRequest(request, SynchronizationState.Objects);

@@ -62,6 +62,18 @@ namespace ModelData.Quests
             }
         }
 
+        public void QuickAction(Quest quest, int objectiveIndex)
+        {
+            foreach (Objective objective in quest.objectives)
+            {
+                if (objective.index == objectiveIndex)
+                {
+                    _questData.QuickAction(quest, objective);
+                    return;
+                }
+            }
+        }
+
         private bool Follow(Quest quest)
         {
             if (!_staticIds.Contains(quest.persistentId))

@@ -7,9 +7,9 @@ using ViewQuest = ViewModel.Entities.Quests.Quest;
 namespace ViewControllers.Controllers
 {
     /// <summary>
-    /// Sends what the lord does in the quest window: accept, take the reward, skip an objective.
-    /// The tracker's list holds the quests in the handler's order, so a view quest's place names
-    /// its quest.
+    /// Sends what the lord does in the quest window: accept, take the reward, skip an objective,
+    /// do an objective's quick action. The tracker's list holds the quests in the handler's
+    /// order, so a view quest's place names its quest.
     /// </summary>
     public class QuestActionsController
     {
@@ -23,6 +23,7 @@ namespace ViewControllers.Controllers
             dispatcher.AcceptQuest += OnAcceptQuest;
             dispatcher.CompleteQuest += OnCompleteQuest;
             dispatcher.SkipObjective += OnSkipObjective;
+            dispatcher.QuickActionObjective += OnQuickActionObjective;
         }
 
         private ModelQuest GetQuest(ViewQuest quest)
@@ -52,6 +53,13 @@ namespace ViewControllers.Controllers
             ModelQuest modelQuest = GetQuest(quest);
             if (modelQuest != null)
                 _questsHandler.SkipObjective(modelQuest, quest.Objectives.IndexOf(objective));
+        }
+
+        private void OnQuickActionObjective(ViewQuest quest, QuestObjective objective)
+        {
+            ModelQuest modelQuest = GetQuest(quest);
+            if (modelQuest != null)
+                _questsHandler.QuickAction(modelQuest, quest.Objectives.IndexOf(objective));
         }
     }
 }
