@@ -193,6 +193,7 @@ namespace Castle.Tests
 			Assert.Equal("4 (+9) / 5", Text("main/talentUpgrade_mc/bar/txt"));
 			Assert.Equal("+2", Text("main/talentUpgrade_mc/plusStars/count"));
 			Assert.Equal("150", Text("main/talentUpgrade_mc/buy_btn/cost_txt"));
+			Assert.DoesNotContain("Cant remove unexisting talent", Log.ToString());
 			ClickControl("main/talentUpgrade_mc/buy_btn");
 			Sent("MergeTalents", "\"talentId\":22,\"sourceIds\":[31,32,33]");
 		}

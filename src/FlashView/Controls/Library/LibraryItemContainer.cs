@@ -182,6 +182,7 @@ namespace FlashView.Controls.Library
             switch (e.ListChangedType)
             {
                 case NotifiesListChangedType.Reset:
+                case NotifiesListChangedType.ItemsAdded:
                     foreach (var item in e.Items)
                     {
                         AddTalent(item);
