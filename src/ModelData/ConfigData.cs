@@ -50,6 +50,11 @@ namespace ModelData
         public int HERO_MAX_ENERGY;
 
         /// <summary>
+        /// The lord level talents can be upgraded from.
+        /// </summary>
+        public int REQUIRED_LEVEL_FOR_TALENT_UPGRADE;
+
+        /// <summary>
         /// The free changes of name and side, and the gold each further one costs.
         /// </summary>
         public int FREE_NICKNAME_CHANGES;

@@ -45,6 +45,7 @@ namespace ViewControllers.Controllers
             FillResources();
             FillLevel();
             FillAccountPrices();
+            _lord.LordConfig.RequiredLevelForTalentUpgrade = _accessors.ConfigData.REQUIRED_LEVEL_FOR_TALENT_UPGRADE;
             _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
             // A complaint's category is the place of its kind in the design data's list.
             for (int i = 0; i < reportTypes.Count; i++)
