@@ -20,5 +20,14 @@ namespace CastleTypes
         public int lordLevelRequire;
 
         public List<HeroSkin> skins;
+
+        /// <summary>
+        /// What the class is about, whether it deals physical damage, the stats that matter most
+        /// to it (StatType names) and the sound the hero answers with.
+        /// </summary>
+        public string description;
+        public bool physicalDamage;
+        public List<string> importantStats;
+        public string askSound;
     }
 }

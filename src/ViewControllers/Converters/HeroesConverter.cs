@@ -223,6 +223,19 @@ namespace ViewControllers.Converters
             view.HeroCost = new ResourcePack { Silver = hero.silverCost, Gold = hero.goldCost };
             view.OriginalHeroCost = view.HeroCost;
             view.LordLevelRequire = hero.lordLevelRequire;
+            view.ClassDescription = hero.description;
+            view.IsPhysicalDamage = hero.physicalDamage;
+            view.AskSound = hero.askSound;
+            view.ImportantStats.Clear();
+            if (hero.importantStats != null)
+            {
+                foreach (string name in hero.importantStats)
+                {
+                    StatType stat;
+                    if (Enum.TryParse(name, true, out stat))
+                        view.ImportantStats.Add(stat);
+                }
+            }
             FillSkins(view, hero);
         }
 
