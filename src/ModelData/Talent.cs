@@ -10,5 +10,10 @@ namespace ModelData
     {
         public int PersistentId;
         public int Points;
+
+        /// <summary>
+        /// The Id of the player's hero the talent is bound to; 0 for none.
+        /// </summary>
+        public long Soulbound;
     }
 }

@@ -199,11 +199,15 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void ASetTalentDroppedInTheBinIsSold()
+		public void ASetTalentBoundToTheHeroIsUnboundAndSoldInTheBin()
 		{
 			OpenKnightTalents();
+			DragSetTalentTo("unsoulbound_tb", 800f);
+			Assert.Equal("Iron Will is bound to Knight. Unbind it for free?", Text("main/dialog_mc/dialog_txt"));
+			ClickControl("main/dialog_mc/yes_btn");
 			DragSetTalentTo("recycle_tb", 900f);
 
+			Sent("ClearItemSoulbound", "\"talentId\":22,\"useLamp\":false");
 			Sent("RemoveTalents", "\"talentIds\":[22]");
 		}
 

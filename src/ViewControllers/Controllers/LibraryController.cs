@@ -74,8 +74,23 @@ namespace ViewControllers.Controllers
         private ViewTalent Map(ModelData.Talent talent)
         {
             ViewTalent view = _mapper.Create(talent);
+            FillSoulbound(view, talent);
             _talents[view] = talent;
             return view;
+        }
+
+        /// <summary>
+        /// The hero view of the player's hero the talent is bound to, or null.
+        /// </summary>
+        private void FillSoulbound(ViewTalent view, ModelData.Talent talent)
+        {
+            view.SoulboundForHero = null;
+            foreach (ViewHero hero in _heroes)
+            {
+                ModelData.Hero owner = _provider.GetHero(hero.ClassId);
+                if (owner != null && talent.Soulbound != 0 && owner.Id == talent.Soulbound)
+                    view.SoulboundForHero = hero;
+            }
         }
 
         private ViewTalent FindView(ModelData.Talent talent)
@@ -101,7 +116,10 @@ namespace ViewControllers.Controllers
         {
             ViewTalent view = FindView(talent);
             if (view != null)
+            {
                 _mapper.Fill(view, talent);
+                FillSoulbound(view, talent);
+            }
         }
 
         /// <summary>

@@ -109,6 +109,7 @@ namespace ViewControllers.Converters
                     continue;
                 var talent = new ViewTalent(item.Value.PersistentId);
                 TalentsConverter.FillViewTalent(talent, item.Value);
+                talent.SoulboundForHero = item.Value.Soulbound == hero.Id ? view : null;
                 talents[item.Key] = talent;
             }
             LoadTalentSet(view, talents);
