@@ -14,9 +14,10 @@ using Hero = ViewModel.Entities.Hero;
 namespace ViewControllers.Controllers
 {
     /// <summary>
-    /// Fills the lord's view model (who he is, his resources, the kinds of complaint) and follows
-    /// the model's resources; sends the account options, the manoeuvres setting and the
-    /// complaints the screens ask for.
+    /// Fills the lord's view model (who he is, his resources, his level and its rewards, the
+    /// account prices, the kinds of complaint) and follows the model; sends the account options
+    /// (reporting the answers back to the screen), the taken level rewards, the manoeuvres
+    /// setting and the complaints the screens ask for.
     /// </summary>
     public class LordController
     {
