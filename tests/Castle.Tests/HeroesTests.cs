@@ -169,13 +169,15 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void TheTalentsTabShowsTheForceAndTheLibraryFiltersNarrowTheList()
+		public void TheTalentsTabShowsTheForceTakesALibraryTalentIntoTheSetAndItsFiltersNarrowTheLibrary()
 		{
 			OpenKnightTalents();
 			const string library = "main/heroManage_mc/talents_pnl/library/libraryControl_mc/";
 			var shown = ((FlashView.Controls.Library.LibraryItemContainer<FlashView.Controls.Library.LibraryItem>)FlashDisplay.Find(library + "inventoryButtonsContainer")).Talents;
 			int all = shown.Count;
 
+			Drag("library/libraryControl_mc/inventoryButtonsContainer/libraryItem#2", "talentManageSetIcon_mc#3", 800f);
+			Sent("MoveItemFromUserInventoryToTalentSet", "{\"heroId\":11,\"talentId\":31,\"position\":1,\"swapTalentId\":0,\"useLamp\":false}");
 			ClickControl(library + "green_tb");
 
 			Assert.Equal("Force 120", Text("main/heroManage_mc/talents_pnl/might"));
@@ -214,8 +216,14 @@ namespace Castle.Tests
 		/// <summary>Drags the knight's third set talent (Iron Will) onto a mode button of the talents tab, laid at x.</summary>
 		private static void DragSetTalentTo(string button, float x)
 		{
-			DisplayObject from = Lay(FlashDisplay.Find("main/heroManage_mc/talents_pnl/talentManageSetIcon_mc#4"), 700f);
-			DisplayObject to = Lay(FlashDisplay.Find("main/heroManage_mc/talents_pnl/" + button), x);
+			Drag("talentManageSetIcon_mc#4", button, x);
+		}
+
+		/// <summary>Drags a control of the talents tab onto another, laid at x.</summary>
+		private static void Drag(string source, string target, float x)
+		{
+			DisplayObject from = Lay(FlashDisplay.Find("main/heroManage_mc/talents_pnl/" + source), 700f);
+			DisplayObject to = Lay(FlashDisplay.Find("main/heroManage_mc/talents_pnl/" + target), x);
 			UnityEngine.Input.mousePosition = FlashDisplay.ScreenCentre(from);
 			Frames(1);
 			UnityEngine.Input.PressKey(UnityEngine.KeyCode.Mouse0);
