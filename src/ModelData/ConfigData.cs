@@ -45,6 +45,24 @@ namespace ModelData
         public int MAX_GUILD_TALENTS_ON_HERO;
 
         /// <summary>
+        /// The energy a rested hero has.
+        /// </summary>
+        public int HERO_MAX_ENERGY;
+
+        /// <summary>
+        /// The lord level talents can be upgraded from.
+        /// </summary>
+        public int REQUIRED_LEVEL_FOR_TALENT_UPGRADE;
+
+        /// <summary>
+        /// The free changes of name and side, and the gold each further one costs.
+        /// </summary>
+        public int FREE_NICKNAME_CHANGES;
+        public int NICKNAME_CHANGE_COST;
+        public int FREE_FRACTION_CHANGES;
+        public int FRACTION_CHANGE_COST;
+
+        /// <summary>
         /// Wins a newbie needs before the first-win badges go.
         /// </summary>
         public int NEWBIE_WINS;

@@ -133,6 +133,125 @@ namespace Castle.Tests
 			Sent("SelectSkin", "\"heroId\":11,\"skinId\":41");
 		}
 
+		[Fact]
+		public void TheStatisticsTabShowsTheHerosStatsAndRankAndSpendsAndResetsPoints()
+		{
+			StartOnline(0);
+			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
+			const string stats = "main/heroManage_mc/heroStats_pnl/";
+
+			Assert.Equal("24", Text(stats + "strengthVal_txt"));
+			Assert.Equal("120", Text(stats + "budgetVal_txt"));
+			Assert.Equal("80 / 100", Text(stats + "bodrVal_txt"));
+			Assert.Equal("Veteran", Text(stats + "heroRank_txt"));
+			Assert.Equal("4", Text(stats + "devPointsVal_txt"));
+			ClickControl(stats + "strengthInc_btn");
+			ClickControl(stats + "resetPoints_btn");
+			Assert.Contains("60 gold", Text("main/dialog_mc/dialog_txt"));
+			ClickControl("main/dialog_mc/yes_btn");
+
+			Sent("IncreaseStat", "{\"heroId\":11,\"stat\":\"Strength\",\"value\":1}");
+			Sent("ResetHeroStats", "{\"heroId\":11}");
+		}
+
+		[Fact]
+		public void TheStartGameWindowListsTheHeroesByRankAndCanStart()
+		{
+			StartOnline(0);
+			ClickControl("main/matchMaking_mc/grouping_pnl/start_btn");
+			const string table = "main/startGame_mc/scrollableContainer/";
+
+			Assert.Equal("Veterans", Text(table + "listContainer#2/text"));
+			Assert.Equal("3", Text(table + "listContainer#2/heroIcon_mc#2/startGameHeroListLevelPlate_mc/level_txt"));
+			Assert.Equal("Recruits", Text(table + "listContainer#3/text"));
+			Assert.True(FlashDisplay.Find(table + "listContainer#3/heroIcon_mc#2").Visible);
+			Assert.True(((Flash.Controls.Button)FlashDisplay.Find("main/startGame_mc/play_btn")).Enabled);
+		}
+
+		[Fact]
+		public void TheTalentsTabShowsTheForceTakesALibraryTalentIntoTheSetAndItsFiltersNarrowTheLibrary()
+		{
+			OpenKnightTalents();
+			const string library = "main/heroManage_mc/talents_pnl/library/libraryControl_mc/";
+			var shown = ((FlashView.Controls.Library.LibraryItemContainer<FlashView.Controls.Library.LibraryItem>)FlashDisplay.Find(library + "inventoryButtonsContainer")).Talents;
+			int all = shown.Count;
+
+			Drag("library/libraryControl_mc/inventoryButtonsContainer/libraryItem#2", "talentManageSetIcon_mc#3", 800f);
+			Sent("MoveItemFromUserInventoryToTalentSet", "{\"heroId\":11,\"talentId\":31,\"position\":1,\"swapTalentId\":0,\"useLamp\":false}");
+			ClickControl(library + "green_tb");
+
+			Assert.Equal("Force 120", Text("main/heroManage_mc/talents_pnl/might"));
+			Assert.Equal(3, all);
+			Assert.Equal(new[] { LibraryTalent(2) }, shown.ToArray());
+		}
+
+		[Fact]
+		public void ATalentDroppedOnUpgradeShowsTheBarStarsAndPriceOfItsTablesAndMerges()
+		{
+			OpenKnightTalents();
+			DragSetTalentTo("talentUpgrade_btn", 900f);
+			ClickControl("main/talentUpgrade_mc/fill_btn");
+
+			Assert.Equal("4 (+9) / 5", Text("main/talentUpgrade_mc/bar/txt"));
+			Assert.Equal("+2", Text("main/talentUpgrade_mc/plusStars/count"));
+			Assert.Equal("150", Text("main/talentUpgrade_mc/buy_btn/cost_txt"));
+			Assert.DoesNotContain("Cant remove unexisting talent", Log.ToString());
+			ClickControl("main/talentUpgrade_mc/buy_btn");
+			Sent("MergeTalents", "\"talentId\":22,\"sourceIds\":[31,32,33]");
+		}
+
+		[Fact]
+		public void ASetTalentBoundToTheHeroIsUnboundAndSoldInTheBin()
+		{
+			OpenKnightTalents();
+			DragSetTalentTo("unsoulbound_tb", 800f);
+			Assert.Equal("Iron Will is bound to Knight. Unbind it for free?", Text("main/dialog_mc/dialog_txt"));
+			ClickControl("main/dialog_mc/yes_btn");
+			DragSetTalentTo("recycle_tb", 900f);
+
+			Sent("ClearItemSoulbound", "\"talentId\":22,\"useLamp\":false");
+			Sent("RemoveTalents", "\"talentIds\":[22]");
+		}
+
+		/// <summary>Drags the knight's third set talent (Iron Will) onto a mode button of the talents tab, laid at x.</summary>
+		private static void DragSetTalentTo(string button, float x)
+		{
+			Drag("talentManageSetIcon_mc#4", button, x);
+		}
+
+		/// <summary>Drags a control of the talents tab onto another, laid at x.</summary>
+		private static void Drag(string source, string target, float x)
+		{
+			DisplayObject from = Lay(FlashDisplay.Find("main/heroManage_mc/talents_pnl/" + source), 700f);
+			DisplayObject to = Lay(FlashDisplay.Find("main/heroManage_mc/talents_pnl/" + target), x);
+			UnityEngine.Input.mousePosition = FlashDisplay.ScreenCentre(from);
+			Frames(1);
+			UnityEngine.Input.PressKey(UnityEngine.KeyCode.Mouse0);
+			Frames(1);
+			UnityEngine.Input.mousePosition = FlashDisplay.ScreenCentre(to);
+			Frames(2);
+			UnityEngine.Input.ReleaseKey(UnityEngine.KeyCode.Mouse0);
+			Seconds(1f);
+		}
+
+		/// <summary>Stands in for the art: the control's place on the screen and its size.</summary>
+		private static DisplayObject Lay(DisplayObject control, float x)
+		{
+			control.Width = control.Height = 50f;
+			DisplayObject icon = ((DisplayObjectContainer)control).GetChildByName("icon_mc");
+			if (icon != null)
+				icon.Width = icon.Height = 50f;
+			UnityEngine.Vector3 centre = FlashDisplay.ScreenCentre(control);
+			control.X += x - centre.x;
+			control.Y += 500f - centre.y;
+			return control;
+		}
+
+		private static string Text(string path)
+		{
+			return ((TextField)FlashDisplay.Find(path)).Text;
+		}
+
 		private static DisplayObject Talents
 		{
 			get { return FlashDisplay.Find("main/heroManage_mc/talents_pnl"); }
@@ -156,7 +275,7 @@ namespace Castle.Tests
 			ClickControl("main/heroManage_mc/tab2_mc");
 		}
 
-		/// <summary>Waits until the stand-in got the request with these arguments.</summary>
+		/// <summary>Waits until the stand-in got one request of that name with these arguments.</summary>
 		private void Sent(string request, string args)
 		{
 			WaitFor(() => Log.ToString().Split('\n').Any(l => l.Contains("Request " + request + ": ") && l.Contains(args)));

@@ -60,6 +60,7 @@ namespace FlashView.Screens
         [Bind("startGame_mc")] private readonly StartGameWindow _startGameWindow;
         [Bind("heroManage_mc")] private readonly NewHeroManageWindow _heroManageWindow;
         [Bind("talentUpgrade_mc")] private readonly TalentUpgradeWindow _talentUpgradeWindow;
+        [Bind("levelUp_mc")] private readonly LevelUpWindow _levelUpWindow;
         [Bind("threeButtons_mc")] private readonly ThreeButtonsMessageBox _threeButtonsMessageBox;
         [Bind("alchemy_mc")] private readonly AlchemyWindow _alchemyWindow = new AlchemyWindow();
         [Bind("construction_mc")] private readonly ConstructionWindow _constructionWindow;
@@ -77,6 +78,7 @@ namespace FlashView.Screens
         [Bind("transmutation_mc")] private readonly TransmutationWindow _transmutationWindow;
         [Bind("warehouse_mc")] private readonly WarehouseWindow _warehouseWindow;
         [Bind("drag_mc")] private readonly DragNDrop.FlashDragObject _dragObject = new DragNDrop.FlashDragObject();
+        [Bind("libraryControl_mc")] private readonly Controls.Library.LibraryControl _libraryControl;
 
         #endregion binding
 
@@ -84,6 +86,13 @@ namespace FlashView.Screens
         private GameWindowManager _windowManager;
         private MainPanelController _mainPanelController;
         private OvertipManager _overtipManager;
+
+        /// <summary>
+        /// The open windows that show the library, the last one holding it.
+        /// </summary>
+        private readonly List<ILibraryContainer> _libraryHolders = new List<ILibraryContainer>();
+        private ILibraryContainer _libraryHolder;
+        private bool _libraryMoved;
 
         /// <summary>
         /// Raised with the condition a window of the screen meets when it opens.
@@ -115,6 +124,7 @@ namespace FlashView.Screens
             _startGameWindow = new StartGameWindow(_viewModels.Heroes, _viewModels.AggregatedParty, _viewModels.MatchMaking, lord, events, _viewModels.Friends, _viewModels.IgnoredPlayers);
             _heroManageWindow = new NewHeroManageWindow(_viewModels.Heroes, _viewModels.Library, lord, _cursorManager, events);
             _talentUpgradeWindow = new TalentUpgradeWindow(_viewModels.Library, lord);
+            _levelUpWindow = new LevelUpWindow(lord, _viewModels.Heroes);
             _threeButtonsMessageBox = new ThreeButtonsMessageBox(lord, events);
             _constructionWindow = new ConstructionWindow(_viewModels.BuildingPlans, lord);
             _questWindow = new QuestWindow(_viewModels.Quests, lord, _scriptPlayer, events);
@@ -131,6 +141,7 @@ namespace FlashView.Screens
             _transmutationWindow = new TransmutationWindow(buildings, lord, events);
             _warehouseWindow = new WarehouseWindow(buildings, lord);
             DragNDrop.DnDController.VisualObject = _dragObject;
+            _libraryControl = new Controls.Library.LibraryControl(_viewModels.Library);
         }
 
         public ViewModels ViewModels
@@ -187,10 +198,23 @@ namespace FlashView.Screens
                 _mainWidget, _contextMenu, _mainPanelController);
             _windowManager.WindowOpened += OnWindowOpened;
             _windowManager.WindowClosed += OnWindowClosed;
+            // The library is shown only inside the window that holds it.
+            RemoveChild(_libraryControl);
+            EnterFrame += MoveLibrary;
             new ViewTooltipController(_tooltip, this);
             _overtipManager = new OvertipManager(_overtipsLayer, _viewModels.Lord, _viewModels.Buildings, _overtipTemplates, _viewModels.Guild);
             _contextMenu.Visible = false;
             GetEvent += OnKey;
+            _viewModels.Lord.LordLevelRewardsInfo.Changed += OnLordLevelRewardsChanged;
+        }
+
+        /// <summary>
+        /// The rewards of a new lord level open the level-up window.
+        /// </summary>
+        private void OnLordLevelRewardsChanged(ViewModel.Entities.Quests.Reward reward)
+        {
+            if (reward != null)
+                ForceDispatchEvent(new WindowEvent<LevelUpWindow>(WindowActionType.Open));
         }
 
         public void ForceDispatchEvent<T>(T evt) where T : Event
@@ -210,14 +234,51 @@ namespace FlashView.Screens
             }
         }
 
+        /// <summary>
+        /// A window that shows the library takes it from the window below, once the window's
+        /// opening (which picks the hero it shows) is over.
+        /// </summary>
         private void OnWindowOpened(GameScreenWindow window)
         {
             _overtipManager.IsWindowOpened = true;
+            ILibraryContainer container = window as ILibraryContainer;
+            if (container == null || _libraryHolders.Contains(container))
+                return;
+            _libraryHolders.Add(container);
+            _libraryMoved = true;
         }
 
+        /// <summary>
+        /// A closed window gives the library back to the window below that shows it.
+        /// </summary>
         private void OnWindowClosed(GameScreenWindow window)
         {
             _overtipManager.IsWindowOpened = _windowManager.HasOpenWindows;
+            ILibraryContainer container = window as ILibraryContainer;
+            if (container == null || !_libraryHolders.Contains(container))
+                return;
+            _libraryHolders.Remove(container);
+            if (_libraryHolder == container)
+            {
+                container.DetachLibraryControl();
+                _libraryHolder = null;
+            }
+            _libraryMoved = true;
+        }
+
+        private void MoveLibrary(object sender, Event e)
+        {
+            if (!_libraryMoved)
+                return;
+            _libraryMoved = false;
+            ILibraryContainer top = _libraryHolders.Count > 0 ? _libraryHolders[_libraryHolders.Count - 1] : null;
+            if (top == _libraryHolder)
+                return;
+            if (_libraryHolder != null)
+                _libraryHolder.DetachLibraryControl();
+            _libraryHolder = top;
+            if (top != null)
+                top.AttachLibraryControl(_libraryControl);
         }
 
         /// <summary>

@@ -1,19 +1,24 @@
+using System;
 using System.Collections.Generic;
 using CastleTypes;
+using Lobby.GameServer;
 using Lobby.Model.Enums;
 using Lobby.Tools;
 using ModelData.BasicTypes;
 using ModelData.Influence2Logic;
 using ViewModel;
 using ViewModel.Entities;
+using ViewModel.Entities.Quests;
 using ViewModel.Models;
+using Hero = ViewModel.Entities.Hero;
 
 namespace ViewControllers.Controllers
 {
     /// <summary>
-    /// Fills the lord's view model (who he is, his resources, the kinds of complaint) and follows
-    /// the model's resources; sends the account options, the manoeuvres setting and the
-    /// complaints the screens ask for.
+    /// Fills the lord's view model (who he is, his resources, his level and its rewards, the
+    /// account prices, the kinds of complaint) and follows the model; sends the account options
+    /// (reporting the answers back to the screen), the taken level rewards, the manoeuvres
+    /// setting and the complaints the screens ask for.
     /// </summary>
     public class LordController
     {
@@ -23,6 +28,9 @@ namespace ViewControllers.Controllers
         private readonly IMatchmakingInfluence _matchmakingInfluence;
         private readonly List<int> _levelToFame;
         private readonly List<Constructon> _freeSkipsEventBuildings;
+        private readonly IGameScreenDispatcher _dispatcher;
+        private readonly LevelToResources _levelToResources;
+        private int _rewardedLevel;
 
         public LordController(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IAccountInfluence accountInfluence,
             IMatchmakingInfluence matchmakingInfluence, LevelToFameTable levelToFame, LevelToResources levelToResources,
@@ -34,12 +42,16 @@ namespace ViewControllers.Controllers
             _matchmakingInfluence = matchmakingInfluence;
             _levelToFame = levelToFame.Levels;
             _freeSkipsEventBuildings = freeSkipsEventBuildings;
+            _dispatcher = dispatcher;
+            _levelToResources = levelToResources;
 
             FillIdentity();
             FillResources();
             FillLevel();
             FillFreeSkips();
             FillLimits();
+            FillAccountPrices();
+            _lord.LordConfig.RequiredLevelForTalentUpgrade = _accessors.ConfigData.REQUIRED_LEVEL_FOR_TALENT_UPGRADE;
             _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
             // A complaint's category is the place of its kind in the design data's list.
             for (int i = 0; i < reportTypes.Count; i++)
@@ -157,12 +169,55 @@ namespace ViewControllers.Controllers
             _lord.LevelProgressMax = level < _levelToFame.Count ? _levelToFame[level] : _levelToFame[level - 1];
             _lord.LevelProgressCurrent = fame;
             _lord.Level = level;
+            FillLevelRewards(level);
+        }
+
+        /// <summary>
+        /// A level above the last one rewarded brings its resources and the heroes it opens; they
+        /// wait until the lord takes them.
+        /// </summary>
+        private void FillLevelRewards(int level)
+        {
+            if (level <= Math.Max(_accessors.ModelData.LordInfo.RewardedLevel, _rewardedLevel) || _lord.LordLevelRewardsInfo.Reward != null)
+            {
+                return;
+            }
+            var reward = new Reward();
+            if (level - 1 < _levelToResources.Levels.Count)
+            {
+                ResourceTable resources = _levelToResources.Levels[level - 1];
+                reward.Resources = new ResourcePack { Silver = resources.Silver, Gold = resources.Gold };
+            }
+            foreach (Hero hero in _dispatcher.ViewModels.Heroes)
+            {
+                if (!hero.IsHired && hero.LordLevelRequire == level)
+                {
+                    reward.Heroes.Add(hero);
+                }
+            }
+            _lord.LordLevelRewardsInfo.Reward = reward;
+        }
+
+        /// <summary>
+        /// What changing the name or the side costs after the free changes, and how many were made.
+        /// </summary>
+        private void FillAccountPrices()
+        {
+            ModelData.ConfigData config = _accessors.ConfigData;
+            ModelData.LordInfo lordInfo = _accessors.ModelData.LordInfo;
+            _lord.CostNickChanges = config.NICKNAME_CHANGE_COST;
+            _lord.FreeNickChanges = config.FREE_NICKNAME_CHANGES;
+            _lord.NickChangedTimes = lordInfo.NicknameChanges;
+            _lord.CostFractionChanges = config.FRACTION_CHANGE_COST;
+            _lord.FreeFractionChanges = config.FREE_FRACTION_CHANGES;
+            _lord.FractionChangedTimes = lordInfo.FractionChanges;
         }
 
         private void OnLordInfoChanged(ModelDataObject lordInfo)
         {
             FillLevel();
             FillFreeSkips();
+            FillAccountPrices();
         }
 
         /// <summary>
@@ -176,10 +231,12 @@ namespace ViewControllers.Controllers
         }
 
         /// <summary>
-        /// The rewards came with the level; taking them leaves the window nothing to show.
+        /// The server gives the level's rewards; taking them leaves the window nothing to show.
         /// </summary>
         private void OnGetLevelUpRewards()
         {
+            _rewardedLevel = _lord.Level;
+            _accountInfluence.TakeLordLevelRewards(_lord.Level);
             _lord.LordLevelRewardsInfo.Reward = null;
         }
 
@@ -188,19 +245,36 @@ namespace ViewControllers.Controllers
             _matchmakingInfluence.SetManoeuvre(accepted);
         }
 
+        /// <summary>
+        /// A changed side or a reset account is told to the player once the server has done it.
+        /// </summary>
         private void OnChangeFraction()
         {
-            _accountInfluence.ChangeFraction();
+            _accountInfluence.ChangeFraction(args => _dispatcher.ShowAccountChangedNotification());
         }
 
         private void OnResetAccount()
         {
-            _accountInfluence.ResetAccount();
+            _accountInfluence.ResetAccount(args => _dispatcher.ShowAccountChangedNotification());
         }
 
+        /// <summary>
+        /// The server's answer holds the new name; a refused name gives the dialog back.
+        /// </summary>
         private void OnChangeNickName(string nickName)
         {
-            _accountInfluence.ChangeNickname(nickName);
+            _accountInfluence.ChangeNickname(nickName, OnNickNameChanged);
+        }
+
+        private void OnNickNameChanged(OnReceivedArgs args, OnErrorReceivedArgs errorArgs)
+        {
+            if (errorArgs != null)
+            {
+                _dispatcher.AccountChangeFailed();
+                return;
+            }
+            _lord.UserName = _accessors.UserInfo.Nickname;
+            _dispatcher.ShowNickChangedNotification();
         }
 
         private void OnPlayerReport(ReportPlayer report)
