@@ -11,7 +11,7 @@ namespace Castle.Tests
 	public abstract class EngineTest : IDisposable
 	{
 		protected const float Step = 1f / 30f;
-		protected readonly StringWriter Log = new StringWriter();
+		protected readonly StringWriter Log = new SharedLog();
 		private readonly string _persistent = Path.Combine(Path.GetTempPath(), "castle-tests-" + Guid.NewGuid().ToString("N"));
 
 		protected EngineTest()
@@ -22,6 +22,50 @@ namespace Castle.Tests
 			Application.persistentDataPath = _persistent;
 			Application.SetLevels(Player.Scenes.Names);
 			EngineLoop.SceneBuilder = Player.Scenes.Build;
+		}
+
+		/// <summary>The log that the client's threads write to while the test reads it.</summary>
+		private sealed class SharedLog : StringWriter
+		{
+			public override void Write(char value)
+			{
+				lock (this)
+				{
+					base.Write(value);
+				}
+			}
+
+			public override void Write(string value)
+			{
+				lock (this)
+				{
+					base.Write(value);
+				}
+			}
+
+			public override void Write(char[] buffer, int index, int count)
+			{
+				lock (this)
+				{
+					base.Write(buffer, index, count);
+				}
+			}
+
+			public override void WriteLine(string value)
+			{
+				lock (this)
+				{
+					base.WriteLine(value);
+				}
+			}
+
+			public override string ToString()
+			{
+				lock (this)
+				{
+					return base.ToString();
+				}
+			}
 		}
 
 		protected static string Root

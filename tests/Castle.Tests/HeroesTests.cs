@@ -176,7 +176,7 @@ namespace Castle.Tests
 			var shown = ((FlashView.Controls.Library.LibraryItemContainer<FlashView.Controls.Library.LibraryItem>)FlashDisplay.Find(library + "inventoryButtonsContainer")).Talents;
 			int all = shown.Count;
 
-			Drag("library/libraryControl_mc/inventoryButtonsContainer/libraryItem#2", "talentManageSetIcon_mc#3", 800f);
+			Player.Program.Run("drag " + library + "inventoryButtonsContainer/libraryItem#2/icon_mc main/heroManage_mc/talents_pnl/talentManageSetIcon_mc#3/icon_mc");
 			Sent("MoveItemFromUserInventoryToTalentSet", "{\"heroId\":11,\"talentId\":31,\"position\":1,\"swapTalentId\":0,\"useLamp\":false}");
 			ClickControl(library + "green_tb");
 
@@ -201,15 +201,16 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void ASetTalentBoundToTheHeroIsUnboundAndSoldInTheBin()
+		public void ASetTalentBoundToTheHeroIsUnboundWithTheLampAndSoldInTheBin()
 		{
 			OpenKnightTalents();
 			DragSetTalentTo("unsoulbound_tb", 800f);
-			Assert.Equal("Iron Will is bound to Knight. Unbind it for free?", Text("main/dialog_mc/dialog_txt"));
-			ClickControl("main/dialog_mc/yes_btn");
+			// The player's golden lamp offers to unbind it with the lamp.
+			Assert.Equal("Iron Will is bound to Knight. Unbind the talent?", Text("main/threeButtons_mc/dialog_txt"));
+			ClickControl("main/threeButtons_mc/yes2_btn");
 			DragSetTalentTo("recycle_tb", 900f);
 
-			Sent("ClearItemSoulbound", "\"talentId\":22,\"useLamp\":false");
+			Sent("ClearItemSoulbound", "\"talentId\":22,\"useLamp\":true");
 			Sent("RemoveTalents", "\"talentIds\":[22]");
 		}
 
