@@ -69,7 +69,7 @@ namespace Castle.Tests
 			ClickBuilding("Tavern");
 
 			Assert.Equal("Rats have taken the old mill. Send wise heroes.", Text("main/tavern_mc/desc_txt"));
-			Assert.Equal("0/20", Text("main/tavern_mc/condition_val"));
+			Assert.Equal("10/20", Text("main/tavern_mc/condition_val"));
 			Assert.Equal("200", Text("main/tavern_mc/rewardItem/count_txt"));
 			Assert.Equal("30", Text("main/tavern_mc/rewardItem2/count_txt"));
 			Assert.Equal("50", Text("main/tavern_mc/priceControl/silver_txt"));
