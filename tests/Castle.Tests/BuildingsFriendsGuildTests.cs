@@ -81,16 +81,33 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void APlayerIgnoredFromTheChatIsOnTheIgnoreTabUntilUnignored()
+		public void APlayerIgnoredFromTheChatIsOnTheIgnoreTabUntilUnignoredAndTheServerHearsOfBoth()
 		{
-			StartAsNewPlayer("adornSimbol_btn");
+			StartOnline(0);
 			FlashView.Screens.GameScreen screen = (FlashView.Screens.GameScreen)FlashDisplay.Find("main");
 			screen.ForceDispatchEvent(new FlashView.Events.PlayersIvents.IgnorePlayerByIrcIdEvent(ChatClient.ChatClient.ToIrcId(2002), "Morgana"));
 			ClickControl("main/mainWidget_mc/friends_tb");
 
 			Assert.Equal(new[] { "Morgana" }, FriendsTab("Ignore"));
+			WaitFor(() => Requested("AddIgnore", "\"uid\":2002,\"reason\":\"Morgana\""));
 			ClickControl("main/containers_mc/friends_mc/friendsInviteRight#2/invite_btn");
 			Assert.Empty(FriendsTab("Ignore"));
+			WaitFor(() => Requested("RemoveIgnore", "\"uid\":2002"));
+		}
+
+		[Fact]
+		public void AFriendRequestIgnoredFromItsMenuGoesToTheIgnoreTab()
+		{
+			StartOnline(0);
+			ClickControl("main/mainWidget_mc/friends_tb");
+			FriendsTab("Invites");
+			RightClick("main/containers_mc/friends_mc/friendsInviteList#2");
+			// The "..." row unfolds the menu's negative entries; the menu stays while the pointer is on it.
+			QuickClick("main/containers_mc/friendContext/line_btn");
+			QuickClick("main/containers_mc/friendContext/line_btn#5");
+			Seconds(1f);
+
+			Assert.Equal(new[] { "Percival" }, FriendsTab("Ignore"));
 		}
 
 		[Fact]
@@ -107,6 +124,12 @@ namespace Castle.Tests
 			WaitFor(() => Log.ToString().Contains("Request AcceptGuild"));
 		}
 
+		/// <summary>Whether the client sent the request with these arguments.</summary>
+		private bool Requested(string name, string arguments)
+		{
+			return Log.ToString().Split('\n').Any(l => l.StartsWith("CLI: Request " + name + ":") && l.Contains(arguments));
+		}
+
 		/// <summary>Opens a tab of the friends panel and gives the names it lists.</summary>
 		private static string[] FriendsTab(string tab)
 		{
@@ -114,6 +137,15 @@ namespace Castle.Tests
 			return FlashDisplay.Lines()
 				.Where(l => l.StartsWith("main/containers_mc/friends_mc/") && l.Contains("/name_txt TextField"))
 				.Select(l => l.Substring(l.IndexOf('"')).Trim('"')).OrderBy(n => n).ToArray();
+		}
+
+		private static void QuickClick(string path)
+		{
+			Input.mousePosition = FlashDisplay.ScreenCentre(FlashDisplay.Find(path));
+			Input.PressKey(KeyCode.Mouse0);
+			Frames(1);
+			Input.ReleaseKey(KeyCode.Mouse0);
+			Frames(1);
 		}
 
 		private static void RightClick(string path)

@@ -355,7 +355,7 @@ namespace Lobby.UI
             Profiler.Stop("ChatController");
 
             Profiler.Start("IgnoreListController");
-            new IgnoreListController(ignoreListStorage, dispatcher);
+            new IgnoreListController(ignoreListStorage, dispatcher, accessors.Influence2Logic.IgnoreListInfluence);
             CLI.Debug("ViewControllersInitializ:IgnoreListController:OK");
             Profiler.Stop("IgnoreListController");
             

@@ -14,5 +14,6 @@ namespace ModelData.Influence2Logic
         void DeclineFriend(SimpleFriend person);
         void DeclineIgnoreFriend(SimpleFriend person);
         void AddFriend(string name);
+        void SearchGame(string nick, Lobby.GameServer.RequestResponseDelegate callback);
     }
 }

@@ -12,7 +12,8 @@ namespace ViewControllers.Controllers
 {
     /// <summary>
     /// Keeps the friends list in step with the lord's friends, and sends what the friends panel
-    /// asks: favourites, removal, friendship requests and the answers to them.
+    /// asks: favourites, removal, friendship requests and the answers to them, and watching a
+    /// player's game.
     /// </summary>
     public class FriendsController
     {
@@ -46,6 +47,8 @@ namespace ViewControllers.Controllers
             dispatcher.RemoveFromFavorites += f => CallWithFriend(f, influence.RemoveFromFavorites);
             dispatcher.RemoveFriend += f => CallWithFriend(f, influence.RemoveFriend);
             dispatcher.RequestFriendship += influence.AddFriend;
+            dispatcher.AddNewFriend += ircId => OnAddNewFriend(ircId, influence);
+            dispatcher.SearchForGameRequest += (nick, callBack) => influence.SearchGame(nick, args => callBack());
             dispatcher.AcceptPendingInvite += i => Answer(i, influence.AcceptFriend);
             dispatcher.DeclinePendingInvite += i => Answer(i, influence.DeclineFriend);
             dispatcher.IgnorePendingInvite += i => Answer(i, influence.DeclineIgnoreFriend);
@@ -118,6 +121,16 @@ namespace ViewControllers.Controllers
             Friend friend;
             if (view != null && _modelFriends.TryGetValue(view, out friend))
                 action(friend);
+        }
+
+        /// <summary>
+        /// The chat knows the player by his chat id, which holds his account id.
+        /// </summary>
+        private static void OnAddNewFriend(string ircId, IFriendsInfluence influence)
+        {
+            long auid;
+            if (ChatClient.ChatClient.TryFromIrcId(ircId, out auid))
+                influence.InviteFriend(auid);
         }
 
         private void Answer(PendingInvite invite, System.Action<SimpleFriend> action)
