@@ -16,5 +16,9 @@ namespace ModelData
         /// How long a message is kept, in seconds.
         /// </summary>
         public int CHAT_MSG_HISTORY_TIME;
+        /// <summary>
+        /// How many complaints the lord may make a day.
+        /// </summary>
+        public int MAX_COMPLAINTS_PER_DAY;
     }
 }

@@ -43,6 +43,15 @@ namespace ModelData
         public int LIBRARY_SIZE;
         public int REQUIRED_LEVEL_FOR_EXCLUSIVE_TALENTS;
         public int MAX_GUILD_TALENTS_ON_HERO;
+        public int GUILD_MAX_SIZE;
+        /// <summary>
+        /// How many best members count for the guild's rating.
+        /// </summary>
+        public int GUILD_TOP_PLAYERS;
+        public int GUILD_RENAME_PRICE;
+        public int GUILD_BANK_SIZE;
+        public int GUILD_BANK_TAKE_LIMIT;
+        public int GUILD_BANK_DONATE_LIMIT;
 
         /// <summary>
         /// Wins a newbie needs before the first-win badges go.

@@ -11,5 +11,9 @@ namespace ModelData
         public string guildName;
         public long person_uid;
         public string nickName;
+        /// <summary>
+        /// The picture of the player who sent it.
+        /// </summary>
+        public string photoUrl;
     }
 }

@@ -28,6 +28,10 @@ namespace ModelData
         /// Free skips of a cycle in the buildings of the free-skips event.
         /// </summary>
         public int FreeSkips;
+        /// <summary>
+        /// How many complaints the lord may still make today.
+        /// </summary>
+        public int ComplaintsLeft;
         public int DishonorPenalty;
 
         /// <summary>

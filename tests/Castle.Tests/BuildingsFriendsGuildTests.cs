@@ -116,12 +116,118 @@ namespace Castle.Tests
 			StartOnline(0);
 			ClickControl("main/mainWidget_mc/friends_tb");
 
-			Assert.Equal(new[] { "Invitation to guild Dragon Riders", "Sir Galahad" }, FriendsTab("Guild"));
+			Assert.Equal(new[] { "Gawain", "Invitation to guild Dragon Riders", "Sir Galahad" }, FriendsTab("Guild"));
 			ClickControl("main/containers_mc/friends_mc/friendsGuildInvite#2/invite_btn");
 			// The lord is in a guild already: he is asked to leave it first.
 			Assert.Equal("Are you sure you want to leave the guild Knights of the Square Table?", ((TextField)FlashDisplay.Find("main/dialog_mc/dialog_txt")).Text);
 			ClickControl("main/dialog_mc/yes_btn");
 			WaitFor(() => Log.ToString().Contains("Request AcceptGuild"));
+		}
+
+		private const string Guild = "main/guild_mc/";
+
+		[Fact]
+		public void TheGuildWindowListsTheMembersAndItsMasterPromotesKicksAndWritesTheMessage()
+		{
+			StartOnline(0);
+			ClickBuilding("Guild Hall");
+
+			string member = Guild + "guildMain_pnl/guildMembers/guildLine#3";
+			Assert.Equal("Sir Galahad", Text(member + "/name"));
+			Assert.Equal("1390", Text(member + "/averageRating"));
+			Assert.Equal("3/50", Text(Guild + "guildMain_pnl/gPlayersCount"));
+			MemberOption(member, "Raise Rank");
+			WaitFor(() => Requested("PromoteToOfficer", "\"uid\":2001"));
+			// Kicking is a negative entry, under "...", and asks first.
+			MemberOption(Guild + "guildMain_pnl/guildMembers/guildLine#4", "...");
+			ClickMenu("Remove from Guild");
+			ClickControl("main/dialog_mc/yes_btn");
+			WaitFor(() => Requested("GuildKick", "\"uid\":2003"));
+
+			TypeInto(Guild + "guildMain_pnl/message_txt", "Bring gold.");
+			ClickControl(Guild + "guildMain_pnl/guildAccept_btn");
+			WaitFor(() => Requested("GuildMessage", "\"message\":\"Bring gold.\""));
+		}
+
+		[Fact]
+		public void AGuildIsRenamedWithItsNamesAfterATooShortTagIsRefusedAndCreatedWithThem()
+		{
+			StartOnline(0);
+			ClickBuilding("Guild Hall");
+			ClickControl(Guild + "bld_mc/options_btn");
+			ClickMenu("Rename Guild");
+
+			TypeInto("main/guildName_mc/inputAbbr", "R");
+			ClickControl("main/guildName_mc/yes_btn");
+			Assert.Equal(UILocalization.TextResources.GuildMBox_ShortNameLenghtError, Text("main/dialog_mc/dialog_txt"));
+			ClickControl("main/dialog_mc/ok_btn");
+			TypeInto("main/guildName_mc/inputName", "Round Table");
+			TypeInto("main/guildName_mc/inputAbbr", "RT");
+			ClickControl("main/guildName_mc/yes_btn");
+			// The rename costs gold, which the lord confirms.
+			ClickControl("main/dialog_mc/yes_btn");
+			WaitFor(() => Requested("RenameGuild", "\"fullName\":\"Round Table\",\"shortName\":\"RT\""));
+
+			((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).ForceDispatchEvent(new FlashView.Events.Guild.CreateGuildEvent("RT", "Round Table"));
+			WaitFor(() => Requested("CreateGuild", "\"fullName\":\"Round Table\",\"shortName\":\"RT\""));
+		}
+
+		[Fact]
+		public void TheUpgradeTabShowsTheLevelsAndGiftsAndTheMasterStartsTheGuildPremium()
+		{
+			StartOnline(0);
+			ClickBuilding("Guild Hall");
+			ClickControl(Guild + "tab2");
+
+			string[] lines = FlashDisplay.Lines().Where(l => l.StartsWith(Guild)).ToArray();
+			Assert.Contains(lines, l => l.Contains("\"Brotherhood\""));
+			Assert.Contains(lines, l => l.Contains("Sir Galahad") && l.Contains("150"));
+			ClickControl(Guild + "bld_mc/options_btn");
+			ClickMenu("Start Guild Premium ");
+			ClickControl("main/dialog_mc/yes_btn");
+			WaitFor(() => Requested("StartGuildPremium", ""));
+		}
+
+		[Fact]
+		public void TheGuildBankHoldsTheTalentsOfTheModelAndATakenOneIsAskedOfTheServer()
+		{
+			StartOnline(0);
+			ViewModel.Models.GuildViewModel guild = ((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).ViewModels.Guild;
+
+			Assert.Equal(2, guild.GuildBank.Count);
+			Assert.Equal(20, guild.GuildBank.Limit);
+			// The bank tab is shipped disabled; a talent dragged out of the bank panel raises this.
+			((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).ForceDispatchEvent(new FlashView.Events.Guild.TakeFromBankTalentEvent(guild.GuildBank[0]));
+			WaitFor(() => Requested("TakeGuildTalent", "\"talentId\":7001"));
+		}
+
+		private static void MemberOption(string member, string option)
+		{
+			Input.mousePosition = FlashDisplay.ScreenCentre(FlashDisplay.Find(member));
+			Frames(3);
+			ClickControl(member + "/playerOptions_btn");
+			ClickMenu(option);
+		}
+
+		/// <summary>Clicks the visible row of the context menu with that caption.</summary>
+		private static void ClickMenu(string caption)
+		{
+			string line = FlashDisplay.Lines().Single(l => l.StartsWith("main/contextMenu_mc/") && l.EndsWith("/txt TextField \"" + caption + "\""));
+			ClickControl(line.Substring(0, line.IndexOf("/txt ")) + "/clickLine");
+		}
+
+		private static void TypeInto(string path, string text)
+		{
+			TextField field = (TextField)FlashDisplay.Find(path);
+			FlashDisplay.Focus(field);
+			field.Text = string.Empty;
+			Input.Type(text);
+			Frames(2);
+		}
+
+		private static string Text(string path)
+		{
+			return ((TextField)FlashDisplay.Find(path)).Text;
 		}
 
 		/// <summary>Whether the client sent the request with these arguments.</summary>

@@ -519,6 +519,26 @@ namespace Lobby.GameServer
             return Call("GuildMessage", null, "message", message);
         }
 
+        public Request AddGuildTalent(long talentId)
+        {
+            return Call("AddGuildTalent", null, "talentId", talentId);
+        }
+
+        public Request TakeGuildTalent(long talentId)
+        {
+            return Call("TakeGuildTalent", null, "talentId", talentId);
+        }
+
+        public Request ReturnGuildTalent(long talentId)
+        {
+            return Call("ReturnGuildTalent", null, "talentId", talentId);
+        }
+
+        public Request StartGuildPremium()
+        {
+            return Call("StartGuildPremium", null);
+        }
+
         public Request GuildInvestResources(ResourceTable resources)
         {
             return Call("GuildInvestResources", null, "Silver", resources.Silver, "Gold", resources.Gold,

@@ -385,7 +385,7 @@ namespace Lobby.UI
             var member         = new ObjectMapper<ModelData.GuildMember,  ViewModel.Entities.Guild.GuildMember>  (i => new ViewModel.Entities.Guild.GuildMember(),    guildConverter.FillGuildMember);
             var investment     = new ObjectMapper<ModelData.GuildInvestEvent, ViewModel.Entities.Guild.GuildInvestment>(i => new ViewModel.Entities.Guild.GuildInvestment(), guildConverter.FillGuildInvestment);
             var guildProvider = new GuildDataProvider(accessors.ModelData, accessors.Guild, accessors.FriendsData);
-            new GuildController(dispatcher, accessors.ConfigData, dbRoot.GuildLevels, member, invite, investment, friendMapper, accessors.Influence2Logic.GuildInfluence, guildProvider, ignoreListStorage);
+            new GuildController(dispatcher, accessors.ConfigData, dbRoot.GuildLevels, member, invite, investment, friendMapper, accessors.Influence2Logic.GuildInfluence, guildProvider, ignoreListStorage, talentMapper);
             new HonorController(accessors.ModelData, dispatcher.ViewModels.Honor, accessors.ConfigData, dbRoot.HonorLevelTable, talentsConverter);
             
             Profiler.Start("Substitutes and NameMaps");

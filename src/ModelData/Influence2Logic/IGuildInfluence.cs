@@ -5,6 +5,7 @@ namespace ModelData.Influence2Logic
     /// </summary>
     public interface IGuildInfluence
     {
+        void CreateGuild(string fullname, string shortname, Lobby.GameServer.GuildResponseDelegate callback);
         void LeaveGuild();
         void RenameGuild(string fullname, string shortname, Lobby.GameServer.GuildResponseDelegate callback);
         void AcceptGuild(GuildInvite invite, Lobby.GameServer.GuildResponseDelegate callback);
@@ -22,5 +23,6 @@ namespace ModelData.Influence2Logic
         void AddGuildTalent(Talent talent);
         void TakeGuildTalent(GuildTalent talent);
         void ReturnGuildTalent(GuildTalent talent);
+        void StartGuildPremium();
     }
 }

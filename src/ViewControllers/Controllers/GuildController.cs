@@ -15,8 +15,10 @@ namespace ViewControllers.Controllers
 {
     /// <summary>
     /// Keeps the guild window in step with the lord's guild and his guild invitations, and sends
-    /// what it asks: renaming, ranks, kicking, leaving, destroying, invitations and their answers,
-    /// the message of the day, gifts and the talent bank.
+    /// what it asks: creating and renaming, ranks, kicking, leaving, destroying, invitations and
+    /// their answers, the message of the day, gifts, the guild premium and the talent bank. The
+    /// guild's size, rating and bank limits and its rename price come from the config, its levels
+    /// from the static data.
     /// </summary>
     public class GuildController
     {
@@ -27,7 +29,10 @@ namespace ViewControllers.Controllers
         private readonly ObjectMapper<GuildInvite, ViewModel.Entities.Guild.GuildInvite> _inviteMapper;
         private readonly ObjectMapper<GuildInvestEvent, ViewModel.Entities.Guild.GuildInvestment> _investmentMapper;
         private readonly ObjectMapper<Friend, ViewModel.Entities.Friend> _friendMapper;
+        private readonly ObjectMapper<ModelData.Talent, ViewModel.Entities.Talent> _talentMapper;
+        private readonly ConfigData _configData;
         private readonly GuildViewModel _guild;
+        private readonly Dictionary<GuildTalent, ViewModel.Entities.Talent> _bank = new Dictionary<GuildTalent, ViewModel.Entities.Talent>();
         private readonly Dictionary<GuildMember, ViewModel.Entities.Guild.GuildMember> _members = new Dictionary<GuildMember, ViewModel.Entities.Guild.GuildMember>();
         private readonly Dictionary<GuildInvite, ViewModel.Entities.Guild.GuildInvite> _invites = new Dictionary<GuildInvite, ViewModel.Entities.Guild.GuildInvite>();
 
@@ -36,8 +41,11 @@ namespace ViewControllers.Controllers
             ObjectMapper<GuildInvite, ViewModel.Entities.Guild.GuildInvite> inviteMapper,
             ObjectMapper<GuildInvestEvent, ViewModel.Entities.Guild.GuildInvestment> investmentMapper,
             ObjectMapper<Friend, ViewModel.Entities.Friend> friendMapper, IGuildInfluence influence,
-            GuildDataProvider provider, IIgnoreListStorage ignoreListStorage)
+            GuildDataProvider provider, IIgnoreListStorage ignoreListStorage,
+            ObjectMapper<ModelData.Talent, ViewModel.Entities.Talent> talentMapper)
         {
+            _talentMapper = talentMapper;
+            _configData = configData;
             _influence = influence;
             _provider = provider;
             _ignoreListStorage = ignoreListStorage;
@@ -47,9 +55,15 @@ namespace ViewControllers.Controllers
             _friendMapper = friendMapper;
             _guild = dispatcher.ViewModels.Guild;
 
+            foreach (GuildLevelDesc level in guildLevels.levels)
+            {
+                _guild.GuildExperienceInfo.LevelToExperience.Add(level.experience);
+                _guild.GuildLevels.Add(new ViewModel.Entities.Guild.GuildLevel { Title = level.caption, Tooltip = level.tooltip });
+            }
             Fill();
             provider.Changed += Fill;
 
+            dispatcher.CreateGuildRequest += OnCreateGuild;
             dispatcher.RenameGuildRequest += OnRenameGuild;
             dispatcher.LeaveGuild += influence.LeaveGuild;
             dispatcher.DestroyGuild += influence.DestroyGuild;
@@ -65,6 +79,8 @@ namespace ViewControllers.Controllers
             dispatcher.IgnoreGuildInvite += i => CallWithInvite(i, influence.IgnoreGuild);
             dispatcher.InvestResources += OnInvestResources;
             dispatcher.PlaceTalentToBank += OnPlaceTalentToBank;
+            dispatcher.TakeTalentFromBank += OnTakeTalentFromBank;
+            dispatcher.StartGuildPremium += influence.StartGuildPremium;
         }
 
         /// <summary>
@@ -74,9 +90,28 @@ namespace ViewControllers.Controllers
         {
             GuildData guild = _provider.Guild;
             _guild.Exist = !string.IsNullOrEmpty(guild.shortName);
+            if (_guild.Exist)
+                _guild.WaitingCreation = false;
             _guild.ShortName = guild.shortName;
             _guild.FullName = guild.fullName;
             _guild.MessageOfTheDay = guild.messageOfTheDay;
+            _guild.EmblemUrl = guild.emblemUrl;
+            _guild.Raiting = guild.rating;
+            _guild.RaitingToday = guild.ratingToday;
+            _guild.RaitingYesterday = guild.ratingYesterday;
+            _guild.ClanWarRaiting = guild.clanWarRating;
+            _guild.Place = guild.place;
+            _guild.MaxGuildSize = _configData.GUILD_MAX_SIZE;
+            _guild.TopPlayersCount = _configData.GUILD_TOP_PLAYERS;
+            _guild.RenamePrice = new ResourcePack { Gold = _configData.GUILD_RENAME_PRICE };
+            _guild.DayToStartPremium = DateTimeOffset.FromUnixTimeSeconds(guild.nextPremiumTime).UtcDateTime;
+            _guild.IsCanStartPremium = guild.canStartPremium;
+            _guild.GuildExperienceInfo.Level = guild.level;
+            _guild.GuildExperienceInfo.Experience = guild.experience;
+            _guild.GuildBank.Limit = _configData.GUILD_BANK_SIZE;
+            _guild.GuildBank.TakeTalentLimit = _configData.GUILD_BANK_TAKE_LIMIT;
+            _guild.GuildBank.DonateTalentLimit = _configData.GUILD_BANK_DONATE_LIMIT;
+            Sync(guild.Bank, _bank, _guild.GuildBank, t => _talentMapper.Create(t), (v, t) => _talentMapper.Fill(v, t));
 
             Sync(guild.Members, _members, _guild.Members, CreateMember, FillMember);
             var invites = new List<GuildInvite>();
@@ -162,6 +197,16 @@ namespace ViewControllers.Controllers
         }
 
         /// <summary>
+        /// The screen gives the tag first, the request takes the full name first. The guild is
+        /// waiting until the model holds it.
+        /// </summary>
+        private void OnCreateGuild(string shortName, string fullName)
+        {
+            _guild.WaitingCreation = true;
+            _influence.CreateGuild(fullName, shortName, null);
+        }
+
+        /// <summary>
         /// The screen gives the tag first, the request takes the full name first.
         /// </summary>
         private void OnRenameGuild(string shortName, string fullName)
@@ -180,6 +225,18 @@ namespace ViewControllers.Controllers
                 Resource3 = pack.Resource3
             };
             _influence.InvestResources(resources);
+        }
+
+        private void OnTakeTalentFromBank(ViewModel.Entities.Talent talent)
+        {
+            foreach (KeyValuePair<GuildTalent, ViewModel.Entities.Talent> pair in _bank)
+            {
+                if (pair.Value == talent)
+                {
+                    _influence.TakeGuildTalent(pair.Key);
+                    return;
+                }
+            }
         }
 
         /// <summary>

@@ -40,6 +40,7 @@ namespace ViewControllers.Controllers
             FillLevel();
             FillFreeSkips();
             FillLimits();
+            FillReports();
             _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
             // A complaint's category is the place of its kind in the design data's list.
             for (int i = 0; i < reportTypes.Count; i++)
@@ -163,6 +164,17 @@ namespace ViewControllers.Controllers
         {
             FillLevel();
             FillFreeSkips();
+            FillReports();
+        }
+
+        /// <summary>
+        /// The complaints the lord has left today out of those the server allows a day.
+        /// </summary>
+        private void FillReports()
+        {
+            _lord.CurrentReportsCount = _accessors.ModelData.LordInfo.ComplaintsLeft;
+            if (_accessors.ConfigData.ComplaintsSettings != null)
+                _lord.MaxReportsCount = _accessors.ConfigData.ComplaintsSettings.MAX_COMPLAINTS_PER_DAY;
         }
 
         /// <summary>

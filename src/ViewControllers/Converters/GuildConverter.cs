@@ -14,23 +14,40 @@ namespace ViewControllers.Converters
     public class GuildConverter
     {
         private readonly GuildData _guild;
+        private readonly HeroesTable _heroes;
 
         public GuildConverter(GuildData guild, HeroesTable heroes, ModelData.ModelData modelData)
         {
             _guild = guild;
+            _heroes = heroes;
         }
 
         public void FillInvite(ViewModel.Entities.Guild.GuildInvite view, GuildInvite invite)
         {
             view.GuildName = invite.guildName;
+            view.PhotoUrl = invite.photoUrl;
         }
 
         /// <summary>
-        /// The member's player is filled as a friend is, by the guild controller.
+        /// The member's player is filled as a friend is, by the guild controller; his best hero is
+        /// named and pictured by its class.
         /// </summary>
         public void FillGuildMember(ViewModel.Entities.Guild.GuildMember view, GuildMember member)
         {
             view.Rank = (GuildRank)member.rank;
+            view.AveragePeriodRaiting = member.rating;
+            view.BestHeroRaitingToday = member.bestHeroRating;
+            view.BestHeroClassName = string.Empty;
+            view.BestHeroClassIcon = member.bestHeroClass;
+            foreach (CastleTypes.Hero hero in _heroes.heroes)
+            {
+                if (hero.persistentId == member.bestHeroClass)
+                    view.BestHeroClassName = hero.heroName;
+            }
+            view.InvestedResources = member.invested;
+            view.TakeTalentsCount = member.takenTalents;
+            view.DonateTalentsCount = member.donatedTalents;
+            view.IsNewMember = member.newMember;
         }
 
         /// <summary>

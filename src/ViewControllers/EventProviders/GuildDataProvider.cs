@@ -22,6 +22,7 @@ namespace ViewControllers.EventProviders
             guild.OnPropertiesChangeEvent += OnChanged;
             Follow(guild.Members);
             Follow(guild.InvestStatistics);
+            Follow(guild.Bank);
             Follow(modelData.GuildInvites);
             foreach (GuildMember member in guild.Members)
                 member.Person.OnPropertiesChangeEvent += OnChanged;
@@ -30,8 +31,8 @@ namespace ViewControllers.EventProviders
         }
 
         /// <summary>
-        /// Raised when the guild's names changed, or a member, gift or invitation came, went or
-        /// changed.
+        /// Raised when the guild's data changed, or a member, gift, bank talent or invitation came,
+        /// went or changed.
         /// </summary>
         public event Action Changed;
 
