@@ -8,5 +8,10 @@ namespace CastleTypes
         public string caption;
         public MapHeroesOverride heroesOverride;
         public ViewModel.Entities.MapType mapType;
+        /// <summary>
+        /// The badge of the day's first win on the map, shown to newbies, and its tooltip.
+        /// </summary>
+        public string firstWinIcon;
+        public string firstWinTooltip;
     }
 }

@@ -32,6 +32,14 @@ namespace ModelData
         /// How many complaints the lord may still make today.
         /// </summary>
         public int ComplaintsLeft;
+        /// <summary>
+        /// The sessions the lord has won.
+        /// </summary>
+        public int Wins;
+        /// <summary>
+        /// When (the model's time) the lord's guard duty ends; before it he may only guard.
+        /// </summary>
+        public int GuardReleaseTime;
         public int DishonorPenalty;
 
         /// <summary>

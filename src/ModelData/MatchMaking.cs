@@ -10,6 +10,10 @@ namespace ModelData
     public class MatchMaking : ModelDataObject
     {
         public MatchList MatchList;
+        /// <summary>
+        /// The queue's counts, sent only to testers; null until then.
+        /// </summary>
+        public QueueStatistics Statistics;
 
         /// <summary>
         /// Raised when the client's matchmaking state changes.

@@ -1,7 +1,8 @@
 // Stand-in of the game's server: answers the client's requests (HTTP POST to /Method with a JSON
 // body {"uid","key","args"}) from a player file, as {"response":{...}} or
 // {"error":{"code","message","fatal"}}. It keeps no game rules: other requests are accepted as they
-// come, and real-money purchases are answered unpaid.
+// come (with the answer the player file's "Answers" holds for the method, if any), and real-money
+// purchases are answered unpaid.
 using System;
 using System.IO;
 using System.Net;
@@ -145,6 +146,10 @@ namespace GameServer
 				case "TestEC":
 					return Error((int)args["ec"], (string)args["message"]);
 				default:
+					// The player file may hold the answer a request gets, as the client reads it.
+					JsonObject answers = _player["Answers"] as JsonObject;
+					if (answers != null && answers[method] != null)
+						return Response(answers[method].DeepClone().AsObject());
 					return Response(new JsonObject());
 			}
 		}
@@ -163,6 +168,7 @@ namespace GameServer
 			}
 			JsonObject all = _player.DeepClone().AsObject();
 			all.Remove("ActivationRequired");
+			all.Remove("Answers");
 			all["ModelData"]["ServerTime"] = Now();
 			// A building's StartTime in the player file is the seconds before the login it started.
 			foreach (JsonNode construction in all["ModelData"]["ConstructionsKeeper"].AsArray())

@@ -201,6 +201,20 @@ namespace Castle.Tests
 			WaitFor(() => Requested("TakeGuildTalent", "\"talentId\":7001"));
 		}
 
+		[Fact]
+		public void APlayerIsReportedWithTheFirstReasonAndTheReportsLeftShow()
+		{
+			StartOnline(0);
+			// The report entry of a chat line's or a party portrait's menu opens this for its player.
+			((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).ShowReport(2002, "Morgana");
+			Frames(2);
+
+			Assert.Equal("5/5", Text("main/report_mc/count_txt"));
+			TypeInto("main/report_mc/input_txt", "Spam in global");
+			ClickControl("main/report_mc/report_btn");
+			WaitFor(() => Requested("CreateComplaint", "\"toauid\":2002,\"category\":0,\"text\":\"Spam in global\""));
+		}
+
 		private static void MemberOption(string member, string option)
 		{
 			Input.mousePosition = FlashDisplay.ScreenCentre(FlashDisplay.Find(member));

@@ -76,6 +76,7 @@ namespace FlashView.Screens
         [Bind("tavern_mc")] private readonly TavernWindow _tavernWindow;
         [Bind("transmutation_mc")] private readonly TransmutationWindow _transmutationWindow;
         [Bind("warehouse_mc")] private readonly WarehouseWindow _warehouseWindow;
+        [Bind("debugMatchmaking_mc")] private readonly DebugMatchmakingWindow _debugMatchmakingWindow;
         [Bind("drag_mc")] private readonly DragNDrop.FlashDragObject _dragObject = new DragNDrop.FlashDragObject();
 
         #endregion binding
@@ -130,6 +131,7 @@ namespace FlashView.Screens
             _tavernWindow = new TavernWindow(buildings, lord, _viewModels.Heroes, events, _cursorManager);
             _transmutationWindow = new TransmutationWindow(buildings, lord, events);
             _warehouseWindow = new WarehouseWindow(buildings, lord);
+            _debugMatchmakingWindow = new DebugMatchmakingWindow(_viewModels.MatchMaking);
             DragNDrop.DnDController.VisualObject = _dragObject;
         }
 

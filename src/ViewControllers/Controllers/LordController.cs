@@ -168,11 +168,13 @@ namespace ViewControllers.Controllers
         }
 
         /// <summary>
-        /// The complaints the lord has left today out of those the server allows a day.
+        /// The complaints the lord has left today out of those the server allows a day, and the end
+        /// of his guard duty.
         /// </summary>
         private void FillReports()
         {
             _lord.CurrentReportsCount = _accessors.ModelData.LordInfo.ComplaintsLeft;
+            _lord.GuardModeInfo.ReleaseTime = _accessors.ModelData.LordInfo.GuardReleaseTime;
             if (_accessors.ConfigData.ComplaintsSettings != null)
                 _lord.MaxReportsCount = _accessors.ConfigData.ComplaintsSettings.MAX_COMPLAINTS_PER_DAY;
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using CastleTypes;
 using ModelData;
+using ModelData.BasicTypes;
 using ModelData.Influence2Logic;
 using ViewModel;
 using ViewModel.Entities;
@@ -13,7 +14,7 @@ namespace ViewControllers.Controllers
     /// <summary>
     /// The start-game panel's side of the matchmaking: starts, cancels, accepts and rejoins the
     /// session the screens ask for, and shows the session's state, map and hero as the model's
-    /// matchmaking reports them.
+    /// matchmaking reports them, and the queue's counts when the server sends them.
     /// </summary>
     public class MatchMakingController
     {
@@ -23,6 +24,7 @@ namespace ViewControllers.Controllers
         private readonly ObjectMapper<ModelData.Hero, Hero> _heroMapper;
         private readonly List<AdvMapDescription> _maps;
         private readonly MatchMakingViewModel _matchMakingViewModel;
+        private QueueStatistics _statistics;
 
         public MatchMakingController(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IMatchmakingInfluence matchmakingInfluence,
             MatchmakingSettings matchmakingSettings, ObjectMapper<AdvMapDescription, Map> mapMapper,
@@ -36,11 +38,41 @@ namespace ViewControllers.Controllers
             _matchMakingViewModel = dispatcher.ViewModels.MatchMaking;
 
             _accessors.MatchMaking.MatchmakingChangeStateEvent += OnMatchStateChanged;
+            _accessors.MatchMaking.OnPropertiesChangeEvent += OnMatchMakingChanged;
 
             dispatcher.StartSession += OnStartSession;
             dispatcher.CancelMachmaking += OnCancelMatchmaking;
             dispatcher.MachmakingAccepted += OnMatchmakingAccepted;
             dispatcher.MachmakingReconnected += OnMatchmakingReconnected;
+        }
+
+        /// <summary>
+        /// The counts come as a part of the matchmaking the first time, then change in place.
+        /// </summary>
+        private void OnMatchMakingChanged(ModelDataObject matchMaking)
+        {
+            QueueStatistics statistics = _accessors.MatchMaking.Statistics;
+            if (statistics == null || statistics == _statistics)
+                return;
+            _statistics = statistics;
+            statistics.OnPropertiesChangeEvent += OnStatisticsChanged;
+            OnStatisticsChanged(statistics);
+        }
+
+        private void OnStatisticsChanged(ModelDataObject part)
+        {
+            var view = new MatchStatistics();
+            view.DoctTeam = new TeamStatistics
+            {
+                OnePersonCount = _statistics.DoctOne, TwoPersonTeamCount = _statistics.DoctTwo, ThreePersonTeamCount = _statistics.DoctThree,
+                FourPersonTeamCount = _statistics.DoctFour, FivePersonTeamCount = _statistics.DoctFive, Total = _statistics.DoctTotal
+            };
+            view.AdornianTeam = new TeamStatistics
+            {
+                OnePersonCount = _statistics.AdorniaOne, TwoPersonTeamCount = _statistics.AdorniaTwo, ThreePersonTeamCount = _statistics.AdorniaThree,
+                FourPersonTeamCount = _statistics.AdorniaFour, FivePersonTeamCount = _statistics.AdorniaFive, Total = _statistics.AdorniaTotal
+            };
+            _matchMakingViewModel.MatchStatistics = view;
         }
 
         /// <summary>

@@ -11,20 +11,28 @@ namespace ViewControllers.Converters
     public class MapsConverter
     {
         private readonly ObjectMapper<Hero, ViewModel.Entities.Hero> _staticHeroMapper;
+        private readonly LordInfo _lordInfo;
+        private readonly int _newbieWins;
 
         public MapsConverter(ObjectMapper<Hero, ViewModel.Entities.Hero> staticHeroMapper, LordInfo lordInfo, int newbieWins)
         {
             _staticHeroMapper = staticHeroMapper;
+            _lordInfo = lordInfo;
+            _newbieWins = newbieWins;
         }
 
         /// <summary>
         /// The map's name is its caption and its type picks its button; a map that gives the player
-        /// a hero of its own shows that hero.
+        /// a hero of its own shows that hero. A lord with fewer wins than a newbie has sees the
+        /// map's first-win badge.
         /// </summary>
         public void FillMap(Map map, AdvMapDescription description)
         {
             map.Name = description.caption;
             map.MapType = description.mapType;
+            map.FirstWinIcon = description.firstWinIcon;
+            map.FirstWinTooltip = description.firstWinTooltip;
+            map.IsFirstWinAvaliable = _lordInfo.Wins < _newbieWins;
             map.OverrideHero = null;
             MapHeroesOverride heroesOverride = description.heroesOverride;
             if (heroesOverride != null && heroesOverride.singlePlayer != null && heroesOverride.singlePlayer.ownHero != null
