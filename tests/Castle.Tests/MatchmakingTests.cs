@@ -54,8 +54,9 @@ namespace Castle.Tests
 			WaitFor(() => FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
 			ClickControl("main/matchMakingAccept_mc/accept_btn");
 			WaitFor(() => Requested("AcceptMatch", "\"matchId\":\"m1\""));
-			WaitFor(() => Log.ToString().Contains("Return from battleground"));
+			WaitFor(() => System.Diagnostics.Process.GetProcessesByName("PW_Game.exe").Length > 0);
 			Assert.Contains("mapId=forest_pass", Log.ToString());
+			WaitFor(() => Log.ToString().Contains("Return from battleground, result=1"));
 		}
 
 		[Fact]

@@ -158,11 +158,10 @@ namespace Castle.Tests
 
 			ServerSends("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"Map1\",\"Progress\":" + (int)ModelData.MatchProgress.Queueing + ",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"INVALID_ID\"}]}}");
 			ServerSends("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"Map1\",\"Progress\":" + (int)ModelData.MatchProgress.Game + ",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"s42\"}]}}");
-			Seconds(4f);
-
-			// The battle program is not there to start; the castle comes back as when it ends.
+			// The castle comes back when the battle program ends.
+			WaitFor(() => Log.ToString().Contains("Return from battleground, result=1"));
 			Assert.Contains("spectatorMode=False, mapId=Map1", Log.ToString());
-			Assert.Contains("Return from battleground, result=1", Log.ToString());
+			Seconds(2f);
 			Assert.Null(GameObject.Find("Fade"));
 			// The music, silenced for the battle, is back at its level.
 			Assert.Equal(Render.PerformanceController.MusicLevel * Render.PerformanceController.MasterSoundLevel, Unity.Components.SoundsManager.Sound.MusicVolume, 3);
