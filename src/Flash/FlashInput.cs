@@ -36,7 +36,7 @@ namespace Flash
 			}
 
 			/// <summary>
-			/// The engine event being handled; a used one while a text field takes the keys.
+			/// The engine event being handled; a used one while a shown text field takes the keys.
 			/// </summary>
 			public static UnityEngine.Event Event
 			{
@@ -44,7 +44,7 @@ namespace Flash
 				{
 					Stage stage = UniFlashPlayer.MainStage;
 					TextField focus = stage != null ? stage.Focus as TextField : null;
-					if (focus == null || focus.TextFieldType != TextFieldType.Input)
+					if (focus == null || focus.TextFieldType != TextFieldType.Input || !focus.IsVisibleThroughHierarchy())
 					{
 						return _current;
 					}
@@ -335,13 +335,13 @@ namespace Flash
 		}
 
 		/// <summary>
-		/// A key goes to the focused object and its parents; with nothing focused, to each movie
-		/// on the stage and then the stage.
+		/// A key goes to the focused object and its parents while it is shown; with nothing focused
+		/// (or a hidden object), to each movie on the stage and then the stage.
 		/// </summary>
 		private static void SendKey(Stage stage, Event key)
 		{
 			InteractiveObject focus = stage.Focus;
-			if (focus != null && focus.Stage == stage)
+			if (focus != null && focus.Stage == stage && focus.IsVisibleThroughHierarchy())
 			{
 				for (DisplayObject current = focus; current != null; current = current.Parent)
 				{

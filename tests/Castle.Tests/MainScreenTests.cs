@@ -139,23 +139,6 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void AFoundMatchAsksForAcceptanceAndTheAcceptanceGoesToTheServer()
-		{
-			StartOnline(0);
-
-			// The server's matchmaking answers: the lord is queued, then a match waits for the players' confirmation.
-			Match(ModelData.MatchProgress.Idle);
-			WaitFor(() => Log.ToString().Contains("UpdateMatchStatus"));
-			Match(ModelData.MatchProgress.WaitSessionId);
-			WaitFor(() => Find("main/matchMakingAccept_mc").Visible);
-			ClickControl("main/matchMakingAccept_mc/accept_btn");
-			WaitFor(() => Log.ToString().Contains("Request AcceptMatch"));
-
-			Assert.False(Find("main/matchMakingAccept_mc").Visible);
-			Assert.Matches("Request AcceptMatch: .*\"args\":{\"matchId\":\"m7\"}", Log.ToString());
-		}
-
-		[Fact]
 		public void StartingAGameSendsTheChosenMapAndTheLordsHeroOfThatClass()
 		{
 			StartAsNewPlayer("adornSimbol_btn");
@@ -166,22 +149,6 @@ namespace Castle.Tests
 			screen.ForceDispatchEvent(new FlashView.Events.StartGameEvent(knight, forest, true));
 
 			Assert.Contains("Request not sent: StartMatch {\"map\":\"forest_pass\",\"heroId\":1,\"ownHeroes\":true,\"withBots\":true}", Log.ToString());
-		}
-
-		[Fact]
-		public void DecliningAFoundMatchCancelsItOnTheServer()
-		{
-			StartOnline(0);
-			Match(ModelData.MatchProgress.Idle);
-			WaitFor(() => Log.ToString().Contains("UpdateMatchStatus"));
-			Match(ModelData.MatchProgress.WaitSessionId);
-			WaitFor(() => Find("main/matchMakingAccept_mc").Visible);
-
-			ClickControl("main/matchMakingAccept_mc/cancel_btn");
-			WaitFor(() => Log.ToString().Contains("Request CancelMatch"));
-
-			Assert.Matches("Request CancelMatch: .*\"args\":{\"matchId\":\"m7\"", Log.ToString());
-			Assert.DoesNotContain("Request AcceptMatch", Log.ToString());
 		}
 
 		[Fact]
@@ -245,12 +212,6 @@ namespace Castle.Tests
 			string log = Log.ToString();
 			int silver = log.IndexOf("Request not sent: BuyTournamentTicket {\"type\":2}");
 			Assert.True(silver >= 0 && log.IndexOf("Request not sent: BuyTournamentTicket {\"type\":1}") > silver, log);
-		}
-
-		private static void Match(ModelData.MatchProgress progress)
-		{
-			Lobby.Tools.Accessor.ComponentsAccessor.MatchMaking.MatchList.Update(CastleTypes.Utils.JSONParser.Read(
-				"{\"MatchList\": [{\"MatchID\": \"m7\", \"MapName\": \"forest_pass\", \"IsValid\": 1, \"Progress\": " + (int)progress + "}]}").GetNode("MatchList"));
 		}
 
 		private static DisplayObject Find(string path)

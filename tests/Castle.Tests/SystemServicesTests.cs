@@ -188,9 +188,10 @@ namespace Castle.Tests
 				StartOnline(0);
 				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith("JOIN :#global")));
 
-				// F1 opens the chat on the global channel.
+				// F1 opens the chat on the global channel; while it is open the wheel scrolls it.
 				Input.TapKey(KeyCode.F1);
 				Frames(2);
+				Assert.True(Accessor.CInput.BlockWheel);
 				Player.FlashDisplay.Focus((Flash.TextField)Player.FlashDisplay.Find("main/containers_mc/chat_pnl/input"));
 				Input.Type("hello all");
 				Frames(1);

@@ -64,20 +64,17 @@ namespace ViewControllers.Controllers
             // While the chat panel is open the mouse wheel scrolls its lines, not the camera.
             dispatcher.ChatActivityChanged += opened => Lobby.Tools.Accessor.CInput.BlockWheel = opened;
 
-            if (_chat != null)
-            {
-                _guild.Changed += UpdateGuildChannel;
-                _party.OwnerUpdated += UpdatePartyChannel;
-                UpdateGuildChannel();
-                UpdatePartyChannel();
-            }
-            // A writable channel is selected as it is added: the global one is chosen after all.
             dispatcher.SetDefaultChatChannel((int)EChatChannel.Global);
+
             if (_chat == null)
             {
                 CLI.Warning("Chat: no chat client, the chat stays empty.");
                 return;
             }
+            _guild.Changed += UpdateGuildChannel;
+            _party.OwnerUpdated += UpdatePartyChannel;
+            UpdateGuildChannel();
+            UpdatePartyChannel();
 
             hotkeysHandler.ChannelHotkeyPressed += OnChannelHotkey;
             dispatcher.ChatChannelMessage += OnChannelMessageTyped;
