@@ -158,7 +158,8 @@ namespace Flash
 		}
 
 		/// <summary>
-		/// The shape clipping the object, placed in the parent's space; an empty shape until one is set.
+		/// The shape clipping the object, placed in the parent's space; until one is set, a shape of
+		/// the object's own size, which clips nothing.
 		/// </summary>
 		public DisplayObject Mask
 		{
@@ -168,6 +169,8 @@ namespace Flash
 				{
 					_mask = new Shape();
 					_mask._parent = _parent;
+					_mask.Width = Width;
+					_mask.Height = Height;
 				}
 				return _mask;
 			}

@@ -200,6 +200,7 @@ namespace Castle.Tests
 
 				peer.Send("PRIVMSG #global :well met");
 				WaitFor(() => GlobalChat().Contains("Sir Galahad: well met"));
+				Assert.Contains("main/containers_mc/chat_pnl/container/chatOutput#2/txt TextField \"[Sir Galahad]: well met\"", Player.FlashDisplay.Lines());
 				Assert.Contains("Lord Tester: hello all", GlobalChat());
 
 				// A private line goes to the private channel, under the sender's name too.
