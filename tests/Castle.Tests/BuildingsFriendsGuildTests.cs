@@ -81,11 +81,10 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void APlayerIgnoredFromTheChatIsOnTheIgnoreTabUntilUnignoredAndTheServerHearsOfBoth()
+		public void APlayerIgnoredFromHisChatLineIsOnTheIgnoreTabUntilUnignoredAndTheServerHearsOfBoth()
 		{
 			StartOnline(0);
-			FlashView.Screens.GameScreen screen = (FlashView.Screens.GameScreen)FlashDisplay.Find("main");
-			screen.ForceDispatchEvent(new FlashView.Events.PlayersIvents.IgnorePlayerByIrcIdEvent(ChatClient.ChatClient.ToIrcId(2002), "Morgana"));
+			ChatLineMenu("Morgana", 2002, "Ignore");
 			ClickControl("main/mainWidget_mc/friends_tb");
 
 			Assert.Equal(new[] { "Morgana" }, FriendsTab("Ignore"));
@@ -202,17 +201,36 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void APlayerIsReportedWithTheFirstReasonAndTheReportsLeftShow()
+		public void APlayerIsReportedFromHisChatLineWithTheFirstReasonAndTheReportsLeftShow()
 		{
 			StartOnline(0);
-			// The report entry of a chat line's or a party portrait's menu opens this for its player.
-			((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).ShowReport(2002, "Morgana");
-			Frames(2);
+			ChatLineMenu("Morgana", 2002, "Report");
 
 			Assert.Equal("5/5", Text("main/report_mc/count_txt"));
 			TypeInto("main/report_mc/input_txt", "Spam in global");
 			ClickControl("main/report_mc/report_btn");
 			WaitFor(() => Requested("CreateComplaint", "\"toauid\":2002,\"category\":0,\"text\":\"Spam in global\""));
+		}
+
+		/// <summary>
+		/// A line of the player comes to the global channel; the chat is opened and the entry of
+		/// the menu of his name (a negative one, under "...") clicked.
+		/// </summary>
+		private static void ChatLineMenu(string name, long auid, string entry)
+		{
+			((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).AddChatMessage(0, ChatClient.ChatClient.ToIrcId(auid), name, "hello");
+			Input.TapKey(KeyCode.F1);
+			Frames(2);
+			System.Action restore;
+			Input.mousePosition = FlashDisplay.PointAt(FlashDisplay.Find("main/containers_mc/chat_pnl/container/chatOutput#2/chatDummy2"), out restore);
+			Frames(1);
+			Input.PressKey(KeyCode.Mouse1);
+			Frames(1);
+			Input.ReleaseKey(KeyCode.Mouse1);
+			Frames(1);
+			restore();
+			ClickMenu("...");
+			ClickMenu(entry);
 		}
 
 		private static void MemberOption(string member, string option)
