@@ -30,7 +30,6 @@ namespace ViewControllers.Controllers
         private readonly ObjectMapper<GuildInvestEvent, ViewModel.Entities.Guild.GuildInvestment> _investmentMapper;
         private readonly ObjectMapper<Friend, ViewModel.Entities.Friend> _friendMapper;
         private readonly ObjectMapper<ModelData.Talent, ViewModel.Entities.Talent> _talentMapper;
-        private readonly ConfigData _configData;
         private readonly GuildViewModel _guild;
         private readonly Dictionary<GuildTalent, ViewModel.Entities.Talent> _bank = new Dictionary<GuildTalent, ViewModel.Entities.Talent>();
         private readonly Dictionary<GuildMember, ViewModel.Entities.Guild.GuildMember> _members = new Dictionary<GuildMember, ViewModel.Entities.Guild.GuildMember>();
@@ -45,7 +44,6 @@ namespace ViewControllers.Controllers
             ObjectMapper<ModelData.Talent, ViewModel.Entities.Talent> talentMapper)
         {
             _talentMapper = talentMapper;
-            _configData = configData;
             _influence = influence;
             _provider = provider;
             _ignoreListStorage = ignoreListStorage;
@@ -55,6 +53,12 @@ namespace ViewControllers.Controllers
             _friendMapper = friendMapper;
             _guild = dispatcher.ViewModels.Guild;
 
+            _guild.MaxGuildSize = configData.GUILD_MAX_SIZE;
+            _guild.TopPlayersCount = configData.GUILD_TOP_PLAYERS;
+            _guild.RenamePrice = new ResourcePack { Gold = configData.GUILD_RENAME_PRICE };
+            _guild.GuildBank.Limit = configData.GUILD_BANK_SIZE;
+            _guild.GuildBank.TakeTalentLimit = configData.GUILD_BANK_TAKE_LIMIT;
+            _guild.GuildBank.DonateTalentLimit = configData.GUILD_BANK_DONATE_LIMIT;
             foreach (GuildLevelDesc level in guildLevels.levels)
             {
                 _guild.GuildExperienceInfo.LevelToExperience.Add(level.experience);
@@ -101,16 +105,10 @@ namespace ViewControllers.Controllers
             _guild.RaitingYesterday = guild.ratingYesterday;
             _guild.ClanWarRaiting = guild.clanWarRating;
             _guild.Place = guild.place;
-            _guild.MaxGuildSize = _configData.GUILD_MAX_SIZE;
-            _guild.TopPlayersCount = _configData.GUILD_TOP_PLAYERS;
-            _guild.RenamePrice = new ResourcePack { Gold = _configData.GUILD_RENAME_PRICE };
             _guild.DayToStartPremium = DateTimeOffset.FromUnixTimeSeconds(guild.nextPremiumTime).UtcDateTime;
             _guild.IsCanStartPremium = guild.canStartPremium;
             _guild.GuildExperienceInfo.Level = guild.level;
             _guild.GuildExperienceInfo.Experience = guild.experience;
-            _guild.GuildBank.Limit = _configData.GUILD_BANK_SIZE;
-            _guild.GuildBank.TakeTalentLimit = _configData.GUILD_BANK_TAKE_LIMIT;
-            _guild.GuildBank.DonateTalentLimit = _configData.GUILD_BANK_DONATE_LIMIT;
             Sync(guild.Bank, _bank, _guild.GuildBank, t => _talentMapper.Create(t), (v, t) => _talentMapper.Fill(v, t));
 
             Sync(guild.Members, _members, _guild.Members, CreateMember, FillMember);
