@@ -168,11 +168,10 @@ namespace Castle.Tests
 
 			ServerSends("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"Map1\",\"Progress\":" + (int)ModelData.MatchProgress.Queueing + ",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"INVALID_ID\"}]}}");
 			ServerSends("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"Map1\",\"Progress\":" + (int)ModelData.MatchProgress.Game + ",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"s42\"}]}}");
-			Seconds(4f);
-
-			// The battle program is not there to start; the castle comes back as when it ends.
+			// The castle comes back when the battle program ends.
+			WaitFor(() => Log.ToString().Contains("Return from battleground, result=1"));
 			Assert.Contains("spectatorMode=False, mapId=Map1", Log.ToString());
-			Assert.Contains("Return from battleground, result=1", Log.ToString());
+			Seconds(2f);
 			Assert.Null(GameObject.Find("Fade"));
 			// The music, silenced for the battle, is back at its level.
 			Assert.Equal(Render.PerformanceController.MusicLevel * Render.PerformanceController.MasterSoundLevel, Unity.Components.SoundsManager.Sound.MusicVolume, 3);
@@ -199,9 +198,10 @@ namespace Castle.Tests
 				StartOnline(0);
 				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith("JOIN :#global")));
 
-				// F1 opens the chat on the global channel.
+				// F1 opens the chat on the global channel; while it is open the wheel scrolls it.
 				Input.TapKey(KeyCode.F1);
 				Frames(2);
+				Assert.True(Accessor.CInput.BlockWheel);
 				Player.FlashDisplay.Focus((Flash.TextField)Player.FlashDisplay.Find("main/containers_mc/chat_pnl/input"));
 				Input.Type("hello all");
 				Frames(1);
@@ -210,6 +210,7 @@ namespace Castle.Tests
 
 				peer.Send("PRIVMSG #global :well met");
 				WaitFor(() => GlobalChat().Contains("Sir Galahad: well met"));
+				Assert.Contains("main/containers_mc/chat_pnl/container/chatOutput#2/txt TextField \"[Sir Galahad]: well met\"", Player.FlashDisplay.Lines());
 				Assert.Contains("Lord Tester: hello all", GlobalChat());
 
 				// A private line goes to the private channel, under the sender's name too.

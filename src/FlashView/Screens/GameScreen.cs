@@ -77,6 +77,7 @@ namespace FlashView.Screens
         [Bind("tavern_mc")] private readonly TavernWindow _tavernWindow;
         [Bind("transmutation_mc")] private readonly TransmutationWindow _transmutationWindow;
         [Bind("warehouse_mc")] private readonly WarehouseWindow _warehouseWindow;
+        [Bind("debugMatchmaking_mc")] private readonly DebugMatchmakingWindow _debugMatchmakingWindow;
         [Bind("drag_mc")] private readonly DragNDrop.FlashDragObject _dragObject = new DragNDrop.FlashDragObject();
         [Bind("libraryControl_mc")] private readonly Controls.Library.LibraryControl _libraryControl;
 
@@ -140,6 +141,7 @@ namespace FlashView.Screens
             _tavernWindow = new TavernWindow(buildings, lord, _viewModels.Heroes, events, _cursorManager);
             _transmutationWindow = new TransmutationWindow(buildings, lord, events);
             _warehouseWindow = new WarehouseWindow(buildings, lord);
+            _debugMatchmakingWindow = new DebugMatchmakingWindow(_viewModels.MatchMaking);
             DragNDrop.DnDController.VisualObject = _dragObject;
             _libraryControl = new Controls.Library.LibraryControl(_viewModels.Library);
         }

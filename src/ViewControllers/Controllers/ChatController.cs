@@ -61,6 +61,9 @@ namespace ViewControllers.Controllers
             }
             AddChannel(EChatChannel.Global, "#global");
             AddChannel(EChatChannel.LFG, "#lfg");
+            // While the chat panel is open the mouse wheel scrolls its lines, not the camera.
+            dispatcher.ChatActivityChanged += opened => Lobby.Tools.Accessor.CInput.BlockWheel = opened;
+
             dispatcher.SetDefaultChatChannel((int)EChatChannel.Global);
 
             if (_chat == null)

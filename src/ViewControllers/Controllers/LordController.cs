@@ -52,6 +52,7 @@ namespace ViewControllers.Controllers
             FillLimits();
             FillAccountPrices();
             _lord.LordConfig.RequiredLevelForTalentUpgrade = _accessors.ConfigData.REQUIRED_LEVEL_FOR_TALENT_UPGRADE;
+            FillReports();
             _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
             // A complaint's category is the place of its kind in the design data's list.
             for (int i = 0; i < reportTypes.Count; i++)
@@ -218,6 +219,19 @@ namespace ViewControllers.Controllers
             FillLevel();
             FillFreeSkips();
             FillAccountPrices();
+            FillReports();
+        }
+
+        /// <summary>
+        /// The complaints the lord has left today out of those the server allows a day, and the end
+        /// of his guard duty.
+        /// </summary>
+        private void FillReports()
+        {
+            _lord.CurrentReportsCount = _accessors.ModelData.LordInfo.ComplaintsLeft;
+            _lord.GuardModeInfo.ReleaseTime = _accessors.ModelData.LordInfo.GuardReleaseTime;
+            if (_accessors.ConfigData.ComplaintsSettings != null)
+                _lord.MaxReportsCount = _accessors.ConfigData.ComplaintsSettings.MAX_COMPLAINTS_PER_DAY;
         }
 
         /// <summary>
