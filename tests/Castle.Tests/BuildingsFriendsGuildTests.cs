@@ -221,14 +221,7 @@ namespace Castle.Tests
 			((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).AddChatMessage(0, ChatClient.ChatClient.ToIrcId(auid), name, "hello");
 			Input.TapKey(KeyCode.F1);
 			Frames(2);
-			System.Action restore;
-			Input.mousePosition = FlashDisplay.PointAt(FlashDisplay.Find("main/containers_mc/chat_pnl/container/chatOutput#2/chatDummy2"), out restore);
-			Frames(1);
-			Input.PressKey(KeyCode.Mouse1);
-			Frames(1);
-			Input.ReleaseKey(KeyCode.Mouse1);
-			Frames(1);
-			restore();
+			Player.Program.Run("rclick main/containers_mc/chat_pnl/container/chatOutput#2/chatDummy2");
 			ClickMenu("...");
 			ClickMenu(entry);
 		}
