@@ -208,6 +208,8 @@ namespace FlashView.Screens
             _contextMenu.Visible = false;
             GetEvent += OnKey;
             _viewModels.Lord.LordLevelRewardsInfo.Changed += OnLordLevelRewardsChanged;
+            // The map picked on the start panel is the one the start window plays.
+            AddEventListener<PickMapEvent>(e => _startGameWindow.SetMap(e.Map, e.PlayWithBots));
         }
 
         /// <summary>
