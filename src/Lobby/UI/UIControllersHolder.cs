@@ -273,7 +273,7 @@ namespace Lobby.UI
             Profiler.Stop("HeroesController");
             
             Profiler.Start("MatchMakingController");
-            var mapsConverter = new MapsConverter( staticHeroMapper, accessors.ModelData.LordInfo, accessors.ConfigData.NEWBIE_WINS);
+            var mapsConverter = new MapsConverter( staticHeroMapper, dispatcher.ViewModels.Heroes, accessors.ModelData.LordInfo, accessors.ConfigData.NEWBIE_WINS);
             var mapMapper = new ObjectMapper<AdvMapDescription, ViewModel.Entities.Map>(
                 db => new ViewModel.Entities.Map(), mapsConverter.FillMap);
             new MapsController(accessors.ModelData, dispatcher.ViewModels.Maps, 

@@ -11,12 +11,14 @@ namespace ViewControllers.Converters
     public class MapsConverter
     {
         private readonly ObjectMapper<Hero, ViewModel.Entities.Hero> _staticHeroMapper;
+        private readonly ViewModel.Models.HeroesViewModel _heroes;
         private readonly LordInfo _lordInfo;
         private readonly int _newbieWins;
 
-        public MapsConverter(ObjectMapper<Hero, ViewModel.Entities.Hero> staticHeroMapper, LordInfo lordInfo, int newbieWins)
+        public MapsConverter(ObjectMapper<Hero, ViewModel.Entities.Hero> staticHeroMapper, ViewModel.Models.HeroesViewModel heroes, LordInfo lordInfo, int newbieWins)
         {
             _staticHeroMapper = staticHeroMapper;
+            _heroes = heroes;
             _lordInfo = lordInfo;
             _newbieWins = newbieWins;
         }
@@ -38,7 +40,15 @@ namespace ViewControllers.Converters
             if (heroesOverride != null && heroesOverride.singlePlayer != null && heroesOverride.singlePlayer.ownHero != null
                 && heroesOverride.singlePlayer.ownHero.hero != null)
             {
-                map.OverrideHero = _staticHeroMapper.Create(heroesOverride.singlePlayer.ownHero.hero);
+                // The lord's hero of that class, as the start window lists it; a new one otherwise.
+                Hero hero = heroesOverride.singlePlayer.ownHero.hero;
+                foreach (ViewModel.Entities.Hero listed in _heroes)
+                {
+                    if (listed.ClassId == hero.Id)
+                        map.OverrideHero = listed;
+                }
+                if (map.OverrideHero == null)
+                    map.OverrideHero = _staticHeroMapper.Create(hero);
             }
         }
     }
