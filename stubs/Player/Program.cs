@@ -143,15 +143,12 @@ namespace Player
 		/// <summary>Moves the pointer over the control's centre and presses and releases the button there.</summary>
 		private static void Click(string path, KeyCode button)
 		{
-			DisplayObject target = FlashDisplay.Find(path);
-			if (target == null)
+			if (FlashDisplay.Find(path) == null)
 			{
 				Console.WriteLine("[player] no Flash control at " + path);
 				return;
 			}
-			Action restore;
-			Input.mousePosition = FlashDisplay.PointAt(target, out restore);
-			EngineLoop.PointedObject = null;
+			Action restore = PointAt(path);
 			Frame();
 			Press(button);
 			restore();
