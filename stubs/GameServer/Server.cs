@@ -1,8 +1,8 @@
 // Stand-in of the game's server: answers the client's requests (HTTP POST to /Method with a JSON
 // body {"uid","key","args"}) from a player file, as {"response":{...}} or
 // {"error":{"code","message","fatal"}}. It keeps no game rules: other requests are accepted as they
-// come (with the answer the player file's "Answers" holds for the method, if any), and real-money
-// purchases are answered unpaid.
+// come (with the answer, or the answers in turn, that the player file's "Answers" holds for the
+// method, if any), and real-money purchases are answered unpaid.
 using System;
 using System.IO;
 using System.Net;
@@ -146,10 +146,21 @@ namespace GameServer
 				case "TestEC":
 					return Error((int)args["ec"], (string)args["message"]);
 				default:
-					// The player file may hold the answer a request gets, as the client reads it.
+					// The player file may hold the answer a request gets, as the client reads it, or a
+					// list of the answers it gets in turn (the last one stays).
 					JsonObject answers = _player["Answers"] as JsonObject;
 					if (answers != null && answers[method] != null)
-						return Response(answers[method].DeepClone().AsObject());
+					{
+						JsonNode answer = answers[method];
+						JsonArray inTurn = answer as JsonArray;
+						if (inTurn != null)
+						{
+							answer = inTurn[0];
+							if (inTurn.Count > 1)
+								inTurn.RemoveAt(0);
+						}
+						return Response(answer.DeepClone().AsObject());
+					}
 					return Response(new JsonObject());
 			}
 		}

@@ -149,7 +149,7 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void AGuildIsRenamedWithItsNamesAfterATooShortTagIsRefusedAndCreatedWithThem()
+		public void AGuildIsRenamedWithItsNamesAfterATooShortTagIsRefusedAndOneIsCreatedFromTheConsole()
 		{
 			StartOnline(0);
 			ClickBuilding("Guild Hall");
@@ -167,8 +167,12 @@ namespace Castle.Tests
 			ClickControl("main/dialog_mc/yes_btn");
 			WaitFor(() => Requested("RenameGuild", "\"fullName\":\"Round Table\",\"shortName\":\"RT\""));
 
-			((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).ForceDispatchEvent(new FlashView.Events.Guild.CreateGuildEvent("RT", "Round Table"));
-			WaitFor(() => Requested("CreateGuild", "\"fullName\":\"Round Table\",\"shortName\":\"RT\""));
+			// No screen creates a guild; the client's console does, with a one-word full name.
+			Player.Program.Run("key BackQuote");
+			Player.Program.Run("type CommandLine create_guild Camelot RT");
+			Player.Program.Run("key Return");
+			Player.Program.Run("key BackQuote");
+			WaitFor(() => Requested("CreateGuild", "\"fullName\":\"Camelot\",\"shortName\":\"RT\""));
 		}
 
 		[Fact]

@@ -26,30 +26,37 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void AMapIsChosenByItsFirstWinBadgeAndTheSearchShowsTheQueueCountsUntilItsMatchIsDeclined()
+		public void AMapIsChosenByItsFirstWinBadgeAndTheSearchShowsTheQueueCountsUntilCancelledAndItsFoundMatchIsDeclined()
 		{
 			StartOnline(0);
 			ClickControl(Panel + "mapSelect_tb");
 			Assert.True(FlashDisplay.Find(Panel + "mapButton_pnl/startGameButton_mc#4/firstWin").Visible);
-			ClickControl(Panel + "mapButton_pnl/startGameButton_mc#4");
-
-			StartSearch("Forest Pass");
-			WaitFor(() => Requested("StartMatch", "\"map\":\"forest_pass\""));
+			StartSearch();
+			WaitFor(() => Requested("StartMatch", "\"map\":\"forest_pass\",\"heroId\":11"));
 			// The counts come with the search's answer, for the testers' debug panel.
 			WaitFor(() => FlashDisplay.Find("main/debugMatchmaking_mc").Visible);
 			Assert.Equal("11", ((TextField)FlashDisplay.Find("main/debugMatchmaking_mc/A_online")).Text);
 			Assert.Equal("2", ((TextField)FlashDisplay.Find("main/debugMatchmaking_mc/B_2player")).Text);
-			// The stand-in's file has the search find a match at once; it is declined.
+			ClickControl(Panel + "start_btn");
+			ClickControl("main/dialog_mc/yes_btn");
+			WaitFor(() => Requested("CancelMatch", "\"matchId\":\"m1\""));
+			WaitFor(() => ((TextField)FlashDisplay.Find(Panel + "start_btn/label_txt")).Text == "Battle");
+
+			// The stand-in's file has the next search find a match at once; it is declined.
+			int searched = Log.ToString().Length;
+			ClickControl(Panel + "mapSelect_tb");
+			StartSearch();
 			WaitFor(() => FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
 			ClickControl("main/matchMakingAccept_mc/cancel_btn");
-			WaitFor(() => Requested("CancelMatch", "\"matchId\":\"m1\""));
+			WaitFor(() => Log.ToString().Substring(searched).Contains("CLI: Request CancelMatch:"));
 		}
 
 		[Fact]
 		public void AFoundMatchIsAcceptedTheBattleProgramStartsAndTheCastleComesBack()
 		{
 			StartOnline(0);
-			StartSearch("Forest Pass");
+			ClickControl(Panel + "mapSelect_tb");
+			StartSearch();
 
 			WaitFor(() => FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
 			ClickControl("main/matchMakingAccept_mc/accept_btn");
@@ -74,13 +81,14 @@ namespace Castle.Tests
 		}
 
 		/// <summary>
-		/// What the start window's play button sends for the map; the hero is picked from the
-		/// window's heroes table, which lists heroes by their ranks.
+		/// Picks Forest Pass in the open map list, then the start window's default hero plays it.
 		/// </summary>
-		private static void StartSearch(string map)
+		private static void StartSearch()
 		{
-			GameScreen screen = (GameScreen)FlashDisplay.Find("main");
-			screen.ForceDispatchEvent(new FlashView.Events.StartGameEvent(screen.ViewModels.Heroes.First(), screen.ViewModels.Maps.Maps.First(m => m.Name == map), false));
+			ClickControl(Panel + "mapButton_pnl/startGameButton_mc#4");
+			ClickControl(Panel + "start_btn");
+			Assert.Equal("Forest Pass", ((TextField)FlashDisplay.Find("main/startGame_mc/mode_txt")).Text);
+			ClickControl("main/startGame_mc/play_btn");
 		}
 
 		private bool Requested(string name, string arguments)

@@ -2,8 +2,10 @@ namespace Flash.Controls
 {
 	/// <summary>
 	/// A toggle button of a group: the selection buttons with the same GroupContainer, found
-	/// inside it, keep one of them checked. Checking one unchecks the others; a click checks a
-	/// grouped button, AutoCheck or not, and leaves a checked one checked.
+	/// inside it, keep one of them checked. Checking one unchecks the others (without a
+	/// GroupContainer, the others of its parent: the map choice panel's buttons rely on that); a
+	/// click checks a button with a GroupContainer, AutoCheck or not, and leaves a checked one
+	/// checked.
 	/// </summary>
 	public class SelectionButton : ToggleButton
 	{
@@ -15,9 +17,9 @@ namespace Flash.Controls
 			set
 			{
 				base.Checked = value;
-				if (value && GroupContainer != null)
+				if (value && Group != null)
 				{
-					UncheckOthers(GroupContainer);
+					UncheckOthers(Group);
 				}
 			}
 		}
@@ -32,12 +34,17 @@ namespace Flash.Controls
 			Checked = GroupContainer != null || !Checked;
 		}
 
+		private DisplayObjectContainer Group
+		{
+			get { return GroupContainer ?? Parent; }
+		}
+
 		private void UncheckOthers(DisplayObjectContainer container)
 		{
 			foreach (DisplayInstance instance in container.Children)
 			{
 				SelectionButton other = instance.DisplayObject as SelectionButton;
-				if (other != null && other != this && other.GroupContainer == GroupContainer && other.Checked)
+				if (other != null && other != this && other.Group == Group && other.Checked)
 				{
 					other.Checked = false;
 				}
