@@ -16,5 +16,6 @@ namespace ModelData
         public bool online;
         public int fame;
         public bool isFavorite;
+        public FriendSide side;
     }
 }

@@ -52,6 +52,11 @@ namespace Player
 					Resources.Register("Sounds/MusicFlow" + side + "/" + track, () => new AudioClip { name = track, length = 30f });
 				}
 			}
+			// The heroes' voices that the static data names: a blank line of two seconds each.
+			foreach (string ask in StaticDataValues("Heroes", "askSound"))
+			{
+				Resources.Register("Sounds/" + ask, () => new AudioClip { name = ask, length = 2f });
+			}
 			// The F11 overlay lives in the login scene and keeps itself across loads.
 			Make("ShowVersionAndFPS", "Untagged", "ShowVersionAndFPS");
 			// The watermark: its script and a faint text with a font.
@@ -61,6 +66,19 @@ namespace Player
 				watermark.AddComponent<GUIText>().font = new Font { material = new Material((Shader)null) };
 				return watermark;
 			});
+		}
+
+		/// <summary>The string values of a key in the static data files of a folder.</summary>
+		private static IEnumerable<string> StaticDataValues(string folder, string key)
+		{
+			foreach (string file in Directory.GetFiles(Path.Combine(Application.dataPath, "Resources", "StaticData", folder), "*.json"))
+			{
+				Match value = Regex.Match(File.ReadAllText(file), "\"" + key + "\"\\s*:\\s*\"([^\"]+)\"");
+				if (value.Success)
+				{
+					yield return value.Groups[1].Value;
+				}
+			}
 		}
 
 		/// <summary>The project's layers that the castle's code asks for by name.</summary>
@@ -83,14 +101,10 @@ namespace Player
 			string flight = sideA ? "CameraObservationA_01" : "CameraObservationB_01";
 			Resources.Register("Prefabs/Camera/" + flight, () => new AnimationClip { name = flight, length = FlightSeconds });
 			// The buildings' models: a blank one, named as its folder, in each folder the static data names.
-			foreach (string file in Directory.GetFiles(Path.Combine(Application.dataPath, "Resources", "StaticData", "Buildings"), "*.json"))
+			foreach (string models in StaticDataValues("Buildings", "ModelsPath"))
 			{
-				Match models = Regex.Match(File.ReadAllText(file), "\"ModelsPath\"\\s*:\\s*\"([^\"]+)\"");
-				if (models.Success)
-				{
-					string name = Path.GetFileName(models.Groups[1].Value);
-					Resources.Register(models.Groups[1].Value + "/" + name, () => new GameObject(name));
-				}
+				string name = Path.GetFileName(models);
+				Resources.Register(models + "/" + name, () => new GameObject(name));
 			}
 
 			// The ground: its top at the map's height, under the map and the point the map samples.

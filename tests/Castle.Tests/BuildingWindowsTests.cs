@@ -63,6 +63,19 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void AFriendOfTheLordsSideRightClickedWhileTheProductionWindowIsOpenIsPlacedThereAndOneOfTheOtherSideIsRefused()
+		{
+			StartOnline(0);
+			ClickBuilding("Sawmill");
+			ClickControl("main/containers_mc/heroPanelTabFriends_sel/bookmark_mc");
+
+			Program.Run("rclick main/containers_mc/friends_mc/friendsInviteLeft#2");
+			Requested("PlaceFriendToBuilding", "{\"constructionId\":1,\"friendUid\":2001}");
+			Program.Run("rclick main/containers_mc/friends_mc/friendsInviteLeft#3");
+			Assert.Equal(UILocalization.TextResources.ProductionBuildingWrongFriendFraction, Text("main/dialog_mc/dialog_txt"));
+		}
+
+		[Fact]
 		public void TheTavernShowsItsQuestAndRewardAndStartsIt()
 		{
 			StartOnline(0);

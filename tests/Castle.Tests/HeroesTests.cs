@@ -17,7 +17,7 @@ namespace Castle.Tests
 		private const string Heroes = "main/containers_mc/heroPanelContainer_mc/";
 
 		[Fact]
-		public void HiringAHeroOnSaleAsksTheServerAndTheInfoButtonOpensTheHeroWindow()
+		public void HiringAHeroOnSaleAsksTheServerAndTheInfoButtonOpensTheHeroWindowAndTheHeroSpeaks()
 		{
 			StartAsNewPlayer("adornSimbol_btn");
 
@@ -28,6 +28,7 @@ namespace Castle.Tests
 			Assert.DoesNotContain("Exception", Log.ToString());
 			Assert.True(FlashDisplay.Find("main/heroManage_mc").Visible);
 			Assert.Equal("Knight", ((TextField)FlashDisplay.Find("main/heroManage_mc/heroStats_pnl/heroSkin/heroName_txt")).Text);
+			Assert.Contains("Asks/Knight", UnityEngine.Object.FindObjectsOfType<UnityEngine.AudioSource>().Where(s => s.isPlaying).Select(s => s.clip.name));
 		}
 
 		[Fact]

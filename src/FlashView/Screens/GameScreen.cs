@@ -210,6 +210,10 @@ namespace FlashView.Screens
             _viewModels.Lord.LordLevelRewardsInfo.Changed += OnLordLevelRewardsChanged;
             // The map picked on the start panel is the one the start window plays.
             AddEventListener<PickMapEvent>(e => _startGameWindow.SetMap(e.Map, e.PlayWithBots));
+            // A hero picked in the heroes panel or the start window speaks.
+            AddEventListener<Events.Skins.PlayAskEvent>(e => Unity.Components.SoundsManager.Sound.PlayVoice(e.AskSound, null));
+            // A friend right-clicked while a building window takes friends goes to that building.
+            AddEventListener<QuickDropFriendEvent>(e => e.DragObject.DropTo(new DragNDrop.FriendBuildingPanelDropContext(this, _viewModels.Buildings.ActiveBuilding)));
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CastleTypes;
+using ModelData;
 using ViewModel.Entities;
 using Friend = ModelData.Friend;
 
@@ -11,16 +12,20 @@ namespace ViewControllers.Converters
     public class PlayerConverter
     {
         private readonly List<int> _levelToFame;
+        private readonly ModelData.ModelData _modelData;
 
         public PlayerConverter(ModelData.ModelData modelData, HeroesTable heroes, LevelToFameTable levelToFame,
             List<ForceColor> forceColors, LevelToExperienceTable levelToExperience, int timeToStayPassive,
             IList<HeroRankDescription> heroRanks)
         {
             _levelToFame = levelToFame.Levels;
+            _modelData = modelData;
         }
 
         /// <summary>
-        /// The player's chat id is made from his account id.
+        /// The player's chat id is made from his account id. The light side is the free one
+        /// (Adornia), the dark side the technocrats' (the Doctrine); an online player is in his
+        /// castle; he works for the lord while one of the lord's buildings holds him.
         /// </summary>
         public void FillPlayer(Player player, Friend friend)
         {
@@ -31,6 +36,11 @@ namespace ViewControllers.Converters
             player.AvatarUrl = friend.photoUrl;
             player.IsOnline = friend.online;
             player.Level = GetLevel(friend.fame);
+            player.Fraction = friend.side == FriendSide.Light ? FractionType.Adorn : FractionType.Doct;
+            player.Status = friend.online ? PlayerStatus.InCastle : PlayerStatus.Offline;
+            player.IsWorking = false;
+            foreach (ModelData.Construction construction in _modelData.Buildings)
+                player.IsWorking |= construction.FriendsInBuilding.Contains(friend.person_uid);
             var view = player as ViewModel.Entities.Friend;
             if (view != null)
                 view.IsFavorite = friend.isFavorite;
