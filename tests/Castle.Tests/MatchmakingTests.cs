@@ -67,6 +67,18 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void AnOnlineFriendOfTheLordsSideIsInvitedToThePartyAndAnOfflineOneCannotBe()
+		{
+			StartOnline(0);
+			ClickControl("main/mainWidget_mc/friends_tb");
+			ClickControl("main/containers_mc/heroPanelTabFriends_sel/bookmark_mc");
+
+			Assert.False(((Flash.Controls.Button)FlashDisplay.Find("main/containers_mc/friends_mc/friendsInviteLeft#3/invite_btn")).Enabled);
+			ClickControl("main/containers_mc/friends_mc/friendsInviteLeft#2/invite_btn");
+			WaitFor(() => Requested("InviteFriendToMatch", "\"uid\":2001,\"enemy\":false"));
+		}
+
+		[Fact]
 		public void ALordOnGuardDutyIsToldSoInsteadOfTheStartWindowAndSeesTheLeaveButton()
 		{
 			StartOnline(0);
