@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using CastleTypes;
 using ModelData;
 using ViewModel.Entities;
@@ -38,9 +39,7 @@ namespace ViewControllers.Converters
             player.Level = GetLevel(friend.fame);
             player.Fraction = friend.side == FriendSide.Light ? FractionType.Adorn : FractionType.Doct;
             player.Status = friend.online ? PlayerStatus.InCastle : PlayerStatus.Offline;
-            player.IsWorking = false;
-            foreach (ModelData.Construction construction in _modelData.Buildings)
-                player.IsWorking |= construction.FriendsInBuilding.Contains(friend.person_uid);
+            player.IsWorking = _modelData.Buildings.Any(c => c.FriendsInBuilding.Contains(friend.person_uid));
             var view = player as ViewModel.Entities.Friend;
             if (view != null)
                 view.IsFavorite = friend.isFavorite;
