@@ -194,6 +194,8 @@ namespace Castle.Tests
 			}
 			using (IrcPeer peer = new IrcPeer("Sir Galahad"))
 			{
+				// The server lets the nick go only when it has handled that connection's end.
+				peer.WaitUntilFree("U1001");
 				peer.Send("JOIN #global");
 				StartOnline(0);
 				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith("JOIN :#global")));
@@ -278,6 +280,29 @@ namespace Castle.Tests
 				{
 					Assert.True(watch.Elapsed.TotalSeconds < 10, "the chat server does not answer");
 					System.Threading.Thread.Sleep(10);
+				}
+			}
+
+			/// <summary>Asks the server (ISON) until no one holds the nick.</summary>
+			public void WaitUntilFree(string nick)
+			{
+				System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+				while (true)
+				{
+					int seen = Received.Count;
+					Send("ISON " + nick);
+					string reply;
+					while ((reply = Received.Skip(seen).FirstOrDefault(l => l.Contains(" 303 "))) == null)
+					{
+						Assert.True(watch.Elapsed.TotalSeconds < 10, "the chat server does not answer");
+						System.Threading.Thread.Sleep(10);
+					}
+					if (!reply.Substring(reply.IndexOf(':', 1) + 1).Split(' ').Contains(nick))
+					{
+						return;
+					}
+					Assert.True(watch.Elapsed.TotalSeconds < 10, nick + " stays taken");
+					System.Threading.Thread.Sleep(100);
 				}
 			}
 
