@@ -17,6 +17,16 @@ namespace CastleTypes
         /// </summary>
         public string ModelsPath;
         public List<ConstructionLevel> Levels;
+
+        /// <summary>
+        /// The lord level the building can be built from.
+        /// </summary>
+        public int LevelRequired;
+
+        /// <summary>
+        /// How many of it may stand; -1 for no limit.
+        /// </summary>
+        public int MaxCount = -1;
         public bool SupportVisualGradesChanging;
 
         /// <summary>

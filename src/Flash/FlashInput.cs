@@ -248,12 +248,16 @@ namespace Flash
 					chain.Add(interactive);
 				}
 			}
-			foreach (InteractiveObject left in _hovered)
+			List<InteractiveObject> leftObjects = _hovered.FindAll(o => !chain.Contains(o));
+			// The pointer is off every object it left before the first of them hears of it, so an
+			// out handler that asks whether it is still over a parent gets this frame's answer.
+			foreach (InteractiveObject left in leftObjects)
 			{
-				if (!chain.Contains(left))
-				{
-					left.SetMouseOver(false, new MouseEvent(MouseButton.None, 0f));
-				}
+				left.ClearMouseOver();
+			}
+			foreach (InteractiveObject left in leftObjects)
+			{
+				left.SetMouseOver(false, new MouseEvent(MouseButton.None, 0f));
 			}
 			for (int i = chain.Count - 1; i >= 0; i--)
 			{

@@ -132,6 +132,11 @@ namespace Flash
 			}
 		}
 
+		internal void ClearMouseOver()
+		{
+			_isMouseOver = false;
+		}
+
 		internal void SetMouseOver(bool over, MouseEvent args)
 		{
 			_isMouseOver = over;

@@ -17,5 +17,10 @@ namespace ModelData
         public int fame;
         public bool isFavorite;
         public FriendSide side;
+
+        /// <summary>
+        /// When the player last left the game, in the server's seconds.
+        /// </summary>
+        public int lastLogoutTime;
     }
 }

@@ -124,6 +124,18 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void AWorkingTransmutationIsHurriedByAFreeSkip()
+		{
+			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"Y\": 6, \"Pitch\": 0}}", "\"Y\": 6, \"Pitch\": 0}, \"ProductionState\": \"WORK\", \"StartTime\": 60, \"CustomValue\": 4}"));
+			ClickBuilding("Transmutation Circle");
+
+			Assert.True(FlashDisplay.Find("main/transmutation_mc/free").Visible);
+			ClickControl("main/transmutation_mc/startFinishBlock_mc/finish_btn");
+			Requested("BuyCycle", "{\"constructionId\":8}");
+			Assert.False(FlashDisplay.Find("main/dialog_mc").Visible);
+		}
+
+		[Fact]
 		public void TheDwellingAndThePineTreeShowTheirYieldAndTimeLeft()
 		{
 			StartOnline(0);

@@ -178,9 +178,16 @@ namespace Castle.Tests
 		[Fact]
 		public void TheUpgradeTabShowsTheLevelsAndGiftsAndTheMasterStartsTheGuildPremium()
 		{
-			StartOnline(0);
+			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"Resource1\": 300, \"Resource2\": 250, \"Resource3\": 200", "\"Resource1\": 5000, \"Resource2\": 5000, \"Resource3\": 5000"));
 			ClickBuilding("Guild Hall");
+			Assert.Equal("1", Text(Guild + "guildMain_pnl/levelValue"));
+			// An online member's status is the time since he last left: 1765600000 in the player file.
+			Assert.StartsWith((System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1765600000) / 86400 + " d ", Text(Guild + "guildMain_pnl/guildMembers/guildLine#3/status"));
 			ClickControl(Guild + "tab2");
+			ClickControl(Guild + "guildUpgrade_pnl/counter1/incrementBtns/plus_btn");
+			ClickControl(Guild + "guildUpgrade_pnl/counter3/incrementBtns/plus_btn");
+			ClickControl(Guild + "guildUpgrade_pnl/give_btn");
+			WaitFor(() => Requested("GuildInvestResources", "\"Resource1\":1000,\"Resource2\":0,\"Resource3\":1000"));
 
 			string[] lines = FlashDisplay.Lines().Where(l => l.StartsWith(Guild)).ToArray();
 			Assert.Contains(lines, l => l.Contains("\"Brotherhood\""));

@@ -242,6 +242,28 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void ACastleOfTheLastGradeLoads()
+		{
+			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"LevelOfExpansion\": 1", "\"LevelOfExpansion\": 2"));
+			Assert.True(FlashDisplay.Find("main/mainWidget_mc").Visible);
+			Assert.DoesNotContain("Exception", Log.ToString());
+		}
+
+		[Fact]
+		public void TheLastExpansionFromThePlansPanelLeavesThePanelWorking()
+		{
+			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"Answers\": {", "\"Answers\": {\"Expansion\": {\"ModelData\": {\"LordInfo\": {\"LevelOfExpansion\": 2}}},"));
+			ClickControl("main/mainWidget_mc/build_tb");
+			Program.Run("click " + PlanTile("Town walls") + "/constructBuild_btn");
+			WaitFor(() => Log.ToString().Contains("Map was succesfully expanded to grade 2/2"));
+			Program.Run("wait 0.5");
+			Program.Run("click " + PlanTile("Sawmill") + "/constructBuild_btn");
+
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(BuildingBrush)));
+			Assert.DoesNotContain("Exception", Log.ToString());
+		}
+
+		[Fact]
 		public void AnExpansionWhileAWindowIsOpenWaitsUntilTheLastWindowCloses()
 		{
 			StartAsNewPlayer("adornSimbol_btn");

@@ -38,10 +38,23 @@ namespace Castle.Tests
 			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"RewardedLevel\": 4", "\"RewardedLevel\": 3"));
 
 			Assert.True(FlashDisplay.Find("main/levelUp_mc").Visible);
+			// The library's plan is opened at level 4, the pine tree's at 6; one tavern may stand.
+			Assert.Equal("New building available", Text("main/levelUp_mc/heroContainer/newHero"));
+			Assert.Equal("300", Text("main/levelUp_mc/heroContainer/heroItem/price/leftCost/cost_txt"));
 			ClickControl("main/levelUp_mc/getLordReward_btn");
 
 			Sent("TakeLordLevelRewards", "{\"level\":4}");
 			Assert.False(FlashDisplay.Find("main/levelUp_mc").Visible);
+			ClickControl("main/mainWidget_mc/build_tb");
+			Assert.Equal("6", Text(PlanTile("Pine Tree") + "/lowLevel/level_txt"));
+			Assert.True(FlashDisplay.Find(PlanTile("Tavern") + "/lock").Visible);
+			Assert.False(((Flash.Controls.Control)FlashDisplay.Find(PlanTile("Tavern") + "/constructBuild_btn")).Enabled);
+		}
+
+		private static string PlanTile(string caption)
+		{
+			string line = FlashDisplay.Lines().Find(l => l.EndsWith("/constructText_txt TextField \"" + caption + "\""));
+			return line.Substring(0, line.IndexOf("/constructText_txt"));
 		}
 
 		private void ChangeName(string name)

@@ -19,7 +19,7 @@ namespace FlashView.Controls
             get { return _currentResourceType; }
         }
 
-        [Bind("icon")] private readonly Control _icoResource = new Control();
+        [Bind("icon"), FramesCountConstraint(10)] private readonly Control _icoResource = new Control();
 
         [Bind("cost_txt")] private readonly TextField _text = new TextField();
 

@@ -107,7 +107,8 @@ namespace ViewControllers.Controllers
             _guild.Place = guild.place;
             _guild.DayToStartPremium = DateTimeOffset.FromUnixTimeSeconds(guild.nextPremiumTime).UtcDateTime;
             _guild.IsCanStartPremium = guild.canStartPremium;
-            _guild.GuildExperienceInfo.Level = guild.level;
+            // The server counts the guild's levels from 1, the view from 0.
+            _guild.GuildExperienceInfo.Level = guild.level - 1;
             _guild.GuildExperienceInfo.Experience = guild.experience;
             Sync(guild.Bank, _bank, _guild.GuildBank, t => _talentMapper.Create(t), (v, t) => _talentMapper.Fill(v, t));
 

@@ -174,8 +174,8 @@ namespace ViewControllers.Controllers
         }
 
         /// <summary>
-        /// A level above the last one rewarded brings its resources and the heroes it opens; they
-        /// wait until the lord takes them.
+        /// A level above the last one rewarded brings its resources and the heroes and building
+        /// plans it opens; they wait until the lord takes them.
         /// </summary>
         private void FillLevelRewards(int level)
         {
@@ -194,6 +194,13 @@ namespace ViewControllers.Controllers
                 if (!hero.IsHired && hero.LordLevelRequire == level)
                 {
                     reward.Heroes.Add(hero);
+                }
+            }
+            foreach (ViewModel.Entities.BuildingPlans.BuildingPlan plan in _dispatcher.ViewModels.BuildingPlans)
+            {
+                if (plan.ConstructionTab == ConstructionTabType.Tower && plan.LevelRequired == level)
+                {
+                    reward.Buildings.Add(plan);
                 }
             }
             _lord.LordLevelRewardsInfo.Reward = reward;

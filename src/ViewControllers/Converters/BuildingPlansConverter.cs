@@ -33,7 +33,8 @@ namespace ViewControllers.Converters
         }
 
         /// <summary>
-        /// A plan to buy: the price of its first level and how many of it stand in the castle.
+        /// A plan to buy: the price of its first level, how many of it stand in the castle, the lord
+        /// level it needs and how many may stand.
         /// </summary>
         public void FillBuildingPlan(BuildingPlan plan, Constructon construction)
         {
@@ -42,6 +43,8 @@ namespace ViewControllers.Converters
             plan.ConstructionTab = ConstructionTabType.Tower;
             plan.ResourcePrice = ToResourcePack(construction.GetBuyPrice(_configData));
             plan.NumberOfBuildings = CountBuildings(construction.Id);
+            plan.LevelRequired = construction.LevelRequired;
+            plan.MaxNumberOfBuildings = construction.MaxCount;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CastleTypes;
+using Lobby.Tools;
 using ModelData;
 using ViewModel.Entities;
 using ViewModel.Entities.BuildingPlans;
@@ -173,13 +174,21 @@ namespace ViewControllers.Converters
                 ? 1f - (float)secondsLeft / duration
                 : 0f;
             building.Estimate = duration;
-            building.HurryUpPrice = GoldPrice(secondsLeft);
+            building.HurryUpPrice = HasFreeSkips(design) ? 0 : GoldPrice(secondsLeft);
             building.CanBeSkipped = !_disabledBuildings.Contains(design.persistentId);
             building.NewSlotWillBeOpenedWithUpgrade = nextLevel.MaxHeroes > level.MaxHeroes
                 || nextLevel.MaxFriends > level.MaxFriends || nextLevel.Slots > level.Slots;
             var heroProcessBuilding = building as HeroProcessBuilding;
             if (heroProcessBuilding != null)
                 heroProcessBuilding.MaxHeroes = level.MaxHeroes;
+        }
+
+        /// <summary>
+        /// A building of the free-skips event is hurried for nothing while the lord has skips left.
+        /// </summary>
+        private bool HasFreeSkips(Constructon design)
+        {
+            return _modelData.LordInfo.FreeSkips > 0 && StaticDataCache.SocialRoot.freeSkipsEventBuildings.Exists(c => c.Id == design.Id);
         }
 
         private static int CycleDuration(ProcessBuilding building, Construction construction, ConstructionLevel level)

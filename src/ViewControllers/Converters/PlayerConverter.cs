@@ -39,6 +39,7 @@ namespace ViewControllers.Converters
             player.Level = GetLevel(friend.fame);
             player.Fraction = friend.side == FriendSide.Light ? FractionType.Adorn : FractionType.Doct;
             player.Status = friend.online ? PlayerStatus.InCastle : PlayerStatus.Offline;
+            player.LastLogoutTime = friend.lastLogoutTime;
             player.IsWorking = _modelData.Buildings.Any(c => c.FriendsInBuilding.Contains(friend.person_uid));
             var view = player as ViewModel.Entities.Friend;
             if (view != null)

@@ -60,6 +60,7 @@ namespace FlashView.Controls.Guild
         private readonly LordViewModel _lord;
         private readonly GuildViewModel _guildViewModel;
         private int _buildingLevel;
+        private readonly System.Action _identityUpdated;
 
         public GuildUpgradePanel(LordViewModel lord, GuildViewModel guildViewModel)
         {
@@ -78,7 +79,7 @@ namespace FlashView.Controls.Guild
 
             // Donation resources depend on fraction: Dwarf gives Ore, Mercury and Crystal, all
             // others Wood, Sulfur and Gems. Each counter resets to zero.
-            _lord.IdentityUpdated += () =>
+            _identityUpdated = () =>
             {
                 _guildGiveControl1.SetResource(_lord.Fraction == FractionType.Dwarf ? ResourceType.Ore : ResourceType.Wood, 0);
                 _guildGiveControl2.SetResource(_lord.Fraction == FractionType.Dwarf ? ResourceType.Mercury : ResourceType.Sulfur, 0);
@@ -97,6 +98,7 @@ namespace FlashView.Controls.Guild
                 // pushed to them again.
                 OnLordResourcesUpdated();
             };
+            _lord.IdentityUpdated += _identityUpdated;
 
             _guildViewModel.GuildExperienceInfo.Changed += OnExpirienceChanged;
             foreach (var guildControl in _guildBonusControls)
@@ -136,6 +138,8 @@ namespace FlashView.Controls.Guild
             _btnGiveResources.TooltipText = UILocalization.TextResources.GuildUpgradePanelDonateResourcesTooltip;
 
             UpdateExperienceBarAndLimits();
+            // The lord's identity was filled before the panel was made.
+            _identityUpdated();
 
 
             _guildProductionBlock.Visible = false;

@@ -25,7 +25,8 @@ namespace Lobby.UI.Constructions.View
         private Dictionary<int, string> _gradesPrefabs = new Dictionary<int, string>()
                                                         {
                                                             { 0, "Prefabs/Extension{0}/Ex_0" },
-                                                            { 1, "Prefabs/Extension{0}/Ex_1" }
+                                                            { 1, "Prefabs/Extension{0}/Ex_1" },
+                                                            { 2, "Prefabs/Extension{0}/Ex_2" }
                                                         };
         
         public MapUIController(ComponentsAccessor accessor)
@@ -42,11 +43,9 @@ namespace Lobby.UI.Constructions.View
             // Level 0 keeps the scenery already in the scene; any other level replaces it.
             if (this._accessor.ModelData.LordInfo.LevelOfExpansion != 0)
             {
-                // The check uses ActualGrade, but the lookup below uses LevelOfExpansion, so both
-                // values are expected to name the same key.
-                if (!this._gradesPrefabs.ContainsKey(this._territoryMap.ActualGrade))
+                if (!this._gradesPrefabs.ContainsKey(this._accessor.ModelData.LordInfo.LevelOfExpansion))
                 {
-                    CLI.DataAssert("Prefab for '{0}' grade expansion was not setted. Check that prefab exist and declared in editor for right expansion index.", this._territoryMap.ActualGrade);
+                    CLI.DataAssert("Prefab for '{0}' grade expansion was not setted. Check that prefab exist and declared in editor for right expansion index.", this._accessor.ModelData.LordInfo.LevelOfExpansion);
                     return;
                 }
                 // The old extension is destroyed before the new one is spawned, so only one tagged
