@@ -28,6 +28,11 @@ namespace CastleTypes
         public string description;
         public bool physicalDamage;
         public List<string> importantStats;
+
+        /// <summary>
+        /// The hero's stats at the top level (StatType names).
+        /// </summary>
+        public List<StatValue> maxLevelStats;
         public string askSound;
     }
 }

@@ -6,5 +6,6 @@ namespace CastleTypes
     public class HeroSkin : CastleDB_BaseItem
     {
         public string caption;
+        public int goldPrice;
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace CastleTypes
 {
     /// <summary>
@@ -9,5 +11,11 @@ namespace CastleTypes
         public string caption;
         public ETalentRarity rarity;
         public int level;
+
+        /// <summary>
+        /// Whether the talent is used by a key in battle, and what it adds to the hero's stats.
+        /// </summary>
+        public bool isActive;
+        public List<TalentStatModifier> statsModifiers;
     }
 }

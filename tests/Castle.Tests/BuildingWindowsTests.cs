@@ -109,6 +109,20 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void AHeroDraggedIntoTheBathIsTakenOutByADragOutside()
+		{
+			StartOnline(0);
+			ClickBuilding("Bath");
+			ClickControl("main/mainWidget_mc/hero_tb");
+
+			Program.Run("drag main/containers_mc/heroPanelContainer_mc/heroItem_mc#2/heroPanelHeroIcon_icn main/bath_mc/list_mc/hero_mc#2");
+			Requested("PlaceHeroToBuilding", "{\"heroId\":11,\"constructionId\":7}");
+			Seconds(1f);
+			Program.Run("drag main/bath_mc/list_mc/hero_mc#2/icon 1900,540");
+			Requested("RemoveHeroFromBuilding", "{\"heroId\":11,\"constructionId\":7}");
+		}
+
+		[Fact]
 		public void TheTransmutationIsFilledWithTheLordsCrystalsAndStarted()
 		{
 			StartOnline(0);

@@ -141,7 +141,8 @@ namespace Castle.Tests
 			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
 			const string stats = "main/heroManage_mc/heroStats_pnl/";
 
-			Assert.Equal("24", Text(stats + "strengthVal_txt"));
+			// Points left: the max-level view of the static data.
+			Assert.Equal("96", Text(stats + "strengthVal_txt"));
 			Assert.Equal("120", Text(stats + "budgetVal_txt"));
 			Assert.Equal("80 / 100", Text(stats + "bodrVal_txt"));
 			Assert.Equal("Veteran", Text(stats + "heroRank_txt"));
@@ -153,6 +154,38 @@ namespace Castle.Tests
 
 			Sent("IncreaseStat", "{\"heroId\":11,\"stat\":\"Strength\",\"value\":1}");
 			Sent("ResetHeroStats", "{\"heroId\":11}");
+		}
+
+		[Fact]
+		public void TheArchersSkinNotOwnedShowsItsPriceAndIsBoughtAndHisMaxLevelStatsAreHis()
+		{
+			StartOnline(0);
+			ClickControl(Heroes + "heroItem_mc#3/heroPanelInfo_btn");
+			Assert.Equal("40", Text("main/heroManage_mc/heroStats_pnl/strengthVal_txt"));
+
+			ClickControl("main/heroManage_mc/heroStats_pnl/heroSkin/right");
+			Assert.Equal("Forest Cloak", Text("main/heroManage_mc/heroStats_pnl/heroSkin/heroName_txt"));
+			Assert.Equal("80", Text("main/heroManage_mc/heroStats_pnl/heroSkin/heroBtns_mc/buy_btn/cost_txt"));
+			ClickControl("main/heroManage_mc/heroStats_pnl/heroSkin/heroBtns_mc/buy_btn");
+			Sent("BuySkin", "736483264");
+		}
+
+		[Fact]
+		public void TheAcademyOpensTheBestHerosTalentsWhoseActiveTalentGoesOnTheActionBarAndOffByADragOutside()
+		{
+			StartOnline(0);
+			Program.Run("click3d HeroesAcademy");
+			const string talents = "main/heroManage_mc/talents_pnl/";
+			const string bar = talents + "talentManageActionBarActive_pnl/talentManageActionBarActiveFrame_mc#";
+
+			Assert.Equal("Will: +6.0", Text(talents + "dropMenuContainer_mc/dropContainerItem_mc#3/acc_btn/label_txt"));
+			Program.Run("drag " + talents + "talentManageSetIcon_mc#2/icon_mc " + bar + "3/icon_mc");
+			Sent("ChangeTalentSetItemActionBarIndex", "\"heroId\":11,\"actionBarIndex\":1,\"position\":0,\"talentId\":21");
+			UnityEngine.Input.TapKey(UnityEngine.KeyCode.Escape);
+			Seconds(1f);
+
+			Assert.False(FlashDisplay.Find("main/heroManage_mc").Visible);
+			Assert.DoesNotContain("Exception", Log.ToString());
 		}
 
 		[Fact]

@@ -214,6 +214,19 @@ namespace FlashView.Screens
             AddEventListener<Events.Skins.PlayAskEvent>(e => Unity.Components.SoundsManager.Sound.PlayVoice(e.AskSound, null));
             // A friend right-clicked while a building window takes friends goes to that building.
             AddEventListener<QuickDropFriendEvent>(e => e.DragObject.DropTo(new DragNDrop.FriendBuildingPanelDropContext(this, _viewModels.Buildings.ActiveBuilding)));
+            // A drop that no target took (each ends the drag) reaches the stage.
+            Stage.AddEventListener<DropEvent>(OnDropOutside);
+        }
+
+        /// <summary>
+        /// A drag released over no drop target: the dragged object does what a drop outside does.
+        /// </summary>
+        private void OnDropOutside(DropEvent e)
+        {
+            if (!DragNDrop.DnDController.IsDragging)
+                return;
+            DragNDrop.DnDController.DragObject.DropTo(new DragNDrop.DropOutsideContext(this));
+            DragNDrop.DnDController.EndDrag();
         }
 
         /// <summary>

@@ -59,6 +59,9 @@ namespace ViewControllers.Controllers
             }
             foreach (ModelData.Hero hero in _heroes)
                 Follow(hero);
+            // The screens open on the first hero of the view's order (the best hired one).
+            if (_viewModel.Count > 0)
+                _viewModel.ActiveHero = _viewModel[0];
 
             _heroes.OnAddEvent += OnHeroAdded;
             _heroes.OnRemoveEvent += OnHeroRemoved;

@@ -139,9 +139,9 @@ namespace ViewControllers.Converters
         }
 
         /// <summary>
-        /// The model's stats (the top-level view shows them too), energy, force and its colour, the
-        /// rank whose ratings hold the hero's rating, the stat points his levels gave and he has not
-        /// given out, and the reset price: a share of his hire price.
+        /// The model's stats, energy, force and its colour, the rank whose ratings hold the hero's
+        /// rating, the stat points his levels gave and he has not given out, and the reset price: a
+        /// share of his hire price.
         /// </summary>
         private void FillStats(ViewHero view, ModelData.Hero hero)
         {
@@ -152,7 +152,6 @@ namespace ViewControllers.Converters
                 if (!Enum.TryParse(item.Key, true, out stat))
                     continue;
                 stats[stat] = item.Value;
-                view.HeroStatsContainer.HeroMaxLevelStats[stat] = item.Value;
             }
             int given = 0;
             foreach (int points in hero.StatPoints.Values)
@@ -237,6 +236,15 @@ namespace ViewControllers.Converters
                         view.ImportantStats.Add(stat);
                 }
             }
+            if (hero.maxLevelStats != null)
+            {
+                foreach (StatValue item in hero.maxLevelStats)
+                {
+                    StatType stat;
+                    if (Enum.TryParse(item.stat, true, out stat))
+                        view.HeroStatsContainer.HeroMaxLevelStats[stat] = item.value;
+                }
+            }
             FillSkins(view, hero);
         }
 
@@ -258,7 +266,8 @@ namespace ViewControllers.Converters
             for (int i = 1; i < view.Skins.Count; i++)
             {
                 view.Skins[i].IsBought = _provider.IsSkinBought(hero.skins[i - 1].Id);
-                view.Skins[i].IsVisible = view.Skins[i].IsBought;
+                view.Skins[i].GoldPrice = hero.skins[i - 1].goldPrice;
+                view.Skins[i].IsVisible = view.Skins[i].IsBought || view.Skins[i].GoldPrice > 0;
             }
         }
     }

@@ -75,7 +75,8 @@ namespace ViewControllers.Converters
         }
 
         /// <summary>
-        /// Fills the view of a static talent. The static level counts from 1, the view's row from 0.
+        /// Fills the view of a static talent. The static level counts from 1, the view's row from 0;
+        /// the stats are named as StatType names.
         /// </summary>
         public void FillViewTalent(ViewTalent view, Talent talent)
         {
@@ -86,6 +87,17 @@ namespace ViewControllers.Converters
             view.Rarity = ToViewRarity(talent.rarity);
             view.UnSoulBoundedCost = new ResourcePack { Gold = GetUnsoulboundCost(talent.rarity) };
             view.Cost = _talentsData.TalentsSellPrice.GetSilver(talent.rarity);
+            view.IsActive = talent.isActive;
+            view.StatsModifiers.Clear();
+            if (talent.statsModifiers != null)
+            {
+                foreach (TalentStatModifier modifier in talent.statsModifiers)
+                {
+                    StatType stat;
+                    if (System.Enum.TryParse(modifier.stat, true, out stat))
+                        view.StatsModifiers[stat] = new TalentStatBuff { Value = modifier.value, IsDependsOnStatSum = modifier.dependsOnStatSum };
+                }
+            }
         }
 
         /// <summary>
