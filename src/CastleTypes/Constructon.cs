@@ -10,6 +10,7 @@ namespace CastleTypes
     public class Constructon : CastleDB_BaseItem
     {
         public string Caption;
+        public string Tooltip;
         public EConstructionType Type;
 
         /// <summary>

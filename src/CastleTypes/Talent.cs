@@ -7,6 +7,7 @@ namespace CastleTypes
     {
         public string name;
         public string caption;
+        public string tooltip;
         public ETalentRarity rarity;
         public int level;
     }

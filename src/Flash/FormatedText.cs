@@ -1,53 +1,27 @@
 using System.Collections.Generic;
 using System.Text;
-using System.Text.RegularExpressions;
+using FlashView.Utils.FormatParser;
+using UnityEngine;
 
 namespace Flash
 {
 	/// <summary>
-	/// Text with markup: &lt;br&gt; breaks the line, &lt;space:N&gt; puts N spaces, &lt;style:Name&gt;
-	/// starts a run of that predefined style, &lt;/style&gt; goes back to the plain style; other tags
-	/// (images) take no text. The runs are kept as style name and text.
+	/// Text with markup, built from the tree of the markup parser (<see cref="FormatParser"/>):
+	/// &lt;br&gt; breaks the line, &lt;space:N&gt; puts N spaces, &lt;style:Name&gt; starts a run of
+	/// that predefined style (on a new line after other text, as the parser marks it),
+	/// &lt;image:Name&gt; puts that predefined image, which takes no text. The runs are kept as
+	/// their style or image (null for plain text) and text.
 	/// </summary>
 	public class FormatedText
 	{
-		private static readonly Regex _tag = new Regex(@"<\s*(/?)\s*(\w*)\s*(?::\s*([^>]*))?>", RegexOptions.IgnoreCase);
-
 		private readonly string _markup;
-		private readonly List<KeyValuePair<string, string>> _runs = new List<KeyValuePair<string, string>>();
-		private readonly string _text;
+		private readonly List<KeyValuePair<object, string>> _runs = new List<KeyValuePair<object, string>>();
+		private readonly StringBuilder _text = new StringBuilder();
 
 		public FormatedText(string markup)
 		{
 			_markup = markup ?? string.Empty;
-			StringBuilder all = new StringBuilder();
-			StringBuilder run = new StringBuilder();
-			string style = string.Empty;
-			int position = 0;
-			foreach (Match match in _tag.Matches(_markup))
-			{
-				run.Append(_markup.Substring(position, match.Index - position));
-				position = match.Index + match.Length;
-				string name = match.Groups[2].Value.ToLowerInvariant();
-				string argument = match.Groups[3].Value.Trim();
-				if (name == "br")
-				{
-					run.Append('\n');
-				}
-				else if (name == "space")
-				{
-					int count;
-					run.Append(' ', int.TryParse(argument, out count) ? count : 1);
-				}
-				else if (name == "style")
-				{
-					EndRun(style, run, all);
-					style = match.Groups[1].Value == "/" ? string.Empty : argument;
-				}
-			}
-			run.Append(_markup.Substring(position));
-			EndRun(style, run, all);
-			_text = all.ToString();
+			Add(FormatParser.Parse(_markup), null);
 		}
 
 		public string Markup
@@ -60,26 +34,72 @@ namespace Flash
 		/// </summary>
 		public string Text
 		{
-			get { return _text; }
+			get { return _text.ToString(); }
 		}
 
 		/// <summary>
-		/// The runs in order: the style's name (empty for plain text) and the run's text.
+		/// The runs in order: the style or image (null for plain text) and the run's text.
 		/// </summary>
-		public IList<KeyValuePair<string, string>> Runs
+		public IList<KeyValuePair<object, string>> Runs
 		{
 			get { return _runs.AsReadOnly(); }
 		}
 
-		private void EndRun(string style, StringBuilder run, StringBuilder all)
+		private void Add(Entry entry, Style style)
 		{
-			if (run.Length == 0)
+			switch (entry.EntryType)
+			{
+				case EntryType.Text:
+					AddRun(style, entry.Text);
+					break;
+				case EntryType.BrTag:
+					AddRun(style, "\n");
+					break;
+				case EntryType.UnaryTag:
+					AddUnary(entry.Text, style);
+					break;
+				case EntryType.FormattingTag:
+					if (entry.NewLineNeeded && _text.Length > 0)
+					{
+						AddRun(style, "\n");
+					}
+					Style predefined;
+					if (FormatParser.PredefinedStyles.TryGetValue(FormatParser.TagArgument(entry.Text), out predefined))
+					{
+						style = predefined;
+					}
+					break;
+			}
+			foreach (Entry child in entry.Children)
+			{
+				Add(child, style);
+			}
+		}
+
+		private void AddUnary(string tag, Style style)
+		{
+			string name = FormatParser.TagName(tag);
+			string argument = FormatParser.TagArgument(tag);
+			if (name == "space")
+			{
+				int count;
+				AddRun(style, new string(' ', int.TryParse(argument, out count) ? count : 1));
+			}
+			Texture2D image;
+			if (name == "image" && FormatParser.PredefinedImages.TryGetValue(argument, out image))
+			{
+				_runs.Add(new KeyValuePair<object, string>(image, string.Empty));
+			}
+		}
+
+		private void AddRun(Style style, string text)
+		{
+			if (text.Length == 0)
 			{
 				return;
 			}
-			_runs.Add(new KeyValuePair<string, string>(style, run.ToString()));
-			all.Append(run);
-			run.Length = 0;
+			_runs.Add(new KeyValuePair<object, string>(style, text));
+			_text.Append(text);
 		}
 	}
 }

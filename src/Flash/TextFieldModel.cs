@@ -44,7 +44,7 @@ namespace Flash
 			_text = formatedText.Text;
 			_charSet = Measure(_text);
 			_formatedCharSet = new List<KeyValuePair<object, List<Metrics>>>();
-			foreach (KeyValuePair<string, string> run in formatedText.Runs)
+			foreach (KeyValuePair<object, string> run in formatedText.Runs)
 			{
 				_formatedCharSet.Add(new KeyValuePair<object, List<Metrics>>(run.Key, Measure(run.Value)));
 			}

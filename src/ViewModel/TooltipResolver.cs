@@ -1,5 +1,6 @@
 using CydeRa.NameMaps;
 using ViewModel.Entities;
+using ViewModel.Entities.BuildingPlans;
 using ViewModel.Entities.Buildings;
 using ViewModel.Models;
 using ViewModel.NameMaps;
@@ -31,6 +32,19 @@ namespace ViewModel
         }
 
         /// <summary>
+        /// A tooltip about a talent (at the given upgrade level), a plan, a building or a hero (the
+        /// absent ones null): the override map first, then the subjects, the hero's current stats
+        /// and the lord.
+        /// </summary>
+        public string ResolveTooltip(string text, INameMap overrideNameMap, Talent talent, int upgradeLevel,
+            BuildingPlan plan, Building building, Hero hero, HeroNameMap heroNameMap)
+        {
+            return NameMapText.Resolve(text, overrideNameMap, talent != null ? new UpgradeLevelNameMap(upgradeLevel) : null,
+                talent, plan != null ? new PropertiesNameMap(plan) : null, building,
+                hero != null ? new HeroNameMap(hero, true) : null, heroNameMap, _lordNameMap);
+        }
+
+        /// <summary>
         /// The amounts of the pack by resource name ($(gold), $(silver), ...), e.g. for a price.
         /// </summary>
         public string ResolveResourcePack(ResourcePack pack, string text)
@@ -44,6 +58,24 @@ namespace ViewModel
         public string UnsoulboundTalentText(string text, Talent talent)
         {
             return NameMapText.Resolve(text, talent, new PropertiesNameMap(talent.UnSoulBoundedCost), _lordNameMap);
+        }
+
+        /// <summary>
+        /// The upgrade level a talent's tooltip is shown at, which may differ from the talent's own.
+        /// </summary>
+        private class UpgradeLevelNameMap : INameMap
+        {
+            private readonly int _upgradeLevel;
+
+            public UpgradeLevelNameMap(int upgradeLevel)
+            {
+                _upgradeLevel = upgradeLevel;
+            }
+
+            public object GetValue(string name, params INameMap[] context)
+            {
+                return string.Equals(name, "UpgradeLevel", System.StringComparison.OrdinalIgnoreCase) ? (object)_upgradeLevel : null;
+            }
         }
 
         /// <summary>

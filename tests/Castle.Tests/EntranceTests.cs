@@ -186,8 +186,8 @@ namespace Castle.Tests
 		public void AServerErrorInTheCastleShowsOnTheGameScreen()
 		{
 			StartOnline(0);
-			CydeRa.CLI.Execute("test_ec 7 Boom");
-			WaitFor(() => Text("main/dialog_mc/dialog_txt") == "Boom (7)");
+			CydeRa.CLI.Execute("test_ec 7 <style:title>Boom</style><br>Try<space:2>again");
+			WaitFor(() => Text("main/dialog_mc/dialog_txt") == "Boom\nTry  again (7)");
 
 			Assert.Equal("OK", Text("main/dialog_mc/ok_btn/label_txt"));
 			Assert.Null(FlashDisplay.Find("selectFraction"));

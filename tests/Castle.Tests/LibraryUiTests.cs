@@ -101,6 +101,29 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void HoveringAPlanOrALibraryTalentShowsItsOwnResolvedTooltip()
+		{
+			StartOnline(0);
+			ClickControl("main/containers_mc/heroPanelContainer_mc/heroItem_mc#2/heroPanelInfo_btn");
+			ClickControl("main/heroManage_mc/tab2_mc");
+			const string library = "main/heroManage_mc/talents_pnl/library/libraryControl_mc/inventoryButtonsContainer/libraryItem#";
+			string talents = Hover(library + "2/icon_mc") + "|" + Hover(library + "3/icon_mc");
+			Input.TapKey(KeyCode.Escape);
+			Seconds(1f);
+			ClickControl("main/mainWidget_mc/build_tb");
+			string plans = Hover("main/containers_mc/heroPanelConstuct_mc/constructItem_mc#2") + "|" + Hover("main/containers_mc/heroPanelConstuct_mc/constructItem_mc#3");
+
+			Assert.Equal("Saws wood. In the castle: 1.|Heroes take quests here. In the castle: 1.", plans);
+			Assert.Equal("Quick Step\nThe hero runs faster for a while. Upgrade level: 0.|Stone Skin\nThe hero takes less damage for a while. Upgrade level: 0.", talents);
+		}
+
+		private static string Hover(string path)
+		{
+			Player.Program.Run("move " + path);
+			return ((TextField)FlashDisplay.Find("main/tooltip_mc/tooltip_txt")).Text;
+		}
+
+		[Fact]
 		public void AnOpenWindowHidesTheBuildingOvertipsUntilItCloses()
 		{
 			StartOnline(0);

@@ -203,7 +203,7 @@ namespace FlashView.Screens
             // The library is shown only inside the window that holds it.
             RemoveChild(_libraryControl);
             EnterFrame += MoveLibrary;
-            new ViewTooltipController(_tooltip, this);
+            new ViewTooltipController(_tooltip, this, _viewModels);
             _overtipManager = new OvertipManager(_overtipsLayer, _viewModels.Lord, _viewModels.Buildings, _overtipTemplates, _viewModels.Guild);
             _contextMenu.Visible = false;
             GetEvent += OnKey;

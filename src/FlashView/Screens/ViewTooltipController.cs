@@ -3,7 +3,11 @@ namespace FlashView.Screens
     using System;
     using Flash;
     using Flash.Controls;
+    using FlashView.Events;
     using UnityEngine;
+    using ViewModel;
+    using ViewModel.Entities;
+    using ViewModel.Models;
     using Event = Flash.Event;
 
     internal class ViewTooltipController
@@ -18,15 +22,20 @@ namespace FlashView.Screens
         private InteractiveObject _currentTarget;
         private DateTime _time;
         private TooltipPosition _tooltipPosition;
+        private readonly TooltipResolver _tooltipResolver;
+        private readonly HeroesViewModel _heroes;
 
 
-        public ViewTooltipController(FlashView.Widgets.TooltipWidget tooltip, DisplayObjectContainer mainContainer)
+        public ViewTooltipController(FlashView.Widgets.TooltipWidget tooltip, DisplayObjectContainer mainContainer, ViewModels viewModels)
         {
             _tooltip = tooltip;
+            _tooltipResolver = new TooltipResolver(viewModels.Lord);
+            _heroes = viewModels.Heroes;
 
             this._mainContainer = mainContainer;
             this._mainContainer.AddEventListener<VisibilityTooltipEvent>(ShowHideTooltip);
             this._mainContainer.AddEventListener<SystemTooltipFillEvent>(FillSystemTooltipText);
+            this._mainContainer.AddEventListener<DynamicTooltipFillEvent>(FillDynamicTooltipText);
         }
 
         public string TooltipText
@@ -38,6 +47,13 @@ namespace FlashView.Screens
         private void FillSystemTooltipText(SystemTooltipFillEvent fillEvent)
         {
             TooltipText = fillEvent.Text;
+        }
+
+        private void FillDynamicTooltipText(DynamicTooltipFillEvent fillEvent)
+        {
+            Hero hero = fillEvent.NeedActiveHero ? _heroes.ActiveHero : fillEvent.Hero;
+            TooltipText = _tooltipResolver.ResolveTooltip(fillEvent.SourceText, fillEvent.OverrideNameMap, fillEvent.Talent, fillEvent.UpgradeLevel,
+                fillEvent.BuildingPlan, fillEvent.Building, hero, fillEvent.HeroNameMap) + fillEvent.Addition;
         }
 
         private void ShowHideTooltip(VisibilityTooltipEvent tooltipEvent)

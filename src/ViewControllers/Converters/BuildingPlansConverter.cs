@@ -85,6 +85,7 @@ namespace ViewControllers.Converters
         {
             plan.Id = construction.Id;
             plan.Name = construction.Caption;
+            plan.Tooltip = construction.Tooltip;
         }
 
         private int CountBuildings(int persistentId)

@@ -81,6 +81,7 @@ namespace ViewControllers.Converters
         {
             view.StaticDataId = talent.Id;
             view.Name = talent.caption;
+            view.Tooltip = talent.tooltip;
             view.Image = talent.name;
             view.Level = talent.level - 1;
             view.Rarity = ToViewRarity(talent.rarity);
