@@ -88,6 +88,7 @@ namespace ViewControllers.Converters
         {
             plan.Id = construction.Id;
             plan.Name = construction.Caption;
+            plan.Tooltip = construction.Tooltip;
         }
 
         private int CountBuildings(int persistentId)
