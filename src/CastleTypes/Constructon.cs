@@ -11,6 +11,7 @@ namespace CastleTypes
     {
         public string Caption;
         public string Tooltip;
+        public string UpgradeTooltip;
         public EConstructionType Type;
 
         /// <summary>

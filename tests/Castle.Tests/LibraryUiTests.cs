@@ -112,8 +112,11 @@ namespace Castle.Tests
 			Seconds(1f);
 			ClickControl("main/mainWidget_mc/build_tb");
 			string plans = Hover("main/containers_mc/heroPanelConstuct_mc/constructItem_mc#2") + "|" + Hover("main/containers_mc/heroPanelConstuct_mc/constructItem_mc#3");
+			Player.Program.Run("click3d House");
+			Seconds(1f);
+			plans += "|" + Hover("main/dwelling_mc/bld_mc/upg_btn");
 
-			Assert.Equal("Saws wood. In the castle: 1.|Heroes take quests here. In the castle: 1.", plans);
+			Assert.Equal("Saws wood. In the castle: 1.|Heroes take quests here. In the castle: 1.|Upgrades the House to its next level.", plans);
 			Assert.Equal("Quick Step\nThe hero runs faster for a while. Upgrade level: 0.|Stone Skin\nThe hero takes less damage for a while. Upgrade level: 0.", talents);
 		}
 

@@ -99,7 +99,7 @@ namespace ViewControllers.Converters
             if (design == null)
                 return;
             if (building.BuildingPlan == null || building.BuildingPlan.Id != design.Id)
-                building.BuildingPlan = new BuildingPlan { Id = design.Id, Name = design.Caption, Tooltip = design.Tooltip };
+                building.BuildingPlan = new BuildingPlan { Id = design.Id, Name = design.Caption, Tooltip = design.Tooltip, UpgradeTooltip = design.UpgradeTooltip };
             building.BuildingPlan.Level = construction.Level;
             building.MaxLevel = design.Levels.Count - 1;
             int next = construction.Level + 1;
