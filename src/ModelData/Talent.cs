@@ -15,5 +15,10 @@ namespace ModelData
         /// The Id of the player's hero the talent is bound to; 0 for none.
         /// </summary>
         public long Soulbound;
+
+        /// <summary>
+        /// The hero's action bar slot of a talent in his set; -1 for none.
+        /// </summary>
+        public int ActionBarIndex = -1;
     }
 }

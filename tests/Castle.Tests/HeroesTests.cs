@@ -181,6 +181,9 @@ namespace Castle.Tests
 			Assert.Equal("Will: +6.0", Text(talents + "dropMenuContainer_mc/dropContainerItem_mc#3/acc_btn/label_txt"));
 			Program.Run("drag " + talents + "talentManageSetIcon_mc#2/icon_mc " + bar + "3/icon_mc");
 			Sent("ChangeTalentSetItemActionBarIndex", "\"heroId\":11,\"actionBarIndex\":1,\"position\":0,\"talentId\":21");
+			Seconds(1f);
+			Program.Run("drag " + bar + "3/icon_mc 1900,540");
+			Sent("ChangeTalentSetItemActionBarIndex", "\"heroId\":11,\"actionBarIndex\":-2,\"position\":0,\"talentId\":21");
 			UnityEngine.Input.TapKey(UnityEngine.KeyCode.Escape);
 			Seconds(1f);
 

@@ -37,7 +37,8 @@ namespace ViewControllers.Converters
         }
 
         /// <summary>
-        /// Fills the view of a talent the player owns: its kind from the static data, its points as experience.
+        /// Fills the view of a talent the player owns: its kind from the static data, its points as
+        /// experience and its action bar slot.
         /// </summary>
         public void FillViewTalent(ViewTalent view, ModelData.Talent talent)
         {
@@ -48,6 +49,7 @@ namespace ViewControllers.Converters
                 FillUpgradeLevel(view, _talentsData.TalentLevelToPointsAndRarity.GetPoints(staticTalent.rarity), talent.Points);
             }
             view.Expirience = talent.Points;
+            view.ActionBarIndex = talent.ActionBarIndex;
         }
 
         /// <summary>

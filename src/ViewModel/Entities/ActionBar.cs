@@ -24,6 +24,26 @@ namespace ViewModel.Entities
             get { return _slots.Keys; }
         }
 
+        /// <summary>
+        /// Points each slot at the cell of the talent that names it (the list by cell index) and
+        /// raises <see cref="SlotChanged"/> for each slot that was or is used.
+        /// </summary>
+        public void Reload(IList<Talent> talents)
+        {
+            var changed = new List<int>(_slots.Keys);
+            _slots.Clear();
+            for (int i = 0; i < talents.Count; i++)
+            {
+                if (talents[i] != null && talents[i].ActionBarIndex >= 0)
+                {
+                    _slots[talents[i].ActionBarIndex] = new LevelColumn { Level = i / ViewTalentSet.Columns, Column = i % ViewTalentSet.Columns };
+                    changed.Add(talents[i].ActionBarIndex);
+                }
+            }
+            foreach (int slot in changed)
+                EventHelper.Invoke(SlotChanged, slot);
+        }
+
         public bool TryGetTalentAt(int slot, out int level, out int column)
         {
             LevelColumn position;

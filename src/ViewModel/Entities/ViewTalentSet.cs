@@ -113,13 +113,14 @@ namespace ViewModel.Entities
         }
 
         /// <summary>
-        /// Fills every cell at once (index as <see cref="GetTalentPos(int, int)"/>) and raises
-        /// <see cref="TalentSetReloaded"/>.
+        /// Fills every cell at once (index as <see cref="GetTalentPos(int, int)"/>) and the action
+        /// bar from the talents' slots, and raises <see cref="TalentSetReloaded"/>.
         /// </summary>
         public void Reload(IList<Talent> talents)
         {
             for (int i = 0; i < _items.Length; i++)
                 _items[i].Talent = i < talents.Count ? talents[i] : null;
+            ActionBar.Reload(talents);
             EventHelper.Invoke(TalentSetReloaded);
         }
 
