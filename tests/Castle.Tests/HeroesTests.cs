@@ -220,6 +220,10 @@ namespace Castle.Tests
 			Assert.Equal("Force 120", Text("main/heroManage_mc/talents_pnl/might"));
 			Assert.Equal(3, all);
 			Assert.Equal(new[] { LibraryTalent(2) }, shown.ToArray());
+			ClickControl(library + "green_tb");
+			ClickControl(library + "combobox/chatCombo_btn");
+			ClickControl(library + "combobox/rowContainer/row_btn#13");
+			Assert.Equal(new[] { LibraryTalent(0) }, shown.ToArray());
 		}
 
 		[Fact]
