@@ -159,7 +159,9 @@ namespace GameServer
 							if (inTurn.Count > 1)
 								inTurn.RemoveAt(0);
 						}
-						return Response(answer.DeepClone().AsObject());
+						JsonObject reply = answer.DeepClone().AsObject();
+						StartTimes(reply["ModelData"]);
+						return Response(reply);
 					}
 					return Response(new JsonObject());
 			}
@@ -181,15 +183,25 @@ namespace GameServer
 			all.Remove("ActivationRequired");
 			all.Remove("Answers");
 			all["ModelData"]["ServerTime"] = Now();
-			// A building's StartTime in the player file is the seconds before the login it started.
-			foreach (JsonNode construction in all["ModelData"]["ConstructionsKeeper"].AsArray())
+			StartTimes(all["ModelData"]);
+			return all;
+		}
+
+		/// <summary>
+		/// A building's StartTime in the player file is the seconds before the login (or the
+		/// answer) it started.
+		/// </summary>
+		private void StartTimes(JsonNode modelData)
+		{
+			if (modelData == null || modelData["ConstructionsKeeper"] == null)
+				return;
+			foreach (JsonNode construction in modelData["ConstructionsKeeper"].AsArray())
 			{
 				if (construction["StartTime"] != null)
 				{
 					construction["StartTime"] = Now() - (long)construction["StartTime"];
 				}
 			}
-			return all;
 		}
 
 		private JsonObject Queue()

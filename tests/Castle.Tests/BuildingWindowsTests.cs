@@ -123,7 +123,7 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void TheTransmutationIsFilledWithTheLordsCrystalsAndStarted()
+		public void TheTransmutationIsFilledWithTheLordsCrystalsStartedAndHurriedByAFreeSkip()
 		{
 			StartOnline(0);
 			ClickBuilding("Transmutation Circle");
@@ -135,15 +135,9 @@ namespace Castle.Tests
 			Assert.Equal("100", Text("main/transmutation_mc/price_mc/silver_txt"));
 			ClickControl("main/transmutation_mc/startFinishBlock_mc/start_btn");
 			Requested("StartProduction", "{\"constructionId\":8,\"cycle\":0,\"customValue\":4}");
-		}
 
-		[Fact]
-		public void AWorkingTransmutationIsHurriedByAFreeSkip()
-		{
-			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"Y\": 6, \"Pitch\": 0}}", "\"Y\": 6, \"Pitch\": 0}, \"ProductionState\": \"WORK\", \"StartTime\": 60, \"CustomValue\": 4}"));
-			ClickBuilding("Transmutation Circle");
-
-			Assert.True(FlashDisplay.Find("main/transmutation_mc/free").Visible);
+			// The stand-in's answer starts it: a free skip hurries it.
+			WaitFor(() => FlashDisplay.Find("main/transmutation_mc/free").Visible);
 			ClickControl("main/transmutation_mc/startFinishBlock_mc/finish_btn");
 			Requested("BuyCycle", "{\"constructionId\":8}");
 			Assert.False(FlashDisplay.Find("main/dialog_mc").Visible);
