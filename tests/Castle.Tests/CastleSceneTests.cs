@@ -252,7 +252,7 @@ namespace Castle.Tests
 		[Fact]
 		public void TheLastExpansionFromThePlansPanelLeavesThePanelWorking()
 		{
-			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"Answers\": {", "\"Answers\": {\"Expansion\": {\"ModelData\": {\"LordInfo\": {\"LevelOfExpansion\": 2}}},"));
+			StartOnline(0);
 			ClickControl("main/mainWidget_mc/build_tb");
 			Program.Run("click " + PlanTile("Town walls") + "/constructBuild_btn");
 			WaitFor(() => Log.ToString().Contains("Map was succesfully expanded to grade 2/2"));
