@@ -38,6 +38,16 @@ namespace ModelData
         /// </summary>
         public bool Canceled;
 
+        /// <summary>
+        /// The seconds a search for this map takes on average; 0 while the server has no figure.
+        /// </summary>
+        public int AverageTime;
+
+        /// <summary>
+        /// How loaded the matchmaking server is: 0 normal, 1 busy, 2 overloaded.
+        /// </summary>
+        public int ServerState;
+
         public event Action OnPropertiesChangeEvent;
 
         /// <summary>

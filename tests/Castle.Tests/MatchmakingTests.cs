@@ -37,6 +37,9 @@ namespace Castle.Tests
 			WaitFor(() => FlashDisplay.Find("main/debugMatchmaking_mc").Visible);
 			Assert.Equal("11", ((TextField)FlashDisplay.Find("main/debugMatchmaking_mc/A_online")).Text);
 			Assert.Equal("2", ((TextField)FlashDisplay.Find("main/debugMatchmaking_mc/B_2player")).Text);
+			// The server's average wait and its load (busy: the globe's first frame).
+			Assert.Equal("01:35", ((TextField)FlashDisplay.Find(Panel + "average/average_timer")).Text);
+			Assert.True(FlashDisplay.Find(Panel + "warning").Visible);
 			ClickControl(Panel + "start_btn");
 			ClickControl("main/dialog_mc/yes_btn");
 			WaitFor(() => Requested("CancelMatch", "\"matchId\":\"m1\""));
@@ -59,11 +62,32 @@ namespace Castle.Tests
 			StartSearch();
 
 			WaitFor(() => FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
+			Frames(2);
+			Assert.Equal("00:29", ((TextField)FlashDisplay.Find("main/matchMakingAccept_mc/matchmakingTimer_txt")).Text);
 			ClickControl("main/matchMakingAccept_mc/accept_btn");
 			WaitFor(() => Requested("AcceptMatch", "\"matchId\":\"m1\""));
 			WaitFor(() => System.Diagnostics.Process.GetProcessesByName("PW_Game.exe").Length > 0);
 			Assert.Contains("mapId=forest_pass", Log.ToString());
 			WaitFor(() => Log.ToString().Contains("Return from battleground, result=1"));
+			Seconds(3);
+			Assert.False(FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
+		}
+
+		[Fact]
+		public void AMatchFoundRunningOffersToJoinItAgain()
+		{
+			StartOnline(0);
+			Match("0");
+			Match("8");
+			Frames(2);
+			Assert.Equal(UILocalization.TextResources.MatchmakingReconnectDlgText, ((TextField)FlashDisplay.Find("main/matchMakingAccept_mc/text")).Text);
+			ClickControl("main/matchMakingAccept_mc/accept_btn");
+			WaitFor(() => Requested("ReconnectToMatch", "\"matchId\":\"m1\""));
+		}
+
+		private static void Match(string progress)
+		{
+			Lobby.Tools.Accessor.ActionManager.UpdateModelData(CastleTypes.Utils.JSONParser.Read("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"forest_pass\",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"s1\",\"Progress\":" + progress + "}]}}"), Lobby.Tools.Accessor.ActionManager.ModelData, false);
 		}
 
 		[Fact]

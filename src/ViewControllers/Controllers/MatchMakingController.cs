@@ -24,7 +24,9 @@ namespace ViewControllers.Controllers
         private readonly ObjectMapper<ModelData.Hero, Hero> _heroMapper;
         private readonly List<AdvMapDescription> _maps;
         private readonly MatchMakingViewModel _matchMakingViewModel;
+        private readonly MatchmakingSettings _settings;
         private QueueStatistics _statistics;
+        private MatchState _state;
 
         public MatchMakingController(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IMatchmakingInfluence matchmakingInfluence,
             MatchmakingSettings matchmakingSettings, ObjectMapper<AdvMapDescription, Map> mapMapper,
@@ -36,6 +38,9 @@ namespace ViewControllers.Controllers
             _heroMapper = heroMapper;
             _maps = maps;
             _matchMakingViewModel = dispatcher.ViewModels.MatchMaking;
+            _settings = matchmakingSettings;
+            OnSettingsChanged(matchmakingSettings);
+            matchmakingSettings.OnPropertiesChangeEvent += OnSettingsChanged;
 
             _accessors.MatchMaking.MatchmakingChangeStateEvent += OnMatchStateChanged;
             _accessors.MatchMaking.OnPropertiesChangeEvent += OnMatchMakingChanged;
@@ -44,6 +49,16 @@ namespace ViewControllers.Controllers
             dispatcher.CancelMachmaking += OnCancelMatchmaking;
             dispatcher.MachmakingAccepted += OnMatchmakingAccepted;
             dispatcher.MachmakingReconnected += OnMatchmakingReconnected;
+        }
+
+        private void OnSettingsChanged(ModelDataObject settings)
+        {
+            _matchMakingViewModel.MatchInfo.AcceptTime = _settings.AcceptTime;
+            _matchMakingViewModel.IsReconnectSupport = _settings.IsReconnectSupport;
+            _matchMakingViewModel.ReconnectTime = _settings.ReconnectTime;
+            _matchMakingViewModel.AcceptPartyTime = _settings.AcceptPartyTime;
+            _matchMakingViewModel.TamburTime = _settings.TamburTime;
+            _matchMakingViewModel.TamburSelectHeroTime = _settings.TamburSelectHeroTime;
         }
 
         /// <summary>
@@ -108,7 +123,11 @@ namespace ViewControllers.Controllers
             Match match = _accessors.MatchMaking.GetSingleMatch();
             AdvMapDescription description = null;
             if (match != null)
+            {
                 description = _maps.Find(d => d.persistentId == match.MapName);
+                matchInfo.AverageTime = match.AverageTime;
+                matchInfo.ServerState = (MatchmakingServerState)match.ServerState;
+            }
             matchInfo.Map = description != null ? _mapMapper.Create(description) : null;
 
             ModelData.Hero hero = null;
@@ -119,15 +138,20 @@ namespace ViewControllers.Controllers
             }
             matchInfo.MatchMakingHero = hero != null ? _heroMapper.Create(hero) : null;
 
-            _matchMakingViewModel.State = ToViewState(state);
+            MatchState previous = _state;
+            _state = state;
+            _matchMakingViewModel.State = ToViewState(state, previous);
         }
 
         /// <summary>
         /// A session that ended, failed or fell apart leaves the lord out of the matchmaking; a
-        /// session in game or watched can be joined again.
+        /// session in game or watched can be joined again, but one the lord has just accepted
+        /// goes on waiting for its battle.
         /// </summary>
-        private static MatchmakingState ToViewState(MatchState state)
+        private static MatchmakingState ToViewState(MatchState state, MatchState previous)
         {
+            if (state == MatchState.InGame && (previous == MatchState.WaitSessionConfirm || previous == MatchState.WaitSessionResult))
+                return MatchmakingState.WaitForSession;
             switch (state)
             {
                 case MatchState.Unconfirmed:
