@@ -133,7 +133,10 @@ namespace GameServer
 						_queue--;
 					return Response(Queue());
 				case "KeepaliveRequest":
-					return Response(new JsonObject { { "ModelData", new JsonObject { { "ServerTime", Now() } } } });
+					// The server time, with what the player file's answers hold for the keepalive.
+					JsonObject alive = Held(method) ?? new JsonObject();
+					alive["ModelData"] = new JsonObject { { "ServerTime", Now() } };
+					return Response(alive);
 				case "BuySteamItem":
 				case "ConfirmSteamItem":
 				case "ReserveAmount":
@@ -146,23 +149,28 @@ namespace GameServer
 				case "TestEC":
 					return Error((int)args["ec"], (string)args["message"]);
 				default:
-					// The player file may hold the answer a request gets, as the client reads it, or a
-					// list of the answers it gets in turn (the last one stays).
-					JsonObject answers = _player["Answers"] as JsonObject;
-					if (answers != null && answers[method] != null)
-					{
-						JsonNode answer = answers[method];
-						JsonArray inTurn = answer as JsonArray;
-						if (inTurn != null)
-						{
-							answer = inTurn[0];
-							if (inTurn.Count > 1)
-								inTurn.RemoveAt(0);
-						}
-						return Response(answer.DeepClone().AsObject());
-					}
-					return Response(new JsonObject());
+					return Response(Held(method) ?? new JsonObject());
 			}
+		}
+
+		/// <summary>
+		/// The player file may hold the answer a request gets, as the client reads it, or a list of
+		/// the answers it gets in turn (the last one stays); null when it holds none.
+		/// </summary>
+		private JsonObject Held(string method)
+		{
+			JsonObject answers = _player["Answers"] as JsonObject;
+			if (answers == null || answers[method] == null)
+				return null;
+			JsonNode answer = answers[method];
+			JsonArray inTurn = answer as JsonArray;
+			if (inTurn != null)
+			{
+				answer = inTurn[0];
+				if (inTurn.Count > 1)
+					inTurn.RemoveAt(0);
+			}
+			return answer.DeepClone().AsObject();
 		}
 
 		/// <summary>

@@ -100,6 +100,28 @@ namespace Castle.Tests
 			Assert.False(((Flash.Controls.Button)FlashDisplay.Find("main/containers_mc/friends_mc/friendsInviteLeft#3/invite_btn")).Enabled);
 			ClickControl("main/containers_mc/friends_mc/friendsInviteLeft#2/invite_btn");
 			WaitFor(() => Requested("InviteFriendToMatch", "\"uid\":2001,\"enemy\":false"));
+
+			// The answer makes the lord the owner of a party with the friend: the party's map is
+			// picked and the friend is kicked.
+			ClickControl(Panel + "mapSelect_tb");
+			ClickControl(Panel + "mapButton_pnl/startGameButton_mc#4");
+			WaitFor(() => Requested("ChangeMapForParty", "\"mapId\":\"forest_pass\""));
+			Assert.Equal("Sir Galahad", ((TextField)FlashDisplay.Find("main/matchMaking_mc/matchmakingTeam1#4/heroPortraitBtn/name_txt")).Text);
+			ClickControl("main/matchMaking_mc/matchmakingTeam1#4/kick_btn");
+			ClickControl("main/dialog_mc/yes_btn");
+			WaitFor(() => Requested("KickPlayerFromParty", "\"ownerUid\":1001,\"memberUid\":2001"));
+		}
+
+		[Fact]
+		public void AnInvitationFromAnotherPlayerOpensTheJoinDialogWhichAcceptsIt()
+		{
+			StartOnline(0);
+			// The stand-in's second keepalive answer brings the invitation.
+			Seconds(31f);
+			WaitFor(() => FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
+			Assert.Equal(string.Format(UILocalization.TextResources.PartyJoinDialogText, "Sir Galahad"), ((TextField)FlashDisplay.Find("main/matchMakingAccept_mc/text")).Text);
+			ClickControl("main/matchMakingAccept_mc/accept_btn");
+			WaitFor(() => Requested("AcceptParty", "\"uid\":2001"));
 		}
 
 		[Fact]

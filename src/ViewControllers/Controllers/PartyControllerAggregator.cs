@@ -28,6 +28,9 @@ namespace ViewControllers.Controllers
         private readonly List<AdvMapDescription> _maps;
         private readonly PartyAggregatedModel _parties;
         private readonly FriendsViewModel _friends;
+        private readonly IGameScreenDispatcher _dispatcher;
+        private readonly MatchInfo _matchInfo;
+        private readonly List<long> _invites = new List<long>();
 
         public PartyControllerAggregator(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IPartyInfluence partyInfluence,
             IMatchmakingInfluence matchmakingInfluence, PlayerConverter playerConverter, ObjectMapper<ModelData.Hero, Hero> heroMapper,
@@ -40,9 +43,11 @@ namespace ViewControllers.Controllers
             _maps = maps;
             _parties = dispatcher.ViewModels.AggregatedParty;
             _friends = dispatcher.ViewModels.Friends;
+            _dispatcher = dispatcher;
+            _matchInfo = dispatcher.ViewModels.MatchMaking.MatchInfo;
 
             OnPartyChanged(accessors.PartyData);
-            FillParty(_parties.Tambur, accessors.TamburData);
+            OnTamburChanged(accessors.TamburData);
             accessors.PartyData.OnPropertiesChangeEvent += OnPartyChanged;
             accessors.TamburData.OnPropertiesChangeEvent += OnTamburChanged;
 
@@ -65,6 +70,7 @@ namespace ViewControllers.Controllers
         {
             PartyData partyData = _accessors.PartyData;
             FillParty(_parties.Party, partyData);
+            ShowInvites(partyData);
             _friends.CanInviteToParty = partyData.party_uid == 0 || partyData.owner == null
                 || partyData.owner.person.person_uid == _accessors.UserInfo.AUid;
         }
@@ -72,10 +78,31 @@ namespace ViewControllers.Controllers
         private void OnTamburChanged(ModelDataObject tambur)
         {
             FillParty(_parties.Tambur, _accessors.TamburData);
+            _matchInfo.MaxReadyPlayers = _accessors.TamburData.max_ready;
         }
 
         /// <summary>
-        /// Without a party (party_uid 0) or its owner the view is empty.
+        /// An invitation is shown once while the server holds it.
+        /// </summary>
+        private void ShowInvites(PartyData party)
+        {
+            var invites = new List<long>();
+            if (party.invites != null)
+            {
+                foreach (ModelData.Friend inviter in party.invites)
+                {
+                    invites.Add(inviter.person_uid);
+                    if (!_invites.Contains(inviter.person_uid))
+                        _dispatcher.InviteToParty(_friendMapper.Create(inviter));
+                }
+            }
+            _invites.Clear();
+            _invites.AddRange(invites);
+        }
+
+        /// <summary>
+        /// Without a party (party_uid 0) or its owner the view is empty; the owner leads the
+        /// members.
         /// </summary>
         private void FillParty(PartyViewModel view, PartyData party)
         {
@@ -83,11 +110,31 @@ namespace ViewControllers.Controllers
             PartyMember owner = null;
             if (party.party_uid != 0 && party.owner != null)
             {
-                owner = new PartyMember { Player = _friendMapper.Create(party.owner.person), PartyID = party.party_uid };
+                owner = ToMember(party.owner, party.party_uid);
                 members.Add(owner);
+                if (party.members != null)
+                {
+                    foreach (ModelData.PartyMember member in party.members)
+                    {
+                        if (member.person.person_uid != party.owner.person.person_uid)
+                            members.Add(ToMember(member, party.party_uid));
+                    }
+                }
             }
             view.Owner = owner;
             view.Reset(members);
+            view.EnemyReadyCounter = party.enemy_ready;
+            view.RatingInterval = new RatingInterval(party.rating_min, party.rating_max);
+        }
+
+        private PartyMember ToMember(ModelData.PartyMember member, long partyId)
+        {
+            return new PartyMember
+            {
+                Player = _friendMapper.Create(member.person), PartyID = partyId, HeroClassId = member.hero, HeroLevel = member.hero_level,
+                Force = member.force, Raiting = member.raiting, MemberState = (MemberState)member.state,
+                EnemyToOwmer = member.enemy
+            };
         }
 
         private void OnPickHeroForParty(Hero hero)
