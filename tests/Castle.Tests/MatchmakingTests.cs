@@ -113,6 +113,19 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void ATeamPickOfATamburWithARatingRangeOffersItsHeroes()
+		{
+			StartOnline(0);
+			Match("1");
+			Lobby.Tools.Accessor.ActionManager.UpdateModelData(CastleTypes.Utils.JSONParser.Read("{\"TamburData\":{\"party_uid\":9,\"owner\":{\"person\":{\"person_uid\":1001,\"nickName\":\"Lord Tester\"}},\"members\":[{\"person\":{\"person_uid\":2001,\"nickName\":\"Sir Galahad\"},\"hero\":950961012,\"state\":3}],\"enemy_ready\":2,\"max_ready\":5,\"rating_max\":5000}}"), Lobby.Tools.Accessor.ActionManager.ModelData, false);
+			Match("4");
+			Frames(3);
+			// The team pick opens with its ready button, and the rating range lets the heroes be picked.
+			Assert.True(FlashDisplay.Find("main/startGame_mc/Ready_btn").Visible);
+			Assert.Contains("main/startGame_mc/scrollableContainer/listContainer#2/heroIcon_mc#2/heroIcon_sel ImageSelectionButton", FlashDisplay.Lines());
+		}
+
+		[Fact]
 		public void AnInvitationFromAnotherPlayerOpensTheJoinDialogWhichAcceptsIt()
 		{
 			StartOnline(0);
