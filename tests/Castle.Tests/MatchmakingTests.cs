@@ -113,15 +113,19 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void ATeamPickOfATamburWithARatingRangeOffersItsHeroes()
+		public void TheTeamPickCountsDownAndShowsTheTeammatesTheEnemysReadyCountAndTheHeroes()
 		{
 			StartOnline(0);
 			Match("1");
-			Lobby.Tools.Accessor.ActionManager.UpdateModelData(CastleTypes.Utils.JSONParser.Read("{\"TamburData\":{\"party_uid\":9,\"owner\":{\"person\":{\"person_uid\":1001,\"nickName\":\"Lord Tester\"}},\"members\":[{\"person\":{\"person_uid\":2001,\"nickName\":\"Sir Galahad\"},\"hero\":950961012,\"state\":3}],\"enemy_ready\":2,\"max_ready\":5,\"rating_max\":5000}}"), Lobby.Tools.Accessor.ActionManager.ModelData, false);
+			WaitFor(() => Log.ToString().Contains("switch to Found state"));
+			Lobby.Tools.Accessor.ActionManager.UpdateModelData(CastleTypes.Utils.JSONParser.Read("{\"TamburData\":{\"party_uid\":9,\"owner\":{\"person\":{\"person_uid\":1001,\"nickName\":\"Lord Tester\"}},\"members\":[{\"person\":{\"person_uid\":2001,\"nickName\":\"Sir Galahad\"},\"hero\":950961012,\"state\":3}],\"enemy_ready\":2,\"max_ready\":10,\"rating_max\":5000}}"), Lobby.Tools.Accessor.ActionManager.ModelData, false);
 			Match("4");
 			Frames(3);
-			// The team pick opens with its ready button, and the rating range lets the heroes be picked.
-			Assert.True(FlashDisplay.Find("main/startGame_mc/Ready_btn").Visible);
+			// The team pick counts its two minutes of hero pick, shows the teammate and the enemy's
+			// ready count, and the rating range lets the heroes be picked.
+			Assert.Equal("00:02", ((TextField)FlashDisplay.Find("main/startGame_mc/chatContainer/timerText")).Text);
+			Assert.True(FlashDisplay.Find("main/startGame_mc/friend_mc#3").Visible);
+			Assert.Equal("2", ((TextField)FlashDisplay.Find("main/startGame_mc/enemy_mc/counter_mc/level_txt")).Text);
 			Assert.Contains("main/startGame_mc/scrollableContainer/listContainer#2/heroIcon_mc#2/heroIcon_sel ImageSelectionButton", FlashDisplay.Lines());
 		}
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using CastleTypes;
 using ModelData;
 using ModelData.BasicTypes;
@@ -25,6 +26,7 @@ namespace ViewControllers.Controllers
         private readonly List<AdvMapDescription> _maps;
         private readonly MatchMakingViewModel _matchMakingViewModel;
         private readonly MatchmakingSettings _settings;
+        private readonly MapsViewModel _mapsViewModel;
         private QueueStatistics _statistics;
         private MatchState _state;
 
@@ -39,6 +41,7 @@ namespace ViewControllers.Controllers
             _maps = maps;
             _matchMakingViewModel = dispatcher.ViewModels.MatchMaking;
             _settings = matchmakingSettings;
+            _mapsViewModel = dispatcher.ViewModels.Maps;
             OnSettingsChanged(matchmakingSettings);
             matchmakingSettings.OnPropertiesChangeEvent += OnSettingsChanged;
 
@@ -128,7 +131,8 @@ namespace ViewControllers.Controllers
                 matchInfo.AverageTime = match.AverageTime;
                 matchInfo.ServerState = (MatchmakingServerState)match.ServerState;
             }
-            matchInfo.Map = description != null ? _mapMapper.Create(description) : null;
+            // The panel's own map, which knows how a party plays it.
+            matchInfo.Map = description != null ? _mapsViewModel.Maps.FirstOrDefault(m => m.Name == description.caption) : null;
 
             ModelData.Hero hero = null;
             foreach (ModelData.Hero modelHero in _accessors.ModelData.Heroes)

@@ -102,39 +102,61 @@ namespace ViewControllers.Controllers
 
         /// <summary>
         /// Without a party (party_uid 0) or its owner the view is empty; the owner leads the
-        /// members.
+        /// members. A member who stays is updated in place, one who left is removed and a newcomer
+        /// added, so the screens hear of each.
         /// </summary>
         private void FillParty(PartyViewModel view, PartyData party)
         {
-            var members = new List<PartyMember>();
-            PartyMember owner = null;
+            var members = new List<ModelData.PartyMember>();
             if (party.party_uid != 0 && party.owner != null)
             {
-                owner = ToMember(party.owner, party.party_uid);
-                members.Add(owner);
+                members.Add(party.owner);
                 if (party.members != null)
                 {
                     foreach (ModelData.PartyMember member in party.members)
                     {
                         if (member.person.person_uid != party.owner.person.person_uid)
-                            members.Add(ToMember(member, party.party_uid));
+                            members.Add(member);
                     }
                 }
             }
+            foreach (PartyMember shown in new List<PartyMember>(view))
+            {
+                if (!members.Exists(m => m.person.person_uid == shown.Player.UserId))
+                    view.Remove(shown);
+            }
+            PartyMember owner = null;
+            foreach (ModelData.PartyMember member in members)
+            {
+                PartyMember shown = view.GetById(member.person.person_uid);
+                if (shown == null)
+                {
+                    shown = new PartyMember();
+                    Fill(shown, member, party.party_uid);
+                    view.Add(shown);
+                }
+                else
+                {
+                    Fill(shown, member, party.party_uid);
+                }
+                if (owner == null)
+                    owner = shown;
+            }
             view.Owner = owner;
-            view.Reset(members);
             view.EnemyReadyCounter = party.enemy_ready;
             view.RatingInterval = new RatingInterval(party.rating_min, party.rating_max);
         }
 
-        private PartyMember ToMember(ModelData.PartyMember member, long partyId)
+        private void Fill(PartyMember shown, ModelData.PartyMember member, long partyId)
         {
-            return new PartyMember
-            {
-                Player = _friendMapper.Create(member.person), PartyID = partyId, HeroClassId = member.hero, HeroLevel = member.hero_level,
-                Force = member.force, Raiting = member.raiting, MemberState = (MemberState)member.state,
-                EnemyToOwmer = member.enemy
-            };
+            shown.Player = _friendMapper.Create(member.person);
+            shown.PartyID = partyId;
+            shown.HeroClassId = member.hero;
+            shown.HeroLevel = member.hero_level;
+            shown.Force = member.force;
+            shown.Raiting = member.raiting;
+            shown.MemberState = (MemberState)member.state;
+            shown.EnemyToOwmer = member.enemy;
         }
 
         private void OnPickHeroForParty(Hero hero)
