@@ -116,11 +116,11 @@ namespace Castle.Tests
 		public void TheTeamPickCountsDownAndShowsTheTeammatesTheEnemysReadyCountAndTheHeroes()
 		{
 			StartOnline(0);
-			Match("1");
-			WaitFor(() => Log.ToString().Contains("switch to Found state"));
-			Lobby.Tools.Accessor.ActionManager.UpdateModelData(CastleTypes.Utils.JSONParser.Read("{\"TamburData\":{\"party_uid\":9,\"owner\":{\"person\":{\"person_uid\":1001,\"nickName\":\"Lord Tester\"}},\"members\":[{\"person\":{\"person_uid\":2001,\"nickName\":\"Sir Galahad\"},\"hero\":950961012,\"state\":3}],\"enemy_ready\":2,\"max_ready\":10,\"rating_max\":5000}}"), Lobby.Tools.Accessor.ActionManager.ModelData, false);
-			Match("4");
-			Frames(3);
+			ClickControl(Panel + "mapSelect_tb");
+			StartSearch();
+			// The stand-in's file has the search gather a tambur after the queue.
+			WaitFor(() => FlashDisplay.Lines().Contains("main/startGame_mc/chatContainer PreSelectHeroControl"));
+			Frames(2);
 			// The team pick counts its two minutes of hero pick, shows the teammate and the enemy's
 			// ready count, and the rating range lets the heroes be picked.
 			Assert.Equal("00:02", ((TextField)FlashDisplay.Find("main/startGame_mc/chatContainer/timerText")).Text);
