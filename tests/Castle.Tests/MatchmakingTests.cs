@@ -101,11 +101,14 @@ namespace Castle.Tests
 			ClickControl("main/containers_mc/friends_mc/friendsInviteLeft#2/invite_btn");
 			WaitFor(() => Requested("InviteFriendToMatch", "\"uid\":2001,\"enemy\":false"));
 
-			// The answer makes the lord the owner of a party with the friend: the party's map is
-			// picked and the friend is kicked.
+			// The answer makes the lord the owner of a party with the friend: the party's map and
+			// hero are picked and the friend is kicked.
 			ClickControl(Panel + "mapSelect_tb");
 			ClickControl(Panel + "mapButton_pnl/startGameButton_mc#4");
 			WaitFor(() => Requested("ChangeMapForParty", "\"mapId\":\"forest_pass\""));
+			ClickControl("main/matchMaking_mc/matchmakingHeroIcon_mc/heroPortraitBtn");
+			ClickControl("main/startGame_mc/play_btn");
+			WaitFor(() => Requested("PickHeroForParty", "\"ownerUid\":1001,\"heroId\":11"));
 			Assert.Equal("Sir Galahad", ((TextField)FlashDisplay.Find("main/matchMaking_mc/matchmakingTeam1#4/heroPortraitBtn/name_txt")).Text);
 			ClickControl("main/matchMaking_mc/matchmakingTeam1#4/kick_btn");
 			ClickControl("main/dialog_mc/yes_btn");

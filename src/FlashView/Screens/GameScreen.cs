@@ -210,6 +210,10 @@ namespace FlashView.Screens
             _viewModels.Lord.LordLevelRewardsInfo.Changed += OnLordLevelRewardsChanged;
             // The map picked on the start panel is the one the start window plays.
             AddEventListener<PickMapEvent>(e => _startGameWindow.SetMap(e.Map, e.PlayWithBots));
+            // With the lord's team shown the start window picks the hero he goes with instead of
+            // starting, and the start panel keeps that hero (for his party, if he has one).
+            _matchMakingWidget.TeamVisibilityChanged += () => _startGameWindow.IsHeroChoiseState = _matchMakingWidget.IsOurTeamVisible;
+            AddEventListener<PickHeroForPartyEvent>(e => _matchMakingWidget.SelectedHero = e.Hero);
             // A hero picked in the heroes panel or the start window speaks.
             AddEventListener<Events.Skins.PlayAskEvent>(e => Unity.Components.SoundsManager.Sound.PlayVoice(e.AskSound, null));
             // A friend right-clicked while a building window takes friends goes to that building.
