@@ -149,12 +149,12 @@ namespace ViewControllers.Controllers
 
         /// <summary>
         /// A session that ended, failed or fell apart leaves the lord out of the matchmaking; a
-        /// session in game or watched can be joined again, but one the lord has just accepted
-        /// goes on waiting for its battle.
+        /// session found in game or watched can be joined again, but one the lord has gone on
+        /// with (accepted, picked his team, or joined again) waits for its battle.
         /// </summary>
         private static MatchmakingState ToViewState(MatchState state, MatchState previous)
         {
-            if (state == MatchState.InGame && (previous == MatchState.WaitSessionConfirm || previous == MatchState.WaitSessionResult))
+            if (state == MatchState.InGame && previous != MatchState.None && previous != MatchState.Unconfirmed && previous != MatchState.Found)
                 return MatchmakingState.WaitForSession;
             switch (state)
             {
