@@ -37,6 +37,9 @@ namespace Castle.Tests
 			WaitFor(() => FlashDisplay.Find("main/debugMatchmaking_mc").Visible);
 			Assert.Equal("11", ((TextField)FlashDisplay.Find("main/debugMatchmaking_mc/A_online")).Text);
 			Assert.Equal("2", ((TextField)FlashDisplay.Find("main/debugMatchmaking_mc/B_2player")).Text);
+			// The server's average wait and its load (busy: the globe's first frame).
+			Assert.Equal("01:35", ((TextField)FlashDisplay.Find(Panel + "average/average_timer")).Text);
+			Assert.True(FlashDisplay.Find(Panel + "warning").Visible);
 			ClickControl(Panel + "start_btn");
 			ClickControl("main/dialog_mc/yes_btn");
 			WaitFor(() => Requested("CancelMatch", "\"matchId\":\"m1\""));
@@ -59,11 +62,32 @@ namespace Castle.Tests
 			StartSearch();
 
 			WaitFor(() => FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
+			Frames(2);
+			Assert.Equal("00:29", ((TextField)FlashDisplay.Find("main/matchMakingAccept_mc/matchmakingTimer_txt")).Text);
 			ClickControl("main/matchMakingAccept_mc/accept_btn");
 			WaitFor(() => Requested("AcceptMatch", "\"matchId\":\"m1\""));
 			WaitFor(() => System.Diagnostics.Process.GetProcessesByName("PW_Game.exe").Length > 0);
 			Assert.Contains("mapId=forest_pass", Log.ToString());
 			WaitFor(() => Log.ToString().Contains("Return from battleground, result=1"));
+			Seconds(3);
+			Assert.False(FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
+		}
+
+		[Fact]
+		public void AMatchFoundRunningOffersToJoinItAgain()
+		{
+			StartOnline(0);
+			Match("0");
+			Match("8");
+			Frames(2);
+			Assert.Equal(UILocalization.TextResources.MatchmakingReconnectDlgText, ((TextField)FlashDisplay.Find("main/matchMakingAccept_mc/text")).Text);
+			ClickControl("main/matchMakingAccept_mc/accept_btn");
+			WaitFor(() => Requested("ReconnectToMatch", "\"matchId\":\"m1\""));
+		}
+
+		private static void Match(string progress)
+		{
+			Lobby.Tools.Accessor.ActionManager.UpdateModelData(CastleTypes.Utils.JSONParser.Read("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"forest_pass\",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"s1\",\"Progress\":" + progress + "}]}}"), Lobby.Tools.Accessor.ActionManager.ModelData, false);
 		}
 
 		[Fact]
@@ -76,6 +100,48 @@ namespace Castle.Tests
 			Assert.False(((Flash.Controls.Button)FlashDisplay.Find("main/containers_mc/friends_mc/friendsInviteLeft#3/invite_btn")).Enabled);
 			ClickControl("main/containers_mc/friends_mc/friendsInviteLeft#2/invite_btn");
 			WaitFor(() => Requested("InviteFriendToMatch", "\"uid\":2001,\"enemy\":false"));
+
+			// The answer makes the lord the owner of a party with the friend: the party's map and
+			// hero are picked and the friend is kicked.
+			ClickControl(Panel + "mapSelect_tb");
+			ClickControl(Panel + "mapButton_pnl/startGameButton_mc#4");
+			WaitFor(() => Requested("ChangeMapForParty", "\"mapId\":\"forest_pass\""));
+			ClickControl("main/matchMaking_mc/matchmakingHeroIcon_mc/heroPortraitBtn");
+			ClickControl("main/startGame_mc/play_btn");
+			WaitFor(() => Requested("PickHeroForParty", "\"ownerUid\":1001,\"heroId\":11"));
+			Assert.Equal("Sir Galahad", ((TextField)FlashDisplay.Find("main/matchMaking_mc/matchmakingTeam1#4/heroPortraitBtn/name_txt")).Text);
+			ClickControl("main/matchMaking_mc/matchmakingTeam1#4/kick_btn");
+			ClickControl("main/dialog_mc/yes_btn");
+			WaitFor(() => Requested("KickPlayerFromParty", "\"ownerUid\":1001,\"memberUid\":2001"));
+		}
+
+		[Fact]
+		public void TheTeamPickCountsDownAndShowsTheTeammatesTheEnemysReadyCountAndTheHeroes()
+		{
+			StartOnline(0);
+			ClickControl(Panel + "mapSelect_tb");
+			StartSearch();
+			// The stand-in's file has the search gather a tambur after the queue.
+			WaitFor(() => FlashDisplay.Lines().Contains("main/startGame_mc/chatContainer PreSelectHeroControl"));
+			Frames(2);
+			// The team pick counts its two minutes of hero pick, shows the teammate and the enemy's
+			// ready count, and the rating range lets the heroes be picked.
+			Assert.Equal("00:02", ((TextField)FlashDisplay.Find("main/startGame_mc/chatContainer/timerText")).Text);
+			Assert.True(FlashDisplay.Find("main/startGame_mc/friend_mc#3").Visible);
+			Assert.Equal("2", ((TextField)FlashDisplay.Find("main/startGame_mc/enemy_mc/counter_mc/level_txt")).Text);
+			Assert.Contains("main/startGame_mc/scrollableContainer/listContainer#2/heroIcon_mc#2/heroIcon_sel ImageSelectionButton", FlashDisplay.Lines());
+		}
+
+		[Fact]
+		public void AnInvitationFromAnotherPlayerOpensTheJoinDialogWhichAcceptsIt()
+		{
+			StartOnline(0);
+			// The stand-in's second keepalive answer brings the invitation.
+			Seconds(31f);
+			WaitFor(() => FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
+			Assert.Equal(string.Format(UILocalization.TextResources.PartyJoinDialogText, "Sir Galahad"), ((TextField)FlashDisplay.Find("main/matchMakingAccept_mc/text")).Text);
+			ClickControl("main/matchMakingAccept_mc/accept_btn");
+			WaitFor(() => Requested("AcceptParty", "\"uid\":2001"));
 		}
 
 		[Fact]

@@ -28,6 +28,9 @@ namespace ViewControllers.Controllers
         private readonly List<AdvMapDescription> _maps;
         private readonly PartyAggregatedModel _parties;
         private readonly FriendsViewModel _friends;
+        private readonly IGameScreenDispatcher _dispatcher;
+        private readonly MatchInfo _matchInfo;
+        private readonly List<long> _invites = new List<long>();
 
         public PartyControllerAggregator(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IPartyInfluence partyInfluence,
             IMatchmakingInfluence matchmakingInfluence, PlayerConverter playerConverter, ObjectMapper<ModelData.Hero, Hero> heroMapper,
@@ -40,9 +43,11 @@ namespace ViewControllers.Controllers
             _maps = maps;
             _parties = dispatcher.ViewModels.AggregatedParty;
             _friends = dispatcher.ViewModels.Friends;
+            _dispatcher = dispatcher;
+            _matchInfo = dispatcher.ViewModels.MatchMaking.MatchInfo;
 
             OnPartyChanged(accessors.PartyData);
-            FillParty(_parties.Tambur, accessors.TamburData);
+            OnTamburChanged(accessors.TamburData);
             accessors.PartyData.OnPropertiesChangeEvent += OnPartyChanged;
             accessors.TamburData.OnPropertiesChangeEvent += OnTamburChanged;
 
@@ -65,6 +70,7 @@ namespace ViewControllers.Controllers
         {
             PartyData partyData = _accessors.PartyData;
             FillParty(_parties.Party, partyData);
+            ShowInvites(partyData);
             _friends.CanInviteToParty = partyData.party_uid == 0 || partyData.owner == null
                 || partyData.owner.person.person_uid == _accessors.UserInfo.AUid;
         }
@@ -72,22 +78,85 @@ namespace ViewControllers.Controllers
         private void OnTamburChanged(ModelDataObject tambur)
         {
             FillParty(_parties.Tambur, _accessors.TamburData);
+            _matchInfo.MaxReadyPlayers = _accessors.TamburData.max_ready;
         }
 
         /// <summary>
-        /// Without a party (party_uid 0) or its owner the view is empty.
+        /// An invitation is shown once while the server holds it.
+        /// </summary>
+        private void ShowInvites(PartyData party)
+        {
+            var invites = new List<long>();
+            if (party.invites != null)
+            {
+                foreach (ModelData.Friend inviter in party.invites)
+                {
+                    invites.Add(inviter.person_uid);
+                    if (!_invites.Contains(inviter.person_uid))
+                        _dispatcher.InviteToParty(_friendMapper.Create(inviter));
+                }
+            }
+            _invites.Clear();
+            _invites.AddRange(invites);
+        }
+
+        /// <summary>
+        /// Without a party (party_uid 0) or its owner the view is empty; the owner leads the
+        /// members. A member who stays is updated in place, one who left is removed and a newcomer
+        /// added, so the screens hear of each.
         /// </summary>
         private void FillParty(PartyViewModel view, PartyData party)
         {
-            var members = new List<PartyMember>();
-            PartyMember owner = null;
+            var members = new List<ModelData.PartyMember>();
             if (party.party_uid != 0 && party.owner != null)
             {
-                owner = new PartyMember { Player = _friendMapper.Create(party.owner.person), PartyID = party.party_uid };
-                members.Add(owner);
+                members.Add(party.owner);
+                if (party.members != null)
+                {
+                    foreach (ModelData.PartyMember member in party.members)
+                    {
+                        if (member.person.person_uid != party.owner.person.person_uid)
+                            members.Add(member);
+                    }
+                }
+            }
+            foreach (PartyMember shown in new List<PartyMember>(view))
+            {
+                if (!members.Exists(m => m.person.person_uid == shown.Player.UserId))
+                    view.Remove(shown);
+            }
+            PartyMember owner = null;
+            foreach (ModelData.PartyMember member in members)
+            {
+                PartyMember shown = view.GetById(member.person.person_uid);
+                if (shown == null)
+                {
+                    shown = new PartyMember();
+                    Fill(shown, member, party.party_uid);
+                    view.Add(shown);
+                }
+                else
+                {
+                    Fill(shown, member, party.party_uid);
+                }
+                if (owner == null)
+                    owner = shown;
             }
             view.Owner = owner;
-            view.Reset(members);
+            view.EnemyReadyCounter = party.enemy_ready;
+            view.RatingInterval = new RatingInterval(party.rating_min, party.rating_max);
+        }
+
+        private void Fill(PartyMember shown, ModelData.PartyMember member, long partyId)
+        {
+            shown.Player = _friendMapper.Create(member.person);
+            shown.PartyID = partyId;
+            shown.HeroClassId = member.hero;
+            shown.HeroLevel = member.hero_level;
+            shown.Force = member.force;
+            shown.Raiting = member.raiting;
+            shown.MemberState = (MemberState)member.state;
+            shown.EnemyToOwmer = member.enemy;
         }
 
         private void OnPickHeroForParty(Hero hero)
