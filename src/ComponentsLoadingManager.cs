@@ -106,6 +106,7 @@ public class ComponentsLoadingManager : MonoBehaviour
         CLI.CommandsManager.ConfigSearchFolders.Add(CydeRa.Scope.Common, EnvironmentUtils.CommonConfigFolder);
         CLI.CommandsManager.ConfigSearchFolders.Add(CydeRa.Scope.Session, EnvironmentUtils.SessionConfigFolder);
         LoadConfig(CydeRa.Scope.Common, Config.SocialConfigFileName, typeof(Config), typeof(CachedConfig), typeof(HotKeysConfig));
+        CLI.Load(CachedConfig.CachedConfigFileName, CydeRa.Scope.Personal, typeof(CachedConfig));
         // Hot keys cfg
         LoadHotKeysConfig(CydeRa.Scope.User, HotKeysConfig.HotKeysConfigFileName, typeof(HotKeysConfig));
         // Logging is switched on only after the configs are loaded, because the log level comes

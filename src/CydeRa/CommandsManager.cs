@@ -17,8 +17,8 @@ namespace CydeRa
         private bool _commandsQueueBusy;
 
         /// <summary>
-        /// The folder of each scope. The file of a scope never added here is named as given, from
-        /// the current directory.
+        /// The folder of each scope. The file of a scope never added here lies in the User scope's
+        /// folder, or is named as given, from the current directory, while that is not added either.
         /// </summary>
         public Dictionary<Scope, string> ConfigSearchFolders { get { return _configSearchFolders; } }
 
@@ -81,7 +81,7 @@ namespace CydeRa
         internal string GetConfigPath(Scope scope, string fileName)
         {
             string folder;
-            if (_configSearchFolders.TryGetValue(scope, out folder))
+            if (_configSearchFolders.TryGetValue(scope, out folder) || _configSearchFolders.TryGetValue(Scope.User, out folder))
             {
                 return Path.Combine(folder, fileName);
             }

@@ -158,6 +158,10 @@ namespace Castle.Tests
 			// The loader reads the settings in its first frame; the login comes a second later.
 			Frames(3);
 			SetOfflineMode(false);
+			if (_server != null)
+			{
+				_server.Dispose();
+			}
 			_server = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", player ?? File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")), queue);
 			_server.Start();
 			WaitFor(() => UnityEngine.Object.FindObjectOfType(typeof(ComponentsLoadingManager)) == null);

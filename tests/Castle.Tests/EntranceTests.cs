@@ -112,6 +112,12 @@ namespace Castle.Tests
 			WaitFor(() => EngineLoop.HasQuit);
 
 			Logged("Answer Logout (200 OK");
+			// The next start logs in with the login key that the quit stored.
+			string key = Accessor.ActionManager.UserInfo.LoginKey;
+			EngineLoop.Reset();
+			Lobby.Configs.CachedConfig.LoginKey = null;
+			StartOnline(0);
+			Logged("Request SnLogin: {\"uid\":-1,\"key\":\"" + key + "\"");
 		}
 
 		[Fact]
