@@ -32,7 +32,8 @@ namespace GameServer
 		public Server(string prefix, string player, int queue)
 		{
 			_listener.Prefixes.Add(prefix);
-			_player = JsonNode.Parse(player).AsObject();
+			// "{host}/" in the player file stands for the stand-in's own address (its ping address).
+			_player = JsonNode.Parse(player.Replace("{host}/", prefix)).AsObject();
 			_queue = queue;
 		}
 

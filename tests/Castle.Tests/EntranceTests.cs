@@ -133,7 +133,9 @@ namespace Castle.Tests
 			WaitFor(() => Accessor.ActionManager.ModelData.ServerTime <= DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 
 			Logged("\"args\":{\"windowActive\":true,\"deviceActive\":true,\"counter\":0}");
-			Logged("\"args\":{\"windowActive\":true,\"deviceActive\":true,\"counter\":1}");
+			WaitFor(() => Log.ToString().Contains("\"args\":{\"windowActive\":true,\"deviceActive\":true,\"counter\":1}"));
+			// The shipped player's ping address is the stand-in's own.
+			Logged("\"args\":{\"alias\":\"local\",\"duration\":");
 		}
 
 		[Fact]
