@@ -64,8 +64,8 @@ namespace Player
 		/// <summary>
 		/// The screen point to put the pointer at for the control. Without art every control lies at
 		/// its parent's corner, so the host stands in for the art: a control without a size gets one,
-		/// and until the returned action runs only the control, its parents and its children take the
-		/// pointer, as if it lay apart from the rest.
+		/// and until the returned action runs nothing above it takes the pointer from the control, its
+		/// parents and its children, as if it lay apart from the rest.
 		/// </summary>
 		public static Vector3 PointAt(DisplayObject target, out Action restore)
 		{
@@ -121,9 +121,16 @@ namespace Player
 				}
 				return;
 			}
-			for (int i = 0; container != null && i < container.NumChildren; i++)
+			// What lies under the control's line stays: it never takes the pointer from the control,
+			// and takes it where the control moves away from the pointer, as under a user's.
+			for (int i = container == null ? -1 : container.NumChildren - 1; i >= 0; i--)
 			{
-				SetAside(container.GetChildAt(i), target, path, undo);
+				DisplayObject child = container.GetChildAt(i);
+				SetAside(child, target, path, undo);
+				if (path.Contains(child))
+				{
+					break;
+				}
 			}
 		}
 

@@ -75,7 +75,7 @@ namespace Castle.Tests
 			ClickControl("main/containers_mc/friends_mc/friendsInviteList#2/invite_btn");
 			WaitFor(() => Log.ToString().Contains("Request AcceptFriend"));
 
-			RightClick("main/containers_mc/friends_mc/friendsInviteList#2");
+			Player.Program.Run("rclick main/containers_mc/friends_mc/friendsInviteList#2");
 			ClickControl("main/containers_mc/friendContext/line_btn#4");
 			WaitFor(() => Log.ToString().Contains("Request DeclineFriend"));
 		}
@@ -100,11 +100,10 @@ namespace Castle.Tests
 			StartOnline(0);
 			ClickControl("main/mainWidget_mc/friends_tb");
 			FriendsTab("Invites");
-			RightClick("main/containers_mc/friends_mc/friendsInviteList#2");
+			Player.Program.Run("rclick main/containers_mc/friends_mc/friendsInviteList#2");
 			// The "..." row unfolds the menu's negative entries; the menu stays while the pointer is on it.
-			QuickClick("main/containers_mc/friendContext/line_btn");
-			QuickClick("main/containers_mc/friendContext/line_btn#5");
-			Seconds(1f);
+			ClickControl("main/containers_mc/friendContext/line_btn");
+			ClickControl("main/containers_mc/friendContext/line_btn#5");
 
 			Assert.Equal(new[] { "Percival" }, FriendsTab("Ignore"));
 		}
@@ -279,25 +278,6 @@ namespace Castle.Tests
 			return FlashDisplay.Lines()
 				.Where(l => l.StartsWith("main/containers_mc/friends_mc/") && l.Contains("/name_txt TextField"))
 				.Select(l => l.Substring(l.IndexOf('"')).Trim('"')).OrderBy(n => n).ToArray();
-		}
-
-		private static void QuickClick(string path)
-		{
-			Input.mousePosition = FlashDisplay.ScreenCentre(FlashDisplay.Find(path));
-			Input.PressKey(KeyCode.Mouse0);
-			Frames(1);
-			Input.ReleaseKey(KeyCode.Mouse0);
-			Frames(1);
-		}
-
-		private static void RightClick(string path)
-		{
-			Input.mousePosition = FlashDisplay.ScreenCentre(FlashDisplay.Find(path));
-			Frames(1);
-			Input.PressKey(KeyCode.Mouse1);
-			Frames(1);
-			Input.ReleaseKey(KeyCode.Mouse1);
-			Seconds(1f);
 		}
 
 		/// <summary>Clicks the scene object of the building of that caption standing in the castle.</summary>
