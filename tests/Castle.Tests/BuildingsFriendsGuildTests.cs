@@ -198,16 +198,13 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void TheGuildBankHoldsTheTalentsOfTheModelAndATakenOneIsAskedOfTheServer()
+		public void TheGuildBankHoldsTheTalentsOfTheModel()
 		{
 			StartOnline(0);
 			ViewModel.Models.GuildViewModel guild = ((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).ViewModels.Guild;
 
 			Assert.Equal(2, guild.GuildBank.Count);
 			Assert.Equal(20, guild.GuildBank.Limit);
-			// The bank tab is shipped disabled; a talent dragged out of the bank panel raises this.
-			((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).ForceDispatchEvent(new FlashView.Events.Guild.TakeFromBankTalentEvent(guild.GuildBank[0]));
-			WaitFor(() => Requested("TakeGuildTalent", "\"talentId\":7001"));
 		}
 
 		[Fact]

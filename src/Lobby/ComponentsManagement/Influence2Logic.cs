@@ -794,19 +794,20 @@ namespace Lobby.ComponentsManagement
             ActionManager.GuildInvestResources(res);
         }
 
+        /// <summary>
+        /// The three guild talent methods are left empty and send nothing.
+        /// </summary>
         public void AddGuildTalent(Talent talent)
         {
-            ActionManager.AddGuildTalent(talent.Id);
         }
 
         public void TakeGuildTalent(GuildTalent talent)
         {
-            ActionManager.TakeGuildTalent(talent.Id);
         }
 
         public void ReturnGuildTalent(GuildTalent talent)
         {
-            ActionManager.ReturnGuildTalent(talent.Id);
+            
         }
 
         public void StartGuildPremium()

@@ -527,21 +527,6 @@ namespace Lobby.GameServer
             return Call("GuildMessage", null, "message", message);
         }
 
-        public Request AddGuildTalent(long talentId)
-        {
-            return Call("AddGuildTalent", null, "talentId", talentId);
-        }
-
-        public Request TakeGuildTalent(long talentId)
-        {
-            return Call("TakeGuildTalent", null, "talentId", talentId);
-        }
-
-        public Request ReturnGuildTalent(long talentId)
-        {
-            return Call("ReturnGuildTalent", null, "talentId", talentId);
-        }
-
         public Request StartGuildPremium()
         {
             return Call("StartGuildPremium", null);
