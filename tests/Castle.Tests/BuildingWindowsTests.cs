@@ -14,17 +14,6 @@ namespace Castle.Tests
 			BuildingsFriendsGuildTests.ClickBuilding(caption);
 		}
 
-		private static string Text(string path)
-		{
-			return ((TextField)FlashDisplay.Find(path)).Text;
-		}
-
-		/// <summary>Waits for the one request of that name with exactly these arguments.</summary>
-		private void Requested(string method, string args)
-		{
-			WaitFor(() => Log.ToString().Split('\n').Any(l => l.Contains("Request " + method + ": ") && l.Contains("\"args\":" + args + "}")));
-		}
-
 		[Fact]
 		public void TheProductionWindowShowsTheCyclesAndStartsAChosenOrCustomCycle()
 		{
@@ -37,14 +26,14 @@ namespace Castle.Tests
 			Assert.Equal("+25", Text(first + "res_txt"));
 			Assert.Equal("Long shift", Text("main/production_mc/bathItem_mc#3/title"));
 			ClickControl(first + "startFinishBlock_mc/start_btn");
-			Requested("StartProduction", "{\"constructionId\":1,\"cycle\":0,\"customValue\":0}");
+			Sent("StartProduction", "{\"constructionId\":1,\"cycle\":0,\"customValue\":0}");
 
 			// Ten units at 10 silver, 10% off: 90; one more gives 99.
 			Assert.Equal("90", Text(custom + "cash/value_txt"));
 			ClickControl(custom + "plusMinus_mc/plus_btn");
 			Assert.Equal("99", Text(custom + "cash/value_txt"));
 			ClickControl(custom + "startFinishBlock_mc/start_btn");
-			Requested("StartProduction", "{\"constructionId\":1,\"cycle\":3,\"customValue\":11}");
+			Sent("StartProduction", "{\"constructionId\":1,\"cycle\":3,\"customValue\":11}");
 			Assert.DoesNotContain("Exception", Log.ToString());
 		}
 
@@ -70,7 +59,7 @@ namespace Castle.Tests
 			ClickControl("main/containers_mc/heroPanelTabFriends_sel/bookmark_mc");
 
 			Program.Run("rclick main/containers_mc/friends_mc/friendsInviteLeft#2");
-			Requested("PlaceFriendToBuilding", "{\"constructionId\":1,\"friendUid\":2001}");
+			Sent("PlaceFriendToBuilding", "{\"constructionId\":1,\"friendUid\":2001}");
 			Program.Run("rclick main/containers_mc/friends_mc/friendsInviteLeft#3");
 			Assert.Equal(UILocalization.TextResources.ProductionBuildingWrongFriendFraction, Text("main/dialog_mc/dialog_txt"));
 		}
@@ -87,7 +76,7 @@ namespace Castle.Tests
 			Assert.Equal("30", Text("main/tavern_mc/rewardItem2/count_txt"));
 			Assert.Equal("50", Text("main/tavern_mc/priceControl/silver_txt"));
 			ClickControl("main/tavern_mc/startfinish/start_btn");
-			Requested("StartProduction", "{\"constructionId\":2,\"cycle\":0,\"customValue\":0}");
+			Sent("StartProduction", "{\"constructionId\":2,\"cycle\":0,\"customValue\":0}");
 			Assert.DoesNotContain("Exception", Log.ToString());
 		}
 
@@ -116,10 +105,10 @@ namespace Castle.Tests
 			ClickControl("main/mainWidget_mc/hero_tb");
 
 			Program.Run("drag main/containers_mc/heroPanelContainer_mc/heroItem_mc#2/heroPanelHeroIcon_icn main/bath_mc/list_mc/hero_mc#2");
-			Requested("PlaceHeroToBuilding", "{\"heroId\":11,\"constructionId\":7}");
+			Sent("PlaceHeroToBuilding", "{\"heroId\":11,\"constructionId\":7}");
 			Seconds(1f);
 			Program.Run("drag main/bath_mc/list_mc/hero_mc#2/icon 1900,540");
-			Requested("RemoveHeroFromBuilding", "{\"heroId\":11,\"constructionId\":7}");
+			Sent("RemoveHeroFromBuilding", "{\"heroId\":11,\"constructionId\":7}");
 		}
 
 		[Fact]
@@ -134,7 +123,7 @@ namespace Castle.Tests
 			Assert.Equal("Start", Text("main/transmutation_mc/startFinishBlock_mc/start_btn/label_txt"));
 			Assert.Equal("100", Text("main/transmutation_mc/price_mc/silver_txt"));
 			ClickControl("main/transmutation_mc/startFinishBlock_mc/start_btn");
-			Requested("StartProduction", "{\"constructionId\":8,\"cycle\":0,\"customValue\":4}");
+			Sent("StartProduction", "{\"constructionId\":8,\"cycle\":0,\"customValue\":4}");
 		}
 
 		[Fact]
@@ -145,7 +134,7 @@ namespace Castle.Tests
 
 			Assert.True(FlashDisplay.Find("main/transmutation_mc/free").Visible);
 			ClickControl("main/transmutation_mc/startFinishBlock_mc/finish_btn");
-			Requested("BuyCycle", "{\"constructionId\":8}");
+			Sent("BuyCycle", "{\"constructionId\":8}");
 			Assert.False(FlashDisplay.Find("main/dialog_mc").Visible);
 		}
 

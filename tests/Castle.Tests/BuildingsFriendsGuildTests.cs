@@ -257,17 +257,6 @@ namespace Castle.Tests
 			Frames(2);
 		}
 
-		private static string Text(string path)
-		{
-			return ((TextField)FlashDisplay.Find(path)).Text;
-		}
-
-		/// <summary>Whether the client sent the request with these arguments.</summary>
-		private bool Requested(string name, string arguments)
-		{
-			return Log.ToString().Split('\n').Any(l => l.StartsWith("CLI: Request " + name + ":") && l.Contains(arguments));
-		}
-
 		/// <summary>Opens a tab of the friends panel and gives the names it lists.</summary>
 		private static string[] FriendsTab(string tab)
 		{

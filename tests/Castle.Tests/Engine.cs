@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -200,6 +201,25 @@ namespace Castle.Tests
 				System.Threading.Thread.Sleep(5);
 				Frames(1);
 			}
+		}
+
+		/// <summary>The text of the Flash text field at the path, or "" while there is none.</summary>
+		protected static string Text(string path)
+		{
+			Flash.TextField field = Player.FlashDisplay.Find(path) as Flash.TextField;
+			return field == null ? "" : field.Text;
+		}
+
+		/// <summary>Whether the client sent the request of that name with these arguments.</summary>
+		protected bool Requested(string name, string arguments)
+		{
+			return Log.ToString().Split('\n').Any(l => l.StartsWith("CLI: Request " + name + ": ") && l.Contains(arguments));
+		}
+
+		/// <summary>Waits until the client sent the request of that name with these arguments.</summary>
+		protected void Sent(string name, string arguments)
+		{
+			WaitFor(() => Requested(name, arguments));
 		}
 
 		public void Dispose()

@@ -237,12 +237,6 @@ namespace Castle.Tests
 			ClickControl(Side + "play_btn");
 		}
 
-		private static string Text(string path)
-		{
-			TextField field = FlashDisplay.Find(path) as TextField;
-			return field == null ? "" : field.Text;
-		}
-
 		/// <summary>
 		/// Starts the login scene online against a stand-in whose player file the change edits;
 		/// with queue above 0 the client logs in through the login queue.

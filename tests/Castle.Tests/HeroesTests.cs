@@ -223,7 +223,7 @@ namespace Castle.Tests
 		public void ATalentDroppedOnUpgradeShowsTheBarStarsAndPriceOfItsTablesAndMerges()
 		{
 			OpenKnightTalents();
-			DragSetTalentTo("talentUpgrade_btn", 900f);
+			DragSetTalentTo("talentUpgrade_btn");
 			ClickControl("main/talentUpgrade_mc/fill_btn");
 
 			Assert.Equal("4 (+9) / 5", Text("main/talentUpgrade_mc/bar/txt"));
@@ -238,53 +238,20 @@ namespace Castle.Tests
 		public void ASetTalentBoundToTheHeroIsUnboundWithTheLampAndSoldInTheBin()
 		{
 			OpenKnightTalents();
-			DragSetTalentTo("unsoulbound_tb", 800f);
+			DragSetTalentTo("unsoulbound_tb");
 			// The player's golden lamp offers to unbind it with the lamp.
 			Assert.Equal("Iron Will is bound to Knight. Unbind the talent?", Text("main/threeButtons_mc/dialog_txt"));
 			ClickControl("main/threeButtons_mc/yes2_btn");
-			DragSetTalentTo("recycle_tb", 900f);
+			DragSetTalentTo("recycle_tb");
 
 			Sent("ClearItemSoulbound", "\"talentId\":22,\"useLamp\":true");
 			Sent("RemoveTalents", "\"talentIds\":[22]");
 		}
 
-		/// <summary>Drags the knight's third set talent (Iron Will) onto a mode button of the talents tab, laid at x.</summary>
-		private static void DragSetTalentTo(string button, float x)
+		/// <summary>Drags the knight's third set talent (Iron Will) onto a mode button of the talents tab.</summary>
+		private static void DragSetTalentTo(string button)
 		{
-			Drag("talentManageSetIcon_mc#4", button, x);
-		}
-
-		/// <summary>Drags a control of the talents tab onto another, laid at x.</summary>
-		private static void Drag(string source, string target, float x)
-		{
-			DisplayObject from = Lay(FlashDisplay.Find("main/heroManage_mc/talents_pnl/" + source), 700f);
-			DisplayObject to = Lay(FlashDisplay.Find("main/heroManage_mc/talents_pnl/" + target), x);
-			UnityEngine.Input.mousePosition = FlashDisplay.ScreenCentre(from);
-			Frames(1);
-			UnityEngine.Input.PressKey(UnityEngine.KeyCode.Mouse0);
-			Frames(1);
-			UnityEngine.Input.mousePosition = FlashDisplay.ScreenCentre(to);
-			Frames(2);
-			UnityEngine.Input.ReleaseKey(UnityEngine.KeyCode.Mouse0);
-			Seconds(1f);
-		}
-
-		/// <summary>Stands in for the art: the control's place on the screen and its size.</summary>
-		private static DisplayObject Lay(DisplayObject control, float x)
-		{
-			control.Width = control.Height = 50f;
-			DisplayObject icon = ((DisplayObjectContainer)control).GetChildByName("icon_mc");
-			if (icon != null)
-				icon.Width = icon.Height = 50f;
-			UnityEngine.Vector3 centre = FlashDisplay.ScreenCentre(control);
-			control.X += x - centre.x;
-			control.Y += 500f - centre.y;
-			return control;
-		}
-
-		private static string Text(string path)
-		{
-			return ((TextField)FlashDisplay.Find(path)).Text;
+			Program.Run("drag main/heroManage_mc/talents_pnl/talentManageSetIcon_mc#4/icon_mc main/heroManage_mc/talents_pnl/" + button);
 		}
 
 		private static DisplayObject Talents
@@ -308,12 +275,6 @@ namespace Castle.Tests
 			StartOnline(0);
 			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
 			ClickControl("main/heroManage_mc/tab2_mc");
-		}
-
-		/// <summary>Waits until the stand-in got one request of that name with these arguments.</summary>
-		private void Sent(string request, string args)
-		{
-			WaitFor(() => Log.ToString().Split('\n').Any(l => l.Contains("Request " + request + ": ") && l.Contains(args)));
 		}
 	}
 }

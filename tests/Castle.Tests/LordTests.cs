@@ -66,16 +66,5 @@ namespace Castle.Tests
 			Frames(2);
 			ClickControl("main/inputDialog_mc/yes_btn");
 		}
-
-		/// <summary>Waits until the stand-in got one request of that name with exactly these arguments.</summary>
-		private void Sent(string request, string args)
-		{
-			WaitFor(() => Log.ToString().Split('\n').Any(line => line.Contains("Request " + request + ": ") && line.Contains("\"args\":" + args + "}")));
-		}
-
-		private static string Text(string path)
-		{
-			return ((TextField)FlashDisplay.Find(path)).Text;
-		}
 	}
 }

@@ -62,8 +62,12 @@ namespace Castle.Tests
 			ClickControl("main/matchMakingAccept_mc/accept_btn");
 			WaitFor(() => Requested("AcceptMatch", "\"matchId\":\"m1\""));
 			WaitFor(() => System.Diagnostics.Process.GetProcessesByName("PW_Game.exe").Length > 0);
-			Assert.Contains("mapId=forest_pass", Log.ToString());
+			Assert.Contains("spectatorMode=False, mapId=forest_pass", Log.ToString());
 			WaitFor(() => Log.ToString().Contains("Return from battleground, result=1"));
+			Seconds(2f);
+			Assert.Null(UnityEngine.GameObject.Find("Fade"));
+			// The music, silenced for the battle, is back at its level.
+			Assert.Equal(Render.PerformanceController.MusicLevel * Render.PerformanceController.MasterSoundLevel, Unity.Components.SoundsManager.Sound.MusicVolume, 3);
 		}
 
 		[Fact]

@@ -28,7 +28,7 @@ namespace Castle.Tests
 		[Fact]
 		public void ForAPlayerFromSteamTheGoldTopUpOffersSteamPacksAndOneEndsInTheShownRefusal()
 		{
-			StartOnline(0, File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"local\"", "\"steam\""));
+			StartOnline(0, File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"OriginalSnId\": \"local\"", "\"OriginalSnId\": \"steam\""));
 			ClickControl("main/resources_mc/gold");
 			Assert.Equal("Gold through Steam", Text(Window + "title"));
 			ClickControl(Window + "buySteam_btn#2");
@@ -134,24 +134,11 @@ namespace Castle.Tests
 			Assert.Contains("OpenURL http://127.0.0.1/pay", Log.ToString());
 		}
 
-		/// <summary>Whether the client sent the request with exactly these arguments.</summary>
-		private bool Requested(string method, string args)
-		{
-			return Log.ToString().Split('\n').Any(l => l.Contains("Request " + method + ": ") && l.Contains("\"args\":" + args + "}"));
-		}
-
 		/// <summary>Selects the entry of the promotions list with that caption.</summary>
 		private static void ClickOffer(string slogan)
 		{
 			string line = FlashDisplay.Lines().First(l => l.Contains("actionNavigateContainer/") && l.EndsWith("label_txt TextField \"" + slogan + "\""));
 			ClickControl(line.Substring(0, line.IndexOf("/label_txt")));
-		}
-
-		private static string Text(string path)
-		{
-			TextField field = FlashDisplay.Find(path) as TextField;
-			Assert.True(field != null, "no " + path + "\n" + Screen());
-			return field.Text;
 		}
 
 		private static string Screen()

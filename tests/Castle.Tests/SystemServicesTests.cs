@@ -162,29 +162,6 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void AMatchInGameLaunchesTheBattleAndTheCastleComesBackWhenItEnds()
-		{
-			StartAsNewPlayer("adornSimbol_btn");
-
-			ServerSends("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"Map1\",\"Progress\":" + (int)ModelData.MatchProgress.Queueing + ",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"INVALID_ID\"}]}}");
-			ServerSends("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"Map1\",\"Progress\":" + (int)ModelData.MatchProgress.Game + ",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"s42\"}]}}");
-			// The castle comes back when the battle program ends.
-			WaitFor(() => Log.ToString().Contains("Return from battleground, result=1"));
-			Assert.Contains("spectatorMode=False, mapId=Map1", Log.ToString());
-			Seconds(2f);
-			Assert.Null(GameObject.Find("Fade"));
-			// The music, silenced for the battle, is back at its level.
-			Assert.Equal(Render.PerformanceController.MusicLevel * Render.PerformanceController.MasterSoundLevel, Unity.Components.SoundsManager.Sound.MusicVolume, 3);
-		}
-
-		/// <summary>An answer of the game server as ActionManager applies it.</summary>
-		private static void ServerSends(string json)
-		{
-			Accessor.ActionManager.UpdateModelData(CastleTypes.Utils.JSONParser.Read(json), Accessor.ActionManager.ModelData, false);
-			Frames(1);
-		}
-
-		[Fact]
 		public void ChatLinesGoToTheGlobalChannelAndLinesOfOthersShowUnderTheirNames()
 		{
 			// An online start of an earlier test left its chat connection holding the player's nick.
