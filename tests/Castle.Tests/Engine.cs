@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -158,6 +159,10 @@ namespace Castle.Tests
 			// The loader reads the settings in its first frame; the login comes a second later.
 			Frames(3);
 			SetOfflineMode(false);
+			if (_server != null)
+			{
+				_server.Dispose();
+			}
 			_server = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", player ?? File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")), queue);
 			_server.Start();
 			WaitFor(() => UnityEngine.Object.FindObjectOfType(typeof(ComponentsLoadingManager)) == null);
@@ -196,6 +201,25 @@ namespace Castle.Tests
 				System.Threading.Thread.Sleep(5);
 				Frames(1);
 			}
+		}
+
+		/// <summary>The text of the Flash text field at the path, or "" while there is none.</summary>
+		protected static string Text(string path)
+		{
+			Flash.TextField field = Player.FlashDisplay.Find(path) as Flash.TextField;
+			return field == null ? "" : field.Text;
+		}
+
+		/// <summary>Whether the client sent the request of that name with these arguments.</summary>
+		protected bool Requested(string name, string arguments)
+		{
+			return Log.ToString().Split('\n').Any(l => l.StartsWith("CLI: Request " + name + ": ") && l.Contains(arguments));
+		}
+
+		/// <summary>Waits until the client sent the request of that name with these arguments.</summary>
+		protected void Sent(string name, string arguments)
+		{
+			WaitFor(() => Requested(name, arguments));
 		}
 
 		public void Dispose()

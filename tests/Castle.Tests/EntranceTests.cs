@@ -112,6 +112,12 @@ namespace Castle.Tests
 			WaitFor(() => EngineLoop.HasQuit);
 
 			Logged("Answer Logout (200 OK");
+			// The next start logs in with the login key that the quit stored.
+			string key = Accessor.ActionManager.UserInfo.LoginKey;
+			EngineLoop.Reset();
+			Lobby.Configs.CachedConfig.LoginKey = null;
+			StartOnline(0);
+			Logged("Request SnLogin: {\"uid\":-1,\"key\":\"" + key + "\"");
 		}
 
 		[Fact]
@@ -127,7 +133,9 @@ namespace Castle.Tests
 			WaitFor(() => Accessor.ActionManager.ModelData.ServerTime <= DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 
 			Logged("\"args\":{\"windowActive\":true,\"deviceActive\":true,\"counter\":0}");
-			Logged("\"args\":{\"windowActive\":true,\"deviceActive\":true,\"counter\":1}");
+			WaitFor(() => Log.ToString().Contains("\"args\":{\"windowActive\":true,\"deviceActive\":true,\"counter\":1}"));
+			// The shipped player's ping address is the stand-in's own.
+			Logged("\"args\":{\"alias\":\"local\",\"duration\":");
 		}
 
 		[Fact]
@@ -227,12 +235,6 @@ namespace Castle.Tests
 			Input.Type(name);
 			Frames(2);
 			ClickControl(Side + "play_btn");
-		}
-
-		private static string Text(string path)
-		{
-			TextField field = FlashDisplay.Find(path) as TextField;
-			return field == null ? "" : field.Text;
 		}
 
 		/// <summary>

@@ -67,9 +67,12 @@ namespace Castle.Tests
 			ClickControl("main/matchMakingAccept_mc/accept_btn");
 			WaitFor(() => Requested("AcceptMatch", "\"matchId\":\"m1\""));
 			WaitFor(() => System.Diagnostics.Process.GetProcessesByName("PW_Game.exe").Length > 0);
-			Assert.Contains("mapId=forest_pass", Log.ToString());
+			Assert.Contains("spectatorMode=False, mapId=forest_pass", Log.ToString());
 			WaitFor(() => Log.ToString().Contains("Return from battleground, result=1"));
-			Seconds(3);
+			Seconds(3f);
+			Assert.Null(UnityEngine.GameObject.Find("Fade"));
+			// The music, silenced for the battle, is back at its level.
+			Assert.Equal(Render.PerformanceController.MusicLevel * Render.PerformanceController.MasterSoundLevel, Unity.Components.SoundsManager.Sound.MusicVolume, 3);
 			Assert.False(FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
 		}
 
@@ -167,11 +170,6 @@ namespace Castle.Tests
 			ClickControl(Panel + "start_btn");
 			Assert.Equal("Forest Pass", ((TextField)FlashDisplay.Find("main/startGame_mc/mode_txt")).Text);
 			ClickControl("main/startGame_mc/play_btn");
-		}
-
-		private bool Requested(string name, string arguments)
-		{
-			return Log.ToString().Split('\n').Any(l => l.StartsWith("CLI: Request " + name + ":") && l.Contains(arguments));
 		}
 	}
 }
