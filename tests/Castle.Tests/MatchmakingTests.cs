@@ -1,4 +1,3 @@
-using System.Linq;
 using Flash;
 using FlashView.Controls.Matchmaking;
 using FlashView.Screens;
