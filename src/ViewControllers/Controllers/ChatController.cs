@@ -44,6 +44,7 @@ namespace ViewControllers.Controllers
             dispatcher.AddChatChannel(CreateDescription(SYSTEM_CHANNEL, "system", null, false, hotkeysHandler.GetHotkey((EChatChannel)SYSTEM_CHANNEL)), ChannelUsageType.SystemMessages);
             ChannelDescription privateChannel = CreateDescription(PRIVATE_CHANNEL, "private", TextResources.ContextMenuPrivateMessage, true, hotkeysHandler.GetHotkey((EChatChannel)PRIVATE_CHANNEL));
             privateChannel.BlinkOnMessage = true;
+            privateChannel.ChannelColor = new[] { 1f, 0.5f, 1f };
             dispatcher.AddChatChannel(privateChannel, ChannelUsageType.PlayerIsSelectiveInPrivateMessages);
 
             foreach (ChatChannelDescription description in channelDescriptions)
@@ -94,6 +95,8 @@ namespace ViewControllers.Controllers
             description.ChannelName = caption;
             description.PlayerCanWriteInTo = canWrite;
             description.HotKey = hotKey;
+            // The system and private channels keep this colour; the configured ones get their own.
+            description.ChannelColor = new[] { 1f, 0.9f, 0.5f };
             return description;
         }
 
