@@ -401,6 +401,10 @@ namespace Flash
 			}
 			foreach (char c in UnityEngine.Input.inputString)
 			{
+				// As Unity sends a typed character: its key's down event first, then the character.
+				UnityEngine.Event typedKey = MakeEvent(EventType.KeyDown);
+				typedKey.keyCode = (KeyCode)char.ToLowerInvariant(c);
+				result.Add(typedKey);
 				UnityEngine.Event typed = MakeEvent(EventType.KeyDown);
 				typed.character = c;
 				result.Add(typed);

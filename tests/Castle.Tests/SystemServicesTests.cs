@@ -192,7 +192,7 @@ namespace Castle.Tests
 			{
 				Accessor.ActionManager.NetChatClient.Disconnect();
 			}
-			using (IrcPeer peer = new IrcPeer("Sir Galahad"))
+			using (IrcPeer peer = new IrcPeer("Sir Percy"))
 			{
 				// The server lets the nick go only when it has handled that connection's end.
 				peer.WaitUntilFree("U1001");
@@ -211,13 +211,26 @@ namespace Castle.Tests
 				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith("PRIVMSG #global :hello all")));
 
 				peer.Send("PRIVMSG #global :well met");
-				WaitFor(() => GlobalChat().Contains("Sir Galahad: well met"));
-				Assert.Contains("main/containers_mc/chat_pnl/container/chatOutput#2/txt TextField \"[Sir Galahad]: well met\"", Player.FlashDisplay.Lines());
+				WaitFor(() => GlobalChat().Contains("Sir Percy: well met"));
+				Assert.Contains("main/containers_mc/chat_pnl/container/chatOutput#2/txt TextField \"[Sir Percy]: well met\"", Player.FlashDisplay.Lines());
 				Assert.Contains("Lord Tester: hello all", GlobalChat());
 
 				// A private line goes to the private channel, under the sender's name too.
 				peer.Send("PRIVMSG U1001 :psst");
-				WaitFor(() => ChatLines(Private).Contains("Sir Galahad: psst"));
+				WaitFor(() => ChatLines(Private).Contains("Sir Percy: psst"));
+
+				// A bad word shows filtered; a click on a line's name writes to that player in the private tab.
+				peer.Send("PRIVMSG #global :damn it");
+				WaitFor(() => GlobalChat().Contains("Sir Percy: **** it"));
+				string line = Player.FlashDisplay.Lines().First(l => l.EndsWith("TextField \"[Sir Percy]: **** it\""));
+				ClickControl(line.Substring(0, line.IndexOf("/txt ")) + "/chatDummy2");
+				Player.FlashDisplay.Focus((Flash.TextField)Player.FlashDisplay.Find("main/containers_mc/chat_pnl/input"));
+				Input.Type("secret");
+				Frames(2);
+				Input.TapKey(KeyCode.Return);
+				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith(" :secret")));
+				Frames(2);
+				Assert.Contains(Player.FlashDisplay.Lines(), l => l.EndsWith("TextField \"To secret\""));
 				// The chat connection outlives the test's engine; it ends as the program would.
 				Accessor.ComponentsAccessor.ChatClient.Disconnect();
 			}
