@@ -401,13 +401,16 @@ namespace Flash
 			}
 			foreach (char c in UnityEngine.Input.inputString)
 			{
-				// As Unity sends a typed character: its key's down event first, then the character.
+				// As Unity sends a typed character: its key's down event, the character, the key's up event.
 				UnityEngine.Event typedKey = MakeEvent(EventType.KeyDown);
 				typedKey.keyCode = (KeyCode)char.ToLowerInvariant(c);
 				result.Add(typedKey);
 				UnityEngine.Event typed = MakeEvent(EventType.KeyDown);
 				typed.character = c;
 				result.Add(typed);
+				UnityEngine.Event typedUp = MakeEvent(EventType.KeyUp);
+				typedUp.keyCode = typedKey.keyCode;
+				result.Add(typedUp);
 			}
 			foreach (KeyCode key in released)
 			{

@@ -33,6 +33,11 @@ namespace ModelData
         /// </summary>
         public int NicknameChanges;
         public int FractionChanges;
+        /// <summary>
+        /// Whether the side may be changed now, for a lord of Adornia and for one of the Doctrine.
+        /// </summary>
+        public bool CanChangeToAdornia;
+        public bool CanChangeToDoct;
         public int Honor;
 
         /// <summary>

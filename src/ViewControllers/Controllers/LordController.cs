@@ -207,7 +207,8 @@ namespace ViewControllers.Controllers
         }
 
         /// <summary>
-        /// What changing the name or the side costs after the free changes, and how many were made.
+        /// What changing the name or the side costs after the free changes, how many were made and
+        /// whether the side may change.
         /// </summary>
         private void FillAccountPrices()
         {
@@ -219,6 +220,8 @@ namespace ViewControllers.Controllers
             _lord.CostFractionChanges = config.FRACTION_CHANGE_COST;
             _lord.FreeFractionChanges = config.FREE_FRACTION_CHANGES;
             _lord.FractionChangedTimes = lordInfo.FractionChanges;
+            _lord.CanChangeToAdornia = lordInfo.CanChangeToAdornia;
+            _lord.CanChangeToDoct = lordInfo.CanChangeToDoct;
         }
 
         private void OnLordInfoChanged(ModelDataObject lordInfo)
