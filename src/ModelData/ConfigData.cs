@@ -72,6 +72,11 @@ namespace ModelData
         public int FRACTION_CHANGE_COST;
 
         /// <summary>
+        /// True when a purchase for gold asks Yes/No first.
+        /// </summary>
+        public bool SHOW_BUY_CONFIRMATION;
+
+        /// <summary>
         /// Wins a newbie needs before the first-win badges go.
         /// </summary>
         public int NEWBIE_WINS;

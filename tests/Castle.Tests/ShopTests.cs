@@ -63,6 +63,9 @@ namespace Castle.Tests
 			ClickControl("main/account_mc/accountPremium_btn");
 			Assert.Equal("Premium account", Text(Window + "title"));
 			ClickControl(Window + "buy2");
+			// The model asks for a Yes/No before gold is spent.
+			Assert.False(Requested("BuyPremiumAccount", "{\"type\":1}"));
+			ClickControl("main/dialog_mc/yes_btn");
 
 			WaitFor(() => Requested("BuyPremiumAccount", "{\"type\":1}"));
 		}
@@ -76,6 +79,7 @@ namespace Castle.Tests
 
 			ClickControl(Window + "buy2");
 			ClickControl("main/containers_mc/heroPanelContainer_mc/heroItem_mc#4/heroPanelBuy_btn");
+			ClickControl("main/dialog_mc/yes_btn");
 
 			WaitFor(() => Requested("BuyHero", "{\"persistentId\":" + CastleTypes.Utils.HashCalculator.CalculateCRC32("mage") + "}"));
 		}

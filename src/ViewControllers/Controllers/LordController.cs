@@ -52,6 +52,7 @@ namespace ViewControllers.Controllers
             FillLimits();
             FillAccountPrices();
             _lord.LordConfig.RequiredLevelForTalentUpgrade = _accessors.ConfigData.REQUIRED_LEVEL_FOR_TALENT_UPGRADE;
+            _lord.IsNeedToShowBuyConfirmation = _accessors.ConfigData.SHOW_BUY_CONFIRMATION;
             FillReports();
             _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
             // A complaint's category is the place of its kind in the design data's list.
