@@ -164,7 +164,7 @@ namespace FlashView.Widgets
 
         private MarketingEvent GetNewNotHiddenEvent()
         {
-            return _eventsViewModel.Events.FirstOrDefault(e => e.Status == EventStatus.Active && !e.Hidden);
+            return _eventsViewModel.Events.FirstOrDefault(e => e.Status == EventStatus.New && !e.Hidden);
         }
 
         private void OnClick(object sender, MouseEvent e)
@@ -235,7 +235,7 @@ namespace FlashView.Widgets
             var visible = _goldenLamp.Visible;
             _goldenLamp.Visible = lamp != null && !lamp.Hidden;
 
-            if (!visible && _goldenLamp.Visible && _goldenLamp.GoldenLampEvent.Status == EventStatus.Active)
+            if (!visible && _goldenLamp.Visible && _goldenLamp.GoldenLampEvent.Status == EventStatus.New)
             {
                 OpenMarketingEvent(_goldenLamp.GoldenLampEvent);
             }
@@ -251,7 +251,7 @@ namespace FlashView.Widgets
 
         private void UpdateEventsVisual()
         {
-            var newItemsCount = _eventsViewModel.Events.Count(e => e.Status == EventStatus.Active && !e.Hidden);
+            var newItemsCount = _eventsViewModel.Events.Count(e => e.Status == EventStatus.New && !e.Hidden);
             _eventSaleButton.SetNewItemsCount(newItemsCount);
             _eventSaleButton.Visible = GetSaleButtonVisible();
             ArrangeButtons();
@@ -288,7 +288,7 @@ namespace FlashView.Widgets
         }
 
         /// <summary>
-        /// Returns whether an event window was opened. Below the auto-open level, only active
+        /// Returns whether an event window was opened. Below the auto-open level, only new
         /// visible events with a nonzero minimum level the lord has reached qualify.
         /// </summary>
         public bool TryOpenNewEvent()
@@ -299,7 +299,7 @@ namespace FlashView.Widgets
             {
                 marketingEvent = _eventsViewModel.Events.FirstOrDefault(
                     e =>
-                    e.Status == EventStatus.Active && !e.Hidden && e.MinLordLevel != 0 &&
+                    e.Status == EventStatus.New && !e.Hidden && e.MinLordLevel != 0 &&
                     !(e.MinLordLevel > _lordViewModel.Level));
             }
             if (marketingEvent == null)
