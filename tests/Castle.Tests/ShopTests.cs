@@ -147,6 +147,12 @@ namespace Castle.Tests
 			ClickControl(Window + "buy_btn");
 
 			Assert.Contains("OpenURL http://127.0.0.1/pay", Log.ToString());
+			// The lamp goes out when the model's clock passes its end time.
+			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.MarketingEventsInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"LampEndTime\": " + (Lobby.Tools.Accessor.ComponentsAccessor.ModelData.ServerTime + 2) + "}"));
+			Seconds(1f);
+			Assert.True(FlashDisplay.Find("main/errors_mc/theLamp").Visible);
+			Seconds(2f);
+			Assert.False(FlashDisplay.Find("main/errors_mc/theLamp").Visible);
 		}
 
 		/// <summary>Whether the client sent the request with exactly these arguments.</summary>

@@ -94,6 +94,7 @@ namespace ViewControllers.Controllers
 
             OnMarketingInfoChanged(modelData.MarketingEventsInfo);
             modelData.MarketingEventsInfo.OnPropertiesChangeEvent += OnMarketingInfoChanged;
+            modelData.OnPropertiesChangeEvent += OnModelTimeChanged;
             provider.ViewedEventsChanged += OnViewedEventsChanged;
             steamBilling.StateChanged += OnSteamStateChanged;
             garrezaBilling.StateChanged += OnGarrezaStateChanged;
@@ -226,6 +227,15 @@ namespace ViewControllers.Controllers
             if (_tournamentEvent != null)
                 _tournamentEvent.IsNeedToShowButtons = !marketingInfo.HasTournamentTicket;
             OnViewedEventsChanged();
+        }
+
+        /// <summary>
+        /// The lamp goes out when the model's clock passes its end time.
+        /// </summary>
+        private void OnModelTimeChanged(ModelDataObject modelData)
+        {
+            if (_modelData.MarketingEventsInfo.LampEndTime <= _modelData.ServerTime)
+                _events.GoldenLampEvent.Hidden = true;
         }
 
         private void OnViewedEventsChanged()
