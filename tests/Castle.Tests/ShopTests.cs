@@ -15,6 +15,8 @@ namespace Castle.Tests
 		public void TheSalesButtonListsTheOffersAndMarksTheShownOneViewed()
 		{
 			StartOnline(0);
+			ViewedEvents("\"premium_account\", \"cheap_heroes\", \"heroes_for_gold\", \"special_mage\", \"first_buy\"");
+			Assert.Equal("2", Text("main/errors_mc/salesContainer/counter/level_txt"));
 
 			ClickControl("main/errors_mc/salesContainer/sales_btn");
 
@@ -23,6 +25,15 @@ namespace Castle.Tests
 			Assert.Contains(FlashDisplay.Lines(), l => l.EndsWith("label_txt TextField \"Premium\""));
 			Assert.Contains(FlashDisplay.Lines(), l => l.EndsWith("label_txt TextField \"Tournament\""));
 			WaitFor(() => Requested("MarkEventViewed", "{\"persistentId\":\"golden_lamp\"}"));
+			// The server's answer lists the lamp as viewed.
+			ViewedEvents("\"premium_account\", \"cheap_heroes\", \"heroes_for_gold\", \"special_mage\", \"first_buy\", \"golden_lamp\"");
+			Assert.Equal("1", Text("main/errors_mc/salesContainer/counter/level_txt"));
+		}
+
+		private static void ViewedEvents(string ids)
+		{
+			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.MarketingEventsInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"ViewedEvents\": [" + ids + "]}"));
+			Frames(2);
 		}
 
 		[Fact]
@@ -63,6 +74,9 @@ namespace Castle.Tests
 			ClickControl("main/account_mc/accountPremium_btn");
 			Assert.Equal("Premium account", Text(Window + "title"));
 			ClickControl(Window + "buy2");
+			// The model asks for a Yes/No before gold is spent.
+			Assert.False(Requested("BuyPremiumAccount", "{\"type\":1}"));
+			ClickControl("main/dialog_mc/yes_btn");
 
 			WaitFor(() => Requested("BuyPremiumAccount", "{\"type\":1}"));
 		}
@@ -76,6 +90,7 @@ namespace Castle.Tests
 
 			ClickControl(Window + "buy2");
 			ClickControl("main/containers_mc/heroPanelContainer_mc/heroItem_mc#4/heroPanelBuy_btn");
+			ClickControl("main/dialog_mc/yes_btn");
 
 			WaitFor(() => Requested("BuyHero", "{\"persistentId\":" + CastleTypes.Utils.HashCalculator.CalculateCRC32("mage") + "}"));
 		}
@@ -132,6 +147,12 @@ namespace Castle.Tests
 			ClickControl(Window + "buy_btn");
 
 			Assert.Contains("OpenURL http://127.0.0.1/pay", Log.ToString());
+			// The lamp goes out when the model's clock passes its end time.
+			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.MarketingEventsInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"LampEndTime\": " + (Lobby.Tools.Accessor.ComponentsAccessor.ModelData.ServerTime + 2) + "}"));
+			Seconds(1f);
+			Assert.True(FlashDisplay.Find("main/errors_mc/theLamp").Visible);
+			Seconds(2f);
+			Assert.False(FlashDisplay.Find("main/errors_mc/theLamp").Visible);
 		}
 
 		/// <summary>Selects the entry of the promotions list with that caption.</summary>

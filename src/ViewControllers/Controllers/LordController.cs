@@ -52,6 +52,7 @@ namespace ViewControllers.Controllers
             FillLimits();
             FillAccountPrices();
             _lord.LordConfig.RequiredLevelForTalentUpgrade = _accessors.ConfigData.REQUIRED_LEVEL_FOR_TALENT_UPGRADE;
+            _lord.IsNeedToShowBuyConfirmation = _accessors.ConfigData.SHOW_BUY_CONFIRMATION;
             FillReports();
             _lord.CurrentTime = (int)_accessors.ModelData.ServerTime;
             // A complaint's category is the place of its kind in the design data's list.
@@ -207,7 +208,8 @@ namespace ViewControllers.Controllers
         }
 
         /// <summary>
-        /// What changing the name or the side costs after the free changes, and how many were made.
+        /// What changing the name or the side costs after the free changes, how many were made and
+        /// whether the side may change.
         /// </summary>
         private void FillAccountPrices()
         {
@@ -219,6 +221,8 @@ namespace ViewControllers.Controllers
             _lord.CostFractionChanges = config.FRACTION_CHANGE_COST;
             _lord.FreeFractionChanges = config.FREE_FRACTION_CHANGES;
             _lord.FractionChangedTimes = lordInfo.FractionChanges;
+            _lord.CanChangeToAdornia = lordInfo.CanChangeToAdornia;
+            _lord.CanChangeToDoct = lordInfo.CanChangeToDoct;
         }
 
         private void OnLordInfoChanged(ModelDataObject lordInfo)
