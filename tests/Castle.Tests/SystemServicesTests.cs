@@ -207,7 +207,7 @@ namespace Castle.Tests
 				Input.TapKey(KeyCode.Return);
 				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith(" :secret")));
 				Frames(2);
-				Assert.Contains(Player.FlashDisplay.Lines(), l => l.EndsWith("TextField \"To secret\""));
+				Assert.Contains(Player.FlashDisplay.Lines(), l => l.EndsWith("TextField \"To [Sir Percy]: secret\""));
 				// The chat connection outlives the test's engine; it ends as the program would.
 				Accessor.ComponentsAccessor.ChatClient.Disconnect();
 			}

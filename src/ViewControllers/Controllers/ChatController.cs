@@ -44,6 +44,7 @@ namespace ViewControllers.Controllers
             dispatcher.AddChatChannel(CreateDescription(SYSTEM_CHANNEL, "system", null, false, hotkeysHandler.GetHotkey((EChatChannel)SYSTEM_CHANNEL)), ChannelUsageType.SystemMessages);
             ChannelDescription privateChannel = CreateDescription(PRIVATE_CHANNEL, "private", TextResources.ContextMenuPrivateMessage, true, hotkeysHandler.GetHotkey((EChatChannel)PRIVATE_CHANNEL));
             privateChannel.BlinkOnMessage = true;
+            privateChannel.ShowPlayerName = true;
             privateChannel.ChannelColor = new[] { 1f, 0.5f, 1f };
             dispatcher.AddChatChannel(privateChannel, ChannelUsageType.PlayerIsSelectiveInPrivateMessages);
 
