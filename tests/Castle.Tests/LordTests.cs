@@ -51,20 +51,25 @@ namespace Castle.Tests
 		[Fact]
 		public void ALevelUpTheModelHoldsOpensTheWindowAndTakingTheRewardsAsksTheServer()
 		{
-			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"RewardedLevel\": 4", "\"RewardedLevel\": 3"));
-
-			Assert.True(FlashDisplay.Find("main/levelUp_mc").Visible);
-			// The library's plan is opened at level 4, the pine tree's at 6; one tavern may stand.
-			Assert.Equal("New building available", Text("main/levelUp_mc/heroContainer/newHero"));
-			Assert.Equal("300", Text("main/levelUp_mc/heroContainer/heroItem/price/leftCost/cost_txt"));
-			ClickControl("main/levelUp_mc/getLordReward_btn");
-
-			Sent("TakeLordLevelRewards", "{\"level\":4}");
-			Assert.False(FlashDisplay.Find("main/levelUp_mc").Visible);
+			StartOnline(0);
 			ClickControl("main/mainWidget_mc/build_tb");
+			// The pine tree's plan is opened at level 6; one tavern may stand.
 			Assert.Equal("6", Text(PlanTile("Pine Tree") + "/lowLevel/level_txt"));
 			Assert.True(FlashDisplay.Find(PlanTile("Tavern") + "/lock").Visible);
 			Assert.False(((Flash.Controls.Control)FlashDisplay.Find(PlanTile("Tavern") + "/constructBuild_btn")).Enabled);
+
+			// The console asks the server for fame; its answer brings the lord to level 6.
+			Player.Program.Run("key BackQuote");
+			Player.Program.Run("type CommandLine give_fame 400");
+			Player.Program.Run("key Return");
+			Player.Program.Run("key BackQuote");
+			WaitFor(() => FlashDisplay.Find("main/levelUp_mc").Visible);
+			Assert.Equal("New building available", Text("main/levelUp_mc/heroContainer/newHero"));
+			Assert.Equal("20", Text("main/levelUp_mc/heroContainer/heroItem/price/leftCost/cost_txt"));
+			ClickControl("main/levelUp_mc/getLordReward_btn");
+
+			Sent("TakeLordLevelRewards", "{\"level\":6}");
+			Assert.False(FlashDisplay.Find("main/levelUp_mc").Visible);
 		}
 
 		private static string PlanTile(string caption)
