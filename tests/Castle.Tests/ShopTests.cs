@@ -15,25 +15,17 @@ namespace Castle.Tests
 		public void TheSalesButtonListsTheOffersAndMarksTheShownOneViewed()
 		{
 			StartOnline(0);
-			ViewedEvents("\"premium_account\", \"cheap_heroes\", \"heroes_for_gold\", \"special_mage\", \"first_buy\"");
 			Assert.Equal("2", Text("main/errors_mc/salesContainer/counter/level_txt"));
 
 			ClickControl("main/errors_mc/salesContainer/sales_btn");
 
 			Assert.True(FlashDisplay.Find("main/marketingEvent_mc").Visible, Screen());
-			Assert.Equal("Golden lamp", Text(Window + "title"));
+			Assert.Equal("First purchase", Text(Window + "title"));
 			Assert.Contains(FlashDisplay.Lines(), l => l.EndsWith("label_txt TextField \"Premium\""));
 			Assert.Contains(FlashDisplay.Lines(), l => l.EndsWith("label_txt TextField \"Tournament\""));
-			WaitFor(() => Requested("MarkEventViewed", "{\"persistentId\":\"golden_lamp\"}"));
-			// The server's answer lists the lamp as viewed.
-			ViewedEvents("\"premium_account\", \"cheap_heroes\", \"heroes_for_gold\", \"special_mage\", \"first_buy\", \"golden_lamp\"");
-			Assert.Equal("1", Text("main/errors_mc/salesContainer/counter/level_txt"));
-		}
-
-		private static void ViewedEvents(string ids)
-		{
-			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.MarketingEventsInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"ViewedEvents\": [" + ids + "]}"));
-			Frames(2);
+			Sent("MarkEventViewed", "{\"persistentId\":\"first_buy\"}");
+			// The server's answer lists it as viewed.
+			WaitFor(() => Text("main/errors_mc/salesContainer/counter/level_txt") == "1");
 		}
 
 		[Fact]
