@@ -217,6 +217,10 @@ namespace Castle.Tests
 			TypeInto("main/report_mc/input_txt", "Spam in global");
 			ClickControl("main/report_mc/report_btn");
 			WaitFor(() => Requested("CreateComplaint", "\"toauid\":2002,\"category\":0,\"text\":\"Spam in global\""));
+			Frames(2);
+			Assert.False(FlashDisplay.Find("main/report_mc").Visible);
+			// The system channel's line.
+			Assert.Contains(": Your report about Morgana has been sent.", ChatLines(101));
 		}
 
 		/// <summary>

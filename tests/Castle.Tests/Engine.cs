@@ -210,6 +210,15 @@ namespace Castle.Tests
 			return field == null ? "" : field.Text;
 		}
 
+		/// <summary>The lines the chat panel holds for a channel (drawn only with art), as "name: text".</summary>
+		protected static string[] ChatLines(int channel)
+		{
+			object chat = Player.FlashDisplay.Find("main/containers_mc/chat_pnl");
+			System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<FlashView.ViewEntities.ChatMessage>> messages = (System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<FlashView.ViewEntities.ChatMessage>>)typeof(FlashView.Controls.Chat.BaseChatControl)
+				.GetField("Messages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(chat);
+			return messages[channel].Select(m => m.PlayerName + ": " + m.Message).ToArray();
+		}
+
 		/// <summary>Whether the client sent the request of that name with these arguments.</summary>
 		protected bool Requested(string name, string arguments)
 		{

@@ -221,14 +221,6 @@ namespace Castle.Tests
 			return ChatLines((int)CastleTypes.EChatChannel.Global);
 		}
 
-		/// <summary>The lines the chat panel holds for a channel (drawn only with art), as "name: text".</summary>
-		private static string[] ChatLines(int channel)
-		{
-			object chat = Player.FlashDisplay.Find("main/containers_mc/chat_pnl");
-			System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<FlashView.ViewEntities.ChatMessage>> messages = (System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<FlashView.ViewEntities.ChatMessage>>)typeof(FlashView.Controls.Chat.BaseChatControl)
-				.GetField("Messages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(chat);
-			return messages[channel].Select(m => m.PlayerName + ": " + m.Message).ToArray();
-		}
 
 		/// <summary>Another player's IRC client on the chat server.</summary>
 		private sealed class IrcPeer : IDisposable
