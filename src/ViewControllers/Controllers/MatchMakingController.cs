@@ -21,7 +21,6 @@ namespace ViewControllers.Controllers
     {
         private readonly IComponentsAccessor _accessors;
         private readonly IMatchmakingInfluence _matchmakingInfluence;
-        private readonly ObjectMapper<AdvMapDescription, Map> _mapMapper;
         private readonly ObjectMapper<ModelData.Hero, Hero> _heroMapper;
         private readonly List<AdvMapDescription> _maps;
         private readonly MatchMakingViewModel _matchMakingViewModel;
@@ -36,7 +35,6 @@ namespace ViewControllers.Controllers
         {
             _accessors = accessors;
             _matchmakingInfluence = matchmakingInfluence;
-            _mapMapper = mapMapper;
             _heroMapper = heroMapper;
             _maps = maps;
             _matchMakingViewModel = dispatcher.ViewModels.MatchMaking;
