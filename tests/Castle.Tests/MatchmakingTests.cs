@@ -54,7 +54,7 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void AFoundMatchIsAcceptedTheBattleProgramStartsAndTheCastleComesBack()
+		public void AFoundMatchIsAcceptedTheBattleProgramStartsAndTheCastleComesBackOfferingToJoinTheRunningMatchAgain()
 		{
 			StartOnline(0);
 			ClickControl(Panel + "mapSelect_tb");
@@ -65,6 +65,8 @@ namespace Castle.Tests
 			Assert.Equal("00:29", ((TextField)FlashDisplay.Find("main/matchMakingAccept_mc/matchmakingTimer_txt")).Text);
 			ClickControl("main/matchMakingAccept_mc/accept_btn");
 			WaitFor(() => Requested("AcceptMatch", "\"matchId\":\"m1\""));
+			WaitFor(() => Log.ToString().Contains("switch to InGame state"));
+			Assert.False(FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
 			WaitFor(() => System.Diagnostics.Process.GetProcessesByName("PW_Game.exe").Length > 0);
 			Assert.Contains("spectatorMode=False, mapId=forest_pass", Log.ToString());
 			WaitFor(() => Log.ToString().Contains("Return from battleground, result=1"));
@@ -72,24 +74,12 @@ namespace Castle.Tests
 			Assert.Null(UnityEngine.GameObject.Find("Fade"));
 			// The music, silenced for the battle, is back at its level.
 			Assert.Equal(Render.PerformanceController.MusicLevel * Render.PerformanceController.MasterSoundLevel, Unity.Components.SoundsManager.Sound.MusicVolume, 3);
-			Assert.False(FlashDisplay.Find("main/matchMakingAccept_mc").Visible);
-		}
-
-		[Fact]
-		public void AMatchFoundRunningOffersToJoinItAgain()
-		{
-			StartOnline(0);
-			Match("0");
-			Match("8");
-			Frames(2);
+			// The stand-in's match goes on: joined again, a new game of it starts the battle again.
 			Assert.Equal(UILocalization.TextResources.MatchmakingReconnectDlgText, ((TextField)FlashDisplay.Find("main/matchMakingAccept_mc/text")).Text);
+			int back = Log.ToString().Length;
 			ClickControl("main/matchMakingAccept_mc/accept_btn");
 			WaitFor(() => Requested("ReconnectToMatch", "\"matchId\":\"m1\""));
-		}
-
-		private static void Match(string progress)
-		{
-			Lobby.Tools.Accessor.ActionManager.UpdateModelData(CastleTypes.Utils.JSONParser.Read("{\"MatchMaking\":{\"MatchList\":[{\"MatchID\":\"m1\",\"MapName\":\"forest_pass\",\"IsValid\":1,\"GameId\":1,\"SessionID\":\"s1\",\"Progress\":" + progress + "}]}}"), Lobby.Tools.Accessor.ActionManager.ModelData, false);
+			WaitFor(() => Log.ToString().Substring(back).Contains("Starting battleground"));
 		}
 
 		[Fact]

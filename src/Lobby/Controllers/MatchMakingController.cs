@@ -623,6 +623,9 @@ namespace Lobby.Controllers
       pwLauncher.PvxSessionEndEvent -= OnPvxSessionEnd;
       // Resuming progress handling; the keepalive below refreshes server state after the battle.
       _launchPVX = false;
+      // A match still in game is told again, so the screens offer to join its battle again.
+      if (_curPvPMatch != null && _curPvPMatch.Progress == (int)MatchProgress.Game)
+        _matchMaking.EmitMatchmakingChangeStateEvent(MatchState.InGame);
 
       _actionManager.KeepaliveRequest(
         Native.NativeCode.IsWindowActiveNative(),

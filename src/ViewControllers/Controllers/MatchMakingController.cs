@@ -28,6 +28,7 @@ namespace ViewControllers.Controllers
         private readonly MapsViewModel _mapsViewModel;
         private QueueStatistics _statistics;
         private MatchState _state;
+        private int _gameId;
 
         public MatchMakingController(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IMatchmakingInfluence matchmakingInfluence,
             MatchmakingSettings matchmakingSettings, ObjectMapper<AdvMapDescription, Map> mapMapper,
@@ -140,20 +141,20 @@ namespace ViewControllers.Controllers
             }
             matchInfo.MatchMakingHero = hero != null ? _heroMapper.Create(hero) : null;
 
-            MatchState previous = _state;
+            // The lobby tells a game again when the lord is back from its battle while it goes
+            // on, which offers to join it again; a new game of the match is launched.
+            bool left = state == MatchState.InGame && _state == MatchState.InGame && match != null && match.GameId == _gameId;
             _state = state;
-            _matchMakingViewModel.State = ToViewState(state, previous);
+            _gameId = match != null ? match.GameId : 0;
+            _matchMakingViewModel.State = left ? MatchmakingState.ReconnectToMatch : ToViewState(state);
         }
 
         /// <summary>
         /// A session that ended, failed or fell apart leaves the lord out of the matchmaking; a
-        /// session found in game or watched can be joined again, but one the lord has gone on
-        /// with (accepted, picked his team, or joined again) waits for its battle.
+        /// session in game waits for its battle, and a watched one can be joined again.
         /// </summary>
-        private static MatchmakingState ToViewState(MatchState state, MatchState previous)
+        private static MatchmakingState ToViewState(MatchState state)
         {
-            if (state == MatchState.InGame && previous != MatchState.None && previous != MatchState.Unconfirmed && previous != MatchState.Found)
-                return MatchmakingState.WaitForSession;
             switch (state)
             {
                 case MatchState.Unconfirmed:
@@ -164,9 +165,8 @@ namespace ViewControllers.Controllers
                 case MatchState.WaitSessionConfirm:
                     return MatchmakingState.WaitAccept;
                 case MatchState.WaitSessionResult:
-                    return MatchmakingState.WaitForSession;
                 case MatchState.InGame:
-                    return MatchmakingState.ReconnectToMatch;
+                    return MatchmakingState.WaitForSession;
                 case MatchState.WatchMatch:
                     return MatchmakingState.ReconnectToSpectate;
                 case MatchState.Canceled:
