@@ -136,7 +136,9 @@ namespace GameServer
 				case "KeepaliveRequest":
 					// The server time, with what the player file's answers hold for the keepalive.
 					JsonObject alive = Held(method) ?? new JsonObject();
-					alive["ModelData"] = new JsonObject { { "ServerTime", Now() } };
+					if (alive["ModelData"] == null)
+						alive["ModelData"] = new JsonObject();
+					alive["ModelData"]["ServerTime"] = Now();
 					return Response(alive);
 				case "BuySteamItem":
 				case "ConfirmSteamItem":

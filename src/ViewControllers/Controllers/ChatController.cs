@@ -96,7 +96,7 @@ namespace ViewControllers.Controllers
             description.ChannelName = caption;
             description.PlayerCanWriteInTo = canWrite;
             description.HotKey = hotKey;
-            // The system and private channels keep this colour; the configured ones get their own.
+            // The system channel keeps this colour; the private and the configured ones get their own.
             description.ChannelColor = new[] { 1f, 0.9f, 0.5f };
             return description;
         }
