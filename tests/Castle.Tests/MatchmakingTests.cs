@@ -1,3 +1,4 @@
+using System.Linq;
 using Flash;
 using FlashView.Controls.Matchmaking;
 using FlashView.Screens;
@@ -83,7 +84,25 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void AnOnlineFriendOfTheLordsSideIsInvitedToThePartyAndAnOfflineOneCannotBe()
+		public void AMapThatAllowsBotsIsSearchedWithBotsAndShowsItsPictureTooltipAndTheHeroesBelowItsForce()
+		{
+			StartOnline(0);
+			ClickControl(Panel + "mapSelect_tb");
+			Flash.Controls.ImageSelectionButton forestPass = (Flash.Controls.ImageSelectionButton)FlashDisplay.Find(Panel + "mapButton_pnl/startGameButton_mc#4");
+			Assert.Equal("UI/Maps/ForestPass", forestPass.Image);
+			Assert.Equal("Two teams of five fight for the pass through the forest.", forestPass.TooltipText);
+			ClickControl(Panel + "mapButton_pnl/startGameButton_mc#4");
+			// With the enemy team open the lord picks his hero first; the archer's force is below the map's.
+			ClickControl(Panel + "enemyTeam_btn");
+			ClickControl(Panel + "start_btn");
+			Assert.False(((Flash.Controls.Button)FlashDisplay.Find("main/startGame_mc/scrollableContainer/listContainer#3/heroIcon_mc#2/heroIcon_sel")).Enabled);
+			ClickControl("main/startGame_mc/play_btn");
+			ClickControl(Panel + "start_btn");
+			WaitFor(() => Requested("StartMatch", "\"map\":\"forest_pass\",\"heroId\":11,\"ownHeroes\":true,\"withBots\":true"));
+		}
+
+		[Fact]
+		public void AFriendOfTheLordsSideIsInvitedToThePartyAndKickedAndOneOfTheOtherSideToTheEnemyTeam()
 		{
 			StartOnline(0);
 			ClickControl("main/mainWidget_mc/friends_tb");
@@ -93,35 +112,79 @@ namespace Castle.Tests
 			ClickControl("main/containers_mc/friends_mc/friendsInviteLeft#2/invite_btn");
 			WaitFor(() => Requested("InviteFriendToMatch", "\"uid\":2001,\"enemy\":false"));
 
-			// The answer makes the lord the owner of a party with the friend: the party's map and
-			// hero are picked and the friend is kicked.
+			// The answer makes the lord the owner of a party with the friend: the party's map is
+			// picked and the friend is kicked.
+			WaitFor(() => Text("main/matchMaking_mc/matchmakingTeam1#4/heroPortraitBtn/name_txt") == "Sir Galahad");
 			ClickControl(Panel + "mapSelect_tb");
 			ClickControl(Panel + "mapButton_pnl/startGameButton_mc#4");
 			WaitFor(() => Requested("ChangeMapForParty", "\"mapId\":\"forest_pass\""));
-			ClickControl("main/matchMaking_mc/matchmakingHeroIcon_mc/heroPortraitBtn");
-			ClickControl("main/startGame_mc/play_btn");
-			WaitFor(() => Requested("PickHeroForParty", "\"ownerUid\":1001,\"heroId\":11"));
-			Assert.Equal("Sir Galahad", ((TextField)FlashDisplay.Find("main/matchMaking_mc/matchmakingTeam1#4/heroPortraitBtn/name_txt")).Text);
 			ClickControl("main/matchMaking_mc/matchmakingTeam1#4/kick_btn");
 			ClickControl("main/dialog_mc/yes_btn");
 			WaitFor(() => Requested("KickPlayerFromParty", "\"ownerUid\":1001,\"memberUid\":2001"));
+
+			// Morgana, of the other side, is found by name in an enemy slot's list.
+			ClickControl(Panel + "enemyTeam_btn");
+			ClickControl("main/matchMaking_mc/matchmakingTeam2/heroPortraitBtn");
+			Program.Run("type main/matchMaking_mc/matchmakingTeam2/partyBox/inputText Mor");
+			string row = FlashDisplay.Lines().Single(l => l.StartsWith("main/matchMaking_mc/matchmakingTeam2/partyBox/row_btn") && l.EndsWith(" ComboBoxRow"));
+			Assert.Equal("Morgana", ((Flash.Controls.Button)FlashDisplay.Find(row.Split(' ')[0])).TooltipText);
+			ClickControl(row.Split(' ')[0]);
+			WaitFor(() => Requested("InviteFriendToMatch", "\"uid\":2002,\"enemy\":true"));
 		}
 
 		[Fact]
-		public void TheTeamPickCountsDownAndShowsTheTeammatesTheEnemysReadyCountAndTheHeroes()
+		public void APartyOfTwoStartsOnAPartyMapAndIsRefusedOnAMapWithSmallerTeams()
 		{
 			StartOnline(0);
+			ClickControl("main/mainWidget_mc/friends_tb");
+			ClickControl("main/containers_mc/heroPanelTabFriends_sel/bookmark_mc");
+			ClickControl("main/containers_mc/friends_mc/friendsInviteLeft#2/invite_btn");
+			WaitFor(() => Requested("InviteFriendToMatch", "\"uid\":2001,\"enemy\":false"));
+			WaitFor(() => Text("main/matchMaking_mc/matchmakingTeam1#4/heroPortraitBtn/name_txt") == "Sir Galahad");
+			// The lord's portrait picks his hero; the answer has both members ready.
+			ClickControl("main/matchMaking_mc/matchmakingHeroIcon_mc/heroPortraitBtn");
+			ClickControl("main/startGame_mc/play_btn");
+			WaitFor(() => Requested("PickHeroForParty", "\"ownerUid\":1001,\"heroId\":11"));
+			WaitFor(() => ((Flash.Controls.Button)FlashDisplay.Find(Panel + "start_btn")).Enabled);
+
 			ClickControl(Panel + "mapSelect_tb");
-			StartSearch();
-			// The stand-in's file has the search gather a tambur after the queue.
-			WaitFor(() => FlashDisplay.Lines().Contains("main/startGame_mc/chatContainer PreSelectHeroControl"));
-			Frames(2);
-			// The team pick counts its two minutes of hero pick, shows the teammate and the enemy's
-			// ready count, and the rating range lets the heroes be picked.
-			Assert.Equal("00:02", ((TextField)FlashDisplay.Find("main/startGame_mc/chatContainer/timerText")).Text);
-			Assert.True(FlashDisplay.Find("main/startGame_mc/friend_mc#3").Visible);
-			Assert.Equal("2", ((TextField)FlashDisplay.Find("main/startGame_mc/enemy_mc/counter_mc/level_txt")).Text);
-			Assert.Contains("main/startGame_mc/scrollableContainer/listContainer#2/heroIcon_mc#2/heroIcon_sel ImageSelectionButton", FlashDisplay.Lines());
+			ClickControl(Panel + "mapButton_pnl/startGameButton_mc#2");
+			ClickControl(Panel + "start_btn");
+			Assert.Equal(string.Format(UILocalization.TextResources.MatchmakingPartyTooBigForMap, 1), Text("main/dialog_mc/dialog_txt"));
+			ClickControl("main/dialog_mc/ok_btn");
+			ClickControl(Panel + "mapSelect_tb");
+			ClickControl(Panel + "mapButton_pnl/startGameButton_mc#4");
+			ClickControl(Panel + "start_btn");
+			WaitFor(() => Requested("StartPartyMatchmaking", "\"ownerUid\":1001"));
+		}
+
+		[Fact]
+		public void TheTeamPickCountsDownAndShowsTheTeammatesTheEnemysReadyCountTheHeroesAndTheTeamsChat()
+		{
+			using (SystemServicesTests.IrcPeer peer = new SystemServicesTests.IrcPeer("Sir Galahad"))
+			{
+				peer.WaitUntilFree("U1001");
+				peer.Send("JOIN #group-9");
+				StartOnline(0);
+				ClickControl(Panel + "mapSelect_tb");
+				StartSearch();
+				// The stand-in's file has the search gather a tambur after the queue.
+				WaitFor(() => FlashDisplay.Lines().Contains("main/startGame_mc/chatContainer PreSelectHeroControl"));
+				Frames(2);
+				// The team pick counts its two minutes of hero pick, shows the teammate and the enemy's
+				// ready count, and the rating range lets the heroes be picked.
+				Assert.Equal("00:02", ((TextField)FlashDisplay.Find("main/startGame_mc/chatContainer/timerText")).Text);
+				Assert.True(FlashDisplay.Find("main/startGame_mc/friend_mc#3").Visible);
+				Assert.Equal("2", ((TextField)FlashDisplay.Find("main/startGame_mc/enemy_mc/counter_mc/level_txt")).Text);
+				Assert.Contains("main/startGame_mc/scrollableContainer/listContainer#2/heroIcon_mc#2/heroIcon_sel ImageSelectionButton", FlashDisplay.Lines());
+
+				// The team's chat is the team pick's channel on the chat server.
+				Program.Run("type main/startGame_mc/chatContainer/chat_mc/input hello team");
+				Program.Run("key Return");
+				Assert.Contains(FlashDisplay.Lines(), l => l.StartsWith("main/startGame_mc/chatContainer/chat_mc/container/") && l.EndsWith(" \"[Party][Lord Tester]: hello team\""));
+				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith("PRIVMSG #group-9 :hello team")));
+				Lobby.Tools.Accessor.ComponentsAccessor.ChatClient.Disconnect();
+			}
 		}
 
 		[Fact]

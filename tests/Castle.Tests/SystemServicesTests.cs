@@ -164,11 +164,6 @@ namespace Castle.Tests
 		[Fact]
 		public void ChatLinesGoToTheGlobalChannelAndLinesOfOthersShowUnderTheirNames()
 		{
-			// An online start of an earlier test left its chat connection holding the player's nick.
-			if (Accessor.ActionManager != null && Accessor.ActionManager.NetChatClient != null)
-			{
-				Accessor.ActionManager.NetChatClient.Disconnect();
-			}
 			using (IrcPeer peer = new IrcPeer("Sir Percy"))
 			{
 				// The server lets the nick go only when it has handled that connection's end.
@@ -223,7 +218,7 @@ namespace Castle.Tests
 
 
 		/// <summary>Another player's IRC client on the chat server.</summary>
-		private sealed class IrcPeer : IDisposable
+		internal sealed class IrcPeer : IDisposable
 		{
 			private readonly System.Net.Sockets.TcpClient _tcp;
 			private readonly StreamWriter _writer;
@@ -265,9 +260,16 @@ namespace Castle.Tests
 				}
 			}
 
-			/// <summary>Asks the server (ISON) until no one holds the nick.</summary>
+			/// <summary>
+			/// Ends the chat connection an online start of an earlier test left holding the nick, then
+			/// asks the server (ISON) until no one holds it.
+			/// </summary>
 			public void WaitUntilFree(string nick)
 			{
+				if (Accessor.ActionManager != null && Accessor.ActionManager.NetChatClient != null)
+				{
+					Accessor.ActionManager.NetChatClient.Disconnect();
+				}
 				System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
 				while (true)
 				{

@@ -842,7 +842,7 @@ namespace FlashView.Widgets
                 return;
             }
 
-            if (_partyViewModel.Count(pm => pm.Player.Status == PlayerStatus.InCastle) > 0)
+            if (_partyViewModel.Count(pm => pm.Player.Status != PlayerStatus.InCastle) > 0)
             {
                 ShowDialog(new OkDialogState(TextResources.MatchMackingWidgetNotAllPlayersInCastle));
                 return;

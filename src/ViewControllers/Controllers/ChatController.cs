@@ -11,7 +11,7 @@ namespace ViewControllers.Controllers
     /// <summary>
     /// Joins the chat client to the chat view. Each channel description is a view channel (its id
     /// the EChatChannel) on the IRC channel #global, #lfg, #clan-(guild short name) or
-    /// #group-(party id); the last two exist only while the lord is in a guild or party. Besides
+    /// #group-(party id); the last two exist only while the lord is in a guild or party (or team pick). Besides
     /// them: a private channel and a system channel for notices. Shown text goes through the bad
     /// words filter when the options ask for it.
     /// </summary>
@@ -28,6 +28,7 @@ namespace ViewControllers.Controllers
         private readonly Dictionary<int, string> _ircChannels = new Dictionary<int, string>();
         private readonly GuildViewModel _guild;
         private readonly PartyViewModel _party;
+        private readonly PartyViewModel _tambur;
 
         public ChatController(IComponentsAccessor accessors, IGameScreenDispatcher dispatcher, IChaChannelHotkeysHandler hotkeysHandler,
             IChatOptions options, List<ChatChannelDescription> channelDescriptions, ColorRGBA adminMessageColor)
@@ -37,6 +38,7 @@ namespace ViewControllers.Controllers
             _options = options;
             _guild = dispatcher.ViewModels.Guild;
             _party = dispatcher.ViewModels.AggregatedParty.Party;
+            _tambur = dispatcher.ViewModels.AggregatedParty.Tambur;
 
             dispatcher.SetAdminMessageColor(new[] { adminMessageColor.r, adminMessageColor.g, adminMessageColor.b });
             // The system and private channels have no hotkey: the handler's value for a channel it
@@ -75,6 +77,7 @@ namespace ViewControllers.Controllers
             }
             _guild.Changed += UpdateGuildChannel;
             _party.OwnerUpdated += UpdatePartyChannel;
+            _tambur.OwnerUpdated += UpdatePartyChannel;
             UpdateGuildChannel();
             UpdatePartyChannel();
 
@@ -135,9 +138,14 @@ namespace ViewControllers.Controllers
             UpdateChannel(EChatChannel.Clan, ircChannel);
         }
 
+        /// <summary>
+        /// The group channel is the team pick's while the lord is in one (his party is in its
+        /// team), else his party's.
+        /// </summary>
         private void UpdatePartyChannel()
         {
-            string ircChannel = _party.Owner != null ? "#group-" + _party.Owner.PartyID : null;
+            PartyMember owner = _tambur.Owner != null ? _tambur.Owner : _party.Owner;
+            string ircChannel = owner != null ? "#group-" + owner.PartyID : null;
             UpdateChannel(EChatChannel.Group, ircChannel);
         }
 

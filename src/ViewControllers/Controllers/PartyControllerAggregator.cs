@@ -64,7 +64,8 @@ namespace ViewControllers.Controllers
         }
 
         /// <summary>
-        /// Friends may be invited by a lord with no party or by the party's owner.
+        /// Friends may be invited, to the lord's team or the enemy's, by a lord with no party or by
+        /// the party's owner.
         /// </summary>
         private void OnPartyChanged(ModelDataObject party)
         {
@@ -73,6 +74,7 @@ namespace ViewControllers.Controllers
             ShowInvites(partyData);
             _friends.CanInviteToParty = partyData.party_uid == 0 || partyData.owner == null
                 || partyData.owner.person.person_uid == _accessors.UserInfo.AUid;
+            _friends.CanInviteToEnemyParty = _friends.CanInviteToParty;
         }
 
         private void OnTamburChanged(ModelDataObject tambur)

@@ -26,7 +26,7 @@ namespace ViewControllers.Converters
         /// <summary>
         /// The map's name is its caption and its type picks its button; a map that gives the player
         /// a hero of its own shows that hero. A lord with fewer wins than a newbie has sees the
-        /// map's first-win badge.
+        /// map's first-win badge. The rest comes from the design record as it stands.
         /// </summary>
         public void FillMap(Map map, AdvMapDescription description)
         {
@@ -35,6 +35,18 @@ namespace ViewControllers.Converters
             map.FirstWinIcon = description.firstWinIcon;
             map.FirstWinTooltip = description.firstWinTooltip;
             map.IsFirstWinAvaliable = _lordInfo.Wins < _newbieWins;
+            map.Icon = description.icon;
+            map.Tooltip = description.tooltip;
+            map.Disabled = description.disabled;
+            map.IsTimeLimited = description.isTimeLimited;
+            map.ActiveUntill = description.activeUntil;
+            map.TeamSize = description.teamSize;
+            map.MinTeamSize = description.minTeamSize;
+            map.MaxIncompleteTeamSize = description.maxIncompleteTeamSize;
+            map.RequiredHeroForce = description.requiredHeroForce;
+            map.EnduranceGain = description.enduranceGain;
+            map.CanBePlayedWithBots = description.canBePlayedWithBots;
+            map.CanUseSkins = description.canUseSkins;
             map.OverrideHero = null;
             MapHeroesOverride heroesOverride = description.heroesOverride;
             if (heroesOverride != null && heroesOverride.singlePlayer != null && heroesOverride.singlePlayer.ownHero != null
