@@ -18,5 +18,11 @@ namespace CastleTypes
         /// </summary>
         public bool isActive;
         public List<TalentStatModifier> statsModifiers;
+
+        /// <summary>
+        /// Whether the talent is worth feeding to another's upgrade, and whether it shortens cooldowns.
+        /// </summary>
+        public bool isEfficientForUpgrade;
+        public bool isEfficientForCooldownReduction;
     }
 }

@@ -227,6 +227,23 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void TheLibrarysUsefulnessFiltersListTheTalentsTheStaticDataMarks()
+		{
+			OpenKnightTalents();
+			const string library = "main/heroManage_mc/talents_pnl/library/libraryControl_mc/";
+			var shown = ((FlashView.Controls.Library.LibraryItemContainer<FlashView.Controls.Library.LibraryItem>)FlashDisplay.Find(library + "inventoryButtonsContainer")).Talents;
+
+			ClickControl(library + "combobox/chatCombo_btn");
+			ClickControl(library + "combobox/rowContainer/row_btn#14");
+			string efficient = string.Join(", ", shown.Select(t => t.Name));
+			ClickControl(library + "combobox/chatCombo_btn");
+			ClickControl(library + "combobox/rowContainer/row_btn#12");
+
+			Assert.Equal("Quick Step, Sharp Eye", efficient);
+			Assert.Equal("Stone Skin", string.Join(", ", shown.Select(t => t.Name)));
+		}
+
+		[Fact]
 		public void ATalentDroppedOnUpgradeShowsTheBarStarsAndPriceOfItsTablesAndMerges()
 		{
 			OpenKnightTalents();

@@ -91,6 +91,8 @@ namespace ViewControllers.Converters
             view.UnSoulBoundedCost = new ResourcePack { Gold = GetUnsoulboundCost(talent.rarity) };
             view.Cost = _talentsData.TalentsSellPrice.GetSilver(talent.rarity);
             view.IsActive = talent.isActive;
+            view.IsEfficientForUpgrade = talent.isEfficientForUpgrade;
+            view.IsEfficientForCooldownReduction = talent.isEfficientForCooldownReduction;
             view.StatsModifiers.Clear();
             if (talent.statsModifiers != null)
             {
