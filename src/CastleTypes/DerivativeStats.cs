@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace CastleTypes
 {
     /// <summary>
@@ -5,5 +7,6 @@ namespace CastleTypes
     /// </summary>
     public class DerivativeStats
     {
+        public List<DerivativeStat> stats;
     }
 }

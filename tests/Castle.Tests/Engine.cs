@@ -210,6 +210,13 @@ namespace Castle.Tests
 			return field == null ? "" : field.Text;
 		}
 
+		/// <summary>Puts the host's pointer on the control at the path and returns the tooltip's text.</summary>
+		protected static string Hover(string path)
+		{
+			Player.Program.Run("move " + path);
+			return Text("main/tooltip_mc/tooltip_txt");
+		}
+
 		/// <summary>The lines the chat panel holds for a channel (drawn only with art), as "name: text".</summary>
 		protected static string[] ChatLines(int channel)
 		{

@@ -157,6 +157,34 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void TheStatisticsTabWorksOutEachHerosDerivedStatsAtBothLevelsAndShowsTheStatTooltips()
+		{
+			StartOnline(0);
+			const string stats = "main/heroManage_mc/heroStats_pnl/";
+			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
+			string knight = DerivedStats();
+			UnityEngine.Input.TapKey(UnityEngine.KeyCode.Escape);
+			Seconds(1f);
+			ClickControl(Heroes + "heroItem_mc#3/heroPanelInfo_btn");
+			string archer = DerivedStats();
+			ClickControl(stats + "combobox/chatCombo_btn");
+			ClickControl(stats + "combobox/rowContainer/row_btn#3");
+
+			Assert.Equal("92 - 131|1.28|17%|19%|39%|19%", knight);
+			Assert.Equal("54 - 77|1.72|31%|8%|23%|17%", archer);
+			Assert.Equal("24 - 35|1.02|11%|2%|9%|8%", DerivedStats());
+			Assert.Equal("Strength makes attacks hit harder.", Hover(stats + "strengthVal_txt"));
+			Assert.Equal("The chance of a critical hit, from Dexterity.", Hover(stats + "critChance_txt"));
+		}
+
+		/// <summary>Damage, attacks a second, critical chance, penetration and both resistances as the statistics tab shows them.</summary>
+		private static string DerivedStats()
+		{
+			const string stats = "main/heroManage_mc/heroStats_pnl/";
+			return string.Join("|", new[] { "damageVal_txt", "apmVal_txt", "critChanceVal_txt", "punchingVal_txt", "phisicalResVal_txt", "energyResVal_txt" }.Select(f => Text(stats + f)));
+		}
+
+		[Fact]
 		public void TheArchersSkinNotOwnedShowsItsPriceAndIsBoughtAndHisMaxLevelStatsAreHis()
 		{
 			StartOnline(0);

@@ -120,12 +120,6 @@ namespace Castle.Tests
 			Assert.Equal("Quick Step\nThe hero runs faster for a while. Upgrade level: 0.|Stone Skin\nThe hero takes less damage for a while. Upgrade level: 0.", talents);
 		}
 
-		private static string Hover(string path)
-		{
-			Player.Program.Run("move " + path);
-			return ((TextField)FlashDisplay.Find("main/tooltip_mc/tooltip_txt")).Text;
-		}
-
 		[Fact]
 		public void AnOpenWindowHidesTheBuildingOvertipsUntilItCloses()
 		{

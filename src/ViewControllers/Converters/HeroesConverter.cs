@@ -22,6 +22,8 @@ namespace ViewControllers.Converters
         private readonly List<int> _levelToExp;
         private readonly Dictionary<int, Hero> _heroes = new Dictionary<int, Hero>();
         private readonly Dictionary<StatType, string> _statTooltips = new Dictionary<StatType, string>();
+        private readonly Dictionary<DerivativeStatType, string> _derivativeTooltips = new Dictionary<DerivativeStatType, string>();
+        private readonly List<DerivativeStat> _derivativeStats;
         private readonly List<int> _statPointsToLevel;
         private readonly List<ForceColor> _forceColors;
         private readonly float _resetStatsPriceCoef;
@@ -37,6 +39,7 @@ namespace ViewControllers.Converters
             _forceColors = heroesData.ForceColors.forceColors;
             _resetStatsPriceCoef = heroesData.ResetStatsPriceCoef;
             _maxEnergy = config.HERO_MAX_ENERGY;
+            _derivativeStats = heroesData.DerivativeStatsContainer.stats;
             foreach (Hero hero in heroesData.HeroesDb.heroes)
                 _heroes[hero.Id] = hero;
             if (heroesData.CharStatTooltips != null)
@@ -44,8 +47,11 @@ namespace ViewControllers.Converters
                 foreach (StatTooltip tooltip in heroesData.CharStatTooltips)
                 {
                     StatType stat;
+                    DerivativeStatType derivative;
                     if (Enum.TryParse(tooltip.stat, true, out stat))
                         _statTooltips[stat] = tooltip.tooltip;
+                    else if (Enum.TryParse(tooltip.stat, true, out derivative))
+                        _derivativeTooltips[derivative] = tooltip.tooltip;
                 }
             }
             HeroRanks = new List<HeroRankDescription>();
@@ -139,9 +145,9 @@ namespace ViewControllers.Converters
         }
 
         /// <summary>
-        /// The model's stats, energy, force and its colour, the rank whose ratings hold the hero's
-        /// rating, the stat points his levels gave and he has not given out, and the reset price: a
-        /// share of his hire price.
+        /// The model's stats and the secondary stats worked out from them, energy, force and its
+        /// colour, the rank whose ratings hold the hero's rating, the stat points his levels gave and
+        /// he has not given out, and the reset price: a share of his hire price.
         /// </summary>
         private void FillStats(ViewHero view, ModelData.Hero hero)
         {
@@ -153,6 +159,7 @@ namespace ViewControllers.Converters
                     continue;
                 stats[stat] = item.Value;
             }
+            FillDerivativeStats(stats);
             int given = 0;
             foreach (int points in hero.StatPoints.Values)
                 given += points;
@@ -179,6 +186,27 @@ namespace ViewControllers.Converters
             {
                 if (rank.MinRaitingInterval <= hero.Raiting && hero.Raiting < rank.MaxRaitingInterval)
                     view.RankDescription = rank;
+            }
+        }
+
+        /// <summary>
+        /// Each secondary stat the static data names: its base value plus each stat times its factor.
+        /// </summary>
+        private void FillDerivativeStats(HeroStats stats)
+        {
+            foreach (DerivativeStat rule in _derivativeStats)
+            {
+                DerivativeStatType derivative;
+                if (!Enum.TryParse(rule.stat, true, out derivative))
+                    continue;
+                float value = rule.baseValue;
+                foreach (StatValue factor in rule.factors)
+                {
+                    StatType stat;
+                    if (Enum.TryParse(factor.stat, true, out stat))
+                        value += stats[stat] * factor.value;
+                }
+                stats[derivative] = value;
             }
         }
 
@@ -220,6 +248,10 @@ namespace ViewControllers.Converters
             view.ClassName = hero.heroName;
             view.Avatar = hero.persistentId;
             view.GeneralStatTooltips = _statTooltips;
+            foreach (KeyValuePair<StatType, string> item in _statTooltips)
+                view.HeroStatsContainer.HeroStats.SetStatTooltipText(item.Key, item.Value);
+            foreach (KeyValuePair<DerivativeStatType, string> item in _derivativeTooltips)
+                view.HeroStatsContainer.HeroStats.SetStatTooltipText(item.Key, item.Value);
             view.HeroCost = new ResourcePack { Silver = hero.silverCost, Gold = hero.goldCost };
             view.OriginalHeroCost = view.HeroCost;
             view.LordLevelRequire = hero.lordLevelRequire;
@@ -245,6 +277,7 @@ namespace ViewControllers.Converters
                         view.HeroStatsContainer.HeroMaxLevelStats[stat] = item.value;
                 }
             }
+            FillDerivativeStats(view.HeroStatsContainer.HeroMaxLevelStats);
             FillSkins(view, hero);
         }
 

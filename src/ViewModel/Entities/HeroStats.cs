@@ -53,5 +53,15 @@ namespace ViewModel.Entities
             string text;
             return _derivativeTooltips.TryGetValue(statType, out text) ? text : string.Empty;
         }
+
+        public void SetStatTooltipText(StatType statType, string text)
+        {
+            _statTooltips[statType] = text;
+        }
+
+        public void SetStatTooltipText(DerivativeStatType statType, string text)
+        {
+            _derivativeTooltips[statType] = text;
+        }
     }
 }
