@@ -22,6 +22,8 @@ namespace GameServer
 
 		private readonly HttpListener _listener = new HttpListener();
 		private readonly JsonObject _player;
+		/// <summary>The player file's answers as this login gets them: each login starts them afresh.</summary>
+		private JsonObject _answers;
 		private readonly object _lock = new object();
 		private int _queue;
 
@@ -110,6 +112,7 @@ namespace GameServer
 				case "SnLogin":
 				case "ZzLogin":
 					_player["UserInfo"]["LoginKey"] = Guid.NewGuid().ToString("N");
+					_answers = _player["Answers"] == null ? null : _player["Answers"].DeepClone().AsObject();
 					return Response(new JsonObject { { "UserInfo", Part("UserInfo") } });
 				case "AuthorizationRequest":
 					return Response(Authorization());
@@ -162,7 +165,7 @@ namespace GameServer
 		/// </summary>
 		private JsonObject Held(string method)
 		{
-			JsonObject answers = _player["Answers"] as JsonObject;
+			JsonObject answers = _answers;
 			if (answers == null || answers[method] == null)
 				return null;
 			JsonNode answer = answers[method];

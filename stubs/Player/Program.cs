@@ -83,6 +83,7 @@ namespace Player
 					Frame();
 					return false;
 				case "click3d":
+					Leave();
 					if (PointAt(rest) == null)
 					{
 						Console.WriteLine("[player] no scene object named " + rest);
@@ -92,6 +93,7 @@ namespace Player
 					Press(KeyCode.Mouse0);
 					return false;
 				case "move":
+					Leave();
 					Action restore = PointAt(rest);
 					if (restore == null)
 					{
@@ -100,14 +102,16 @@ namespace Player
 					}
 					Frame();
 					Frame();
-					restore();
+					_moved = restore;
 					return false;
 				case "drag":
+					Leave();
 					Drag(rest);
 					return false;
 				case "click":
 				case "rclick":
 					KeyCode button = command == "click" ? KeyCode.Mouse0 : KeyCode.Mouse1;
+					Leave();
 					if (rest.Length == 0)
 					{
 						Press(button);
@@ -125,6 +129,23 @@ namespace Player
 				default:
 					Console.WriteLine("[player] unknown input: " + line);
 					return false;
+			}
+		}
+
+		/// <summary>Restores what the last move set apart and pointed at; null when nothing is.</summary>
+		private static Action _moved;
+
+		/// <summary>
+		/// What the last move set apart stays pointed until the next pointer action, as under a
+		/// user's pointer; then it is restored.
+		/// </summary>
+		private static void Leave()
+		{
+			if (_moved != null)
+			{
+				Action restore = _moved;
+				_moved = null;
+				restore();
 			}
 		}
 

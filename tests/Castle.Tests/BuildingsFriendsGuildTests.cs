@@ -177,7 +177,7 @@ namespace Castle.Tests
 		[Fact]
 		public void TheUpgradeTabShowsTheLevelsAndGiftsAndTheMasterStartsTheGuildPremium()
 		{
-			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"Resource1\": 300, \"Resource2\": 250, \"Resource3\": 200", "\"Resource1\": 5000, \"Resource2\": 5000, \"Resource3\": 5000"));
+			StartOnline(0, PlayerFile.Replace("\"Resource1\": 300, \"Resource2\": 250, \"Resource3\": 200", "\"Resource1\": 5000, \"Resource2\": 5000, \"Resource3\": 5000"));
 			ClickBuilding("Guild Hall");
 			Assert.Equal("1", Text(Guild + "guildMain_pnl/levelValue"));
 			// An online member's status is the time since he last left: 1765600000 in the player file.
@@ -195,16 +195,6 @@ namespace Castle.Tests
 			ClickMenu("Start Guild Premium ");
 			ClickControl("main/dialog_mc/yes_btn");
 			WaitFor(() => Requested("StartGuildPremium", ""));
-		}
-
-		[Fact]
-		public void TheGuildBankHoldsTheTalentsOfTheModel()
-		{
-			StartOnline(0);
-			ViewModel.Models.GuildViewModel guild = ((FlashView.Screens.GameScreen)FlashDisplay.Find("main")).ViewModels.Guild;
-
-			Assert.Equal(2, guild.GuildBank.Count);
-			Assert.Equal(20, guild.GuildBank.Limit);
 		}
 
 		[Fact]

@@ -244,7 +244,7 @@ namespace Castle.Tests
 		[Fact]
 		public void ACastleOfTheLastGradeLoads()
 		{
-			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"LevelOfExpansion\": 1", "\"LevelOfExpansion\": 2"));
+			StartOnline(0, PlayerFile.Replace("\"LevelOfExpansion\": 1", "\"LevelOfExpansion\": 2"));
 			Assert.True(FlashDisplay.Find("main/mainWidget_mc").Visible);
 			Assert.DoesNotContain("Exception", Log.ToString());
 		}
@@ -336,13 +336,6 @@ namespace Castle.Tests
 		{
 			target.Update(CastleTypes.Utils.JSONParser.Read(json));
 			Frames(1);
-		}
-
-		/// <summary>The building plans panel's tile that shows the caption.</summary>
-		private static string PlanTile(string caption)
-		{
-			string line = FlashDisplay.Lines().Find(l => l.EndsWith("/constructText_txt TextField \"" + caption + "\""));
-			return line.Substring(0, line.IndexOf("/constructText_txt"));
 		}
 
 		/// <summary>Puts the pointer over the scene, right of the screen's centre by the given pixels.</summary>

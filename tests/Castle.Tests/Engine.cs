@@ -163,7 +163,7 @@ namespace Castle.Tests
 			{
 				_server.Dispose();
 			}
-			_server = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", player ?? File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")), queue);
+			_server = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", player ?? PlayerFile, queue);
 			_server.Start();
 			WaitFor(() => UnityEngine.Object.FindObjectOfType(typeof(ComponentsLoadingManager)) == null);
 			Seconds(1f);
@@ -201,6 +201,19 @@ namespace Castle.Tests
 				System.Threading.Thread.Sleep(5);
 				Frames(1);
 			}
+		}
+
+		/// <summary>The stand-in's player file, which a test may edit as a user would before the start.</summary>
+		protected static string PlayerFile
+		{
+			get { return File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")); }
+		}
+
+		/// <summary>The building plans panel's tile that shows the caption.</summary>
+		protected static string PlanTile(string caption)
+		{
+			string line = Player.FlashDisplay.Lines().Find(l => l.EndsWith("/constructText_txt TextField \"" + caption + "\""));
+			return line.Substring(0, line.IndexOf("/constructText_txt"));
 		}
 
 		/// <summary>The text of the Flash text field at the path, or "" while there is none.</summary>

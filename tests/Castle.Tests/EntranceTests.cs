@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using Flash;
@@ -253,7 +252,7 @@ namespace Castle.Tests
 
 		private static GameServer.Server NewStand(int queue, Action<JsonObject> change)
 		{
-			JsonObject player = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json"))).AsObject();
+			JsonObject player = JsonNode.Parse(PlayerFile).AsObject();
 			change(player);
 			GameServer.Server stand = new GameServer.Server(Lobby.Configs.Config.GameServerHost.TrimEnd('/') + "/", player.ToJsonString(), queue);
 			stand.Start();

@@ -35,7 +35,7 @@ namespace Castle.Tests
 		[Fact]
 		public void TheSideChangesWhenTheModelAllowsItAndSaysWhyNotWhenNot()
 		{
-			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"CanChangeToAdornia\": true", "\"CanChangeToAdornia\": false").Replace("\"FREE_FRACTION_CHANGES\": 0", "\"FREE_FRACTION_CHANGES\": 1"));
+			StartOnline(0, PlayerFile.Replace("\"CanChangeToAdornia\": true", "\"CanChangeToAdornia\": false").Replace("\"FREE_FRACTION_CHANGES\": 0", "\"FREE_FRACTION_CHANGES\": 1"));
 			ClickControl("main/mainWidget_mc/esc_btn");
 			ClickControl("main/escMenu_mc/escMenuAccount_btn");
 			ClickControl("main/account_mc/accountFraction_btn");
@@ -49,7 +49,7 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void ALevelUpTheModelHoldsOpensTheWindowAndTakingTheRewardsAsksTheServer()
+		public void AFameGivenByTheConsoleOpensTheLevelUpWindowAndTakingTheRewardsAsksTheServer()
 		{
 			StartOnline(0);
 			ClickControl("main/mainWidget_mc/build_tb");
@@ -70,12 +70,6 @@ namespace Castle.Tests
 
 			Sent("TakeLordLevelRewards", "{\"level\":6}");
 			Assert.False(FlashDisplay.Find("main/levelUp_mc").Visible);
-		}
-
-		private static string PlanTile(string caption)
-		{
-			string line = FlashDisplay.Lines().Find(l => l.EndsWith("/constructText_txt TextField \"" + caption + "\""));
-			return line.Substring(0, line.IndexOf("/constructText_txt"));
 		}
 
 		private void ChangeName(string name)

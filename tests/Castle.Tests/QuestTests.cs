@@ -28,7 +28,7 @@ namespace Castle.Tests
 		[Fact]
 		public void AnOfferedQuestsGiverSpeaksAndTheEndOfHisWordsAcceptsIt()
 		{
-			StartOnline(0, System.IO.File.ReadAllText(System.IO.Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"persistentId\": 655440617, \"accepted\": true", "\"persistentId\": 655440617, \"accepted\": false"));
+			StartOnline(0, PlayerFile.Replace("\"persistentId\": 655440617, \"accepted\": true", "\"persistentId\": 655440617, \"accepted\": false"));
 			ClickControl("main/quests_mc/questIcon_mc#2/quest_btn");
 
 			Assert.Equal("Captain Aldric", Text("main/quest_mc/dialog_pnl/item1#2/npcName"));

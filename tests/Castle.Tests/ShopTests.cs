@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Flash;
 using Player;
@@ -31,7 +30,7 @@ namespace Castle.Tests
 		[Fact]
 		public void ForAPlayerFromSteamTheGoldTopUpOffersSteamPacksAndOneEndsInTheShownRefusal()
 		{
-			StartOnline(0, File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json")).Replace("\"OriginalSnId\": \"local\"", "\"OriginalSnId\": \"steam\""));
+			StartOnline(0, PlayerFile.Replace("\"OriginalSnId\": \"local\"", "\"OriginalSnId\": \"steam\""));
 			ClickControl("main/resources_mc/gold");
 			Assert.Equal("Gold through Steam", Text(Window + "title"));
 			ClickControl(Window + "buySteam_btn#2");

@@ -216,7 +216,6 @@ namespace Castle.Tests
 			return ChatLines((int)CastleTypes.EChatChannel.Global);
 		}
 
-
 		/// <summary>Another player's IRC client on the chat server.</summary>
 		internal sealed class IrcPeer : IDisposable
 		{
@@ -227,7 +226,7 @@ namespace Castle.Tests
 			/// <summary>Connects to the chat server the game server's login answer names.</summary>
 			public IrcPeer(string name)
 			{
-				System.Text.Json.JsonElement chat = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "player.json"))).RootElement.GetProperty("Chat");
+				System.Text.Json.JsonElement chat = System.Text.Json.JsonDocument.Parse(PlayerFile).RootElement.GetProperty("Chat");
 				_tcp = new System.Net.Sockets.TcpClient(chat.GetProperty("host").GetString(), chat.GetProperty("port").GetInt32());
 				_writer = new StreamWriter(_tcp.GetStream()) { NewLine = "\r\n", AutoFlush = true };
 				StreamReader reader = new StreamReader(_tcp.GetStream());
