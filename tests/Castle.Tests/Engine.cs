@@ -223,11 +223,17 @@ namespace Castle.Tests
 			return field == null ? "" : field.Text;
 		}
 
-		/// <summary>Puts the host's pointer on the control at the path and returns the tooltip's text.</summary>
+		/// <summary>
+		/// Puts the host's pointer on the control at the path and returns the text of the tooltip
+		/// shown a second later ("" when none is), then moves the pointer off the screen.
+		/// </summary>
 		protected static string Hover(string path)
 		{
 			Player.Program.Run("move " + path);
-			return Text("main/tooltip_mc/tooltip_txt");
+			Seconds(1f);
+			string text = Player.FlashDisplay.Find("main/tooltip_mc").Visible ? Text("main/tooltip_mc/tooltip_txt") : "";
+			Player.Program.Run("move -100,-100");
+			return text;
 		}
 
 		/// <summary>The lines the chat panel holds for a channel (drawn only with art), as "name: text".</summary>

@@ -101,9 +101,10 @@ namespace Castle.Tests
 		}
 
 		[Fact]
-		public void HoveringAPlanOrALibraryTalentShowsItsOwnResolvedTooltip()
+		public void HoveringAResourceAPlanOrALibraryTalentShowsItsOwnResolvedTooltip()
 		{
 			StartOnline(0);
+			Assert.Equal("Silver\n5000", Hover("main/resources_mc/silver"));
 			ClickControl("main/containers_mc/heroPanelContainer_mc/heroItem_mc#2/heroPanelInfo_btn");
 			ClickControl("main/heroManage_mc/tab2_mc");
 			const string library = "main/heroManage_mc/talents_pnl/library/libraryControl_mc/inventoryButtonsContainer/libraryItem#";
