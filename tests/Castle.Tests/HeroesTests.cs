@@ -130,8 +130,11 @@ namespace Castle.Tests
 			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
 
 			ClickControl("main/heroManage_mc/heroStats_pnl/heroSkin/right");
-
 			Sent("SelectSkin", "\"heroId\":11,\"skinId\":41");
+			WaitFor(() => Text("main/heroManage_mc/heroStats_pnl/heroSkin/heroName_txt") == "Golden Armour");
+			ClickControl("main/heroManage_mc/heroStats_pnl/heroSkin/right");
+
+			Assert.Equal("Winter Furs", Text("main/heroManage_mc/heroStats_pnl/heroSkin/heroName_txt"));
 		}
 
 		[Fact]
@@ -168,6 +171,9 @@ namespace Castle.Tests
 			Assert.Equal("80", Text("main/heroManage_mc/heroStats_pnl/heroSkin/heroBtns_mc/buy_btn/cost_txt"));
 			ClickControl("main/heroManage_mc/heroStats_pnl/heroSkin/heroBtns_mc/buy_btn");
 			Sent("BuySkin", "736483264");
+			WaitFor(() => !FlashDisplay.Find("main/heroManage_mc/heroStats_pnl/heroSkin/heroBtns_mc/buy_btn").Visible);
+
+			Assert.Equal("Forest Cloak", Text("main/heroManage_mc/heroStats_pnl/heroSkin/heroName_txt"));
 		}
 
 		[Fact]
