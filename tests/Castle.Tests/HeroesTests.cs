@@ -84,12 +84,12 @@ namespace Castle.Tests
 			OpenKnightTalents();
 
 			Talents.DispatchEvent(new DropLibrary2TalentSetEvent(1, LibraryTalent(0)));
-			Talents.DispatchEvent(new DropTalentSet2TalentSetEvent(0, 2));
-			Talents.DispatchEvent(new ActionBarIndexEvent(3, 2));
+			Talents.DispatchEvent(new DropTalentSet2TalentSetEvent(0, 14));
+			Talents.DispatchEvent(new ActionBarIndexEvent(3, 14));
 
 			Sent("MoveItemFromUserInventoryToTalentSet", "\"heroId\":11,\"talentId\":31,\"position\":1,\"swapTalentId\":0");
-			Sent("SwapItemsInTalentSet", "\"heroId\":11,\"position\":0,\"talentId\":21,\"position2\":2,\"talent2Id\":22");
-			Sent("ChangeTalentSetItemActionBarIndex", "\"heroId\":11,\"actionBarIndex\":3,\"position\":2,\"talentId\":22");
+			Sent("SwapItemsInTalentSet", "\"heroId\":11,\"position\":0,\"talentId\":21,\"position2\":14,\"talent2Id\":22");
+			Sent("ChangeTalentSetItemActionBarIndex", "\"heroId\":11,\"actionBarIndex\":3,\"position\":14,\"talentId\":22");
 		}
 
 		[Fact]
@@ -184,7 +184,7 @@ namespace Castle.Tests
 			const string talents = "main/heroManage_mc/talents_pnl/";
 			const string bar = talents + "talentManageActionBarActive_pnl/talentManageActionBarActiveFrame_mc#";
 
-			Assert.Equal("Will: +6.0", Text(talents + "dropMenuContainer_mc/dropContainerItem_mc#3/acc_btn/label_txt"));
+			Assert.Equal("Will: +6.0", Text(talents + "dropMenuContainer_mc/dropContainerItem_mc#4/acc_btn/label_txt"));
 			Program.Run("drag " + talents + "talentManageSetIcon_mc#2/icon_mc " + bar + "3/icon_mc");
 			Sent("ChangeTalentSetItemActionBarIndex", "\"heroId\":11,\"actionBarIndex\":1,\"position\":0,\"talentId\":21");
 			Seconds(1f);
@@ -261,10 +261,19 @@ namespace Castle.Tests
 			Sent("RemoveTalents", "\"talentIds\":[22]");
 		}
 
-		/// <summary>Drags the knight's third set talent (Iron Will) onto a mode button of the talents tab.</summary>
+		[Fact]
+		public void ASetTalentDraggedToTheLibraryGoesBackToTheInventory()
+		{
+			OpenKnightTalents();
+			DragSetTalentTo("library/libraryControl_mc/inventoryButtonsContainer/libraryItem#2/icon_mc");
+
+			Sent("MoveItemFromTalentSetToUserInventory", "{\"heroId\":11,\"talentId\":22,\"position\":14}");
+		}
+
+		/// <summary>Drags the knight's level-3 set talent (Iron Will) onto a control of the talents tab.</summary>
 		private static void DragSetTalentTo(string button)
 		{
-			Program.Run("drag main/heroManage_mc/talents_pnl/talentManageSetIcon_mc#4/icon_mc main/heroManage_mc/talents_pnl/" + button);
+			Program.Run("drag main/heroManage_mc/talents_pnl/talentManageSetIcon_mc#16/icon_mc main/heroManage_mc/talents_pnl/" + button);
 		}
 
 		private static DisplayObject Talents

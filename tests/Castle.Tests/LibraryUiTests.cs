@@ -152,7 +152,7 @@ namespace Castle.Tests
 			Player.Program.Run("drag " + cells + "2/icon_mc " + cells + "4/icon_mc");
 			WaitFor(() => Log.ToString().Contains("Answer SwapItemsInTalentSet"));
 
-			Assert.Contains("\"heroId\":11,\"position\":0,\"talentId\":21,\"position2\":2,\"talent2Id\":22", Log.ToString());
+			Assert.Contains("\"heroId\":11,\"position\":0,\"talentId\":21,\"position2\":2,\"talent2Id\":0", Log.ToString());
 			Assert.DoesNotContain("EXCEPTION", Log.ToString());
 		}
 
