@@ -40,6 +40,23 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void AClickedButtonPlaysItsClickSoundAndADisabledOneNone()
+		{
+			Resources.Register("Sounds/Click", () => new AudioClip { name = "Click", length = 5f });
+			StartOnline(0);
+			ClickControl("main/containers_mc/heroPanelContainer_mc/heroItem_mc#2/heroPanelInfo_btn");
+			const string skin = "main/heroManage_mc/heroStats_pnl/heroSkin/";
+
+			Assert.False(((Flash.Controls.Button)FlashDisplay.Find(skin + "left")).Enabled);
+			ClickControl(skin + "left");
+			int disabled = Playing().Count(n => n == "Click");
+			ClickControl(skin + "right");
+
+			Assert.Equal(0, disabled);
+			Assert.Equal(1, Playing().Count(n => n == "Click"));
+		}
+
+		[Fact]
 		public void MainMusicFlowStartsTheNextTrackCrossingTheEndOfTheOne()
 		{
 			// The host's two tracks of the folder, shorter.

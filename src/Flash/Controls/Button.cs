@@ -15,7 +15,7 @@ namespace Flash.Controls
 		private bool _isPressed;
 
 		/// <summary>
-		/// The interface sound of a click; empty for none.
+		/// The interface sound a click plays; empty for none.
 		/// </summary>
 		public string ClickSound
 		{
@@ -75,6 +75,10 @@ namespace Flash.Controls
 			if (args.Button == MouseButton.Right && !AllowRightClicks)
 			{
 				return;
+			}
+			if (!string.IsNullOrEmpty(_clickSound))
+			{
+				Unity.Components.SoundsManager.Sound.PlayUI(_clickSound);
 			}
 			base.OnMouseClick(args);
 		}
