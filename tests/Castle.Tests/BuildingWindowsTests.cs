@@ -133,6 +133,25 @@ namespace Castle.Tests
 		}
 
 		[Fact]
+		public void TheTransmutationsCrystalCounterGoesUpAndDownOneAtAClick()
+		{
+			StartOnline(0);
+			ClickBuilding("Transmutation Circle");
+			const string counter = "main/transmutation_mc/priceControl/";
+			string shown = "";
+
+			for (int i = 0; i < 3; i++)
+			{
+				ClickControl(counter + "plus_btn");
+				shown += Text(counter + "res_txt");
+			}
+			ClickControl(counter + "minus_btn");
+
+			Assert.Equal("123", shown);
+			Assert.Equal("2", Text(counter + "res_txt"));
+		}
+
+		[Fact]
 		public void TheDwellingAndThePineTreeShowTheirYieldAndTimeLeft()
 		{
 			StartOnline(0);

@@ -173,7 +173,9 @@ namespace ViewControllers.Converters
             building.ProcessProgress = duration > 0 && building.WorkingState == WorkingState.Working
                 ? 1f - (float)secondsLeft / duration
                 : 0f;
-            building.Estimate = duration;
+            // An idle transmutation's estimate follows the crystals put in (FillTransmutation).
+            if (!(building is Transmutation) || construction.ProductionState != ProductionState.REST)
+                building.Estimate = duration;
             building.HurryUpPrice = HasFreeSkips(design) ? 0 : GoldPrice(secondsLeft);
             building.CanBeSkipped = !_disabledBuildings.Contains(design.persistentId);
             building.NewSlotWillBeOpenedWithUpgrade = nextLevel.MaxHeroes > level.MaxHeroes
