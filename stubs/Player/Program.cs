@@ -277,6 +277,7 @@ namespace Player
 		private static void Show()
 		{
 			Console.WriteLine("[screen] scene " + Application.loadedLevelName);
+			Console.WriteLine("[screen] cursor " + (Cursor.Shown == null ? "arrow" : Cursor.Shown.name));
 			foreach (string line in FlashDisplay.Lines())
 			{
 				Console.WriteLine("[flash] " + line);

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: Application, Debug, PlayerPrefs, Resources, Screen and the system queries.
+// Stand-in of the Unity engine: Application, Debug, PlayerPrefs, Resources, Screen, Cursor and the system queries.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -587,6 +587,28 @@ namespace UnityEngine
 		public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate)
 		{
 			SetResolution(width, height, fullscreen);
+		}
+	}
+
+	public enum CursorMode
+	{
+		Auto = 0,
+		ForceSoftware = 1,
+	}
+
+	/// <summary>The pointer's look: it keeps the texture last set (null for the system's arrow), which the host shows.</summary>
+	public static class Cursor
+	{
+		public static Texture2D Shown { get; private set; }
+
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
+		{
+			Shown = texture;
+		}
+
+		internal static void Reset()
+		{
+			Shown = null;
 		}
 	}
 

@@ -88,6 +88,7 @@ namespace UnityEngine
 			GUI.Reset();
 			Application.Reset();
 			Resources.Reset();
+			Cursor.Reset();
 		}
 
 		public static void RunFrames(int count, float step)

@@ -270,6 +270,19 @@ namespace Castle.Tests
 			Sent("MoveItemFromTalentSetToUserInventory", "{\"heroId\":11,\"talentId\":22,\"position\":14}");
 		}
 
+		[Fact]
+		public void TheBinModeShowsItsCursorAndTheArrowWhenItIsLeft()
+		{
+			OpenKnightTalents();
+
+			ClickControl("main/heroManage_mc/talents_pnl/recycle_tb");
+			UnityEngine.Texture2D inMode = UnityEngine.Cursor.Shown;
+			ClickControl("main/heroManage_mc/talents_pnl/recycle_tb");
+
+			Assert.Equal("RAKE", inMode.name);
+			Assert.Null(UnityEngine.Cursor.Shown);
+		}
+
 		/// <summary>Drags the knight's level-3 set talent (Iron Will) onto a control of the talents tab.</summary>
 		private static void DragSetTalentTo(string button)
 		{

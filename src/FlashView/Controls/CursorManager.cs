@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace FlashView.Controls
 {
     /// <summary>
-    /// A stack of cursors: the one pushed last is shown until it is popped, the arrow when the
-    /// stack is empty. Nothing is drawn, so the stack is all there is.
+    /// A stack of cursors: the one pushed last is what the pointer shows (its texture under
+    /// UI/Cursors) until it is popped, the system's arrow when the stack is empty.
     /// </summary>
     public class CursorManager : ICursorDescriptorFabric
     {
@@ -22,6 +23,7 @@ namespace FlashView.Controls
             public void Push()
             {
                 _manager._cursors.Add(_type);
+                _manager.ShowTop();
             }
 
             /// <summary>
@@ -34,6 +36,7 @@ namespace FlashView.Controls
                 {
                     _manager._cursors.RemoveAt(index);
                 }
+                _manager.ShowTop();
             }
         }
 
@@ -42,6 +45,19 @@ namespace FlashView.Controls
         public ICursorDescriptor Create(CursorType type)
         {
             return new Descriptor(this, type);
+        }
+
+        /// <summary>
+        /// Gives the pointer the cursor on top, or the arrow.
+        /// </summary>
+        private void ShowTop()
+        {
+            Texture2D texture = null;
+            if (_cursors.Count > 0)
+            {
+                texture = UnityEngine.Resources.Load("UI/Cursors/" + _cursors[_cursors.Count - 1], typeof(Texture2D)) as Texture2D;
+            }
+            Cursor.SetCursor(texture, Vector2.zero, CursorMode.Auto);
         }
     }
 }
