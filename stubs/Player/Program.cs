@@ -143,9 +143,8 @@ namespace Player
 		{
 			if (_moved != null)
 			{
-				Action restore = _moved;
+				_moved();
 				_moved = null;
-				restore();
 			}
 		}
 

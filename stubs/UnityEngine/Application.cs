@@ -593,7 +593,6 @@ namespace UnityEngine
 	public enum CursorMode
 	{
 		Auto = 0,
-		ForceSoftware = 1,
 	}
 
 	/// <summary>The pointer's look: it keeps the texture last set (null for the system's arrow), which the host shows.</summary>

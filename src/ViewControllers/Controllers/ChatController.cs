@@ -11,9 +11,9 @@ namespace ViewControllers.Controllers
     /// <summary>
     /// Joins the chat client to the chat view. Each channel description is a view channel (its id
     /// the EChatChannel) on the IRC channel #global, #lfg, #clan-(guild short name) or
-    /// #group-(party id); the last two exist only while the lord is in a guild or party (or team pick). Besides
-    /// them: a private channel and a system channel for notices. Shown text goes through the bad
-    /// words filter when the options ask for it.
+    /// #group-(party id); the last two exist only while the lord is in a guild or party (or team
+    /// pick). Besides them: a private channel and a system channel for notices. Shown text goes
+    /// through the bad words filter when the options ask for it.
     /// </summary>
     public class ChatController
     {
