@@ -96,7 +96,7 @@ namespace Player
 				object value = field.GetValue(target);
 				undo.Add(delegate { field.SetValue(target, value); });
 			}
-			return delegate { foreach (Action a in undo) a(); };
+			return delegate { foreach (Action a in undo) a(); target.UpdateLocalBounds(false); };
 		}
 
 		private static void SetAside(DisplayObject o, DisplayObject target, HashSet<DisplayObject> path, List<Action> undo)

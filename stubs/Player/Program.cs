@@ -111,13 +111,14 @@ namespace Player
 				case "click":
 				case "rclick":
 					KeyCode button = command == "click" ? KeyCode.Mouse0 : KeyCode.Mouse1;
-					Leave();
 					if (rest.Length == 0)
 					{
 						Press(button);
+						Leave();
 					}
 					else
 					{
+						Leave();
 						Click(rest, button);
 					}
 					return false;

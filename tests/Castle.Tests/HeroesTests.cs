@@ -22,7 +22,9 @@ namespace Castle.Tests
 			StartAsNewPlayer("adornSimbol_btn");
 
 			ClickControl(Heroes + "heroItem_mc#3/heroPanelBuy_btn");
-			ClickControl(Heroes + "heroItem_mc#2/heroPanelInfo_btn");
+			// A user points at the button first; a bare click clicks there.
+			Player.Program.Run("move " + Heroes + "heroItem_mc#2/heroPanelInfo_btn");
+			Player.Program.Run("click");
 
 			Assert.Contains("Request not sent: HireHero {\"persistentId\":950961012}", Log.ToString());
 			Assert.DoesNotContain("Exception", Log.ToString());

@@ -133,7 +133,8 @@ namespace Castle.Tests
 		public void AServerErrorShowsADialogOverTheOpenMenuAndOkClosesOnlyTheDialog()
 		{
 			StartAsNewPlayer("adornSimbol_btn");
-			ClickControl("main/mainWidget_mc/esc_btn");
+			Player.Program.Run("move main/mainWidget_mc/esc_btn");
+			Player.Program.Run("click main/mainWidget_mc/esc_btn");
 
 			CydeRa.CLI.Execute("show_error 7 Oops");
 			Seconds(1f);

@@ -183,7 +183,6 @@ namespace Castle.Tests
 				Program.Run("key Return");
 				Assert.Contains(FlashDisplay.Lines(), l => l.StartsWith("main/startGame_mc/chatContainer/chat_mc/container/") && l.EndsWith(" \"[Party][Lord Tester]: hello team\""));
 				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith("PRIVMSG #group-9 :hello team")));
-				Lobby.Tools.Accessor.ComponentsAccessor.ChatClient.Disconnect();
 			}
 		}
 

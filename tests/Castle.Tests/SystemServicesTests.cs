@@ -203,8 +203,6 @@ namespace Castle.Tests
 				WaitFor(() => peer.Received.Any(l => l.StartsWith(":U1001!") && l.EndsWith(" :secret")));
 				Frames(2);
 				Assert.Contains(Player.FlashDisplay.Lines(), l => l.EndsWith("TextField \"To [Sir Percy]: secret\""));
-				// The chat connection outlives the test's engine; it ends as the program would.
-				Accessor.ComponentsAccessor.ChatClient.Disconnect();
 			}
 		}
 
@@ -260,15 +258,11 @@ namespace Castle.Tests
 			}
 
 			/// <summary>
-			/// Ends the chat connection an online start of an earlier test left holding the nick, then
-			/// asks the server (ISON) until no one holds it.
+			/// Asks the server (ISON) until no one holds the nick, which an earlier test's chat
+			/// connection held until that test ended.
 			/// </summary>
 			public void WaitUntilFree(string nick)
 			{
-				if (Accessor.ActionManager != null && Accessor.ActionManager.NetChatClient != null)
-				{
-					Accessor.ActionManager.NetChatClient.Disconnect();
-				}
 				System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
 				while (true)
 				{
