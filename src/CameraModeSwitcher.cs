@@ -342,7 +342,10 @@ public class CameraModeSwitcher : MonoBehaviour
             }
             if (_currentController.GetType() == typeof(CameraHorizontalController))
             {
-                i_horizontalMode = (_currentController as CameraHorizontalController).GetParameters();
+                if (_activeMode == CameraModes.HORIZONTAL_NEAR)
+                    i_horizontalNearMode = (_currentController as CameraHorizontalController).GetParameters();
+                else
+                    i_horizontalMode = (_currentController as CameraHorizontalController).GetParameters();
             }
         }
     }
