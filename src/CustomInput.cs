@@ -30,6 +30,7 @@ public class CustomInput : MonoBehaviour
     private Rect _unsensitiveScreenRect;
 
     private Vector2 _downPosition = Vector2.zero;
+    private Vector2 _pressPosition = Vector2.zero;
     private float _dragNDropOffset = 5;
 
     public event Action<KeyCode> KeyDownEvent;
@@ -112,10 +113,14 @@ public class CustomInput : MonoBehaviour
 
     private void LateUpdate()
     {
-        // With the cursor outside the window nothing updates, so the axis values and the press
-        // state keep their last values.
+        // With the cursor outside the window the axis values are zeroed and nothing else updates,
+        // so the press state keeps its last value.
         if (!Focused)
         {
+            Vertical = 0;
+            Horizontal = 0;
+            MouseVertical = 0;
+            MouseHorizontal = 0;
             return;
         }
 
@@ -131,6 +136,7 @@ public class CustomInput : MonoBehaviour
         {
             _isDown = true;
             _downPosition = Flash.FlashInput.Input.mousePosition;
+            _pressPosition = _downPosition;
         }
 
         if (!Flash.FlashInput.Input.GetMouseButton(0) && _isDown)
@@ -160,6 +166,7 @@ public class CustomInput : MonoBehaviour
             _isDown = true;
             _isDragging = false;
             _downPosition = Flash.FlashInput.Input.mousePosition;
+            _pressPosition = _downPosition;
         }
 
         // A release counts as a click only if the pointer never moved more than _dragNDropOffset
@@ -200,7 +207,7 @@ public class CustomInput : MonoBehaviour
             MouseHorizontal += _downPosition.x - Flash.FlashInput.Input.mousePosition.x;
             MouseVertical += _downPosition.y - Flash.FlashInput.Input.mousePosition.y;
 
-            if (Vector2.Distance(_downPosition, Flash.FlashInput.Input.mousePosition) > _dragNDropOffset)
+            if (Vector2.Distance(_pressPosition, Flash.FlashInput.Input.mousePosition) > _dragNDropOffset)
             {
                 _isDragging = true;
             }
