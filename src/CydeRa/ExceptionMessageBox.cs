@@ -11,6 +11,7 @@ namespace CydeRa
         private string _message;
         private Level _level;
         private static int _windowsCounter = 0;
+        private static int _nextWindowId = 0;
         private float _width = 400;
         private float _height = 400;
         private Rect _windowRect;
@@ -42,8 +43,8 @@ namespace CydeRa
         }
 
         /// <summary>
-        /// Every open box raises the shared counter, which sets both its window id and a small
-        /// cascade offset, so stacked boxes do not overlap exactly.
+        /// Every open box raises the shared counter, which sets a small cascade offset, so stacked
+        /// boxes do not overlap exactly; each box also takes a window id that is never reused.
         /// </summary>
         public static GameObject Show(string message, Level type)
         {
@@ -53,6 +54,7 @@ namespace CydeRa
             UnityEngine.Object.DontDestroyOnLoad(go);
             var messageBox = go.AddComponent<ExceptionMessageBox>();
             messageBox.SetContent(message, type, _windowsCounter);
+            messageBox._id = ++_nextWindowId;
 
             return go;
         }
@@ -86,7 +88,7 @@ namespace CydeRa
             {
                 _isDestroying = true;
                 Destroy(gameObject);
-                // Decrementing can hand a new box the id of one still open.
+                // Decrementing frees a cascade offset; window ids come from their own counter.
                 _windowsCounter--;
                 return;
             }
