@@ -436,13 +436,15 @@ public class EffectsManager: MonoBehaviour
             return;
         }
 
-        // Drops an earlier move of the same object, whose effect and callback are then never run.
-        // Removing while stepping forward can skip a following duplicate.
+        // Ends an earlier move of the same object: its effect is removed, and the new move's
+        // callback stands for its own.
         for (int i = 0; i < _movingObjects.Count; i++)
         {
             if(_movingObjects[i].Target == obj.transform)
             {
+                Destroy(_movingObjects[i].Effect);
                 _movingObjects.RemoveAt(i);
+                i--;
             }
         }
 
