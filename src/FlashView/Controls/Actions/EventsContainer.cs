@@ -213,7 +213,7 @@ namespace FlashView.Controls.Actions
 
             // The layout is rebuilt on every change notification, including the types the switch
             // ignores.
-            ArrangeControls();
+            SortItems();
         }
 
         /// <summary>
