@@ -65,11 +65,16 @@ namespace FlashView.Controls.Chat
             get { return _emptyText; }
             set
             {
+                bool showsPlaceholder = IsStringEmpty(base.Text);
                 _emptyText = value;
                 // While focused the placeholder is not shown, so it is only applied right away
                 // when unfocused.
                 if (!_isInFocus)
+                {
+                    if (showsPlaceholder)
+                        base.Text = string.Empty;
                     OnTextSetted(Text);
+                }
             }
         }
 
