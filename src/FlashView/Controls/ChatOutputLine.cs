@@ -275,6 +275,7 @@ namespace FlashView.Controls
             if (chatMessage.IsMyMessage)
             {
                 _txtOutput.Text = TextResources.ChatControlMyPrivateMessage;
+                _txtOutput.UpdateLocalBounds();
                 // Hit areas are shifted right past the own-message prefix, measured from the text
                 // set just above.
                 _backStartPosition = _txtOutput.X + _txtOutput.TextFieldViewData.Width;
