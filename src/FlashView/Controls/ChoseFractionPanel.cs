@@ -78,11 +78,13 @@ namespace FlashView.Controls
                 e.UnityEvent.Use();
 
             // Needs more than MinNameLength characters, so a 3-letter name is the shortest that
-            // shows play; shorter names never hide it again.
-            if (_txtNickName.Text.Length > MinNameLength)
+            // shows play; shorter or over-long names hide it again.
+            if (_txtNickName.Text.Length > MinNameLength && _txtNickName.Text.Length <= MaxNameLength)
                 _btnPlay.Visible = _curSelectedFraction != FractionType.None;
+            else
+                _btnPlay.Visible = false;
 
-            // The error shows only past 32 characters, while the button stays visible.
+            // The error shows only past 32 characters, and the button is hidden then.
             _txtError.Visible = _txtNickName.Text.Length > MaxNameLength;
         }
 
