@@ -158,8 +158,8 @@ namespace FlashView.Controls
           int visibleContentCount = 0;
           // A refill resets the selection to "none" for the current list direction.
           _currentSelectionPosition = IsDownDirectedList ? -1 : visibleContent.Count;
-          // An empty list leaves the old _visibleContent in place, although every row is then
-          // hidden below.
+          // An empty list leaves _visibleContent empty, and every row is then hidden below.
+          _visibleContent = new List<T>();
           if (visibleContent.Count != 0)
           {
               _visibleContent = new List<T>();
