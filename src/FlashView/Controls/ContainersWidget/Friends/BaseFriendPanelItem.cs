@@ -43,7 +43,7 @@ namespace FlashView.Controls.ContainersWidget.Friends
 		[Bind("avatar")] private readonly FriendPanelAvatar _avatar = new FriendPanelAvatar();
 		[FramesCountConstraint(2)]
 		[Bind("gerb")] private readonly MovieClip _gerb = new MovieClip();
-		[FramesCountConstraint(5)]
+		[FramesCountConstraint(LOADING)]
 		[Bind("friendStatus")] private readonly SystemTooltipControl _statusControl = new SystemTooltipControl();
 		[Bind("workStatus")] private readonly SystemTooltipControl _workingState = new SystemTooltipControl();
 		[Bind("invite_btn")] private readonly TextButton _button = new TextButton();
