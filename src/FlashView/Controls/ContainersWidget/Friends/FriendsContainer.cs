@@ -473,6 +473,7 @@ namespace FlashView.Controls.ContainersWidget.Friends
 		private void FillFriendPanelItem(FriendControl control, Player player)
 		{
 			FillFriendPanelItem(control, player, false);
+			LoadFriendImages();
 		}
 
 		private void FillFriendPanelItem(BaseFriendPanelItem control, Player player, bool loadImage)
