@@ -64,6 +64,11 @@ namespace FlashView.Controls
             // Progress outside 0..100, or a clip without frames, is ignored.
             if (progress < 0 || progress >100 || TotalFrames ==0)
                 return;
+            if (workingState != WorkingState.Sleep && _animationIsPlaing)
+            {
+                Render -= OnRender;
+                _animationIsPlaing = false;
+            }
             if (workingState == WorkingState.Off)
             {
                 StopChildren();
