@@ -180,8 +180,10 @@ namespace Castle.Tests
 			StartOnline(0, PlayerFile.Replace("\"Resource1\": 300, \"Resource2\": 250, \"Resource3\": 200", "\"Resource1\": 5000, \"Resource2\": 5000, \"Resource3\": 5000"));
 			ClickBuilding("Guild Hall");
 			Assert.Equal("1", Text(Guild + "guildMain_pnl/levelValue"));
-			// An online member's status is the time since he last left: 1765600000 in the player file.
-			Assert.StartsWith((System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1765600000) / 86400 + " d ", Text(Guild + "guildMain_pnl/guildMembers/guildLine#3/status"));
+			// An online member shows where he is, an offline one the time since he last left
+			// (Gawain, 1765500000 in the player file).
+			Assert.Equal(UILocalization.TextResources.TooltipFriendInCastle, Text(Guild + "guildMain_pnl/guildMembers/guildLine#3/status"));
+			Assert.StartsWith((System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1765500000) / 86400 + " d ", Text(Guild + "guildMain_pnl/guildMembers/guildLine#4/status"));
 			ClickControl(Guild + "tab2");
 			ClickControl(Guild + "guildUpgrade_pnl/counter1/incrementBtns/plus_btn");
 			ClickControl(Guild + "guildUpgrade_pnl/counter3/incrementBtns/plus_btn");

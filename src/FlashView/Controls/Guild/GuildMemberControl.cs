@@ -116,9 +116,9 @@ namespace FlashView.Controls.Guild
 
 		private void UpdateOnlineStatus()
 		{
-			// Online and Undefined both keep filters on and show a logout-based text. Every other
-			// status greys the row and shows the status name.
-			if (_guildMember.Player.Status == PlayerStatus.Online || _guildMember.Player.Status == PlayerStatus.Undefined)
+			// Offline and Undefined grey the row (filters on) and show a logout-based text. Every
+			// other status shows the row normally with the status name.
+			if (_guildMember.Player.Status == PlayerStatus.Offline || _guildMember.Player.Status == PlayerStatus.Undefined)
 			{
 				EnableFilters = EnableColorTransform = true;
 				_status.Text = GetOfflineText(_guildMember, _currentTime);
