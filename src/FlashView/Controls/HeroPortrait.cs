@@ -169,7 +169,7 @@ namespace FlashView.Controls
             // Right click opens the menu only for other players, never for the lord's own
             // portrait. Requires SetModels and a loaded PartyMember; on a lord or empty slot
             // PartyMember is null.
-            if (e.Button == MouseButton.Right && _lord.UserId != PartyMember.Player.UserId)
+            if (e.Button == MouseButton.Right && PartyMember != null && PartyMember.Player != null && _lord.UserId != PartyMember.Player.UserId)
             {
                 OpenContextMenu();
                 return;
