@@ -284,8 +284,10 @@ namespace FlashView.Controls.Library
                     OnTalentRemoved(e.Item);
                     break;
                 case NotifiesListChangedType.RemovedRange:
-                    OnTalentRemoved(e.Item);
-                    OnTalentsAdded(e.Items);
+                    foreach (Talent removed in e.Items)
+                    {
+                        OnTalentRemoved(removed);
+                    }
                     break;
                 case NotifiesListChangedType.CollectionReseted:
                     // Only the shown items are cleared. The filter is not applied again here.
@@ -552,8 +554,8 @@ namespace FlashView.Controls.Library
         }
 
         /// <summary>
-        /// Re-adds unbound talents with the removed bound talent's StaticDataId. The same talent
-        /// can be added again if it is already shown.
+        /// Re-adds unbound talents with the removed bound talent's StaticDataId. Talents already
+        /// shown are not added again.
         /// </summary>
         private void RestoreNonSoulboundTalents(Talent soulboundTalent)
         {
@@ -572,7 +574,7 @@ namespace FlashView.Controls.Library
 
             foreach (Talent talent in blockedTalents)
             {
-                if (_filter.IsValid(talent, ActiveHero))
+                if (_filter.IsValid(talent, ActiveHero) && !_libraryItemContainer.Talents.Contains(talent))
                 {
                     _libraryItemContainer.Talents.Add(talent);
                 }
