@@ -154,9 +154,10 @@ namespace FlashView.Controls.Library
         {
             if (_finishAlphaCallback != null)
             {
-                _finishAlphaCallback(this);
-                // Cleared after the call so a callback runs at most once per Fade.
+                Action<LibraryItem> callback = _finishAlphaCallback;
+                // Cleared before the call so a callback runs at most once per Fade.
                 _finishAlphaCallback = null;
+                callback(this);
             }
         }
 
