@@ -344,8 +344,8 @@ namespace FlashView.Controls.Library
 
         /// <summary>
         /// Positions are laid out in row-major order after sorting. The horizontal step is xOffset
-        /// + width + xOffset. For example, with xOffset 5, width 100 and 4 per row, x runs 5, 215,
-        /// 425, then reaches 635, which is at least 400, so it wraps to the next row.
+        /// + width + xOffset. For example, with xOffset 5, width 100 and 4 per row, x runs 5, 115,
+        /// 225, 335, then reaches 445, which is at least 440, so it wraps to the next row.
         /// </summary>
         private void ArrangeItems(bool animate)
         {
@@ -364,7 +364,7 @@ namespace FlashView.Controls.Library
 
                 x += xOffset + itemWidth + xOffset;
 
-                if (x >= itemWidth * ItemsInRow)
+                if (x >= (xOffset + itemWidth + xOffset) * ItemsInRow)
                 {
                     x = xOffset;
                     y += yOffset + itemHeight + yOffset;
