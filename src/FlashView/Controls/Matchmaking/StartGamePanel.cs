@@ -200,8 +200,8 @@ namespace FlashView.Controls.Matchmaking
 		}
 
 		/// <summary>
-		/// Bots are used only when no enemy owners are in the party and both the new map and the
-		/// previous _currentMap allow bots. The leader decides this with the enemies toggle; every
+		/// Bots are used only when no enemy owners are in the party and the new map allows
+		/// bots. The leader decides this with the enemies toggle; every
 		/// other member follows the party's setting.
 		/// </summary>
 		private void SetMap(Map map)
@@ -212,8 +212,7 @@ namespace FlashView.Controls.Matchmaking
 
 			bool playWithBots = false;
 			if (!_partyViewModel.OwnerEnemies.Any() && map != null && map.CanBePlayedWithBots)
-				playWithBots = _currentMap != null && _currentMap.CanBePlayedWithBots &&
-					(IsImLeed() ? _isEnemiesOpened : _partyViewModel.PlayWithBots);
+				playWithBots = IsImLeed() ? _isEnemiesOpened : _partyViewModel.PlayWithBots;
 			_mapsViewModel.UIPlayWithBots = playWithBots;
 			TrySendMapChanged(map, playWithBots);
 		}
