@@ -202,9 +202,10 @@ namespace FlashView.Controls.NewHeroManageControls
                 return;
             }
 
-            _callback.Invoke();
+            var callback = _callback;
             // Each callback runs at most once per fade.
             _callback = null;
+            callback.Invoke();
         }
 
         public void UpdateForceAddition(Single forceAddition, List<TalentSetItem> talents)
