@@ -234,7 +234,7 @@ namespace FlashView.Controls.NewHeroManageControls
 
             // The rank tooltip is resolved lazily on hover, so it follows whichever hero is active
             // at that moment.
-            _txtHeroRank.AddSystemTooltip(() => _heroes.ActiveHero != null ? 
+            _txtHeroRank.AddSystemTooltip(() => _heroes.ActiveHero != null && _heroes.ActiveHero.RankDescription != null ? 
                 TooltipResolver.ResolveNameMapText(_heroes.ActiveHero.RankDescription.Tooltip, _heroes.ActiveHero.RankDescription) : string.Empty, this);
 
             SetStatsButtonState(false);
