@@ -57,7 +57,7 @@ namespace FlashView.Controls.NewHeroManageControls
             if (obj.DropTo(context))
             {
                 _dropEffect.Visible = true;
-                _dropEffect.GotoAndStop(1);
+                _dropEffect.GotoAndPlay(1);
                 _dropEffect.PlayChildren();
                 return true;
             }
