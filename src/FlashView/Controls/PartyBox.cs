@@ -115,6 +115,7 @@ namespace FlashView.Controls
 		private void Hide()
 		{
 			Visible = false;
+			Stage.MouseDown -= OnStageClick;
 			Stage.Focus = null;
 		}
 
