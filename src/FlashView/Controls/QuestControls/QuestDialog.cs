@@ -194,6 +194,13 @@ namespace FlashView.Controls.QuestControls
 					_phraseIndex = 0;
 					FillDialogStep(_questSteps[_stepIndex]);
 				}
+				else if (_finalDesicions.Count != 0)
+				{
+					// The cinematic leaves no laid-out items, so the decision block is shown directly.
+					_questQuestion.Y = _bottomY - _questQuestion.Height;
+					_questQuestion.Visible = true;
+					GeneralAnimations.Fade(_questQuestion, AnimationDuration, 0, 1);
+				}
 				else
 				{
 					ScrollToTheEnd();
