@@ -70,6 +70,7 @@ namespace FlashView.Controls.StartGame
 				_timer.Stop();
 				// A reused timer is restarted rather than recreated, so the tick handler is never
 				// subscribed twice.
+				_timer.Duration = _currentTime;
 				_timer.Start();
 			}
 		}
