@@ -18,6 +18,7 @@ namespace FlashView.Overtips.Controls {
     /// Stores the layout positions of the value fields so they can be shifted again on each Show.
     /// </summary>
     protected override void Init() {
+      base.Init();
       _y1 = _txtStat1Value.Y;
       _y2 = _txtStat2Value.Y;
     }
