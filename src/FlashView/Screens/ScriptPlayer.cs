@@ -78,10 +78,11 @@ namespace FlashView.Screens
 
             GeneralAnimations.FadeIn(_gameScreen, FADE_DURATION, (gs) =>
             {
-                // The callback runs only after the fade-in has finished, and before Clear drops
+                // The callback runs only after the fade-in has finished, and after Clear drops
                 // it.
-                if (_currentScriptAction != null) _currentScriptAction();
+                Action action = _currentScriptAction;
                 Clear();
+                if (action != null) action();
             });
         }
 
