@@ -39,9 +39,9 @@ namespace FlashView.Utils
             {
                 var partyMembersCount = _party.Count;
 
-                // Only a solo player is stopped here. The check passes with any party member, with
-                // no map, or on a map whose MinTeamSize is 0.
-                if (selectedMap != null && selectedMap.MinTeamSize > 0 && partyMembersCount == 0)
+                // The party lists the player too and is empty when solo. The check passes when
+                // that team reaches the map's MinTeamSize, or with no map.
+                if (selectedMap != null && selectedMap.MinTeamSize > Math.Max(partyMembersCount, 1))
                 {
                     // The exact-size text is for maps where the minimum equals the full team size,
                     // e.g. 3 of 3. Otherwise the "too small" text is used.
