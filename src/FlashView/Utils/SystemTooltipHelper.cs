@@ -44,11 +44,11 @@ namespace FlashView.Utils
                                                // The text is filled before the tooltip is made
                                                // visible.
                                                eventDispatcher.ForceDispatchEvent(new SystemTooltipFillEvent(text));
-                                               eventDispatcher.ForceDispatchEvent(new VisibilityTooltipEvent(true, tooltipObject));
+                                               eventDispatcher.ForceDispatchEvent(new VisibilityTooltipEvent(true, tooltipObject, tooltip));
                                            };
             tooltipObject.MouseOut += (s, e) =>
                                           {
-                                              // The position is passed only with the hide event.
+                                              // The position is passed with both the show and hide events.
                                               eventDispatcher.ForceDispatchEvent(new VisibilityTooltipEvent(false, tooltipObject, tooltip));
                                           };
         }
