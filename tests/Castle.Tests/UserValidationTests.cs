@@ -8,7 +8,7 @@ namespace Castle.Tests
 		[Fact]
 		public void ShortAndFullNamesAreCheckedForEmptinessLengthAndCharactersInThatOrder()
 		{
-			UserValidation.ApplyConstraints(new[] { "[<>]", "[0-9]" });
+			UserValidation.ApplyConstraints(new[] { "[<>]", "[0-9]", "_" });
 
 			Assert.Equal(UserValidationResult.NameIsEmpty, UserValidation.CheckShortName(""));
 			Assert.Equal(UserValidationResult.BadLenght, UserValidation.CheckShortName("a"));

@@ -68,7 +68,7 @@ namespace FlashView.Utils
 
             return _regexList
                 .Where(regex => regex != null)
-                .Any(regex => !Regex.IsMatch(text, regex));
+                .All(regex => !Regex.IsMatch(text, regex));
         }
 
         /// <summary>
