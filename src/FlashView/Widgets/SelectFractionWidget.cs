@@ -201,6 +201,7 @@ namespace FlashView.Widgets
 
     private void OnPlayGameClicked(object sender, MouseEvent e)
     {
+      UpdateErrorLine();
       var message = string.Empty;
 
       if(!string.IsNullOrEmpty(_errorMessageText))
