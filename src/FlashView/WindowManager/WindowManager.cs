@@ -131,6 +131,7 @@ namespace FlashView.WindowManager
                 case WindowActionType.Switch:
                     if (window.Visible)
                     {
+                        _lastCloseReason = WindowCloseReason.ClosedByUser;
                         CloseWindow(window);
                     }
                     else
@@ -252,6 +253,7 @@ namespace FlashView.WindowManager
 
         public void CloseAllWindows()
         {
+            _lastCloseReason = WindowCloseReason.ClosedByUser;
             OnStartClosingWindow();
             while (_windowsStack.Count > 0)
             {
