@@ -35,14 +35,14 @@ namespace Castle.Tests
 		[Fact]
 		public void TheSideChangesWhenTheModelAllowsItAndSaysWhyNotWhenNot()
 		{
-			StartOnline(0, PlayerFile.Replace("\"CanChangeToAdornia\": true", "\"CanChangeToAdornia\": false").Replace("\"FREE_FRACTION_CHANGES\": 0", "\"FREE_FRACTION_CHANGES\": 1"));
+			StartOnline(0, PlayerFile.Replace("\"CanChangeToDoct\": true", "\"CanChangeToDoct\": false").Replace("\"FREE_FRACTION_CHANGES\": 0", "\"FREE_FRACTION_CHANGES\": 1"));
 			ClickControl("main/mainWidget_mc/esc_btn");
 			ClickControl("main/escMenu_mc/escMenuAccount_btn");
 			ClickControl("main/account_mc/accountFraction_btn");
 			Assert.Equal(UILocalization.TextResources.AccountOptionsChangeFractionIsNotAvailable, Text("main/dialog_mc/dialog_txt"));
 			ClickControl("main/dialog_mc/ok_btn");
 
-			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.LordInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"CanChangeToAdornia\": true}"));
+			Lobby.Tools.Accessor.ComponentsAccessor.ModelData.LordInfo.Update(CastleTypes.Utils.JSONParser.Read("{\"CanChangeToDoct\": true}"));
 			ClickControl("main/account_mc/accountFraction_btn");
 			ChangeName(UILocalization.TextResources.AccountDialogChangeFractionCorrectWord);
 			Sent("ChangeFraction", "{}");

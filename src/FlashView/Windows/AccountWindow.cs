@@ -83,8 +83,8 @@ namespace FlashView.Windows
 		{
 			// Faction change is refused up front with an Important dialog when the lord's current
 			// faction cannot switch; no input dialog opens in that case.
-			if ((_lordViewModel.Fraction == FractionType.Adornian && !_lordViewModel.CanChangeToAdornia)
-			    || (_lordViewModel.Fraction == FractionType.Doctrine && !_lordViewModel.CanChangeToDoct))
+			if ((_lordViewModel.Fraction == FractionType.Adornian && !_lordViewModel.CanChangeToDoct)
+			    || (_lordViewModel.Fraction == FractionType.Doctrine && !_lordViewModel.CanChangeToAdornia))
 			{
 				DispatchEvent(new ShowDialogEvent(new OkDialogState(TextResources.AccountOptionsChangeFractionIsNotAvailable),
 				                                  WindowManager.WindowPriority.Important));
