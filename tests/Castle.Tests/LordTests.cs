@@ -18,6 +18,10 @@ namespace Castle.Tests
 			ClickControl("main/account_mc/accountName_btn");
 			string price = Text("main/inputDialog_mc/dialog_txt");
 
+			ChangeName("Sir damn");
+			WaitFor(() => ((Flash.Controls.Control)FlashDisplay.Find("main/inputDialog_mc/no_btn")).Enabled);
+			Assert.Equal(UILocalization.TextResources.AccountInputedNickIsUncensored, Text("main/dialog_mc/dialog_txt"));
+			ClickControl("main/dialog_mc/ok_btn");
 			ChangeName("Morgana");
 			WaitFor(() => ((Flash.Controls.Control)FlashDisplay.Find("main/inputDialog_mc/no_btn")).Enabled);
 			string refused = Text("main/dialog_mc/dialog_txt");

@@ -135,6 +135,7 @@ namespace FlashView.Windows
                         // in the name.
                         if (_filter.FilterText(_txtInput.Text) != _txtInput.Text)
                             {
+                            ChangeFailed();
                             DispatchEvent(new ShowDialogEvent(new OkDialogState(UILocalization.TextResources.AccountInputedNickIsUncensored), WindowPriority.Important));
                             }
                         else
