@@ -132,15 +132,15 @@ namespace FlashView.Windows
             {
                 return;
             }
+            // The hero is read before Close(), because Close may advance state
+            // (TryToOpenNextState) and clear the heroes when honor rewards are pending.
+            Hero hero = _heroes[_position];
             Close();
-            _heroesViewModel.ActiveHero = _heroes[_position];
+            _heroesViewModel.ActiveHero = hero;
             if (_heroes.Count==1)
             DispatchEvent(new WindowEvent<NewHeroManageWindow>(WindowActionType.Open, w => w.SwitchToStatistic()));
             else
                 DispatchEvent(new WindowEvent<NewHeroManageWindow>(WindowActionType.Open, GetType(), w => w.SwitchToStatistic()));
-            // The hero is read again after Close(), because Close may advance state
-            // (TryToOpenNextState) but never removes heroes unless honor rewards are pending.
-            Hero hero = _heroes[_position];
             _heroes.Remove(hero);
             _position = 0;
             if (_heroes.Count != 0)
@@ -340,7 +340,7 @@ namespace FlashView.Windows
 
         /// <summary>
         /// Closing moves to the next queued state instead of closing: lord reward to heroes, heroes
-        /// to weekly honor, weekly honor dropped if a lord reward remains. It returns false when
+        /// to weekly honor, lord reward to weekly honor. It returns false when
         /// nothing is left to advance, and then the window really closes.
         /// </summary>
         private bool TryToOpenNextState()
@@ -359,7 +359,7 @@ namespace FlashView.Windows
             }
             if (_weeklyHonorReward != null && _lordLevelRewards != null)
             {
-                _weeklyHonorReward = null;
+                _lordLevelRewards = null;
                 UpdateVisual();
                 return true;
             }
