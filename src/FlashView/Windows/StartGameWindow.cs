@@ -253,7 +253,7 @@ namespace FlashView.Windows
 			// The low-force notice here checks only the map mode. TrySendPickedHero additionally
 			// skips it for owner enemies and for bot games with a visible enemy team.
 			var isItTamburWithGamePlayAvaliable = _selectedMap != null && _selectedMap.PartyMode == PartyMode.Tambur;
-			if (isItTamburWithGamePlayAvaliable && hero.ForceIsTooLow)
+			if (isItTamburWithGamePlayAvaliable && hero != null && hero.ForceIsTooLow)
 			{
 				DispatchEvent(new ShowDialogEvent(new OkDialogState(TextResources.StartGameWindow_notEnoughForceForRank), WindowPriority.Important));
 			}
