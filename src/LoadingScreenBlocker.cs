@@ -41,6 +41,6 @@ public class LoadingScreenBlocker : MonoBehaviour
 	void OnDestroy()
 	{
 		// destroying GUITexture on removal
-		Destroy(_guiTexture.gameObject);
+		Destroy(_guiTexture);
 	}
 }
