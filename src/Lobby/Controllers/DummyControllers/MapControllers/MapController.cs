@@ -21,9 +21,9 @@ public class MapController
         _territoryMap = new TerritoryMap(StaticDataCache.SocialRoot.Map);
 		
 		_accessor = accessor;
-		// Builds grade 0 immediately; the current expansion level is only recorded, and a later
-		// property change to a different level drives the next expansion.
-		_territoryMap.ExpandToGrade(0);
+		// Builds the current expansion level immediately and records it; a later property change
+		// to a different level drives the next expansion.
+		_territoryMap.ExpandToGrade(_accessor.ModelData.LordInfo.LevelOfExpansion);
 
         _lastGrade = _accessor.ModelData.LordInfo.LevelOfExpansion;
 
