@@ -119,9 +119,9 @@ namespace Lobby.UI.Constructions.View
         {
             this._territoryMap.MapExpandedEvent -= OnTerritoryMapExpanded;
             Accessor.CInput.KeyDownEvent -= HotKeyEventHandler;
-            // Throws if the overlay was never created, since _sectionsView is then null. This also
-            // removes the whole camera object the overlay was added to.
-            GameObject.Destroy(this._sectionsView.gameObject);
+            // Removes only the overlay component, if one exists; the camera object stays.
+            if (this._sectionsView != null)
+                GameObject.Destroy(this._sectionsView);
             this._sectionsView = null;
         }
 
