@@ -77,9 +77,12 @@ namespace Lobby.UI
 
         public void StartQueuePolling()
         {
+            _actionManager.OnGetQueueInfoEvent -= OnQueueStatusUpdated;
+            _actionManager.OnGetQueueEndedEvent -= OnGetQueueEnded;
+            _actionManager.QueueCancelationStarted -= OnQueueCancelationStarted;
             _actionManager.OnGetQueueInfoEvent += OnQueueStatusUpdated;
             _actionManager.OnGetQueueEndedEvent += OnGetQueueEnded;
-            // Handlers are added again on each call; only the end of the queue removes them.
+            // Handlers are removed before being added, so each call leaves one of each.
             _actionManager.QueueCancelationStarted += OnQueueCancelationStarted;
 
             _isPollingActive = true;
