@@ -115,8 +115,10 @@ namespace Lobby.UI.Skins
             {
                 for (int i = 0; i < this._oldObjects.Length; i++)
                 {
-                    // Unlike Apply, this loop does not skip null entries, so an old object
-                    // destroyed while the skin was on throws here.
+                    // Like Apply, this loop skips null entries, so an old object destroyed while
+                    // the skin was on is passed over.
+                    if (this._oldObjects[i] == null)
+                        continue;
                     this._oldObjects[i].SetActiveRecursively(true);
                 }
             }
