@@ -347,7 +347,7 @@ namespace Render
 
         static private void SaveWindowState()
         {
-            if (_needSave && Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.OSXPlayer)
+            if (_needSave && (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.OSXPlayer))
             {
                 Native.NativeCode.SaveWindowState();
                 _needSave = false;
@@ -497,8 +497,8 @@ namespace Render
         {
             // Post-effect components are collected once and cached. The scan needs Camera.main to
             // exist, and it only keeps components that are enabled at scan time. Later calls just
-            // toggle the cached list.
-            if (_postProcess == null || _postProcess.Count == 0)
+            // toggle the cached list, unless a cached component was destroyed, which triggers a new scan.
+            if (_postProcess == null || _postProcess.Count == 0 || _postProcess.Any(p => p == null))
             {
                 _postProcess = new List<MonoBehaviour>();
 
