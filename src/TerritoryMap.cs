@@ -142,15 +142,11 @@ public class TerritoryMap
             return;
         }
 
-        // Steps one grade at a time, but sections are added only for grade 0; higher grades change
-        // ActualGrade without adding cells.
+        // Steps one grade at a time, adding the sections of each grade reached.
         while (_actualGrade < gradeIdx)
         {
             ++_actualGrade;
-            if (_actualGrade == 0)
-            {
-                AddGradeSections(_staticMap.Grades[_actualGrade]);
-            }
+            AddGradeSections(_staticMap.Grades[_actualGrade]);
         }
 		
 		// Raised on every call, including when no grade was added.

@@ -233,6 +233,7 @@ namespace Castle.Tests
 			ServerUpdate(Accessor.ComponentsAccessor.ModelData.LordInfo, "{\"LevelOfExpansion\": 1}");
 			Frames(1);
 			Assert.Contains("Map was succesfully expanded to grade 1/2", Log.ToString());
+			Assert.Equal(16, Accessor.MapController.TerritoryMap.Width);
 			Assert.NotNull(graphs.GetComponent<CastleA_Extension_01_Component>());
 			Seconds(7.5f);
 			Assert.Null(graphs.GetComponent<CastleA_Extension_01_Component>());
@@ -246,6 +247,7 @@ namespace Castle.Tests
 		{
 			StartOnline(0, PlayerFile.Replace("\"LevelOfExpansion\": 1", "\"LevelOfExpansion\": 2"));
 			Assert.True(FlashDisplay.Find("main/mainWidget_mc").Visible);
+			Assert.Equal(20, Accessor.MapController.TerritoryMap.Width);
 			Assert.DoesNotContain("Exception", Log.ToString());
 		}
 
