@@ -543,7 +543,10 @@ namespace UI.FlashView.Windows
 		{
 			base.OnClosed();
 			// Returns the current target to the library view so the next opening starts clean.
-			UnsubscribeFromTalent();
+			if (_upgradeable.Talent != null)
+			{
+				UnsubscribeFromTalent();
+			}
 		}
 
 		private void OnLevelButtonsUpdated()
@@ -731,8 +734,7 @@ namespace UI.FlashView.Windows
 
 		private void UnsubscribeFromTalent()
 		{
-			// Callers must ensure a target is set; SetTalentToUpgrade checks first, but OnClosed
-			// does not.
+			// Callers must ensure a target is set; SetTalentToUpgrade and OnClosed check first.
 			_upgradeable.Talent.Changed -= OnTalentChanged;
 			_filter.Exclude.Remove(_upgradeable.Talent);
 			ApplyFilter();
