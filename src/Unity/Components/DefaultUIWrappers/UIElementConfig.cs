@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -54,15 +55,15 @@ namespace Unity.Components.DefaultUIWrappers
 			TexturePath = node["TexturePath"].InnerText;
 			Inset = new Rect(0,0,0,0);
 			// "//" searches the whole document, so the first Inset anywhere wins. Numbers are
-			// parsed with the current culture's format.
-			Inset.x = (float) Convert.ToDouble(node.SelectSingleNode("//Inset")["x"].InnerText);
-			Inset.y = (float) Convert.ToDouble(node.SelectSingleNode("//Inset")["y"].InnerText);
-			Inset.width = (float) Convert.ToDouble(node.SelectSingleNode("//Inset")["width"].InnerText);
-			Inset.height = (float) Convert.ToDouble(node.SelectSingleNode("//Inset")["height"].InnerText);
+			// parsed with the invariant culture's format.
+			Inset.x = (float) Convert.ToDouble(node.SelectSingleNode("//Inset")["x"].InnerText, CultureInfo.InvariantCulture);
+			Inset.y = (float) Convert.ToDouble(node.SelectSingleNode("//Inset")["y"].InnerText, CultureInfo.InvariantCulture);
+			Inset.width = (float) Convert.ToDouble(node.SelectSingleNode("//Inset")["width"].InnerText, CultureInfo.InvariantCulture);
+			Inset.height = (float) Convert.ToDouble(node.SelectSingleNode("//Inset")["height"].InnerText, CultureInfo.InvariantCulture);
 			Position = Vector3.zero;
-			Position.x = (float) Convert.ToDouble(node.SelectSingleNode("//Position")["x"].InnerText);
-			Position.y = (float) Convert.ToDouble(node.SelectSingleNode("//Position")["y"].InnerText);
-			Position.z = (float) Convert.ToDouble(node.SelectSingleNode("//Position")["z"].InnerText);
+			Position.x = (float) Convert.ToDouble(node.SelectSingleNode("//Position")["x"].InnerText, CultureInfo.InvariantCulture);
+			Position.y = (float) Convert.ToDouble(node.SelectSingleNode("//Position")["y"].InnerText, CultureInfo.InvariantCulture);
+			Position.z = (float) Convert.ToDouble(node.SelectSingleNode("//Position")["z"].InnerText, CultureInfo.InvariantCulture);
 
 		}
 	}
