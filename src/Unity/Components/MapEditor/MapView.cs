@@ -87,6 +87,10 @@ namespace Unity.Components.MapEditor
 
         private void Update()
         {
+            if (_map == null)
+            {
+                return;
+            }
             // Dragging this object moves the map center, so the grid follows it.
             if (transform.position != _map.Center)
             {
