@@ -105,7 +105,7 @@ namespace Unity.Tools
 		{
 			string dir = Path.GetDirectoryName(path);
 			
-			if (!Directory.Exists(dir))
+			if (!String.IsNullOrEmpty(dir) && !Directory.Exists(dir))
 			{
 				Directory.CreateDirectory(dir);
 			}
