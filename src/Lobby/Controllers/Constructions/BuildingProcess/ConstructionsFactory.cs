@@ -26,10 +26,10 @@ namespace Lobby.Controllers.Constructions.BuildingProcess
                 return null;
             }
 
-            var tmblr = go.AddComponent<UIControl>();
-            tmblr.Create();
+            var control = go.AddComponent<UIControl>();
+            control.Create();
 
-            var controller = new ConstructionController(unit, tmblr, brushesController, accessor);
+            var controller = new ConstructionController(unit, control, brushesController, accessor);
             return controller;
         }
 
@@ -41,10 +41,10 @@ namespace Lobby.Controllers.Constructions.BuildingProcess
                 return null;
             }
 
-            var tmblr = go.AddComponent<UIControl>();
-            tmblr.Create();
+            var control = go.AddComponent<UIControl>();
+            control.Create();
 
-            return tmblr;
+            return control;
         }
 
         public static UIControl CreateControlInEditor(Construction unit, int level)
@@ -55,10 +55,10 @@ namespace Lobby.Controllers.Constructions.BuildingProcess
                 return null;
             }
 
-            var tmblr = go.AddComponent<UIControl>();
-            tmblr.Create();
+            var control = go.AddComponent<UIControl>();
+            control.Create();
 
-            return tmblr;
+            return control;
         }
 
         public static ConstructionController Build(Construction unit, ConstructionsBrushesController brushesController, ComponentsAccessor accessor,
@@ -70,10 +70,10 @@ namespace Lobby.Controllers.Constructions.BuildingProcess
                 return null;
             }
 
-            var tmblr = go.AddComponent<UIControl>();
-            tmblr.Create();
+            var control = go.AddComponent<UIControl>();
+            control.Create();
 
-            var controller = new ConstructionController(unit, tmblr, brushesController, accessor);
+            var controller = new ConstructionController(unit, control, brushesController, accessor);
             return controller;
         }
 
@@ -129,9 +129,9 @@ namespace Lobby.Controllers.Constructions.BuildingProcess
         public static UIControl BuildObjectContol(Construction construction, Action<GameObject> callback)
         {
             GameObject go = BuildObject(construction, callback);
-            var tmblr = go.AddComponent<UIControl>();
-            tmblr.Create();
-            return tmblr;
+            var control = go.AddComponent<UIControl>();
+            control.Create();
+            return control;
         }
 
         public static GameObject BuildObject(Construction construction, Action<GameObject> callback)
