@@ -76,8 +76,8 @@ namespace Lobby.Controllers.FX
         private static LobbyBuildingEffectController Create()
         {
             GameObject parentObject = new GameObject("_runtime_buildingEffectPlayer");
-            LobbyBuildingEffectController test = parentObject.AddComponent<LobbyBuildingEffectController>();
-            return test;
+            LobbyBuildingEffectController controller = parentObject.AddComponent<LobbyBuildingEffectController>();
+            return controller;
         }
 
         public static GameObject Create(GameObject holder, Vector3 position, Quaternion rotation, System.Action<GameObject> completed)
