@@ -54,7 +54,6 @@ namespace CydeRa
             UnityEngine.Object.DontDestroyOnLoad(go);
             var messageBox = go.AddComponent<ExceptionMessageBox>();
             messageBox.SetContent(message, type, _windowsCounter);
-            messageBox._id = ++_nextWindowId;
 
             return go;
         }
@@ -63,7 +62,7 @@ namespace CydeRa
         {
             this._message = message;
             this._level = level;
-            this._id = windowNumber;
+            this._id = ++_nextWindowId;
             // Each window is offset by its number in pixels; once it would go past the screen
             // edge, it snaps back to center.
             var x = Screen.width / 2 - _width / 2 + windowNumber;
