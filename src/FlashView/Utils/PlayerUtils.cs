@@ -43,8 +43,8 @@ namespace FlashView.Utils
 
 		/// <summary>
 		/// Rebuilds the menu from scratch. Order: message, party invites, friend or favourite
-		/// entry, then ignore. A null friends or ignore model skips only its entries, but the
-		/// invite checks still dereference friends and party.
+		/// entry, then ignore. A null friends or ignore model skips its entries (a null friends
+		/// model the invites too); the invite checks still dereference party.
 		/// </summary>
 		public static void FillContextMenu(this Player player, List<ContextMenuItem> menu, FriendsViewModel friends, LordViewModel lord, IgnoredPlayersViewModel ignoredPlayers, PartyViewModel party, FlashView.Controls.IForceEventDispathcer dispathcer)
 		{
@@ -118,7 +118,7 @@ namespace FlashView.Utils
 
 		public static bool CanInvite(this Player friend, FriendsViewModel friends, LordViewModel lord, PartyViewModel party)
 		{
-			if (friend == null)
+			if (friend == null || friends == null)
 			{
 				return false;
 			}
@@ -135,7 +135,7 @@ namespace FlashView.Utils
 
 		public static bool CanInviteToEnemy(this Player friend, FriendsViewModel friends, PartyViewModel party, LordViewModel lord)
 		{
-			if (friend == null)
+			if (friend == null || friends == null)
 			{
 				return false;
 			}
